@@ -1,0 +1,13 @@
+namespace BestHTTP.SignalR.Messages
+{
+    /// <summary>
+    /// Interface for hub messages.
+    /// </summary>
+    public interface IHubMessage
+    {
+        /// <summary>
+        /// Unique id of the message.
+        /// </summary>
+        ulong InvocationId { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BestHTTP.SignalRCore
+{
+    /// <summary>
+    /// Callback definition to the OnAuthenticationFailed event.
+    /// </summary>
+    public delegate void OnAuthenticationFailedDelegate(IAuthenticationProvider provider, string reason);
+}

@@ -1,0 +1,7 @@
+namespace BestHTTP.SignalRCore
+{
+    /// <summary>
+    /// Callback definition to the OnAuthenticationSucess event.
+    /// </summary>
+    public delegate void OnAuthenticationSuccededDelegate(IAuthenticationProvider provider);
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using MSG;
+
+/// <summary>
+/// Only the shared base behaviour is used for this effect type.
+/// </summary>
+public class BuffCure2Hurt : BuffBase
+{
+    public override void OnCreate(BUFF_EFFECT_TYPE buffType, msg_EffectResultData msg, uint skillId)
+    {
+        base.OnCreate(buffType, msg, skillId);
+    }
+    public override void OnAdd(IPoolObject target, BuffControl buffCtrl)
+    {
+        base.OnAdd(target, buffCtrl);
+    }
+
+    public override void OnRemove()
+    {
+        base.OnRemove();
+    }
+}

@@ -1,0 +1,29 @@
+using MSG;
+using UnityEngine;
+
+/// <summary>
+/// Tired adds no behaviour beyond the base buff.
+/// </summary>
+public class BuffTired : BuffBase
+{
+    public BuffTired()
+    {
+
+    }
+
+
+    public override void OnCreate(BUFF_EFFECT_TYPE buffType, MSG.msg_EffectResultData msg, uint skillId)
+    {
+        base.OnCreate(buffType, msg, skillId);
+    }
+
+    public override void OnAdd(IPoolObject target, BuffControl buffCtrl)
+    {
+        base.OnAdd(target, buffCtrl);
+    }
+
+    public override void OnRemove()
+    {
+        base.OnRemove();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no members of its own.
+/// </summary>
+public class CharacterAnimaBase : MonoBehaviour
+{
+        
+}

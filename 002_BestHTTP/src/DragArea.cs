@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// 卡牌拖拽区域
+/// </summary>
+public class DragArea : MonoBehaviour, IPointerEnterHandler
+{
+    private BattleCardItem _manager;
+
+    public void Init(BattleCardItem manager)
+    {
+        _manager = manager;
+    }
+
+    /// <summary>
+    /// Starts a drag only when there is a bound card and the game is set to the Drag operation
+    /// type. Otherwise the enter event is ignored.
+    /// </summary>
+    public void OnPointerEnter(PointerEventData eventData)
+    {
+        if(_manager == null)
+        {
+            return;
+        }
+
+        if(GameConfig.Instance.CardOperateType != CardSKillType.Drag)
+        {
+            return;
+        }
+
+        _manager.OnPointerEnterToDrag();
+    }
+}

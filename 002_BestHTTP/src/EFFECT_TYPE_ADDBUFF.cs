@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class EFFECT_TYPE_ADDBUFF : EFFECT_BASE
+{
+    private int _buffId;
+
+    public override void Init(MSG.msg_EffectResultData data, uint skillId)
+    {
+        base.Init(data, skillId);
+        _buffId = _data.e_value;
+    }
+
+    public override void Excute()
+    {
+        base.Excute();
+
+        SceneGrid sceneGrid = null;
+
+        // sceneGrid stays null when there is no target position. The t_type check below still
+        // reads _data.target without a null check.
+        if (_data.target != null && _data.target.pos != null)
+        {
+            sceneGrid = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(BattleUtil.GetLocalGridIndex(new Vector2Int((int)_data.target.pos.column, (int)_data.target.pos.row)));
+        }
+
+        if (_data.target.t_type == ((uint)MSG.EFFECT_TARGET_TYPE.CHARACTER))
+        {
+            if (sceneGrid == null || sceneGrid.GetDefaultCharacter() == null)
+            {
+                RENMERIODebuger.LogError("没有找到TargetData的英雄");
+                End();
+                return;
+            }
+
+            BuffFactory.CreateBuff(_data, _skillId); 
+        }
+        else if (_data.target.t_type == ((uint)MSG.EFFECT_TARGET_TYPE.GRID))
+        {
+            if (sceneGrid == null)
+            {
+                RENMERIODebuger.LogError("没有找到TargetData的格子");
+                End();
+                return;
+            }
+            BuffFactory.CreateBuff(_data, _skillId);
+        }
+        else if (_data.target.t_type == ((uint)MSG.EFFECT_TARGET_TYPE.TERRITOR))
+        {
+            BuffFactory.CreateBuff(_data, _skillId);
+        }
+
+        // End is called again after an early End, and the repeat call does nothing.
+        End();
+    }
+}

@@ -1,0 +1,7 @@
+public interface ITest
+{
+    /// <summary>
+    /// This is a single entry point for running a test.
+    /// </summary>
+    void Test();
+}

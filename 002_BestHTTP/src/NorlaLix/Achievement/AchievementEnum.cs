@@ -1,0 +1,5 @@
+using System.Security.AccessControl;
+
+namespace NorlaLix.Achievement
+{
+}

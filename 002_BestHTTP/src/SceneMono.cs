@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class SceneMono : MonoBehaviour
+{
+    public GridMono GridMono;
+    public CharacterMono CharacterMono;
+    public SceneModelMono ScenModelMono;
+    public LoadSceneControl LoadSceneControl;
+
+    public void Init()
+    {
+
+    }
+
+    public void OnEnterBattle()
+    {
+        // The flag covers the case where the scene model has not been created yet; it picks this
+        // up in Start.
+        SceneModelMono.TriggerEnterBattle = true;
+        if (SceneModelMono.Instance != null)
+        {
+            SceneModelMono.Instance.OnEnterBattle();
+        }
+    }
+
+    public void OnRemoveBattle()
+    {
+        SceneModelMono.TriggerEnterBattle = false;
+        if (ScenModelMono != null)
+        {
+            ScenModelMono.OnRemoveBattle();
+        }
+    }
+}

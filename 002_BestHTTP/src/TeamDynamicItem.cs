@@ -1,0 +1,56 @@
+using SuperScrollView;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One line of the team activity log, formatted by record type.
+/// </summary>
+public class TeamDynamicItem : UIItemBase<MSG.msg_TeamRecord>
+{
+	public Text time;
+	public Text content;
+	private string _dynamicId;
+	
+	protected override void AddListener()
+	{
+		base.AddListener();
+	}
+
+	protected override void ReleaseListener()
+	{
+		base.ReleaseListener();
+	}
+
+	protected override void OnLoad()
+	{
+		base.OnLoad();
+	}
+
+	public override void SetData(MSG.msg_TeamRecord data)
+	{
+		base.SetData(data);
+		time.text = ToolUtils.getOffLineTime(AData.time);
+		content.text = GetContent();
+	}
+
+	public string GetContent()
+	{
+        // Each type uses its own template and fields; REMOVE uses only team_record_2.
+        if (AData.msg_type == (int)TEAM_RECORD_TYPE.JOIN) 
+            return string.Format(TextUtil.JOIN_TEAM, AData.team_record_1);
+        if (AData.msg_type == (int)TEAM_RECORD_TYPE.ESC) 
+			return string.Format(TextUtil.ESC_TEAM, AData.team_record_1);
+        if (AData.msg_type == (int)TEAM_RECORD_TYPE.INVITATION)
+            return string.Format(TextUtil.INVITATION_TEAM, AData.team_record_1,AData.team_record_2);
+        if (AData.msg_type == (int)TEAM_RECORD_TYPE.REMOVE) 
+			return string.Format(TextUtil.REMOVE_TEAM, AData.team_record_2);
+        if (AData.msg_type == (int)TEAM_RECORD_TYPE.ASSISTANT_CORRECT)
+			return string.Format(TextUtil.ASSISTANT_CORRECT, AData.team_record_1);
+        if (AData.msg_type == (int)TEAM_RECORD_TYPE.ASSISTANT_CANCEL)
+			return string.Format(TextUtil.ASSISTANT_CANCEL, AData.team_record_1, AData.team_record_2);
+        if (AData.msg_type ==(int)TEAM_RECORD_TYPE.LEADER_CORRECT)
+			return string.Format(TextUtil.LEADER_CORRECT, AData.team_record_1, AData.team_record_2);
+		// Unknown record types give an empty line rather than an error.
+		return string.Empty;
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+using UWA.Replay;
+
+public class UIPagePanel : UISinglePanel
+{
+    /// <summary>
+    /// A single panel with an assignable page id. It adds no other behaviour.
+    /// </summary>
+    public int PageId { get; set; }
+}
