@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using GalveTec;
 using DG.Tweening;
-using GameRes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

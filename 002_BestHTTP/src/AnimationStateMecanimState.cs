@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Spine.Unity;
 using Spine.Unity.Examples;
 using Spine;
-using Spine.Unity.Modules;
 using UnityEngine.Serialization;
 
 public class AnimationStateMecanimState : StateMachineBehaviour

@@ -2,7 +2,6 @@ using DG.Tweening;
 using NorlaLix;
 using UnityEngine;
 using UnityEngine.UI;
-using W.Tools;
 
 /// <summary>
 /// Arena record panel. It shows win stars, loss toggles, the current reward chest and the buttons

@@ -1,4 +1,3 @@
-using GalveTec;
 using UnityEngine;
 
 /// <summary>

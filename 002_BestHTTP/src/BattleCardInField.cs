@@ -1,5 +1,4 @@
 using DG.Tweening;
-using PathologicalGames;
 using UnityEngine;
 
 /// <summary>

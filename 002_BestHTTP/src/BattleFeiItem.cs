@@ -1,4 +1,3 @@
-using Assets.Scripts.Proxy;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using ProtoBuf;
-using UFO;
 using NorlaLix;
 using MSG;
 using Define;

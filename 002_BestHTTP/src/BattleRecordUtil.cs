@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using MSG;
 using ProtoBuf;
 using Define;
-using UFO;
 using NorlaLix;
 
 public class BattleRecordUtil

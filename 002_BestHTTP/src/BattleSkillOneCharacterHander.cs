@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DragonU3DSDK.Network.API.Protocol;
 using UnityEngine;
 
 /// <summary>

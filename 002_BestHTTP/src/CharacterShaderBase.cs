@@ -1,6 +1,4 @@
 using DG.Tweening;
-using DG.Tweening.Plugins;
-using DG.Tweening.Core;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

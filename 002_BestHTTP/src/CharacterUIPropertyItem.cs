@@ -1,7 +1,6 @@
 using DG.Tweening;
 using System.Collections.Generic;
 using MSG;
-using ProtoDataTables;
 using NorlaLix;
 using UnityEngine;
 using UnityEngine.UI;

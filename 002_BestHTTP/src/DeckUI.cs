@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Define;
 using MSG;
-using MSG_Role;
 using NorlaLix;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,10 +1,7 @@
-using DataTable;
 using System.Collections.Generic;
-using WXB;
 using NorlaLix;
 using UnityEngine;
 using UnityEngine.UI;
-using ProtoMsg;
 using System;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using DataCenter;
 using MSG;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using Define;
 using MSG;
-using PolarEvent;
 using UnityEngine;
 
 public class EFFECT_TYPE_GIVECARD : EFFECT_BASE

@@ -1,4 +1,3 @@
-using UI;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using EasyButtons;
 using NorlaLix;
 using UnityEngine;
 using UnityEngine.EventSystems;

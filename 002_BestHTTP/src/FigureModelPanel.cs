@@ -1,7 +1,6 @@
 using NorlaLix;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI.Extensions;
 
 /// <summary>
 /// Hosts the rotatable preview: a pooled character model plus a pedestal, card back and container

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ScriptableFramework;
 using UnityEngine;
 using Random = System.Random;
 

@@ -1,4 +1,3 @@
-using TALSALIA.RankTit;
 using UnityEngine.UI;
 /// <summary>
 /// 段位传承

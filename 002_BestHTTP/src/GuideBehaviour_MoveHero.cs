@@ -1,9 +1,4 @@
 using DG.Tweening;
-using HedgehogTeam.EasyTouch;
-using BehaviorDesigner.Runtime;
-using BehaviorDesigner.Runtime.Tasks;
-using BehaviorDesigner.Runtime.Tasks.Unity.UnityGameObject;
-using BehaviorDesigner.Runtime.Tasks.Unity.UnityTransform;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using GuideModular;
 
 public class GuideUtil
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using BestHTTP;
-using BestHTTP.JSON;
 using UnityEngine;
 
 public class HeadManager : Singleton<HeadManager>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using BestHTTP;
-using BestHTTP.JSON;
 using LitJson;
 using System.Text;
 

@@ -4,7 +4,6 @@ using Debuger = RENMERIODebuger;
 using System.Security.Cryptography;
 using LitJson;
 using UnityEngine;
-using Common;
 
 public class IAPUtil
 {

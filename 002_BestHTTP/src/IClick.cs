@@ -1,4 +1,3 @@
-using Client;
 
 /// <summary>
 /// Two IClick interfaces share this name and differ only by generic arity.

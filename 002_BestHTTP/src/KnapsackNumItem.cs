@@ -1,4 +1,3 @@
-using Deprecated;
 using System;
 using TMPro;
 using NorlaLix;

@@ -1,7 +1,5 @@
 using MSG;
-using PolarFrame;
 using System.Collections.Generic;
-using TableConfig;
 using TMPro;
 using NorlaLix;
 using UnityEngine;

@@ -1,7 +1,5 @@
-using HeadIcon;
 using System.Collections.Generic;
 using System.IO;
-using TableConfig;
 using TMPro;
 using UnityEngine.UI;
 

@@ -1,10 +1,8 @@
 using System;
 using DG.Tweening;
 using MSG;
-using SimpleJSON;
 using UnityEngine;
 using UnityEngine.UI;
-using UTool;
 
 
 /// <summary>

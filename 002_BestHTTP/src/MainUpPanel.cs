@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using MSG;
 using UnityEngine;
 using UnityEngine.UI;
-using UTool;
 
 /// <summary>
 /// Top bar of the lobby: level and experience, currencies, avatar, mail badge, rank, monthly card,

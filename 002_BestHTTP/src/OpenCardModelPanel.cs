@@ -1,7 +1,6 @@
 using MSG;
 using DG.Tweening;
 using NorlaLix;
-using NorlaLix.Log;
 using UnityEngine;
 using UnityEngine.UI;
 

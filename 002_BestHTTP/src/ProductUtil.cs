@@ -1,7 +1,5 @@
 using LitJson;
 using System.Text;
-using LZ4;
-using UF.Utils;
 using UnityEngine;
 
 public class ProductUtil

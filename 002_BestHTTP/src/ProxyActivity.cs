@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using MSG;
 using LitJson;
 using UnityEngine;
-using Config;
-using Table;
 
 
 /// <summary>

@@ -2,13 +2,10 @@ using System;
 using System.Timers;
 using System.Collections.Generic;
 using UnityEngine;
-using Common;
 using Define;
-using Json;
 using MSG;
 using ProtoBuf;
 using SDKManager;
-using Util;
 
 /// <summary>
 /// Client battle coordinator. Methods named MSG_*_REQ send to the battle socket. Methods named

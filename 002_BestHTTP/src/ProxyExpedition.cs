@@ -2,10 +2,8 @@
 // 探险模块
 //
 
-using DG.Tweening.Plugins.Core.PathCore;
 using System;
 using System.Collections.Generic;
-using Systems.SceneManager;
 using UnityEngine;
 
 using MSG;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using MSG;
-using GNET;
 
 /// <summary>
 /// GM数据管理

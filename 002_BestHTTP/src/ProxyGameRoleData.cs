@@ -1,6 +1,5 @@
 using UnityEngine;
 using MSG;
-using CSV;
 using BestHTTP;
 using LitJson;
 using UnityEngine.Video;

@@ -1,4 +1,3 @@
-using Adprota;
 using System.Collections.Generic;
 using System;
 using MSG;

@@ -2,7 +2,6 @@ using MSG;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using User;
 
 /// <summary>
 /// Card instance combining config data, level-derived stats and a runtime cost modifier.

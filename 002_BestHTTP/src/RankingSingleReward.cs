@@ -1,8 +1,4 @@
-using Framework.Base;
-using Framework.Manager;
-using Framework.UI;
 using MSG;
-using Project_Table_Config;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ProtoMsg;
 using System.Collections.Generic;
 using NorlaLix;
 using System.Linq;
-using XLua;
 
 /// <summary>
 /// List item for one past match, always showing the local player on the left and the opponent on

@@ -1,4 +1,3 @@
-using TableConfig;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using UnityEngine.Networking;
 
 public class SDKUtil
 {

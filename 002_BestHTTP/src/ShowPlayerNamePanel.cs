@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using UFO;
 using NorlaLix;
 using MSG;
-using Renvoro.Extensions;
 using Define;
 
 /// <summary>

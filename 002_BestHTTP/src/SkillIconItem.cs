@@ -1,10 +1,7 @@
-using RENMERIO.SceneSearch;
 using DG.Tweening;
-using GameProtocol;
 using NorlaLix;
 using UnityEngine;
 using UnityEngine.UI;
-using Utility;
 
 /// <summary>
 /// Battle-screen button for a character's active skill. Init must run before any other method,

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Define;
 using UnityEngine;
-using CommandInfo;
 
 public class SkillOperateControl
 {

@@ -1,4 +1,3 @@
-using bbproto;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;

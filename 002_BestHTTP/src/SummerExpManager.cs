@@ -1,5 +1,3 @@
-using bbproto;
-using bbproto.pvp;
 using System;
 using UnityEngine;
 

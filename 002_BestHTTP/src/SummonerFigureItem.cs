@@ -1,4 +1,3 @@
-using TableConfig;
 using NorlaLix;
 using UnityEngine;
 using UnityEngine.UI;

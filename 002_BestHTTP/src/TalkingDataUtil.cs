@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Define;
-using PolarEvent;
 
 public class TalkingDataUtil
 {

@@ -1,5 +1,4 @@
 using System;
-using Games.GlobeDefine;
 using MSG;
 using UnityEngine;
 using UnityEngine.UI;

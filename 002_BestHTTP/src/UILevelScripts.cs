@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Lite.Deploy.Extensions;
-using AtlasDeploy;
 using UnityEngine.EventSystems;
 
 public static class UILevelScripts

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using UWA.Replay;
 
 public class UIPagePanel : UISinglePanel
 {

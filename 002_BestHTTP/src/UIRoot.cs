@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Lite.Deploy.Extensions;
-using UWA;
-using UWA.Replay;
 
 public class UIRoot :UnitySingleton<UIRoot>
 {

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using NorlaLix;
 using System.Collections.Generic;
-using QUATAFEN.Utils.Extend;
 
 /// <summary>
 /// 战斗，胜利龚简单的UI
