@@ -1,0 +1,36 @@
+// Stands in for BestHTTP's HTTPResponse: the status, headers (names lower-cased) and body of a
+// finished HTTPRequest.
+using System.Collections.Generic;
+using System.Text;
+
+namespace BestHTTP
+{
+    public class HTTPResponse
+    {
+        public HTTPRequest Request { get; private set; }
+        public int StatusCode { get; private set; }
+        public string Message { get; private set; }
+        public bool IsSuccess { get { return (StatusCode >= 200 && StatusCode < 300) || StatusCode == 304; } }
+        public Dictionary<string, List<string>> Headers { get; } = new Dictionary<string, List<string>>();
+        public byte[] Data { get; internal set; }
+
+        string dataAsText;
+        public string DataAsText
+        {
+            get { return Data == null ? null : dataAsText ?? (dataAsText = Encoding.UTF8.GetString(Data)); }
+        }
+
+        internal HTTPResponse(HTTPRequest request, int statusCode, string message)
+        {
+            Request = request;
+            StatusCode = statusCode;
+            Message = message;
+        }
+
+        public string GetFirstHeaderValue(string name)
+        {
+            List<string> values;
+            return Headers.TryGetValue(name.ToLowerInvariant(), out values) && values.Count > 0 ? values[0] : null;
+        }
+    }
+}
