@@ -1,0 +1,177 @@
+// Stand-in for the Unity engine: Animator and Animation. Nothing moves; they keep the state they
+// are told to play, and an Animator's state info answers for that state (normalizedTime runs
+// with the frames, so code that waits for a state to finish sees it finish after its length).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class RuntimeAnimatorController : Object
+    {
+        public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
+    }
+
+    public class AnimatorOverrideController : RuntimeAnimatorController
+    {
+        readonly Dictionary<string, AnimationClip> m_Overrides = new Dictionary<string, AnimationClip>();
+        public AnimatorOverrideController() { }
+        public AnimatorOverrideController(RuntimeAnimatorController controller) { runtimeAnimatorController = controller; }
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public AnimationClip this[string name] { get { AnimationClip c; m_Overrides.TryGetValue(name, out c); return c; } set { m_Overrides[name] = value; } }
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length { get; set; } = 1;
+        public float frameRate { get; set; } = 60;
+        public bool legacy { get; set; }
+        public WrapMode wrapMode { get; set; }
+    }
+
+    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
+
+    [Serializable]
+    public struct Keyframe
+    {
+        public float time, value;
+        public Keyframe(float time, float value) { this.time = time; this.value = value; }
+    }
+
+    [Serializable]
+    public class AnimationCurve
+    {
+        public Keyframe[] keys = new Keyframe[0];
+        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+        // Unity's ease curve has flat tangents at both keys: a smoothstep between them.
+        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            var c = new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
+            c.m_Smooth = true;
+            return c;
+        }
+        [SerializeField] bool m_Smooth;
+        public float Evaluate(float time)
+        {
+            if (keys.Length == 0) return 0;
+            if (time <= keys[0].time) return keys[0].value;
+            for (int i = 1; i < keys.Length; i++)
+                if (time <= keys[i].time)
+                {
+                    float t = (time - keys[i - 1].time) / (keys[i].time - keys[i - 1].time);
+                    return m_Smooth ? Mathf.SmoothStep(keys[i - 1].value, keys[i].value, t) : Mathf.Lerp(keys[i - 1].value, keys[i].value, t);
+                }
+            return keys[keys.Length - 1].value;
+        }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal int m_Hash;
+        internal float m_Time, m_Length;
+        public float normalizedTime { get { return m_Length > 0 ? m_Time / m_Length : 1; } }
+        public float length { get { return m_Length; } }
+        internal bool m_Loop;
+        public bool loop { get { return m_Loop; } }
+        public float speed { get { return 1; } }
+        public bool IsName(string name) { return Animator.StringToHash(name) == m_Hash || Animator.StringToHash(name.Substring(name.LastIndexOf('.') + 1)) == m_Hash; }
+    }
+
+    public struct AnimatorClipInfo
+    {
+        internal AnimationClip m_Clip;
+        public AnimationClip clip { get { return m_Clip; } }
+        public float weight { get { return 1; } }
+    }
+
+    public sealed class Animator : Behaviour
+    {
+        readonly Dictionary<int, float> m_Floats = new Dictionary<int, float>();
+        readonly Dictionary<int, int> m_Ints = new Dictionary<int, int>();
+        readonly Dictionary<int, bool> m_Bools = new Dictionary<int, bool>();
+        int m_State;
+        string m_StateName;
+        float m_StartTime;
+
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public float speed { get; set; } = 1;
+
+        public static int StringToHash(string name) { return name == null ? 0 : name.GetHashCode(); }
+
+        AnimationClip Clip()
+        {
+            var c = runtimeAnimatorController;
+            if (c == null || m_StateName == null) return null;
+            var o = c as AnimatorOverrideController;
+            if (o != null && o[m_StateName] != null) return o[m_StateName];
+            foreach (var clip in c.animationClips) if (clip != null && clip.name == m_StateName) return clip;
+            return null;
+        }
+        public void Play(string stateName) { Play(stateName, -1, 0); }
+        public void Play(string stateName, int layer) { Play(stateName, layer, 0); }
+        public void Play(string stateName, int layer, float normalizedTime) { m_StateName = stateName; m_State = StringToHash(stateName); m_StartTime = Time.time; }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            var clip = Clip();
+            return new AnimatorStateInfo { m_Hash = m_State, m_Length = clip != null ? clip.length : 1, m_Time = (Time.time - m_StartTime) * speed, m_Loop = clip != null && clip.wrapMode == WrapMode.Loop };
+        }
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
+        {
+            var clip = Clip();
+            return clip == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { m_Clip = clip } };
+        }
+        public void SetBool(string name, bool value) { m_Bools[StringToHash(name)] = value; }
+        public void SetFloat(string name, float value) { m_Floats[StringToHash(name)] = value; }
+        public float GetFloat(string name) { float v; m_Floats.TryGetValue(StringToHash(name), out v); return v; }
+        public void StopPlayback() { }
+        public void Update(float deltaTime) { }
+    }
+
+    public class StateMachineBehaviour : ScriptableObject
+    {
+        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+    }
+
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject { return Activator.CreateInstance<T>(); }
+    }
+
+    public class AnimationState
+    {
+        public string name { get; internal set; }
+        public AnimationClip clip { get; internal set; }
+        public float length { get { return clip != null ? clip.length : 0; } }
+        public float speed { get; set; } = 1;
+        public float time { get; set; }
+        public float normalizedTime { get; set; }
+        public WrapMode wrapMode { get; set; }
+    }
+
+    public sealed class Animation : Behaviour, IEnumerable
+    {
+        readonly List<AnimationState> m_States = new List<AnimationState>();
+        string m_Playing;
+        float m_End;
+
+        public AnimationClip clip { get; set; }
+        public WrapMode wrapMode { get; set; }
+        public bool isPlaying { get { return m_Playing != null && Time.time < m_End; } }
+        public AnimationState this[string name]
+        {
+            get { foreach (var s in m_States) if (s.name == name) return s; return null; }
+        }
+        public bool Play() { return clip != null && Play(clip.name); }
+        public bool Play(string animation)
+        {
+            var s = this[animation];
+            float len = s != null ? s.length : clip != null && clip.name == animation ? clip.length : 0;
+            m_Playing = animation; m_End = Time.time + len;
+            return s != null || len > 0;
+        }
+        public bool IsPlaying(string name) { return m_Playing == name && isPlaying; }
+        public void Stop() { m_Playing = null; }
+        public void Stop(string name) { if (m_Playing == name) m_Playing = null; }
+        public IEnumerator GetEnumerator() { return m_States.GetEnumerator(); }
+    }
+}

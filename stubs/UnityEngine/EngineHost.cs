@@ -1,0 +1,70 @@
+// Stand-in only (no Unity counterpart): the host's side of the engine. The host sets the
+// folders, runs the player loop one frame a call, and stands in for the screen's touch and the
+// keyboard. Reset tears everything down, so a test can start clean.
+using System;
+using System.IO;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        /// <summary>The game's Resources folder (Resources.Load reads files under it).</summary>
+        public static string ResourcesPath { get; set; } = "Resources";
+        /// <summary>Application.persistentDataPath; PlayerPrefs are kept in a file there.</summary>
+        public static string PersistentDataPath
+        {
+            get { return s_Persistent; }
+            set { s_Persistent = Path.GetFullPath(value); Directory.CreateDirectory(s_Persistent); PlayerPrefs.Reload(); }
+        }
+        static string s_Persistent = Path.Combine(Path.GetTempPath(), "PersistentData");
+        public static int ScreenWidth { get; set; } = 1920;
+        public static int ScreenHeight { get; set; } = 1080;
+        /// <summary>True once the game called Application.Quit.</summary>
+        public static bool QuitRequested { get { return Application.s_QuitRequested; } }
+
+        /// <summary>One player-loop frame: time, Start, Update, coroutines, Invoke, LateUpdate, end of frame, destroys.</summary>
+        public static void Frame(float deltaTime = 1 / 30f) { PlayerLoop.Frame(deltaTime); }
+
+        /// <summary>A tap on go: pointer down and up along its parents, then the click to the first
+        /// object up the hierarchy that handles clicks (Button.onClick, Toggle, every
+        /// IPointerClickHandler on it). False when go is not active or nothing takes the click.</summary>
+        public static bool Click(GameObject go)
+        {
+            if (go == null || !go.activeInHierarchy) return false;
+            var e = new PointerEventData(EventSystem.current) { position = Input.mousePosition, pressPosition = Input.mousePosition };
+            var down = PointerEvents.Send<IPointerDownHandler>(go, h => h.OnPointerDown(e));
+            PointerEvents.Send<IPointerUpHandler>(down ?? go, h => h.OnPointerUp(e));
+            return PointerEvents.Send<IPointerClickHandler>(go, h => h.OnPointerClick(e)) != null;
+        }
+
+        /// <summary>Types into an input field as the on-screen keyboard would: it takes focus, each
+        /// character goes through its validator (onValueChanged each time), then editing ends
+        /// (onEndEdit). Typing replaces nothing: clear the field's text first to start empty.</summary>
+        public static void Type(UI.InputField field, string text) { field.Type(text); }
+
+        /// <summary>Holds (true) or releases (false) a key; Input reports the change from the next frame.</summary>
+        public static void SetKey(KeyCode key, bool pressed) { Input.Feed(key, pressed); }
+        /// <summary>Holds or releases mouse button 0..2.</summary>
+        public static void SetMouseButton(int button, bool pressed) { Input.Feed(KeyCode.Mouse0 + button, pressed); }
+        public static Vector3 MousePosition { get { return Input.mousePosition; } set { Input.mousePosition = value; } }
+
+        /// <summary>Sends OnApplicationQuit, destroys every object and scene, clears time, input and
+        /// loaded resources, and starts again with one empty active scene of the given name.</summary>
+        public static void Reset(string sceneName)
+        {
+            PlayerLoop.SendToAll("OnApplicationQuit", null);
+            PlayerLoop.Clear();
+            SceneData.Loaded.Clear();
+            SceneData.Active = new SceneData(sceneName, 0);
+            SceneData.Loaded.Add(SceneData.Active);
+            EventSystem.current = null;
+            UI.Graphic.Clear();
+            Resources.Clear();
+            Time.Reset();
+            Input.Reset();
+            PlayerPrefs.Reload();
+            Application.s_QuitRequested = false;
+        }
+    }
+}

@@ -1,0 +1,66 @@
+// Stand-in for the Unity engine: the Android bridge (this host is not Android, so a Java object
+// has nothing behind it and calls do nothing), the social platform (no user signs in here) and
+// immediate-mode GUI (nothing is drawn; a GUI button is never pressed).
+using System;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        public AndroidJavaObject(string className, params object[] args) { }
+        public void Call(string methodName, params object[] args) { }
+        public T Call<T>(string methodName, params object[] args) { return default(T); }
+        public T GetStatic<T>(string fieldName) { return default(T); }
+        public void Dispose() { }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className) { }
+    }
+
+    public static class Social
+    {
+        sealed class LocalUser : SocialPlatforms.ILocalUser
+        {
+            public string id { get { return "0"; } }
+            public string userName { get { return ""; } }
+            public bool authenticated { get { return false; } }
+            public void Authenticate(Action<bool> callback) { if (callback != null) callback(false); }
+        }
+        static readonly LocalUser s_User = new LocalUser();
+        public static SocialPlatforms.ILocalUser localUser { get { return s_User; } }
+    }
+
+    public enum EventType { MouseDown = 0, MouseUp = 1, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8 }
+
+    public sealed class GUIStyleState
+    {
+        public Texture2D background { get; set; }
+        public Color textColor { get; set; }
+    }
+
+    public sealed class GUIStyle
+    {
+        public GUIStyleState normal { get; } = new GUIStyleState();
+        public int fontSize { get; set; }
+    }
+
+    public static class GUI
+    {
+        public static void Label(Rect position, string text) { }
+        public static void Label(Rect position, string text, GUIStyle style) { }
+        public static bool Button(Rect position, string text) { return false; }
+    }
+}
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface ILocalUser
+    {
+        string id { get; }
+        string userName { get; }
+        bool authenticated { get; }
+        void Authenticate(Action<bool> callback);
+    }
+}

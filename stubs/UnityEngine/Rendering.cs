@@ -1,0 +1,256 @@
+// Stand-in for the Unity engine: cameras, renderers, materials, textures, sprites, fonts and the
+// scene lighting settings. Nothing is drawn: these are plain objects that keep their values.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
+    public enum LightmapsMode { NonDirectional, CombinedDirectional }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5, ETC_RGB4 = 34 }
+    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum TextureWrapMode { Repeat, Clamp }
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+    public sealed class Camera : Behaviour
+    {
+        public static Camera main
+        {
+            get
+            {
+                foreach (var go in PlayerLoop.LiveObjects())
+                    if (go.tag == "MainCamera" && go.activeInHierarchy) { var c = go.GetComponent<Camera>(); if (c != null && c.enabled) return c; }
+                return null;
+            }
+        }
+        public float fieldOfView { get; set; } = 60;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000;
+        public float orthographicSize { get; set; } = 5;
+        public bool orthographic { get; set; }
+        public float depth { get; set; }
+        public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
+        // Screen space is the camera's view of its local x/y: the screen centre lies on the camera.
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            var l = transform.InverseTransformPoint(p);
+            return new Vector3(l.x + Screen.width / 2f, l.y + Screen.height / 2f, l.z);
+        }
+        public Vector3 ScreenToWorldPoint(Vector3 p) { return transform.TransformPoint(new Vector3(p.x - Screen.width / 2f, p.y - Screen.height / 2f, p.z)); }
+        public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), transform.forward); }
+        public void Render() { }
+    }
+
+    public class Renderer : Component
+    {
+        Material[] m_Materials = new Material[0];
+        public bool enabled { get; set; } = true;
+        public Material material { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { m_Materials = new[] { value }; } }
+        public Material sharedMaterial { get { return material; } set { material = value; } }
+        public Material[] materials { get { return m_Materials; } set { m_Materials = value ?? new Material[0]; } }
+        public int sortingOrder { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public int lightmapIndex { get; set; } = -1;
+        public Vector4 lightmapScaleOffset { get; set; }
+        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+        public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
+        public bool receiveShadows { get; set; } = true;
+    }
+    public sealed class MeshRenderer : Renderer { }
+    public sealed class SkinnedMeshRenderer : Renderer { }
+    public sealed class LineRenderer : Renderer
+    {
+        readonly List<Vector3> m_Positions = new List<Vector3>();
+        public int positionCount { get { return m_Positions.Count; } set { while (m_Positions.Count < value) m_Positions.Add(Vector3.zero); if (m_Positions.Count > value) m_Positions.RemoveRange(value, m_Positions.Count - value); } }
+        public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
+        public void SetPositions(Vector3[] positions) { m_Positions.Clear(); m_Positions.AddRange(positions); }
+        public Color startColor { get; set; } = Color.white;
+        public Color endColor { get; set; } = Color.white;
+        public Gradient colorGradient
+        {
+            get { return new Gradient { colorKeys = new[] { new GradientColorKey(startColor, 0), new GradientColorKey(endColor, 1) } }; }
+            set { var k = value.colorKeys; if (k.Length > 0) { startColor = k[0].color; endColor = k[k.Length - 1].color; } }
+        }
+        public Vector3 GetPosition(int index) { return m_Positions[index]; }
+    }
+
+    public struct GradientColorKey
+    {
+        public Color color;
+        public float time;
+        public GradientColorKey(Color col, float time) { color = col; this.time = time; }
+    }
+
+    public class Gradient
+    {
+        public GradientColorKey[] colorKeys { get; set; } = new GradientColorKey[0];
+    }
+
+    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7 }
+
+    public sealed class Shader : Object
+    {
+        Shader(string name) { this.name = name; }
+        public bool isSupported { get { return true; } }
+        public static Shader Find(string name) { return new Shader(name); }
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, object> m_Props = new Dictionary<string, object>();
+        public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source) { shader = source.shader; foreach (var kv in source.m_Props) m_Props[kv.Key] = kv.Value; name = source.name; }
+        public Shader shader { get; set; }
+        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        T Get<T>(string n) { object v; return m_Props.TryGetValue(n, out v) && v is T ? (T)v : default(T); }
+        public bool HasProperty(string n) { return m_Props.ContainsKey(n); }
+        public void SetFloat(string n, float v) { m_Props[n] = v; }
+        public float GetFloat(string n) { return Get<float>(n); }
+        public void SetInt(string n, int v) { m_Props[n] = v; }
+        public int GetInt(string n) { return Get<int>(n); }
+        public void SetColor(string n, Color v) { m_Props[n] = v; }
+        public Color GetColor(string n) { object v; return m_Props.TryGetValue(n, out v) && v is Color ? (Color)v : Color.white; }
+        public void SetVector(string n, Vector4 v) { m_Props[n] = v; }
+        public void SetTexture(string n, Texture v) { m_Props[n] = v; }
+        public void SetTextureOffset(string n, Vector2 offset) { m_Props[n + "_ST.offset"] = offset; }
+    }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+        public FilterMode filterMode { get; set; }
+        public TextureWrapMode wrapMode { get; set; }
+    }
+
+    public sealed class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
+        // Reads the size from a PNG header; other data keeps the texture as it is.
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null || data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') return false;
+            width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
+            height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
+            return true;
+        }
+        public void ReadPixels(Rect source, int destX, int destY) { }
+        public void Apply() { }
+        public byte[] EncodeToPNG() { return new byte[0]; }
+    }
+
+    public sealed class RenderTexture : Texture
+    {
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { this.format = format; }
+        public RenderTextureFormat format { get; set; }
+        public static RenderTexture active { get; set; }
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) { return new RenderTexture(width, height, depthBuffer); }
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) { return new RenderTexture(width, height, depthBuffer, format); }
+        public static void ReleaseTemporary(RenderTexture temp) { }
+        public bool Create() { return true; }
+        public void Release() { }
+    }
+
+    public sealed class Sprite : Object
+    {
+        Sprite() { }
+        public Rect rect { get; private set; }
+        public Texture2D texture { get; private set; }
+        public Vector2 pivot { get; private set; }
+        public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width, rect.height)); } }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, pivot = pivot }; }
+    }
+
+    [Serializable]
+    public struct Bounds
+    {
+        public Vector3 center, extents;
+        public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
+        public Vector3 size { get { return extents * 2; } set { extents = value * 0.5f; } }
+        public Vector3 min { get { return center - extents; } }
+        public Vector3 max { get { return center + extents; } }
+    }
+
+    public sealed class Font : Object
+    {
+        public Material material { get; set; }
+    }
+
+    public sealed class TextMesh : Component
+    {
+        public Font font { get; set; }
+        public TextAnchor anchor { get; set; }
+        public string text { get; set; }
+        public Color color { get; set; } = Color.white;
+        public int fontSize { get; set; }
+    }
+
+    public static class RenderSettings
+    {
+        public static Material skybox { get; set; }
+        public static bool fog { get; set; }
+        public static FogMode fogMode { get; set; } = FogMode.ExponentialSquared;
+        public static Color fogColor { get; set; }
+        public static float fogDensity { get; set; }
+        public static float fogStartDistance { get; set; }
+        public static float fogEndDistance { get; set; } = 300;
+        public static Rendering.AmbientMode ambientMode { get; set; }
+        public static Color ambientLight { get; set; }
+        public static Color ambientSkyColor { get; set; }
+        public static Color ambientEquatorColor { get; set; }
+        public static Color ambientGroundColor { get; set; }
+        public static float ambientIntensity { get; set; } = 1;
+        public static Rendering.SphericalHarmonicsL2 ambientProbe { get; set; }
+    }
+
+    public sealed class LightmapData
+    {
+        public Texture2D lightmapColor { get; set; }
+        public Texture2D lightmapDir { get; set; }
+    }
+
+    public sealed class LightProbes : Object { }
+
+    public static class LightmapSettings
+    {
+        public static LightmapData[] lightmaps { get; set; } = new LightmapData[0];
+        public static LightmapsMode lightmapsMode { get; set; }
+        public static LightProbes lightProbes { get; set; }
+    }
+
+    public static class Graphics
+    {
+        public static void Blit(Texture source, RenderTexture dest) { }
+        public static void Blit(Texture source, RenderTexture dest, Material mat) { }
+        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
+    }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+    public enum AmbientMode { Skybox = 0, Trilight = 1, Flat = 3, Custom = 4 }
+    public struct SphericalHarmonicsL2 { }
+}
+
+namespace UnityEngine.U2D
+{
+    public class SpriteAtlas : Object
+    {
+        public Sprite GetSprite(string name) { return null; }
+    }
+
+    public static class SpriteAtlasManager
+    {
+        public static event Action<string, Action<SpriteAtlas>> atlasRequested;
+    }
+}
+
+namespace UnityEngine.PostProcessing
+{
+    public sealed class PostProcessingBehaviour : MonoBehaviour { }
+}
