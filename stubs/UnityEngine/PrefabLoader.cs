@@ -27,8 +27,9 @@
 // that stay null get "" (string), an empty list or array, or a new object ([Serializable]
 // class). Then every serialized reference field (of a Component or GameObject type) that the
 // file leaves unset gets a blank placeholder: a child object named after the field, carrying a
-// component of the field's type, itself filled the same way; a type that is already being
-// filled further up is left unset (the cycle guard). Abstract types stay unset.
+// component of the field's type, itself filled the same way; a field whose type is already
+// being filled (the component itself or one further up) is left unset: the cycle guard.
+// Abstract types stay unset.
 //
 // A scene file (<dataPath>/Scenes/<name>.scene) has the same form, with any number of roots.
 using System;
@@ -291,7 +292,7 @@ namespace UnityEngine
 
         static void FillComponent(Component c, HashSet<Type> chain, HashSet<string> bound, HashSet<Component> done)
         {
-            bool engine = c.GetType().Assembly == typeof(Object).Assembly;
+            bool engine = c.GetType().Assembly == typeof(Object).Assembly, own = chain.Add(c.GetType());
             foreach (var f in Cloner.SerializedFields(c.GetType()))
             {
                 if ((engine && !s_EngineFills.Contains(c.GetType().Name + "." + f.Name)) || bound.Contains(c.GetInstanceID() + "." + f.Name)) continue;
@@ -305,6 +306,7 @@ namespace UnityEngine
                 Fill(Cloner.TransformOf(v).gameObject, chain, bound, done);
                 chain.Remove(t);
             }
+            if (own) chain.Remove(c.GetType());
         }
 
         static Object Placeholder(GameObject parent, string name, Type t)
