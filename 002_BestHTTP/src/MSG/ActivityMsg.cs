@@ -268,6 +268,14 @@ namespace MSG
             get { return _award_money; }
             set { _award_money = value; }
         }
+        private string _skip_page = "";
+        [global::ProtoBuf.ProtoMember(9, IsRequired = false, Name=@"skip_page", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [global::System.ComponentModel.DefaultValueAttribute("")]
+        public string skip_page
+        {
+            get { return _skip_page; }
+            set { _skip_page = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
