@@ -1,0 +1,200 @@
+// Stand-in for the game's servers: the HTTP endpoints (*.php) and the TCP socket server, on
+// 127.0.0.1, answering what a scenario file lists (see Scenario.cs). Socket frame, both ways:
+// int32 LE total length incl. the 8-byte header, uint32 LE MSG_TYPE, protobuf-net body.
+// MSG_HEARTBEAT is echoed as it came (the client's connect check and heartbeat expect that).
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Web;
+using LitJson;
+
+namespace GameServerStub
+{
+    public class GameServer
+    {
+        public const int DefaultHttpPort = 10081, DefaultSocketPort = 8101;
+
+        public int HttpPort { get; private set; }
+        public int SocketPort { get; private set; }
+        public Scenario Scenario { get; private set; }
+
+        readonly List<string> _log = new List<string>();
+        readonly List<TcpClient> _clients = new List<TcpClient>();
+        HttpListener _http;
+        TcpListener _tcp;
+
+        /// <summary>The scenario shipped beside the program.</summary>
+        public static string DefaultScenarioPath
+        {
+            get { return Path.Combine(Path.GetDirectoryName(typeof(GameServer).Assembly.Location), "scenario.json"); }
+        }
+
+        public GameServer(string scenarioPath = null, int httpPort = DefaultHttpPort, int socketPort = DefaultSocketPort)
+        {
+            HttpPort = httpPort;
+            SocketPort = socketPort;
+            Scenario = Scenario.Load(scenarioPath ?? DefaultScenarioPath, httpPort, socketPort);
+        }
+
+        /// <summary>Each request received and each reply sent, in order.</summary>
+        public string[] Log
+        {
+            get { lock (_log) return _log.ToArray(); }
+        }
+
+        void Write(string line)
+        {
+            lock (_log) _log.Add(line);
+            Console.WriteLine(line);
+        }
+
+        public void Start()
+        {
+            _http = new HttpListener();
+            _http.Prefixes.Add("http://127.0.0.1:" + HttpPort + "/");
+            _http.Start();
+            _tcp = new TcpListener(IPAddress.Loopback, SocketPort);
+            _tcp.Start();
+            new Thread(HttpLoop) { IsBackground = true }.Start();
+            new Thread(TcpLoop) { IsBackground = true }.Start();
+            Write("listening: http 127.0.0.1:" + HttpPort + ", socket 127.0.0.1:" + SocketPort);
+        }
+
+        public void Stop()
+        {
+            _http.Close();
+            _tcp.Stop();
+            lock (_clients) foreach (var c in _clients) c.Close();
+        }
+
+        void HttpLoop()
+        {
+            while (true)
+            {
+                HttpListenerContext ctx;
+                try { ctx = _http.GetContext(); }
+                catch (Exception) { return; }
+                try { Answer(ctx); }
+                catch (Exception e) { Write("HTTP error: " + e.Message); }
+            }
+        }
+
+        void Answer(HttpListenerContext ctx)
+        {
+            var req = ctx.Request;
+            string path = req.Url.AbsolutePath.TrimStart('/');
+            var fields = new NameValueCollection(req.QueryString);
+            if (req.HasEntityBody && (req.ContentType ?? "").StartsWith("application/x-www-form-urlencoded"))
+                using (var r = new StreamReader(req.InputStream, Encoding.UTF8)) fields.Add(HttpUtility.ParseQueryString(r.ReadToEnd()));
+            Write("HTTP <- " + req.HttpMethod + " " + path + " " + string.Join("&", fields.AllKeys.Select(k => k + "=" + fields[k])));
+            JsonData reply = Scenario.Find("http", path, k => fields[k]);
+            string text = reply == null ? "" : reply.ToJson();
+            ctx.Response.StatusCode = reply == null ? 404 : 200;
+            ctx.Response.ContentType = "application/json; charset=utf-8";
+            byte[] data = Encoding.UTF8.GetBytes(text);
+            ctx.Response.ContentLength64 = data.Length;
+            ctx.Response.OutputStream.Write(data, 0, data.Length);
+            ctx.Response.Close();
+            Write(reply == null ? "HTTP -> 404 (no reply in scenario)" : "HTTP -> " + text);
+        }
+
+        void TcpLoop()
+        {
+            while (true)
+            {
+                TcpClient client;
+                try { client = _tcp.AcceptTcpClient(); }
+                catch (Exception) { return; }
+                lock (_clients) _clients.Add(client);
+                Write("TCP connected " + client.Client.RemoteEndPoint);
+                new Thread(() => Serve(client)) { IsBackground = true }.Start();
+            }
+        }
+
+        void Serve(TcpClient client)
+        {
+            var stream = client.GetStream();
+            try
+            {
+                byte[] head = new byte[8];
+                while (ReadAll(stream, head))
+                {
+                    int length = BitConverter.ToInt32(head, 0);
+                    var type = (MSG.MSG_TYPE)BitConverter.ToUInt32(head, 4);
+                    byte[] body = new byte[length - 8];
+                    if (!ReadAll(stream, body)) break;
+                    Handle(stream, type, body);
+                }
+            }
+            catch (Exception e) { Write("TCP error: " + e.Message); }
+            lock (_clients) _clients.Remove(client);
+            client.Close();
+            Write("TCP closed");
+        }
+
+        void Handle(Stream stream, MSG.MSG_TYPE type, byte[] body)
+        {
+            string name = type.ToString();
+            Type cls = type == MSG.MSG_TYPE.MSG_HEARTBEAT ? Scenario.MessageClass("msg_IntValues", false) : Scenario.RequestClass(name);
+            object msg = cls != null && body.Length > 0 ? Scenario.Deserialize(cls, body) : null;
+            Write("TCP <- " + name + " " + (msg != null ? Scenario.ToJson(msg) : body.Length + " bytes"));
+            if (type == MSG.MSG_TYPE.MSG_HEARTBEAT)
+            {
+                Send(stream, type, body, "(echo)");
+                return;
+            }
+            JsonData replies = Scenario.Find("socket", name, k => Scenario.Field(msg, k));
+            if (replies == null)
+            {
+                Write("TCP (no reply in scenario)");
+                return;
+            }
+            for (int i = 0; i < replies.Count; i++)
+            {
+                JsonData r = replies[i];
+                var replyType = (MSG.MSG_TYPE)Enum.Parse(typeof(MSG.MSG_TYPE), r["type"].ToString());
+                object reply = r.Keys.Contains("class") ? Scenario.FromJson(r.Keys.Contains("body") ? r["body"] : new JsonData(), Scenario.MessageClass((string)r["class"])) : null;
+                Send(stream, replyType, Scenario.Serialize(reply), reply != null ? Scenario.ToJson(reply) : "");
+            }
+        }
+
+        void Send(Stream stream, MSG.MSG_TYPE type, byte[] body, string text)
+        {
+            byte[] frame = new byte[8 + body.Length];
+            BitConverter.GetBytes(frame.Length).CopyTo(frame, 0);
+            BitConverter.GetBytes((uint)type).CopyTo(frame, 4);
+            body.CopyTo(frame, 8);
+            lock (stream) stream.Write(frame, 0, frame.Length);
+            Write("TCP -> " + type + " " + text);
+        }
+
+        static bool ReadAll(Stream s, byte[] buf)
+        {
+            for (int n = 0, r; n < buf.Length; n += r)
+                if ((r = s.Read(buf, n, buf.Length - n)) <= 0) return false;
+            return true;
+        }
+
+        /// <summary>GameServer.exe [--http-port N] [--socket-port N] [--scenario FILE]</summary>
+        public static void Main(string[] args)
+        {
+            string scenario = null;
+            int http = DefaultHttpPort, socket = DefaultSocketPort;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                if (args[i] == "--http-port") http = int.Parse(args[i + 1]);
+                else if (args[i] == "--socket-port") socket = int.Parse(args[i + 1]);
+                else if (args[i] == "--scenario") scenario = args[i + 1];
+                else { Console.Error.WriteLine("usage: GameServer.exe [--http-port N] [--socket-port N] [--scenario FILE]"); return; }
+            }
+            new GameServer(scenario, http, socket).Start();
+            Thread.Sleep(Timeout.Infinite);
+        }
+    }
+}

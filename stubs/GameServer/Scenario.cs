@@ -1,0 +1,167 @@
+// Stand-in for the game's servers: the scenario file that says what they answer, and the mapping
+// between JSON and the game's own protobuf message classes (namespace MSG, found by class name).
+//
+// Scenario format (JSON):
+//   "http":   { "<path>[?field=value&...]": <JSON reply>, ... }
+//   "socket": { "<MSG_TYPE>[?field=value&...]": [ {"type": "<MSG_TYPE>", "class": "<MSG class>", "body": {...}}, ... ] }
+//   "requestClasses": { "<MSG_TYPE>": "<MSG class>" }   (optional: the class a request is decoded with,
+//                      when it is not named after its type, e.g. MSG_CLIENT_LOGIN_REQ -> ClientLoginReqMsg)
+// A request takes the reply of the key with its path (or MSG_TYPE) whose field conditions all hold,
+// the one with the most conditions first; a key without conditions is the fallback. A reply entry
+// without "class" is sent with an empty body. "$HTTP_PORT" and "$SOCKET_PORT" anywhere in the file
+// stand for the ports the server runs on.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using LitJson;
+using ProtoBuf;
+
+namespace GameServerStub
+{
+    public class Scenario
+    {
+        readonly JsonData _root;
+
+        public Scenario(string json, int httpPort, int socketPort)
+        {
+            _root = JsonMapper.ToObject(json.Replace("$HTTP_PORT", httpPort.ToString()).Replace("$SOCKET_PORT", socketPort.ToString()));
+        }
+
+        public static Scenario Load(string path, int httpPort, int socketPort)
+        {
+            return new Scenario(File.ReadAllText(path), httpPort, socketPort);
+        }
+
+        /// <summary>The reply listed for a request, or null when the scenario lists none.</summary>
+        public JsonData Find(string section, string name, Func<string, string> field)
+        {
+            if (!_root.Keys.Contains(section)) return null;
+            JsonData table = _root[section], best = null;
+            int bestCount = -1;
+            foreach (string key in table.Keys)
+            {
+                string[] parts = key.Split(new[] { '?' }, 2);
+                if (parts[0] != name) continue;
+                string[] conds = parts.Length > 1 ? parts[1].Split('&') : new string[0];
+                if (conds.Length > bestCount && conds.All(c => { string[] kv = c.Split(new[] { '=' }, 2); return field(kv[0]) == (kv.Length > 1 ? kv[1] : ""); }))
+                {
+                    best = table[key];
+                    bestCount = conds.Length;
+                }
+            }
+            return best;
+        }
+
+        public Type RequestClass(string msgType)
+        {
+            string name = null;
+            if (_root.Keys.Contains("requestClasses") && _root["requestClasses"].Keys.Contains(msgType))
+                name = (string)_root["requestClasses"][msgType];
+            else if (msgType.StartsWith("MSG_"))
+                name = string.Concat(msgType.Substring(4).Split('_').Select(w => w.Substring(0, 1) + w.Substring(1).ToLowerInvariant())) + "Msg";
+            return name == null ? null : MessageClass(name, false);
+        }
+
+        public static Type MessageClass(string name, bool required = true)
+        {
+            Type t = typeof(MSG.MSG_TYPE).Assembly.GetType("MSG." + name);
+            if (t == null && required) throw new InvalidDataException("no message class MSG." + name);
+            return t;
+        }
+
+        public static byte[] Serialize(object msg)
+        {
+            var ms = new MemoryStream();
+            if (msg != null) Serializer.NonGeneric.Serialize(ms, msg);
+            return ms.ToArray();
+        }
+
+        public static object Deserialize(Type t, byte[] body)
+        {
+            return Serializer.NonGeneric.Deserialize(t, new MemoryStream(body));
+        }
+
+        /// <summary>Builds a message object from JSON onto the class's properties (nested messages and lists too).</summary>
+        public static object FromJson(JsonData j, Type t)
+        {
+            if (j == null) return null;
+            if (t.IsEnum) return j.IsString ? Enum.Parse(t, (string)j) : Enum.ToObject(t, Convert.ToInt64(Scalar(j)));
+            if (t == typeof(string)) return j.IsString ? (string)j : j.ToJson();
+            if (t == typeof(byte[])) return Convert.FromBase64String((string)j);
+            if (t.IsPrimitive) return Convert.ChangeType(Scalar(j), t, CultureInfo.InvariantCulture);
+            Type item = ListItem(t);
+            if (item != null)
+            {
+                var list = (IList)Activator.CreateInstance(t);
+                Fill(list, j, item);
+                return list;
+            }
+            object o = Activator.CreateInstance(t);
+            foreach (string key in j.Keys)
+            {
+                var p = t.GetProperty(key);
+                if (p == null) throw new InvalidDataException(t.Name + " has no field " + key);
+                if (!p.CanWrite && ListItem(p.PropertyType) != null) Fill((IList)p.GetValue(o, null), j[key], ListItem(p.PropertyType));
+                else p.SetValue(o, FromJson(j[key], p.PropertyType), null);
+            }
+            return o;
+        }
+
+        /// <summary>A message object as JSON text, for the log.</summary>
+        public static string ToJson(object o)
+        {
+            return Describe(o).ToJson();
+        }
+
+        static JsonData Describe(object o)
+        {
+            if (o == null) return null;
+            if (o is string || o is bool || o is int || o is double) return new JsonData(o);
+            if (o is Enum) return new JsonData(o.ToString());
+            if (o is float) return new JsonData((double)(float)o);
+            if (o.GetType().IsPrimitive) return new JsonData(Convert.ToInt64(o));
+            if (o is byte[]) return new JsonData(Convert.ToBase64String((byte[])o));
+            var j = new JsonData();
+            if (o is IList)
+            {
+                j.SetJsonType(JsonType.Array);
+                foreach (object x in (IList)o) j.Add(Describe(x));
+                return j;
+            }
+            j.SetJsonType(JsonType.Object);
+            foreach (var p in o.GetType().GetProperties())
+                if (p.GetIndexParameters().Length == 0 && !p.Name.EndsWith("Specified")) j[p.Name] = Describe(p.GetValue(o, null));
+            return j;
+        }
+
+        /// <summary>A field of a decoded request as text (lists joined by commas), for matching scenario keys.</summary>
+        public static string Field(object o, string name)
+        {
+            var p = o == null ? null : o.GetType().GetProperty(name);
+            object v = p == null ? null : p.GetValue(o, null);
+            return v is IList ? string.Join(",", ((IList)v).Cast<object>()) : v == null ? null : Convert.ToString(v, CultureInfo.InvariantCulture);
+        }
+
+        static void Fill(IList list, JsonData j, Type item)
+        {
+            for (int i = 0; i < j.Count; i++) list.Add(FromJson(j[i], item));
+        }
+
+        static Type ListItem(Type t)
+        {
+            return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+        }
+
+        static object Scalar(JsonData j)
+        {
+            if (j.IsInt) return (int)j;
+            if (j.IsLong) return (long)j;
+            if (j.IsDouble) return (double)j;
+            if (j.IsBoolean) return (bool)j;
+            return (string)j;
+        }
+    }
+}
