@@ -158,8 +158,18 @@ namespace GameServerStub
             for (int i = 0; i < replies.Count; i++)
             {
                 JsonData r = replies[i];
-                var replyType = (MSG.MSG_TYPE)Enum.Parse(typeof(MSG.MSG_TYPE), r["type"].ToString());
-                object reply = r.Keys.Contains("class") ? Scenario.FromJson(r.Keys.Contains("body") ? r["body"] : new JsonData(), Scenario.MessageClass((string)r["class"])) : null;
+                MSG.MSG_TYPE replyType;
+                object reply;
+                try
+                {
+                    replyType = (MSG.MSG_TYPE)Enum.Parse(typeof(MSG.MSG_TYPE), r["type"].ToString());
+                    reply = r.Keys.Contains("class") ? Scenario.FromJson(r.Keys.Contains("body") ? r["body"] : new JsonData(), Scenario.MessageClass((string)r["class"])) : null;
+                }
+                catch (Exception e)
+                {
+                    Write("TCP scenario error, reply skipped: " + r.ToJson() + ": " + (e.InnerException ?? e).Message);
+                    continue;
+                }
                 Send(stream, replyType, Scenario.Serialize(reply), reply != null ? Scenario.ToJson(reply) : "");
             }
         }
