@@ -70,7 +70,7 @@ namespace GameServerStub
         {
             _http.Close();
             _tcp.Stop();
-            lock (_clients) foreach (var c in _clients) c.Close();
+            lock (_clients) foreach (var c in _clients.ToArray()) { c.Client.Shutdown(SocketShutdown.Both); c.Close(); }
         }
 
         void HttpLoop()
@@ -90,8 +90,16 @@ namespace GameServerStub
             var req = ctx.Request;
             string path = req.Url.AbsolutePath.TrimStart('/');
             var fields = new NameValueCollection(req.QueryString);
-            if (req.HasEntityBody && (req.ContentType ?? "").StartsWith("application/x-www-form-urlencoded"))
-                using (var r = new StreamReader(req.InputStream, Encoding.UTF8)) fields.Add(HttpUtility.ParseQueryString(r.ReadToEnd()));
+            string type = req.ContentType ?? "", body = req.HasEntityBody ? new StreamReader(req.InputStream, Encoding.UTF8).ReadToEnd() : "";
+            if (type.StartsWith("application/x-www-form-urlencoded")) fields.Add(HttpUtility.ParseQueryString(body));
+            else if (type.StartsWith("multipart/form-data"))
+                foreach (string part in body.Split(new[] { "--" + type.Substring(type.IndexOf("boundary=") + 9).Trim('"') }, StringSplitOptions.None))
+                {
+                    int name = part.IndexOf("name=\""), value = part.IndexOf("\r\n\r\n");
+                    if (name < 0 || value < 0) continue;
+                    name += 6;
+                    fields.Add(part.Substring(name, part.IndexOf('"', name) - name), part.Contains("filename=") ? "(file)" : part.Substring(value + 4).TrimEnd('\r', '\n'));
+                }
             Write("HTTP <- " + req.HttpMethod + " " + path + " " + string.Join("&", fields.AllKeys.Select(k => k + "=" + fields[k])));
             JsonData reply = Scenario.Find("http", path, k => fields[k]);
             string text = reply == null ? "" : reply.ToJson();
