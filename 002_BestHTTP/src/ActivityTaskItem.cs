@@ -160,14 +160,14 @@ public class ActivityTaskItem : UIItemBase<msg_ActTaskConfig>
         // The state is checked again here because the row may have changed since it was drawn.
         if (_task.state == (uint)STATE.UNGET)
         {
-            Singleton<ProxyActivity>.Instance.GetRewardReq((int)data.id);
+            Singleton<ProxyActivity>.Instance.GetRewardReq((int)adz.id);
         }
     }
     public void Invoke_Go()
     {
         if (_task.state == (uint)STATE.NON)
         {
-            Messenger.Broadcast<string>(MSG_TASK.MSG_TASK_GOTO.ToString(), data.skip_page);
+            Messenger.Broadcast<string>(MSG_TASK.MSG_TASK_GOTO.ToString(), adz.skip_page);
         }
     }
     public List<ItemModel> GetItemModel()
@@ -180,8 +180,8 @@ public class ActivityTaskItem : UIItemBase<msg_ActTaskConfig>
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
         // The reward string is item awards followed by money awards, shown in that order.
-        ToolUtils.AppendAwardString(sb, data.award_item);
-        ToolUtils.AppendAwardString(sb, data.award_money);
+        ToolUtils.AppendAwardString(sb, adz.award_item);
+        ToolUtils.AppendAwardString(sb, adz.award_money);
         return sb.ToString();
     }
 

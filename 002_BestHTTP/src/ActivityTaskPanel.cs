@@ -141,7 +141,7 @@ public class ActivityTaskPanel : UISinglePanel
             // Reads _datalist[0], which is filled only on the non-ONLINE path; with an empty list
             // this throws.
             var iontype = _datalist[0].iConType;
-            if (iontype == (uint)ProxyActivity.TaskType.RECHANGE)
+            if (iontype == (uint)IconType.RECHARGE)
             {
                 title.text = TextUtil.ReChange;
             }

@@ -23,7 +23,7 @@ using UnityEngine;
         {
             // This success flag is overwritten when a purchase is queued; then the outcome comes
             // from a fresh cost check, not the reply.
-            bool flag = Libs.ToolUtils.CheckSucess(useItemResMsg.errorCode);
+            bool flag = ToolUtils.CheckSucess(useItemResMsg.errorCode);
             if (_costCheckModels.Count > 0)
             {
                 // One queued purchase is consumed per reply, in the order they were enqueued.

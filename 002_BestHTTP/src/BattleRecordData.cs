@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using MSG;
 using ProtoBuf;
-using Define;
+using static Define;
 using UnityEngine;
 
 [System.Serializable]

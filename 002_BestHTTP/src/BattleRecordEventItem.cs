@@ -202,7 +202,7 @@ public class BattleRecordEventItem : MonoBehaviour, IPoolObject
 	{
 		for (int i = 0; i < data.Results.Count; i++)
 		{
-			msg_EffectResult effectResult = data.Results[i];
+			msg_EffectResultData effectResult = data.Results[i];
 			if (effectResult.e_type == 1U)
 			{
 				bool isPiLao;

@@ -5,7 +5,7 @@ using ProtoBuf;
 using UFO;
 using NorlaLix;
 using MSG;
-using Define;
+using static Define;
 
 /// <summary>
 /// One round block in the battle log; it owns its event items, stacks them top-down under TransRoot

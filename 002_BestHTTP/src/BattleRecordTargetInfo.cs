@@ -5,7 +5,7 @@ using TMPro;
 using UFO;
 using NorlaLix;
 using MSG;
-using Define;
+using static Define;
 
 /// <summary>
 /// 战斗记录的目标信息

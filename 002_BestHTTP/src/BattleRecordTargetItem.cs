@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using TMPro;
 using UFO;
 using NorlaLix;
-using Define;
+using static Define;
 /// <summary>
 /// 目标
 /// </summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 using MSG;
-using Define;
+using static Define;
 [System.Serializable]
 public class BattleRecordTriggerInfo : BattleRecordInfo
 {

@@ -6,7 +6,7 @@ using NorlaLix;
 using ProtoBuf;
 using MSG;
 using TMPro;
-using Define;
+using static Define;
 /// <summary>
 /// 触发器
 /// </summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using MSG;
 using ProtoBuf;
-using Define;
+using static Define;
 using UFO;
 using NorlaLix;
 

@@ -149,7 +149,7 @@ public class CardBackChangePanel : UIPagePanel
     public override void AddListener()
     {
         base.AddListener();
-        Messenger.AddListener(MSG.MSG_SHOP.MSG_SHOP_BUY_SUCESS.ToString(), SuccessBuy);
+        Messenger.AddListener(MSG_SHOP.MSG_SHOP_BUY_SUCESS.ToString(), SuccessBuy);
         Messenger.AddListener<int>(Define.SUCCESS_CHANGE_CARDBACK_Notify.ToString(), SuccessChange);
         Messenger.AddListener<int>(Define.Cardback_Select_Notify.ToString(), Invoke_OnClick);
     }
@@ -157,7 +157,7 @@ public class CardBackChangePanel : UIPagePanel
     public override void ReleaseListener()
     {
         base.ReleaseListener();
-        Messenger.RemoveListener(MSG.MSG_SHOP.MSG_SHOP_BUY_SUCESS.ToString(), SuccessBuy);
+        Messenger.RemoveListener(MSG_SHOP.MSG_SHOP_BUY_SUCESS.ToString(), SuccessBuy);
         // This removal passes Define.SUCCESS_CHANGE_CARDBACK_Notify itself, while AddListener used
         // its ToString().
         Messenger.RemoveListener<int>(Define.SUCCESS_CHANGE_CARDBACK_Notify, SuccessChange);

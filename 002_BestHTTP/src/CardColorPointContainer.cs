@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Define;
+using static Define;
 using NorlaLix;
 using UnityEngine;
 using UnityEngine.UI;

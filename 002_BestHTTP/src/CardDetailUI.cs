@@ -203,9 +203,9 @@ public class CardDetailUI : BaseUI
             _cards = new List<Card>() { card };
         }
 
-        GoldItem.SetData(new ItemModel((int)ItemTypeId.Gold, Singleton<ProxyItem>.Instance.GetItemNum((int)ItemTypeId.Gold)));
+        GoldItem.SetData(new ItemModel((int)Define.PropType.Gold, Singleton<ProxyItem>.Instance.GetItemNum((int)Define.PropType.Gold)));
 
-        CommonMaterialItem.SetData(new ItemModel((int)ItemTypeId.CommonMaterial, Singleton<ProxyItem>.Instance.GetItemNum((int)ItemTypeId.CommonMaterial)));
+        CommonMaterialItem.SetData(new ItemModel((int)Define.PropType.MaterialCommon, Singleton<ProxyItem>.Instance.GetItemNum((int)Define.PropType.MaterialCommon)));
 
         // Jumps to the first page before refreshing, because the page index left from an earlier
         // card may be past the end of the new list.
@@ -236,8 +236,8 @@ public class CardDetailUI : BaseUI
 
     private void _UpdateKnapItems()
     {
-        GoldItem.SetItemNum(Singleton<ProxyItem>.Instance.GetItemNum((int)ItemTypeId.Gold));
-        CommonMaterialItem.SetItemNum(Singleton<ProxyItem>.Instance.GetItemNum((int)ItemTypeId.CommonMaterial));
+        GoldItem.SetItemNum(Singleton<ProxyItem>.Instance.GetItemNum((int)Define.PropType.Gold));
+        CommonMaterialItem.SetItemNum(Singleton<ProxyItem>.Instance.GetItemNum((int)Define.PropType.MaterialCommon));
     }
 
     // 更新按钮状态

@@ -39,7 +39,7 @@ public class CardGroundingItem : UIItemBase<Card>, IPointerClickHandler
     public override void SetData(Card data)
     {
         base.SetData(data);
-        if (mData != null)
+        if (adz != null)
         {
             CardLevel.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Atlas_CardBoard", "card_lv_" + data.Lv);
             if (data.card != null)
@@ -59,7 +59,7 @@ public class CardGroundingItem : UIItemBase<Card>, IPointerClickHandler
             }
             SetCardSkin(cardskin);
 
-            if (CardIcon != null) CardIcon.SetMask(mData.card.type);
+            if (CardIcon != null) CardIcon.SetMask(adz.card.type);
 
 
 
@@ -73,9 +73,9 @@ public class CardGroundingItem : UIItemBase<Card>, IPointerClickHandler
     public void OnPointerClick(PointerEventData eventData)
     {
 
-        if (mData != null)
+        if (adz != null)
         {
-            Messenger.Broadcast<Card>(MSG_CARDGROUNDING.MSG_SELECT_CARD.ToString(), mData);
+            Messenger.Broadcast<Card>(MSG_CARDGROUNDING.MSG_SELECT_CARD.ToString(), adz);
         }
     }
 
@@ -86,7 +86,7 @@ public class CardGroundingItem : UIItemBase<Card>, IPointerClickHandler
         _selectCard = card;
         // This is a reference comparison: the highlight shows only when this cell holds the same
         // Card object that was broadcast.
-        SelectTrans.SetActive(_selectCard != null && _selectCard == mData);
+        SelectTrans.SetActive(_selectCard != null && _selectCard == adz);
     }
 
     string _tempStr;
@@ -99,7 +99,7 @@ public class CardGroundingItem : UIItemBase<Card>, IPointerClickHandler
         }
         else
         {
-            _tempStr = mData.card.pic;
+            _tempStr = adz.card.pic;
         }
         // The icon object is named after its picture, so an unchanged picture skips the destroy
         // and reload.

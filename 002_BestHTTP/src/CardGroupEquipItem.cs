@@ -65,12 +65,12 @@ public class CardGroupEquipItem : UIItemBase<CardGroupData>
 
     void OnCardUpdate()
     {
-        SetData(mData);
+        SetData(adz);
     }
 
     void OnCardGroupUpdate()
     {
-        SetData(mData);
+        SetData(adz);
     }
 
 

@@ -22,9 +22,9 @@ public class CardGroupInitItem : UIItemBase<int>
     /// </summary>
     public void Invoke_Choice()
     {
-        if (mData > 0)
+        if (adz > 0)
         {
-            Singleton<ProxyCard>.Instance.MSG_SELECT_INIT_CARD_GROUP(mData);
+            Singleton<ProxyCard>.Instance.MSG_SELECT_INIT_CARD_GROUP(adz);
         }
 
     }

@@ -45,9 +45,9 @@ class CardGroupModuleItem : UIItemBase<CardGroupModel>
 
     public void Invoke_Select()
     {
-        if (!CardUtil.IsNullOrEmpty(mData.CardGroupData))
+        if (!CardUtil.IsNullOrEmpty(adz.CardGroupData))
         {
-            Messenger.Broadcast<CardGroupData>(MSG_CARD.MSG_CARD_GROUP_SHARE.ToString(), mData.CardGroupData);
+            Messenger.Broadcast<CardGroupData>(MSG_CARD.MSG_CARD_GROUP_SHARE.ToString(), adz.CardGroupData);
         }
     }
 }

@@ -77,10 +77,10 @@ public class CardGroupSelectItem : UIItemBase<CardGroupModel>
 
     public void Invoke_Select()
     {
-        if (!CardUtil.IsNullOrEmpty(mData.CardGroupData))
+        if (!CardUtil.IsNullOrEmpty(adz.CardGroupData))
         {
             if (cardGroupClick != null)
-                cardGroupClick.OnClick(mData.CardGroupData.GroupID);
+                cardGroupClick.OnClick(adz.CardGroupData.GroupID);
 
         }
     }
@@ -92,12 +92,12 @@ public class CardGroupSelectItem : UIItemBase<CardGroupModel>
     }
     public void Invoke_Delete()
     {
-        if (!CardUtil.IsNullOrEmpty(mData.CardGroupData))
+        if (!CardUtil.IsNullOrEmpty(adz.CardGroupData))
         {
             TooltipUI.Instance.OpenOKCancelTooltip(TextUtil.CardGroupConfirmDel, TextUtil.OK, TextUtil.Cancel,
              () =>
              {
-                 Singleton<ProxyCard>.Instance.SendDeleteCardGroup((int)mData.CardGroupData.GroupID);
+                 Singleton<ProxyCard>.Instance.SendDeleteCardGroup((int)adz.CardGroupData.GroupID);
              });
         }
     }

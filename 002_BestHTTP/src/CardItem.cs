@@ -234,7 +234,7 @@ public class CardItem : UIItemBase<Card>, IDragItem, IPointerClickHandler
         {
             if (adz != null && adz.card != null)
             {
-                if (adz.card.type == (int)Define.CardType.Skil)
+                if (adz.card.type == (int)Define.CardType.strategy)
                 {
                     lightObj.sprite = UIPathDefines.GetSpriteByPath("Atlas_CardBoard", "group_pic_21");
                 }

@@ -125,23 +125,23 @@ public class CardPageItem : UIItemBase<List<Card>>
     private void OnEditCardGroup(uint groupId) {
         // Every card change redraws the current page with the data it already holds; the filter is
         // not run again here.
-        SetData(data);
+        SetData(adz);
     }
 
     private void OnCardUpdate() {
-        SetData(data);
+        SetData(adz);
     }
 
     private void OnCardAdd(Card card) {
-        SetData(data);
+        SetData(adz);
     }
 
     private void OnCardDel(Card card) {
-        SetData(data);
+        SetData(adz);
     }
 
     private void OnEditChange(List<Card> cards) {
-        SetData(data);
+        SetData(adz);
     }
 
     [ContextMenu("Test")]

@@ -64,6 +64,6 @@ public class CardShowItem : UIItemBase<Card>
     public bool JudePrice(long value)
     {
         // A price equal to the grade's deal_money_limit is accepted.
-        return value >= mData.cardGrade.deal_money_limit;
+        return value >= adz.cardGrade.deal_money_limit;
     }
 }

@@ -761,7 +761,7 @@ public static class CardUtil
     /// </summary>
     public static bool IsPreviewSkill(CardConfig.card card, int lv)
     {
-        bool result = !(card.type == (int)CardType.Magic);
+        bool result = !(card.type == (int)Define.CardType.strategy);
         if (result)
         {
             List<int> skillIds = GetAllSkillIds(card, lv);

@@ -13,7 +13,7 @@ public class ChannelUtil
         {
             foreach (var config in TopupConfig.GetDict().Values)
             {
-                if (UnitySingleton<PolarFrame_Bootstrap>.Instance.ChannelType.ToString() == config.channel
+                if (UnitySingleton<LanteBex_Bootstrap>.Instance.ChannelType.ToString() == config.channel
                 && (int)type == config.district)
                 {
                     configs.Add(config);
@@ -27,7 +27,7 @@ public class ChannelUtil
         {
             foreach (var config in TopupConfig.GetDict().Values)
             {
-                if (PolarFrame_Bootstrap.PlatformType.ToString() == config.channel)
+                if (LanteBex_Bootstrap.PlatformType.ToString() == config.channel)
                 {
                     configs.Add(config);
                 }

@@ -34,7 +34,7 @@ public class CouponItem : UIItemBase<TopupConfig.topup>, IPointerClickHandler
         DoubleText.text =string.Format(LanguageConfig.Get("B1510"), adz.give_coupon);
         // On the Google Play channel, the store's title and price replace the config text when the
         // product is known. If it is not known, the config text set above stays.
-        if (UnitySingleton<PolarFrame_Bootstrap>.Instance.ChannelType == ChannelType.GooglePlay)
+        if (UnitySingleton<LanteBex_Bootstrap>.Instance.ChannelType == ChannelType.GooglePlay)
         {
             Prime31.GoogleSkuInfo product = Singleton<ProxyShop>.Instance.GetGoogleProduct(data.product_id);
             if (product != null)

@@ -65,15 +65,15 @@ public class DeckCardItem : UIItemBase<Card>, IDragItem
 
     public void OnBeginDrag()
     {
-        if (!CardUtil.IsEmpty(_data))
+        if (!CardUtil.IsEmpty(adz))
         {
             if (UIDragDropRoot.root != null)
             {
                 var dragItem = CardDragItem.Create(UIDragDropRoot.root);
-                dragItem.SetData(_data);
+                dragItem.SetData(adz);
                 UIDragDropRoot.dragObj = dragItem.gameObject;
             }
-            Messenger.Broadcast(MSG_CARD.MSG_CARD_EDIT_DEL.ToString(), _data);
+            Messenger.Broadcast(MSG_CARD.MSG_CARD_EDIT_DEL.ToString(), adz);
         }
         else
         {

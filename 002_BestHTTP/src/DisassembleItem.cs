@@ -35,16 +35,16 @@ public class DisassembleItem : UIItemBase<Card>, IPointerClickHandler
     {
         base.SetData(data);
         _breakDatas = Singleton<ProxyCard>.Instance.GetCurBreakCard();
-        _oneCardItem.SetData(_model);
+        _oneCardItem.SetData(adz);
         if (_breakDatas != null)
         {
-            SelectShow(_breakDatas.Contains(_model));
+            SelectShow(_breakDatas.Contains(adz));
         }
     }
 
     public void OnPointerClick(PointerEventData pointerEventData)
     {
-        if(_model == null)
+        if(adz == null)
         {
             return;
         }
@@ -52,18 +52,18 @@ public class DisassembleItem : UIItemBase<Card>, IPointerClickHandler
         _breakDatas = Singleton<ProxyCard>.Instance.GetCurBreakCard();
         // _isAdd holds membership before the click and is broadcast as such to
         // DisassembleDetailsUI.
-        bool _isAdd = _breakDatas.Contains(_model);
+        bool _isAdd = _breakDatas.Contains(adz);
         if (_isAdd)
         {
             SelectShow(false);
-            Singleton<ProxyCard>.Instance.AddBreakCard(_model);
+            Singleton<ProxyCard>.Instance.AddBreakCard(adz);
         }
         else
         {
             SelectShow(true);
-            Singleton<ProxyCard>.Instance.RemoveBreakCard(_model); 
+            Singleton<ProxyCard>.Instance.RemoveBreakCard(adz); 
         }
-        Messenger.Broadcast<Card, bool>(MSG_DiSASSEMBLEDETAILS.MSG_CARD_NUM_CHANGE.ToString(), _model, _isAdd);
+        Messenger.Broadcast<Card, bool>(MSG_DiSASSEMBLEDETAILS.MSG_CARD_NUM_CHANGE.ToString(), adz, _isAdd);
     }
 
     /// <summary>

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Define;
+using static Define;
 using UnityEngine;
 using NorlaLix;
 using UnityEngine.UI;

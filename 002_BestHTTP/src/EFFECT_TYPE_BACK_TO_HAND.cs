@@ -1,4 +1,4 @@
-using Define;
+using static Define;
 using MSG;
 using PolarEvent;
 using UnityEngine;
@@ -138,7 +138,7 @@ public class EFFECT_TYPE_BACK_TO_HAND : EFFECT_BASE
         // FxGiveCard_3.
         if (_playerId == Singleton<ProxyRoom>.Instance.GetMyPlayerData().player_id)
         {
-            if (_battleCard.Card.card.type == ((uint)Define.CardType.Open))
+            if (_battleCard.Card.card.type == ((uint)Define.CardType.hero))
             {
                 fxType = FxUtil.FxGiveCard_1;
             }

@@ -1,4 +1,4 @@
-using Define;
+using static Define;
 using UnityEngine;
 
 public class EFFECT_TYPE_CALLFIGHTER : EFFECT_BASE

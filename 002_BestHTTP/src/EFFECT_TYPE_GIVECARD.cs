@@ -1,4 +1,4 @@
-using Define;
+using static Define;
 using MSG;
 using PolarEvent;
 using UnityEngine;
@@ -32,7 +32,7 @@ public class EFFECT_TYPE_GIVECARD : EFFECT_BASE
         string fxType = FxUtil.FxGiveCard_3;
         if (_playerId == Singleton<ProxyRoom>.Instance.GetMyPlayerData().player_id)
         {
-            if (_battleCard.Card.card.type == ((uint)Define.CardType.Open))
+            if (_battleCard.Card.card.type == ((uint)Define.CardType.hero))
             {
                 fxType = FxUtil.FxGiveCard_1;
             }

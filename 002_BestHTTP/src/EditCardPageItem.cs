@@ -158,22 +158,22 @@ public class EditCardPageItem : UIItemBase<List<Card>>
 
     private void OnCardUpdate()
     {
-        SetData(_data);
+        SetData(adz);
     }
 
     private void OnCardAdd(Card card)
     {
-        SetData(_data);
+        SetData(adz);
     }
 
     private void OnCardDel(Card card)
     {
-        SetData(_data);
+        SetData(adz);
     }
 
     private void OnEditChange(List<Card> cards)
     {
-        SetData(_data);
+        SetData(adz);
     }
 
     [ContextMenu("Test")]

@@ -98,9 +98,9 @@ public class FigureGridItem : UIItemBase<Figure>, IPointerClickHandler
     public void OnPointerClick(PointerEventData eventData)
     {
         // Placeholder cells take no clicks, so id 0 is never broadcast as a selection.
-        if (_data != Figure.Empty)
+        if (adz != Figure.Empty)
         {
-            Messenger.Broadcast<int>(Define.Figure_Select_Notify.ToString(), _data.FigureId);
+            Messenger.Broadcast<int>(Define.Figure_Select_Notify.ToString(), adz.FigureId);
             Singleton<AudioManager>.Instance.PlaySound(AudioManager.MixerGroupType.UI, "UISfx_xuanzhong");
         }
     }
@@ -128,17 +128,17 @@ public class FigureGridItem : UIItemBase<Figure>, IPointerClickHandler
     /// </summary>
     private void FigureSelectNotify(int select)
     {
-        if (_data != null)
+        if (adz != null)
         {
-            SetSelectFrame(_data.FigureId == select);
+            SetSelectFrame(adz.FigureId == select);
         }
     }
 
     private void ChangeFigureNotify(int select)
     {
-        if (_data != null)
+        if (adz != null)
         {
-            SetUsing(_data.FigureId == select);
+            SetUsing(adz.FigureId == select);
         }
     }
 }

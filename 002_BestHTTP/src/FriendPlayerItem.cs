@@ -55,16 +55,16 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 	public override void SetData(MSG.msg_FriendData data)
 	{
 		base.SetData(data);
-		Name.text = AData.player_name;
-		this.ReadPoint.SetId(AData.player_id);
+		Name.text = adz.player_name;
+		this.ReadPoint.SetId(adz.player_id);
         // The unread marker type comes from the cached relation in ProxyFriend, not from the
         // relation field of the incoming data.
-        var ly = Singleton<ProxyFriend>.Instance.GetFriendRelation(AData.player_id);
+        var ly = Singleton<ProxyFriend>.Instance.GetFriendRelation(adz.player_id);
         this.ReadPoint.SetReadStateType(ReadStateManager.GetReadStateTypeByChat(ly));
 		_UpdateHeadFrame();
 		_UpdateRankIcon();
 		_UpdateRelation();
-		_UpdateOnLine(AData.is_online, AData.relation);
+		_UpdateOnLine(adz.is_online, adz.relation);
 
 		if (_panel != null)
 		{
@@ -83,18 +83,18 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 		}
 		if (_headFrame != null)
 		{
-			_headFrame.SetData(AData.player_icon, AData.player_border, AData.player_id.ToString());
+			_headFrame.SetData(adz.player_icon, adz.player_border, adz.player_id.ToString());
 		}
 	}
 
 	protected void _UpdateRelation()
 	{
-		FriendRelationItem.SetData(AData.player_id);
+		FriendRelationItem.SetData(adz.player_id);
 	}
 	
 	protected void _UpdateRankIcon()
 	{
-		var rankData = TournamentConfig.FindtournamentById(AData.player_dan, true);
+		var rankData = TournamentConfig.FindtournamentById(adz.player_dan, true);
 		if (rankData != null)
 		{
 			RankIcon.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Picture/BattleRecord/" + rankData.rankType);
@@ -174,7 +174,7 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 	protected void OnTick()
 	{
 		var serverNow = Singleton<ProxyLogin>.Instance.GetServerTime();
-		var lastTime = ToolUtils.GetDataTime(AData.last_time);
+		var lastTime = ToolUtils.GetDataTime(adz.last_time);
 		var time = (serverNow - lastTime);
 		double ago = time.TotalSeconds;
 		string useTime = string.Empty;
@@ -219,7 +219,7 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 	{
 		if (gameObject.activeInHierarchy)
 		{
-			if (AData.player_id == friendData.player_id)
+			if (adz.player_id == friendData.player_id)
 			{
 				SetData(friendData);
 			}
@@ -230,7 +230,7 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 	{
 		if (gameObject.activeInHierarchy)
 		{
-			if (AData.player_id == friendData.player_id)
+			if (adz.player_id == friendData.player_id)
 			{
 				SetData(friendData);
 			}
@@ -241,7 +241,7 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 	{
 		if (gameObject.activeInHierarchy)
 		{
-			if (AData.player_id == friendData.player_id)
+			if (adz.player_id == friendData.player_id)
 			{
 				SetData(friendData);
 			}
@@ -250,17 +250,17 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 
 	public void Invoke_Click()
 	{
-		if (AData != null && _panel != null)
+		if (adz != null && _panel != null)
 		{
-			_panel.SetSelected(AData);
+			_panel.SetSelected(adz);
 		}
 	}
 
 	public void Invoke_Head_Click()
 	{
-		if (AData != null)
+		if (adz != null)
 		{
-			FriendInfoUI.Instance.Show(AData.player_id, false, 0);
+			FriendInfoUI.Instance.Show(adz.player_id, false, 0);
 		}
 	}
 }

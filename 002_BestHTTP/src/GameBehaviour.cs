@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Define;
+using static Define;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

@@ -10,6 +10,8 @@ using UnityEngine;
 public class GameDataManager : Singleton<GameDataManager>
 {
     public GameData gameData;
+    public bool test1;
+    public bool debugChannel;
     private string dataFileName = "tankyWarData.dat";
     /// <summary>
     /// The key must be set before Load, since Load compares the saved key against it.

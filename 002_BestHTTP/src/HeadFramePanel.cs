@@ -158,7 +158,7 @@ public class HeadFrameGridItem : UIItemBase<HeadFrame>, IPointerClickHandler
         }
 
         // Owned frames are drawn in white and the rest are dimmed.
-        if (data.Status == MSG.FigureStatus.Already)
+        if (data.Status == FigureStatus.Already)
         {
             ToolUtils.SetColor(_headFrameItem.gameObject, ToolUtils.UIWhiteColor);
         }

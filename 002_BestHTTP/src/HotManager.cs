@@ -101,7 +101,7 @@ public class HotManager : Singleton<HotManager>
 	{
 		_downloadCurMD5Callback = callback;
 
-		return Singleton<ResourcesManager>.Instance.ResourceDownloader.StartDownload(TextUtil.VersionUpdateTxt1,"Bundles/" + PolarFrame_Bootstrap.PlatformType + "/md5.txt", 0, DownloadCurMD5Callback, false);
+		return Singleton<ResourcesManager>.Instance.ResourceDownloader.StartDownload(TextUtil.VersionUpdateTxt1,"Bundles/" + LanteBex_Bootstrap.PlatformType + "/md5.txt", 0, DownloadCurMD5Callback, false);
 	}
 
 	public void DownloadCurMD5Callback(bool result, byte[] datas)
@@ -131,11 +131,11 @@ public class HotManager : Singleton<HotManager>
 		_downloadIndex++;
 		if (_needDownloadInfos.Count > _downloadIndex)
 		{
-			_curDownloadInfo = Singleton<ResourcesManager>.Instance.ResourceDownloader.StartDownload(_needDownloadInfos[_downloadIndex].path, "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/" + _needDownloadInfos[_downloadIndex].path, _needDownloadInfos[_downloadIndex].size, _downloadCallback, true);
+			_curDownloadInfo = Singleton<ResourcesManager>.Instance.ResourceDownloader.StartDownload(_needDownloadInfos[_downloadIndex].path, "Bundles/" + LanteBex_Bootstrap.PlatformType + "/" + _needDownloadInfos[_downloadIndex].path, _needDownloadInfos[_downloadIndex].size, _downloadCallback, true);
 		}
 		else
 		{
-			ToolUtils.CreateTxt(Application.persistentDataPath + "/Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/md5.txt",_netMD5InfoStr);
+			ToolUtils.CreateTxt(Application.persistentDataPath + "/Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/md5.txt",_netMD5InfoStr);
 			_updateMD5Info();
 			NeedByPersistentDataWhenLoad();
 			_downloadOverCallback(true, false);
@@ -254,7 +254,7 @@ public class HotManager : Singleton<HotManager>
 			list.Add(item.Value);
 		}
 		
-		if (middleDLL != null && PolarFrame_Bootstrap.PlatformType == Define.PlatformType.Android)
+		if (middleDLL != null && LanteBex_Bootstrap.PlatformType == Define.PlatformType.Android)
 		{
 			list.Add(middleDLL);
 		}
@@ -271,7 +271,7 @@ public class HotManager : Singleton<HotManager>
 
 		try
 		{
-			string baseDir = Path.GetFullPath(Path.Combine(Application.persistentDataPath, "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/"));
+			string baseDir = Path.GetFullPath(Path.Combine(Application.persistentDataPath, "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/"));
 			string fullPath = Path.GetFullPath(Path.Combine(baseDir, relativePath));
 			return fullPath.StartsWith(baseDir, StringComparison.Ordinal);
 		}

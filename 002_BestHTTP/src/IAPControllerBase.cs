@@ -52,7 +52,7 @@ public class IAPControllerBase
                 products[productId].topup_price,
                 @"CNY",
                 products[productId].give_coupon,
-                UnitySingleton<PolarFrame_Bootstrap>.Instance.ChannelType.ToString());
+                UnitySingleton<LanteBex_Bootstrap>.Instance.ChannelType.ToString());
         }
     }
 

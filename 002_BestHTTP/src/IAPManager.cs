@@ -20,7 +20,7 @@ public class IAPManager : MonoBehaviour
 
     public virtual void Start()
     {
-        _iapCtrl = CreateIAPCtrl(UnitySingleton<PolarFrame_Bootstrap>.Instance.ChannelType);
+        _iapCtrl = CreateIAPCtrl(UnitySingleton<LanteBex_Bootstrap>.Instance.ChannelType);
 
         //检测product文件，可能上一次未完成支付
         _curProduct = ProductUtil.Get();

@@ -72,7 +72,7 @@ public class KnaspackCouponItem : UIItemBase<TopupConfig.topup>
             SetIcon(GetSpriteById(data));
             // On Google Play a store product found for the id overrides the name and shows its
             // price text in place of the table price, and the icon is hidden.
-            if (UnitySingleton<PolarFrame_Bootstrap>.Instance.ChannelType == ChannelType.GooglePlay)
+            if (UnitySingleton<LanteBex_Bootstrap>.Instance.ChannelType == ChannelType.GooglePlay)
             {
                 var product= Singleton<ProxyShop>.Instance.GetGoogleProduct(data.product_id);
                 if (product != null)
@@ -108,10 +108,10 @@ public class KnaspackCouponItem : UIItemBase<TopupConfig.topup>
     public void SetItemNum()
     {
         // A negative topup_price leaves the number text as it was.
-        if (data.topup_price >= 0)
+        if (adz.topup_price >= 0)
         {
             Num.enabled = true;
-            Num.text = data.topup_price + string.Empty;
+            Num.text = adz.topup_price + string.Empty;
         }
     }
     

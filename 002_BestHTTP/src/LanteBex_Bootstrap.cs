@@ -1,4 +1,4 @@
-using Define;
+using static Define;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -118,7 +118,7 @@ public class GameObjectLoader : Loader
             return obj;
         }
 #endif
-        if (!PolarFrame_Bootstrap.Instance.UseLocalResource && (HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d") || forcePersis))
+        if (!LanteBex_Bootstrap.Instance.UseLocalResource && (HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d") || forcePersis))
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -141,7 +141,7 @@ public class GameObjectLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
 			if (NeedLoadPersis(url))
 			{
@@ -188,7 +188,7 @@ public class SceneLoader : Loader
 	{
 		Object obj = null;
 		string name = string.Empty;
-		if ((!GameConfig.Instance.ForceReadLocalScene && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d") && !PolarFrame_Bootstrap.Instance.UseLocalResource) || forcePersis)
+		if ((!GameConfig.Instance.ForceReadLocalScene && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d") && !LanteBex_Bootstrap.Instance.UseLocalResource) || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -211,7 +211,7 @@ public class SceneLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath;
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath;
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
 			if (NeedLoadPersis(url))
 			{
@@ -238,7 +238,7 @@ public class OtherLoader : Loader
 	public override Object Load(string path, bool canResource = true, bool forcePersis = false)
 	{
 		Object obj = null;
-		if ((!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
+		if ((!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -260,7 +260,7 @@ public class OtherLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
 			{
 				persisPath = persisPath.Replace("\r", string.Empty).Replace("\n", string.Empty) + ".unity3d";
@@ -291,7 +291,7 @@ public class TxtLoader : Loader
 	{
 		string obj = null;
 		UnityEngine.Object unityObj = null;
-		if ((!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
+		if ((!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -313,7 +313,7 @@ public class TxtLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
 			{
 				persisPath = persisPath.Replace("\r", string.Empty).Replace("\n", string.Empty) + ".unity3d";
@@ -345,7 +345,7 @@ public class TxtLoader : Loader
 	public string LoadString_(string path, bool canResource = true, bool forcePersis = false)
 	{
 		string obj = null;
-		if ((!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch(path.ToLower() + ".unity3d")) || forcePersis)
+		if ((!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch(path.ToLower() + ".unity3d")) || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -367,7 +367,7 @@ public class TxtLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
 			{
 				persisPath = persisPath.Replace("\r", string.Empty).Replace("\n", string.Empty) + ".unity3d";
@@ -392,7 +392,7 @@ public class TxtLoader : Loader
 	public string LoadStringLocal(string path, bool canResource = true, bool forcePersis = false)
 	{
 		string obj = null;
-		if (!PolarFrame_Bootstrap.Instance.UseLocalResource || forcePersis)
+		if (!LanteBex_Bootstrap.Instance.UseLocalResource || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -414,7 +414,7 @@ public class TxtLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
 			{
 				persisPath = persisPath.Replace("\r", string.Empty).Replace("\n", string.Empty) + ".unity3d";
@@ -451,7 +451,7 @@ public class SpriteLoader : Loader
             return obj;
         }
 #endif
-        if ((!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
+        if ((!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -474,10 +474,10 @@ public class SpriteLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
 
-            if (Singleton<PolarGameDataManager>.Instance.test1)
+            if (Singleton<GameDataManager>.Instance.test1)
             {
                 Debug.LogError("1");
                 Debug.LogError(Application.persistentDataPath);
@@ -501,7 +501,7 @@ public class SpriteLoader : Loader
 					{
 						obj = hasAB.LoadAsset(name);
 						AddAssetBundle(hasAB, persisPath);
-                        if (Singleton<PolarGameDataManager>.Instance.test1)
+                        if (Singleton<GameDataManager>.Instance.test1)
                         {
                             Debug.LogError("11");
                         }
@@ -509,7 +509,7 @@ public class SpriteLoader : Loader
 				}
 				else
 				{
-					if (Singleton<PolarGameDataManager>.Instance.debugChannel)
+					if (Singleton<GameDataManager>.Instance.debugChannel)
 					{
 						Debug.LogError("此资源文件不存在！ url: " + persisPath);
 					}
@@ -518,7 +518,7 @@ public class SpriteLoader : Loader
 		}
 		else
 		{
-			if (Singleton<PolarGameDataManager>.Instance.test1)
+			if (Singleton<GameDataManager>.Instance.test1)
             {
                 Debug.LogError("22");
             }
@@ -526,7 +526,7 @@ public class SpriteLoader : Loader
 		if(obj == null && canResource)
 		{
 
-            if (Singleton<PolarGameDataManager>.Instance.test1)
+            if (Singleton<GameDataManager>.Instance.test1)
             {
                 Debug.LogError("33");
             }
@@ -551,7 +551,7 @@ public class FontLoader : Loader
 		{
 			return _hasLoads[path];
 		}
-		if ((!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("" + path.ToLower() + ".unity3d")) || forcePersis)
+		if ((!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("" + path.ToLower() + ".unity3d")) || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -573,7 +573,7 @@ public class FontLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/" + newPath;
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/" + newPath;
 			string persisPath = (Application.persistentDataPath + "/" + url + ".unity3d").Replace("\r", string.Empty).Replace("\n", string.Empty);
 			string[] names = url.Split('/');
 			string name = names[names.Length - 1].Replace(".unity3d", string.Empty);
@@ -623,7 +623,7 @@ public class SpriteAtlasLoader : Loader
 		{
 			return _hasLoads[path];
 		}
-		if ((!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("" + path.ToLower() + ".unity3d")) || forcePersis)
+		if ((!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("" + path.ToLower() + ".unity3d")) || forcePersis)
 		{
 			obj = LoadLasterAsset(path);
 		}
@@ -669,7 +669,7 @@ public class SpriteAtlasLoader : Loader
 		{
 			newPath = path;
 		}
-		string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/" + newPath;
+		string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/" + newPath;
 		string persisPath = (Application.persistentDataPath + "/" + url + after).Replace("\r", string.Empty).Replace("\n", string.Empty);
 		string[] names = url.Split('/');
 		string name = names[names.Length - 1];
@@ -733,7 +733,7 @@ public class MaterialLoader : Loader
 	public override Object Load(string path, bool canResource = true, bool forcePersis = false)
 	{
 		Object obj = null;
-		if ((!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
+		if ((!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -755,7 +755,7 @@ public class MaterialLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
 			string[] names = url.Split('/');
 			string name = names[names.Length - 1].Replace(".unity3d", string.Empty);
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
@@ -784,9 +784,9 @@ public class AudioLoader : Loader
 {
 	public void Load(string name, string path, string houzhui = ".mp3", System.Action<AudioClip> callback = null)
 	{
-		if (!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path))
+		if (!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path))
 		{
-			string url = UnityEngine.Application.persistentDataPath + "/Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + path + houzhui;
+			string url = UnityEngine.Application.persistentDataPath + "/Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + path + houzhui;
 
 			LoadAudioResultData data = new LoadAudioResultData();
             data.url = url;

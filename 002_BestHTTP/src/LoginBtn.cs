@@ -14,6 +14,6 @@ public class LoginBtn : MonoBehaviour
     {
         // A waiting screen covers the SDK login until it responds.
         WaitingUI.Instance.OpenWaitingUI(null, 5f, 93, 1);
-        Singleton<SDKManager>.Instance.Login(LoginSdkType, PolarFrame_Bootstrap.PlatformType);
+        Singleton<SDKManager>.Instance.Login(LoginSdkType, LanteBex_Bootstrap.PlatformType);
     }
 }

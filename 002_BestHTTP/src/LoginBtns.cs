@@ -10,7 +10,7 @@ public class LoginBtns : MonoBehaviour
         for (int i = 0; i < Btns.Count; i++)
         {
             // Only login methods listed in the SDK config are shown; the rest are hidden.
-            if (UnitySingleton<PolarFrame_Bootstrap>.Instance.SDKValue.SDKLoginTypes.Contains(Btns[i].LoginSdkType))
+            if (UnitySingleton<LanteBex_Bootstrap>.Instance.SDKValue.SDKLoginTypes.Contains(Btns[i].LoginSdkType))
             {
                 Btns[i].gameObject.SetActive(true);
             }

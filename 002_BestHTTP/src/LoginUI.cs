@@ -194,7 +194,7 @@ public class LoginUI : BaseUI
         }
         else if (int.Parse(annoucement1.is_automatic) == 1)
         {
-            if (!NorlaLix.ToolUtils.IsSameDay(NorlaLix.ToolUtils.GetDataTime(PlayerPrefs.GetInt(Singleton<ProxyAnnoucement>.Instance.SavaTime)), Singleton<ProxyLogin>.Instance.GetServerTime()))
+            if (!ToolUtils.IsSameDay(ToolUtils.GetDataTime(PlayerPrefs.GetInt(Singleton<ProxyAnnoucement>.Instance.SavaTime)), Singleton<ProxyLogin>.Instance.GetServerTime()))
             {
                 Singleton<UIManager>.Instance.OpenUI(UIType.AnnouncementUI);
             }
@@ -207,7 +207,7 @@ public class LoginUI : BaseUI
         // The id and server time are saved on every receipt, so the once-a-day check counts from
         // the latest login.
         PlayerPrefs.SetString(Singleton<ProxyAnnoucement>.Instance.SaveKey, annoucement1.id);
-        PlayerPrefs.SetInt(Singleton<ProxyAnnoucement>.Instance.SavaTime, NorlaLix.ToolUtils.GetTimeStamp(Singleton<ProxyLogin>.Instance.GetServerTime()));
+        PlayerPrefs.SetInt(Singleton<ProxyAnnoucement>.Instance.SavaTime, ToolUtils.GetTimeStamp(Singleton<ProxyLogin>.Instance.GetServerTime()));
     }
 
     public void Invoke_Announcement()

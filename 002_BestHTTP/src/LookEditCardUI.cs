@@ -6,7 +6,7 @@ public class LookEditCardUI : BaseUI
     public GameObject CardsViewRoot;
     public GameObject CardsInfoRoot;
     CardsViewPanel cardViewPanel;
-    CardsInfoPanel cardsInfo;
+    StageCardsInfoPanel cardsInfo;
     ICardEditor cardEditor;
 
     public override void AddListener()
@@ -45,7 +45,7 @@ public class LookEditCardUI : BaseUI
     {
         base.OnLoad();
         cardViewPanel = CardsViewPanel.Create(CardsViewRoot, 0);
-        cardsInfo = CardsInfoPanel.Create(CardsInfoRoot);
+        cardsInfo = StageCardsInfoPanel.Create(CardsInfoRoot);
     }
 
     public override void UpdateUI()

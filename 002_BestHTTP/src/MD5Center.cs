@@ -19,7 +19,7 @@ public class MD5Center
 	//更新前先去获取最新的md5文件，所以改成了由服务器下载的方式
 	public void DownloadMD5(Action<bool, byte[]> callback)
 	{
-		Singleton<ResourcesManager>.Instance.ResourceDownloader.StartDownload("下载md5文件", "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/md5.txt", 0, callback, true);
+		Singleton<ResourcesManager>.Instance.ResourceDownloader.StartDownload("下载md5文件", "Bundles/" + LanteBex_Bootstrap.PlatformType + "/md5.txt", 0, callback, true);
 	}
 
 }

@@ -748,7 +748,7 @@ public class OpenCardBagUI : BaseUI, IDragHandler
         {
             GameObject obj;
             // Monster cards use the follower effect; all other types use the spell effect.
-            if (_cardItem.Data.card.type == (int)Define.CardType.Monster)
+            if (_cardItem.Data.card.type == (int)Define.CardType.hero)
             {
                 obj = Instantiate(effectSuicong);
             }

@@ -119,12 +119,12 @@ public class PictorialCardPageItem : UIItemBase<List<Card>>
 
     private void OnEditCardGroup(uint groupId)
     {
-        SetData(_data);
+        SetData(adz);
     }
 
     private void OnCardUpdate()
     {
-        SetData(_data);
+        SetData(adz);
     }
 
     /// <summary>
@@ -133,12 +133,12 @@ public class PictorialCardPageItem : UIItemBase<List<Card>>
     /// </summary>
     private void OnEditChange(Card card)
     {
-        SetData(_data);
+        SetData(adz);
     }
 
     private void OnEditChange(List<Card> cards)
     {
-        SetData(_data);
+        SetData(adz);
     }
 
     /// <summary>

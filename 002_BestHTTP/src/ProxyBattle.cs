@@ -3,7 +3,7 @@ using System.Timers;
 using System.Collections.Generic;
 using UnityEngine;
 using Common;
-using Define;
+using static Define;
 using Json;
 using MSG;
 using ProtoBuf;

@@ -3,7 +3,7 @@ using BestHTTP;
 using LitJson;
 using UnityEngine;
 using System.IO;
-using Define;
+using static Define;
 
 /// <summary>
 /// Fetches match history and featured matches from the record web service, caches them, and

@@ -360,7 +360,7 @@ public class ProxyFriend : Singleton<ProxyFriend>, IProxy
     /// <param name="_data"></param>
     void MSG_RECOMMEND_FRIEND_RES(byte[] _data)
     {
-        var msgList = MSG.GameSocketManager.ProtoBuf_Deserialize<MSG.msg_RecommendList>(_data);
+        var msgList = GameSocketManager.ProtoBuf_Deserialize<MSG.msg_RecommendList>(_data);
 
         // Recommend and search both fill the same result list and raise the same event, so
         // whichever reply arrives last is what the UI shows.
@@ -375,7 +375,7 @@ public class ProxyFriend : Singleton<ProxyFriend>, IProxy
     /// <param name="_data"></param>
     void MSG_FIND_PLAYERS_RES(byte[] _data)
     {
-        var msgList = MSG.GameSocketManager.ProtoBuf_Deserialize<MSG.msg_LikeNamePlayer>(_data);
+        var msgList = GameSocketManager.ProtoBuf_Deserialize<MSG.msg_LikeNamePlayer>(_data);
         _searchFriends = msgList == null ? null : msgList.likeNamePlayers;
 
         Messenger.Broadcast(MSG_FRIEND.MSG_FRIEND_SEARCH.ToString());

@@ -57,7 +57,7 @@ public class ProxyPay : Singleton<ProxyPay>, IProxy
 		TopupConfig.topup topup = null;
 		foreach(var v in TopupConfig.GetDict().Values)
 		{
-			if (v.product_id == topupId && v.channel == UnitySingleton<PolarFrame_Bootstrap>.Instance.ChannelType.ToString())
+			if (v.product_id == topupId && v.channel == UnitySingleton<LanteBex_Bootstrap>.Instance.ChannelType.ToString())
 			{
 				topup = v;
 				break;

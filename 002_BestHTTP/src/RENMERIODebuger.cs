@@ -11,7 +11,7 @@ public static class RENMERIODebuger
     /// </summary>
     public static void Log(object message, string color = "")
     {
-        if (UnitySingleton<PolarFrame_Bootstrap>.Instance.EnableLog)
+        if (UnitySingleton<LanteBex_Bootstrap>.Instance.EnableLog)
         {
             if (string.IsNullOrEmpty(color))
                 Debug.Log(message);
@@ -22,17 +22,17 @@ public static class RENMERIODebuger
 
     public static void LogWarning(object message)
     {
-        if (UnitySingleton<PolarFrame_Bootstrap>.Instance.EnableLog)
+        if (UnitySingleton<LanteBex_Bootstrap>.Instance.EnableLog)
             Debug.LogWarning(message);
     }
 
     public static void LogError(object message)
     {
-        if (UnitySingleton<PolarFrame_Bootstrap>.Instance.EnableLog)
+        if (UnitySingleton<LanteBex_Bootstrap>.Instance.EnableLog)
             Debug.LogError(message);
     }
 
-    public static void LogLJL(object message)
+    public static void LogALNOZO(object message)
     {
         Log(message, "cyan");
     }

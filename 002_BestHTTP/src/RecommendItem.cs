@@ -85,10 +85,10 @@ public class RecommendItem : UIItemBase<PromotionConfig.promotion>
 
     public void Invoke_Award()
     {
-        if (mData != null)
+        if (adz != null)
         {
             MSG.msg_IntValue _data = new MSG.msg_IntValue();
-            _data._value = mData.id;
+            _data._value = adz.id;
             Singleton<GameSocketManager>.Instance.SendMsg(MSG.MSG_TYPE.MSG_PROMOTION_REWARD, _data, GameSocketType.GameServer);
         }       
     }
@@ -106,13 +106,13 @@ public class RecommendItem : UIItemBase<PromotionConfig.promotion>
     public List<ItemModel> GetAwardShow()
     {
         List<ItemModel> itemList = new List<ItemModel>();
-        if (mData.award_money != string.Empty)
+        if (adz.award_money != string.Empty)
         {
-            itemList.Add(ItemHelper.ConvertToItemModel(mData.award_money));
+            itemList.Add(ItemHelper.ConvertToItemModel(adz.award_money));
         }
-        if (mData.award_item != string.Empty)
+        if (adz.award_item != string.Empty)
         {
-            List<List<int>> itemListData = ToolUtils.GetSplitStringToInt(mData.award_item);
+            List<List<int>> itemListData = ToolUtils.GetSplitStringToInt(adz.award_item);
             for (int i = 0; i < itemListData.Count; i++)
             {
                 List<int> item = itemListData[i];

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Define;
+using static Define;
 
 
 /// <summary>
@@ -343,7 +343,7 @@ public class RecommendedOperateHelper
 		HideTuiJianCardFx();
 		if (_fxMove == null)
 		{
-			_fxMove = Ins.BattleManager.SceneFxControl.CreateFx(Define.FxUtil.fx_com_TuiJian_move, new FxUtilData()) as FxBase;
+			_fxMove = Ins.BattleManager.SceneFxControl.CreateFx(FxUtil.fx_com_TuiJian_move, new FxUtilData()) as FxBase;
 		}
 		_fxMove.transform.position = grid.transform.position;
 	}
@@ -363,7 +363,7 @@ public class RecommendedOperateHelper
 		HideTuiJianCardFx();
 		if (_fxAttack == null)
 		{
-			_fxAttack = Ins.BattleManager.SceneFxControl.CreateFx(Define.FxUtil.fx_com_TuiJian_attack, new FxUtilData()) as FxBase;
+			_fxAttack = Ins.BattleManager.SceneFxControl.CreateFx(FxUtil.fx_com_TuiJian_attack, new FxUtilData()) as FxBase;
 		}
 		_fxAttack.transform.position = character.transform.position;
 	}
@@ -383,7 +383,7 @@ public class RecommendedOperateHelper
 		HideTuiJianCardFx();
 		if (_fxSelect == null)
 		{
-			_fxSelect = Ins.BattleManager.SceneFxControl.CreateFx(Define.FxUtil.fx_com_TuiJian_selected, new FxUtilData()) as FxBase;
+			_fxSelect = Ins.BattleManager.SceneFxControl.CreateFx(FxUtil.fx_com_TuiJian_selected, new FxUtilData()) as FxBase;
 		}
 		_fxSelect.transform.position = character.transform.position;
 	}
@@ -405,7 +405,7 @@ public class RecommendedOperateHelper
 		HideBattleFieldFx();
 		if (_fxIcon == null)
 		{
-			_fxIcon = Ins.BattleManager.SceneFxControl.CreateFx(Define.FxUtil.fx_UI_icon_TuiJian, new FxUtilData()) as FxBase;
+			_fxIcon = Ins.BattleManager.SceneFxControl.CreateFx(FxUtil.fx_UI_icon_TuiJian, new FxUtilData()) as FxBase;
 		}
 		BattleUI curUI = Ins.UIManager.GetCurUI(UIType.BattleUI) as BattleUI;
 		if (curUI != null)

@@ -16,7 +16,7 @@ public class ReplaceCardUI : BaseUI
     public GameObject ob3;
     public GameObject CardsInfoRoot;
 
-    private CardsInfoPanel _cardsInfo;
+    private StageCardsInfoPanel _cardsInfo;
 
     public GameObject show1;
     public GameObject show2;
@@ -55,7 +55,7 @@ public class ReplaceCardUI : BaseUI
     public override void OnLoad()
     {
         base.OnLoad();
-        _cardsInfo = CardsInfoPanel.Create(CardsInfoRoot);
+        _cardsInfo = StageCardsInfoPanel.Create(CardsInfoRoot);
         //各种实力赋值
 
         if (card1 == null)

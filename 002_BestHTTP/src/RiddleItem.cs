@@ -50,13 +50,13 @@ public class RiddleItem : UIItemBase<StageLevel>
     public void Invoke_Item()
     {
         // Clicks on locked levels are ignored and never reach the callback.
-        if (data.IsLock())
+        if (adz.IsLock())
         {
             return;
         }
         if (callback != null)
         {
-            callback(data);
+            callback(adz);
         }
         Debug.LogError("Invoke_Item");
     }

@@ -65,9 +65,9 @@ public class ServerListItem : UIItemBase<Server>, IPointerClickHandler
     /// </summary>
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (data != null)
+        if (adz != null)
         {
-            Singleton<ProxyLogin>.Instance.selectServer = Singleton<ProxyLogin>.Instance.GetServerListByID(data.server_id);
+            Singleton<ProxyLogin>.Instance.selectServer = Singleton<ProxyLogin>.Instance.GetServerListByID(adz.server_id);
             Messenger.Broadcast(Define.SelectServerUI_Notify);
             Singleton<UIManager>.Instance.CloseUI(UIType.ServerListUI);
         }

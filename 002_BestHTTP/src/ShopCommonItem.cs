@@ -118,12 +118,12 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
     /// </summary>
     public void Invoke_Skin()
     {
-        if (_data != null)
+        if (adz != null)
         {
-            int type = ShopHelper.GetItemType(_data);
+            int type = ShopHelper.GetItemType(adz);
             if (type == 9 || type == 12 || type == 11 || type==13)
             {
-                Singleton<ProxyUser>.Instance.LookAndOpen(ShopHelper.GetItem(_data).id);
+                Singleton<ProxyUser>.Instance.LookAndOpen(ShopHelper.GetItem(adz).id);
             }
             else
             {
@@ -138,19 +138,19 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
     /// </summary>
     public void Invoke_Buy()
     {
-        if (_data != null)
+        if (adz != null)
         {
-            var have = Singleton<ProxyUser>.Instance.IsHaveItem(ShopHelper.GetItemId(_data));
+            var have = Singleton<ProxyUser>.Instance.IsHaveItem(ShopHelper.GetItemId(adz));
             if (!have)
             {
-                if (ToolUtils.GetPropType(_data) == 4 ||
-                    ToolUtils.GetPropType(_data) == 3)
+                if (ToolUtils.GetPropType(adz) == 4 ||
+                    ToolUtils.GetPropType(adz) == 3)
                 {
-                    LimitDetails(_data);
+                    LimitDetails(adz);
                 }
                 else
                 {
-                    ChoicesNumberUI.Create(_data);
+                    ChoicesNumberUI.Create(adz);
                 }
             }
         }
@@ -163,7 +163,7 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
     /// </summary>
     private void LimitDetails(ShopConfig.shop config)
     {
-        if (ToolUtils.GetPropType(_data) == 4 || ToolUtils.GetPropType(_data) == 3)
+        if (ToolUtils.GetPropType(adz) == 4 || ToolUtils.GetPropType(adz) == 3)
         {
             if (ToolUtils.LimitBuyShopItem(config))
             {
@@ -195,11 +195,11 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
                         return;
                     }
                 }
-                LimitedNumberUI.Open(_data);
+                LimitedNumberUI.Open(adz);
             }
             else
             {
-                LimitedNumberUI.Open(_data);
+                LimitedNumberUI.Open(adz);
             }
         }
     }

@@ -51,9 +51,9 @@ public class ShopExChangeItem : UIItemBase<ShopConfig.shop>
    
     public void Invoke_ExChange()
     {
-        if (LimitBuy(_data))
+        if (LimitBuy(adz))
         {
-            ExChangeNumberUI.Create(_data);
+            ExChangeNumberUI.Create(adz);
         }
     }
 

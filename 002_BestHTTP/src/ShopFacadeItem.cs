@@ -95,22 +95,22 @@ public class ShopFacadeItem : UIItemBase<ShopConfig.shop>, IPointerClickHandler
 
     public void Invoke_Buy()
     {
-        if (_Data != null)
+        if (adz != null)
         {
-            bool isHave = Singleton<ProxyUser>.Instance.IsHaveItem(ShopHelper.GetItemId(_Data));
+            bool isHave = Singleton<ProxyUser>.Instance.IsHaveItem(ShopHelper.GetItemId(adz));
             // Owned items open no purchase view; the button only changes its label.
             if (!isHave)
             {
-                ChoicesNumberUI.Create(_Data);
+                ChoicesNumberUI.Create(adz);
             }
         }
     }
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (_Data != null)
+        if (adz != null)
         {
-            Singleton<ProxyUser>.Instance.LookAndOpen(ShopHelper.GetItemId(_Data));
+            Singleton<ProxyUser>.Instance.LookAndOpen(ShopHelper.GetItemId(adz));
         }
     }
 }

@@ -6,7 +6,7 @@ using UFO;
 using NorlaLix;
 using MSG;
 using Renvoro.Extensions;
-using Define;
+using static Define;
 
 /// <summary>
 /// Shows one player's name while that side's entry UI plays, and hides both afterwards.

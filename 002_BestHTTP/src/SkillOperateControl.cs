@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Define;
+using static Define;
 using UnityEngine;
 using CommandInfo;
 
@@ -127,7 +127,7 @@ public class SkillOperateControl
 			Messenger.Broadcast(MSG_UI.MSG_UI_NO_ENOUGH_COST.ToString());
 			Ins.AudioManager.PlaySound(AudioManager.MixerGroupType.Vox, "Voice_falibuzu");
 
-			TooltipUI.Instance.OpenTooltip(Define.TooltipType.SmallTip_2, Define.TextUtil.NoCommand);
+			TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip_2, TextUtil.NoCommand);
 			return false;
 		}
 		_summonCard = card;
@@ -239,7 +239,7 @@ public class SkillOperateControl
 		else if (leftAndRight.Count == 0 && !canCallIfNoSelect && !noNeedChoose)
 		{
 			Ins.BattleManager.SceneOperateControl.ResetAll();
-			TooltipUI.Instance.OpenTooltip(Define.TooltipType.SmallTip_2, Define.TextUtil.NoTarget);
+			TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip_2, TextUtil.NoTarget);
 			Messenger.Broadcast(MSG_UI.MSG_UI_BATTLE_SELECT_NO_TARGET.ToString());
 			return false;
 		}

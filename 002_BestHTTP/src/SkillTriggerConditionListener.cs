@@ -1,4 +1,4 @@
-using Define;
+using static Define;
 
 /// <summary>
 /// Subscribes to two skill trigger condition messages; both handlers are currently empty.

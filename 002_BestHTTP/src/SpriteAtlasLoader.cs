@@ -47,11 +47,11 @@ public class SpriteAtlasLoader : Loader
         {
             text = path;
         }
-        string text2 = "Bundles/" + PolarFrame_Bootstrap.PlatformType.ToString() + "/resources/" + text;
+        string text2 = "Bundles/" + LanteBex_Bootstrap.PlatformType.ToString() + "/resources/" + text;
         string text3 = (Application.persistentDataPath + "/" + text2 + ".unity3d").Replace("\r", string.Empty).Replace("\n", string.Empty);
         string[] array2 = text2.Split('/');
         string name = array2[array2.Length - 1].Replace(".unity3d", string.Empty);
-        if (!UnitySingleton<PolarFrame_Bootstrap>.Instance.UseLocalResource)
+        if (!UnitySingleton<LanteBex_Bootstrap>.Instance.UseLocalResource)
         {
 
             if (_hasLoads.ContainsKey(path))

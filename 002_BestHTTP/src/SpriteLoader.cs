@@ -13,9 +13,9 @@ public class SpriteLoader : Loader
     {
         string text = ".png";
         Sprite sprite = null;
-        if ((!UnitySingleton<PolarFrame_Bootstrap>.Instance.UseLocalResource && Singleton<HotManager>.Instance.NeedLoadCatch("resources/" + path)) || forcePersis)
+        if ((!UnitySingleton<LanteBex_Bootstrap>.Instance.UseLocalResource && Singleton<HotManager>.Instance.NeedLoadCatch("resources/" + path)) || forcePersis)
         {
-            string text2 = "Bundles/" + PolarFrame_Bootstrap.PlatformType.ToString() + "/resources/" + path + text;
+            string text2 = "Bundles/" + LanteBex_Bootstrap.PlatformType.ToString() + "/resources/" + path + text;
             string path2 = Application.persistentDataPath + "/" + text2;
             byte[] bytes= null;
             if (NeedLoadPersis(text2))
@@ -26,7 +26,7 @@ public class SpriteLoader : Loader
             if (bytes == null || bytes.Length == 0)
             {
                 text = ".jpg";
-                text2 = "Bundles/" + PolarFrame_Bootstrap.PlatformType.ToString() + "/resources/" + path + text;
+                text2 = "Bundles/" + LanteBex_Bootstrap.PlatformType.ToString() + "/resources/" + path + text;
                 path2 = Application.persistentDataPath + "/" + text2;
                 if (NeedLoadPersis(text2))
                 {

@@ -95,10 +95,10 @@ public class StoreCardGridItem : UIItemBase<PersonCard>, IPointerClickHandler
         // Beoverdue returning true is treated as "still on sale": the countdown is shown and
         // isShowTime keeps Update refreshing it. This matches how shop EndTime is checked
         // elsewhere.
-        if (ToolUtils.Beoverdue(cardEx.PublicityTime))
+        if (ToolUtils.Beoverdue(adz.PublicityTime))
         {
             publicTime.gameObject.SetActive(true);
-            publicTimeText.text = ToolUtils.getSecond(cardEx.PublicityTime);
+            publicTimeText.text = ToolUtils.getSecond(adz.PublicityTime);
             isShowTime = true;
         }
         else
@@ -118,12 +118,12 @@ public class StoreCardGridItem : UIItemBase<PersonCard>, IPointerClickHandler
 
     private void ShowTip()
     {
-        if(cardEx == PersonCard.FirstEmpty)
+        if(adz == PersonCard.FirstEmpty)
         {
             shelfTip.gameObject.SetActive(true);
             _bg.color = new Color(1, 1, 1, 1);
         }
-        else if(cardEx == PersonCard.Empty)
+        else if(adz == PersonCard.Empty)
         {
             shelfTip.gameObject.SetActive(false);
             _bg.color = new Color(1, 1, 1, 1);
@@ -139,13 +139,13 @@ public class StoreCardGridItem : UIItemBase<PersonCard>, IPointerClickHandler
     public void OnPointerClick(PointerEventData eventData)
     {
         // Clicking a real card passes it through ProxyStore to the card display UI.
-        if (cardEx != null && cardEx != PersonCard.Empty && cardEx != PersonCard.FirstEmpty)
+        if (adz != null && adz != PersonCard.Empty && adz != PersonCard.FirstEmpty)
         {
             Singleton<ProxyStore>.Instance.cardDisplayType = CardDisplayType.LowerFrame;
-            Singleton<ProxyStore>.Instance.personCard = cardEx;
+            Singleton<ProxyStore>.Instance.personCard = adz;
             Singleton<UIManager>.Instance.OpenUI(UIType.CardModelDisplayUI);
         }
-        else if(cardEx == PersonCard.FirstEmpty)
+        else if(adz == PersonCard.FirstEmpty)
         {
             PersonShop personShop = Singleton<ProxyStore>.Instance.GetMyShopData();
             // The own shop must still be open, and the player must own a card to list, before the

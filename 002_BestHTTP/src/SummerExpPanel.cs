@@ -20,7 +20,7 @@ public class SummerExpPanel : UISinglePanel
     [Header("动画播放时间")]
     public float PlayTime = 2.0f;
 
-    private SyncCharMsg _syncharMsg;
+    private MSG.SyncCharMsg _syncharMsg;
     private int _levelLast = 1;
     private int _expLast = 1;
 

@@ -1,4 +1,4 @@
-using Define;
+using static Define;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

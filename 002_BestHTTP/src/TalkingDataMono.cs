@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Define;
+using static Define;
 
 public class TalkingDataMono : MonoBehaviour
 {
@@ -24,9 +24,9 @@ public class TalkingDataMono : MonoBehaviour
         // The SDK is started on the first Update instead of in Awake, and only once per instance.
         if (!_start)
         {
-            Debug.Log("Unity SDK  init begin " + PolarFrame_Bootstrap.Instance.ChannelType);
+            Debug.Log("Unity SDK  init begin " + LanteBex_Bootstrap.Instance.ChannelType);
 
-            TalkingDataGA.OnStart(GameConfig.Instance.TalkingDATA.Key, PolarFrame_Bootstrap.Instance.ChannelType.ToString());
+            TalkingDataGA.OnStart(GameConfig.Instance.TalkingDATA.Key, LanteBex_Bootstrap.Instance.ChannelType.ToString());
 
             Debug.Log("Unity SDK  init completed ");
             _start = true;

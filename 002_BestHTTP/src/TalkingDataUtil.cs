@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Define;
+using static Define;
 using PolarEvent;
 
 public class TalkingDataUtil

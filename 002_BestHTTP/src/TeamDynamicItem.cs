@@ -29,27 +29,27 @@ public class TeamDynamicItem : UIItemBase<MSG.msg_TeamRecord>
 	public override void SetData(MSG.msg_TeamRecord data)
 	{
 		base.SetData(data);
-		time.text = ToolUtils.getOffLineTime(AData.time);
+		time.text = ToolUtils.getOffLineTime(adz.time);
 		content.text = GetContent();
 	}
 
 	public string GetContent()
 	{
         // Each type uses its own template and fields; REMOVE uses only team_record_2.
-        if (AData.msg_type == (int)TEAM_RECORD_TYPE.JOIN) 
-            return string.Format(TextUtil.JOIN_TEAM, AData.team_record_1);
-        if (AData.msg_type == (int)TEAM_RECORD_TYPE.ESC) 
-			return string.Format(TextUtil.ESC_TEAM, AData.team_record_1);
-        if (AData.msg_type == (int)TEAM_RECORD_TYPE.INVITATION)
-            return string.Format(TextUtil.INVITATION_TEAM, AData.team_record_1,AData.team_record_2);
-        if (AData.msg_type == (int)TEAM_RECORD_TYPE.REMOVE) 
-			return string.Format(TextUtil.REMOVE_TEAM, AData.team_record_2);
-        if (AData.msg_type == (int)TEAM_RECORD_TYPE.ASSISTANT_CORRECT)
-			return string.Format(TextUtil.ASSISTANT_CORRECT, AData.team_record_1);
-        if (AData.msg_type == (int)TEAM_RECORD_TYPE.ASSISTANT_CANCEL)
-			return string.Format(TextUtil.ASSISTANT_CANCEL, AData.team_record_1, AData.team_record_2);
-        if (AData.msg_type ==(int)TEAM_RECORD_TYPE.LEADER_CORRECT)
-			return string.Format(TextUtil.LEADER_CORRECT, AData.team_record_1, AData.team_record_2);
+        if (adz.msg_type == (int)TEAM_RECORD_TYPE.JOIN) 
+            return string.Format(TextUtil.JOIN_TEAM, adz.team_record_1);
+        if (adz.msg_type == (int)TEAM_RECORD_TYPE.ESC) 
+			return string.Format(TextUtil.ESC_TEAM, adz.team_record_1);
+        if (adz.msg_type == (int)TEAM_RECORD_TYPE.INVITATION)
+            return string.Format(TextUtil.INVITATION_TEAM, adz.team_record_1,adz.team_record_2);
+        if (adz.msg_type == (int)TEAM_RECORD_TYPE.REMOVE) 
+			return string.Format(TextUtil.REMOVE_TEAM, adz.team_record_2);
+        if (adz.msg_type == (int)TEAM_RECORD_TYPE.ASSISTANT_CORRECT)
+			return string.Format(TextUtil.ASSISTANT_CORRECT, adz.team_record_1);
+        if (adz.msg_type == (int)TEAM_RECORD_TYPE.ASSISTANT_CANCEL)
+			return string.Format(TextUtil.ASSISTANT_CANCEL, adz.team_record_1, adz.team_record_2);
+        if (adz.msg_type ==(int)TEAM_RECORD_TYPE.LEADER_CORRECT)
+			return string.Format(TextUtil.LEADER_CORRECT, adz.team_record_1, adz.team_record_2);
 		// Unknown record types give an empty line rather than an error.
 		return string.Empty;
 	}

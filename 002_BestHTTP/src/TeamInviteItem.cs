@@ -76,7 +76,7 @@ public class TeamInviteItem: UIItemBase<msg_FriendData>
             // The button is grayed before the level check, so it also stays gray when the invite
             // is refused.
             ToolUtils.SetColor(inviteBtn.gameObject, ToolUtils.UIGrayColor);
-            long LimitLev = Games.GlobeDefine.SystemConfig.FindsystemById(131).value;
+            long LimitLev = SystemConfig.FindsystemById(131).value;
             // Friends below system value 131 cannot be invited; equal level is allowed.
             if (LimitLev > adz.level)
             {

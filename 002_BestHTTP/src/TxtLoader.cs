@@ -6,7 +6,7 @@ public class TxtLoader : Loader
     public override string LoadString(string path, bool canResource = true, bool forcePersis=false)
     {
         string result = string.Empty;
-        if ((Singleton<HotManager>.Instance.NeedLoadCatch("resources/" + path) && !UnitySingleton<PolarFrame_Bootstrap>.Instance.UseLocalResource) || forcePersis)
+        if ((Singleton<HotManager>.Instance.NeedLoadCatch("resources/" + path) && !UnitySingleton<LanteBex_Bootstrap>.Instance.UseLocalResource) || forcePersis)
         {
             string[] array = path.Split('/');
             string text = string.Empty;
@@ -28,7 +28,7 @@ public class TxtLoader : Loader
             {
                 text = path;
             }
-            string text2 = "Bundles/" + PolarFrame_Bootstrap.PlatformType.ToString() + "/resources/" + text;
+            string text2 = "Bundles/" + LanteBex_Bootstrap.PlatformType.ToString() + "/resources/" + text;
             string text3 = Application.persistentDataPath + "/" + text2;
             if (File.Exists(text3))
             {

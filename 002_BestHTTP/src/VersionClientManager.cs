@@ -55,7 +55,7 @@ public class VersionClientManager : MonoBehaviour
         string ip = GameConfigInfo.Instance.GetIp();
         string url = "http://" + ip + string.Format(":{0}/game_version.php", GameConfigInfo.Instance.WebPort);
         HTTPRequest request = new HTTPRequest(new Uri(url), OnReqCallback);
-        request.AddField("channel_id", ((int) UnitySingleton<PolarFrame_Bootstrap>.Instance.ChannelType).ToString());
+        request.AddField("channel_id", ((int) UnitySingleton<LanteBex_Bootstrap>.Instance.ChannelType).ToString());
         request.Send();
     }
 

@@ -57,7 +57,7 @@ public class VersionUpdatePanel : UISinglePanel
         _needInfos = new List<VersionFileInfo>();
         // Downloads go under the persistent data folder, one subfolder per platform, so builds for
         // different platforms never share a bundle folder.
-        string downPath = Application.persistentDataPath + "/Bundles/" + PolarFrame_Bootstrap.PlatformType.ToString() + "/";
+        string downPath = Application.persistentDataPath + "/Bundles/" + LanteBex_Bootstrap.PlatformType.ToString() + "/";
         //创建保存文件的文件夹
         if (!Directory.Exists(downPath))
         {
@@ -151,7 +151,7 @@ public class VersionUpdatePanel : UISinglePanel
     public void StepSecond() {
         // When local resources are used, the download is skipped and the flow goes straight to
         // loading.
-        if (UnitySingleton<PolarFrame_Bootstrap>.Instance.UseLocalResource) {
+        if (UnitySingleton<LanteBex_Bootstrap>.Instance.UseLocalResource) {
             _downloadOverCallback(true, true);
             return;
         }

@@ -24,12 +24,12 @@ public class XmlLoader : Loader
         base.InitLoad();
         _allXmlDatas = new Dictionary<string, string>();
         _allXmlDatas.Clear();
-        string text = "Bundles/" + PolarFrame_Bootstrap.PlatformType.ToString() + "/resources/config/config.unity3d";
+        string text = "Bundles/" + LanteBex_Bootstrap.PlatformType.ToString() + "/resources/config/config.unity3d";
         if (!Singleton<HotManager>.Instance.NeedLoadCatch("resources/config/config.unity3d"))
         {
             return;
         }
-        if (UnitySingleton<PolarFrame_Bootstrap>.Instance.UseLocalResource)
+        if (UnitySingleton<LanteBex_Bootstrap>.Instance.UseLocalResource)
         {
             return;
         }

@@ -56,7 +56,7 @@ namespace NorlaLix
         /// </summary>
         public static Sprite GetSpriteByPath(string path)
         {
-            Sprite spr = NorlaLix.Singleton<ResourcesManager>.Instance.ResourceLoader.LoadSprite(path);
+            Sprite spr = Singleton<ResourcesManager>.Instance.ResourceLoader.LoadSprite(path);
             if (spr == null)
                 RENMERIODebuger.LogWarning("<size=20>查找不到图片,path:" + path + "</size>");
             return spr;
@@ -68,7 +68,7 @@ namespace NorlaLix
             Sprite sprite = null;
             // Atlases live under SpriteAtlas/; a missing atlas logs and returns null, while a
             // missing sprite inside one returns null silently.
-            var all = NorlaLix.Singleton<ResourcesManager>.Instance.ResourceLoader.SpriteAtlasLoader.Load("SpriteAtlas/" + atlas);
+            var all = Singleton<ResourcesManager>.Instance.ResourceLoader.SpriteAtlasLoader.Load("SpriteAtlas/" + atlas);
             if (all != null)
                 sprite = all.GetSprite(name);
             else 
@@ -78,7 +78,7 @@ namespace NorlaLix
 
         public static GameObject GetGameObjectByPath(string path)
         {
-            return NorlaLix.Singleton<ResourcesManager>.Instance.ResourceLoader.LoadGameObject(path);
+            return Singleton<ResourcesManager>.Instance.ResourceLoader.LoadGameObject(path);
         }
     }
 }
