@@ -3,31 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
 
-/// <summary>
-/// One hot-update file entry: its path, MD5 text and size.
-/// </summary>
-public class HotFileMD5Info
-{
-    public string path;
-    public string md5;
-    public int size;
-}
-
-public class HotVersionGlobalInfo
-{
-    public string version;
-}
-
-/// <summary>
-/// Both members are created up front, so a fresh instance never holds null for them. lst is keyed
-/// by string.
-/// </summary>
-public class HotVersionMD5Info
-{
-    public HotVersionGlobalInfo versionInfo = new HotVersionGlobalInfo();
-    public Dictionary<string, HotFileMD5Info> lst = new Dictionary<string, HotFileMD5Info>();
-}
-
 
 /// <summary>
 /// 程序本地配置

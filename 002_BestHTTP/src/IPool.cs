@@ -9,4 +9,5 @@ public interface IPool
     void UnSpawn(IPoolObject poolObject);
     void Init(object objVal);
     void Clear();
+    void DestroyAll();
 }

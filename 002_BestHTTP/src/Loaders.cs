@@ -98,11 +98,8 @@ public class Loader
 
 }
 
-public class XmlLoader : Loader
+public partial class XmlLoader : Loader
 {
-	public override void InitLoad()
-	{
-	}
 }
 
 public class GameObjectLoader : Loader
@@ -284,64 +281,9 @@ public class OtherLoader : Loader
 	}
 }
 
-public class TxtLoader : Loader
+public partial class TxtLoader : Loader
 {
 	private string str = string.Empty;
-	public override string LoadString(string path, bool canResource = true, bool forcePersis = false)
-	{
-		string obj = null;
-		UnityEngine.Object unityObj = null;
-		if ((!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
-		{
-			string[] strs = path.Split('/');
-			string newPath = string.Empty;
-			if(strs != null && strs.Length > 0)
-			{
-				for(int i = 0; i < strs.Length; i++)
-				{
-					if(i != strs.Length - 1)
-					{
-						newPath += strs[i] + "/";
-					}
-					else
-					{
-						newPath += strs[i].ToLower();
-					}
-				}
-			}
-			else
-			{
-				newPath = path;
-			}
-			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
-			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
-			{
-				persisPath = persisPath.Replace("\r", string.Empty).Replace("\n", string.Empty) + ".unity3d";
-				AssetBundle hasAB = GetAssetBundle(persisPath);
-				if(hasAB == null && File.Exists(persisPath))
-				{
-					hasAB = AssetBundle.LoadFromFile(persisPath);
-				}
-				if(hasAB != null)
-				{
-					unityObj = hasAB.LoadAsset(path.Replace("Resources/", string.Empty).Replace(".unity3d",string.Empty));
-					if(unityObj != null)
-					{
-						obj = (unityObj as TextAsset).text;
-					}
-					AddAssetBundle(hasAB, persisPath);
-				}
-			}
-		}
-		if(obj == null && canResource)
-		{
-			UnityEngine.TextAsset textAsset = (UnityEngine.TextAsset)Resources.Load(path.Replace(".txt", string.Empty).Replace("Resources/", string.Empty));
-			if (textAsset != null)
-				obj = textAsset.text;
-		}
-		return obj;
-	}
-	
 	public string LoadString_(string path, bool canResource = true, bool forcePersis = false)
 	{
 		string obj = null;
@@ -437,7 +379,7 @@ public class TxtLoader : Loader
 	}
 }
 
-public class SpriteLoader : Loader
+public partial class SpriteLoader : Loader
 {
 	private string str = string.Empty;
 	public override Object Load(string path, bool canResource = true, bool forcePersis = false)
@@ -608,7 +550,7 @@ public class FontLoader : Loader
 	}
 }
 
-public class SpriteAtlasLoader : Loader
+public partial class SpriteAtlasLoader : Loader
 {
 	private List<string> _loadStrs = new List<string>();
 	private Dictionary<string, Object> _hasLoads = new Dictionary<string, Object>();
@@ -711,19 +653,6 @@ public class SpriteAtlasLoader : Loader
 	
 	public override void Update()
 	{
-	}
-	
-	public override void OnEnterBattle()
-	{
-		while(_loadStrs.Count > 0)
-		{
-			_loadStrs.RemoveAt(0);
-		}
-	}
-	
-	public override void OnRemoveBattle()
-	{
-		OnEnterBattle();
 	}
 }
 

@@ -555,21 +555,6 @@ public enum SOCKET_EXCEPTION
     SEND_MSG_ERROR,//发送消息出错
 };
 
-/// <summary>
-/// The three server variants follow the three base sockets, so each base value plus 3 gives its
-/// matching variant, for example SOCKET_GAME 0 to SOCKET_GAME_ChinaServer 3.
-/// </summary>
-public enum GameSocketType
-{
-    SOCKET_GAME,
-    SOCKET_USER_GETUP,
-    SOCKET_USER_OPERATE,
-
-    //国服
-    SOCKET_GAME_ChinaServer,
-    SOCKET_USER_GETUP_ChinaServer,
-    SOCKET_USER_OPERATE_ChinaServer,
-}
 //socket数据
 [System.Serializable]
 public struct sSocketData

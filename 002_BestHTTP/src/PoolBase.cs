@@ -1,37 +1,5 @@
 using System.Collections.Generic;
 
-public interface IPool
-{
-    //生成
-    IPoolObject Spawn( string name );
-
-    //回收
-    void UnSpawn( IPoolObject poolObject );
-
-    //销毁中所有
-    void DestroyAll();
-
-    //初始化
-    void Init( object objVal );
-}
-
-public interface IPoolObject
-{
-    string name { get; set; }
-
-    //生成时调用
-    void OnSpawn();
-
-    //回收时调用
-    void OnUnSpawn();
-
-    //清空时调用
-    void OnClear();
-
-    //销毁时调用
-    void OnDestroy();
-}
-
 /// <summary>
 /// Keeps objects per name in an active list and an inactive list. An object is in at most one list
 /// at a time.

@@ -2,14 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Broadcast key is the name string of this value, so renaming the member breaks listeners
-/// subscribed by that string.
-/// </summary>
-enum MSG_PAY
-{
-	SUCCESS_PAY
-}
-/// <summary>
 /// 充值模块代理类
 /// </summary>
 public class ProxyPay : Singleton<ProxyPay>, IProxy

@@ -4,11 +4,6 @@ using UnityEngine;
 /// <summary>
 /// 排名模块代理类
 /// </summary>
-enum MSG_RANK
-{
-	GET_RANK_MSG,
-	RANK_UP
-}
 /// <summary>
 /// Caches the latest rank, season and record sync messages; ClearAllDatas resets them on re-login.
 /// </summary>

@@ -4,10 +4,8 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.U2D;
 
-public class SpriteAtlasLoader : Loader
+public partial class SpriteAtlasLoader : Loader
 {
-    private Dictionary<string, SpriteAtlas> _hasLoads = new Dictionary<string, SpriteAtlas>();
-
     public override void OnEnterBattle()
     {
         base.OnEnterBattle();
@@ -58,9 +56,9 @@ public class SpriteAtlasLoader : Loader
             {
                 if (action != null)
                 {
-                    action(_hasLoads[path]);
+                    action(_hasLoads[path] as SpriteAtlas);
                 }
-                return _hasLoads[path];
+                return _hasLoads[path] as SpriteAtlas;
             }
 
             if (Singleton<HotManager>.Instance.LocalMD5Info != null && Singleton<HotManager>.Instance.ResourceMD5Info != null && VersionUtil.BiggerVersion(Singleton<HotManager>.Instance.LocalMD5Info.versionInfo.version, Singleton<HotManager>.Instance.ResourceMD5Info.versionInfo.version, false) && File.Exists(text3))

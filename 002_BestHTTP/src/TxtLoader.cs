@@ -1,7 +1,7 @@
 using System.IO;
 using UnityEngine;
 
-public class TxtLoader : Loader
+public partial class TxtLoader : Loader
 {
     public override string LoadString(string path, bool canResource = true, bool forcePersis=false)
     {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
-public class XmlLoader : Loader
+public partial class XmlLoader : Loader
 {
     private Dictionary<string, string> _allXmlDatas;
 
