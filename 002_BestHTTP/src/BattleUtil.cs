@@ -2237,4 +2237,22 @@ public class BattleUtil
         }
         return false;
     }
+
+    /// <summary>
+    /// 特效偏移参数转为偏移量和坐标系，格式 x~y~z|space（space 为 Space 的值，可省略）；空串不改动。
+    /// </summary>
+    public static void OffsetParamToValue(string param, ref Vector3 offset, ref Space space)
+    {
+        if (string.IsNullOrEmpty(param))
+        {
+            return;
+        }
+        string[] parts = param.Split('|');
+        string[] xyz = parts[0].Split('~');
+        offset = new Vector3(float.Parse(xyz[0]), float.Parse(xyz[1]), float.Parse(xyz[2]));
+        if (parts.Length > 1)
+        {
+            space = (Space)int.Parse(parts[1]);
+        }
+    }
 }

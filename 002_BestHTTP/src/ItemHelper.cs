@@ -293,7 +293,7 @@ public static class ItemHelper
     /// <summary>
     /// 通过字典转换为道具
     /// </summary>
-    public static List<ItemModel> ConvertToItemModels(Dictionary<int, int> dic)
+    public static List<ItemModel> ConvertToItemModels(this Dictionary<int, int> dic)
     {
         List<ItemModel> rewards = new List<ItemModel>();
         foreach (var element in dic)

@@ -515,7 +515,7 @@ public static class ToolUtils
     /// <summary>
     /// 将配置表格式转为为int
     /// </summary>
-    public static int ConvertToInt(string str)
+    public static int ConvertToInt(this string str)
     {
         // Returns the first number of the first '|' group. For example, "5~10|7" gives 5. -1 means
         // no list was produced.
@@ -584,7 +584,7 @@ public static class ToolUtils
     /// <summary>
     /// 将任何格式带有"|" "~"格式的字符串都转化为int型List
     /// </summary>
-    public static List<int> GetSplitStrToInt(string str)
+    public static List<int> GetSplitStrToInt(this string str)
     {
         // Flattens all groups into one list. For example, "1~2|3" gives [1,2,3]. Bad tokens become
         // 0, as in GetSplitStringToInt.
