@@ -87,7 +87,7 @@ public class AttentionManagerPanel : UISinglePanel
         if (SelectedFriendData != null)
         {
             chatUI.ChatPanel.OpenPanel();
-            chatUI.ChatPanel.SetData((int)ChatType.CT_Friend, SelectedFriendData);
+            chatUI.ChatPanel.SetData((int)ChatType.CT_Player, SelectedFriendData);
         }
         else
         {

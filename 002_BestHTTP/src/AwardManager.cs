@@ -303,7 +303,7 @@ using UnityEngine;
             {
                 if (item != null)
                 {
-                    if (item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_ITEM)          // 道具奖励：类型（道具 + 专属装备 + 卡包）
+                    if (item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_PROP)          // 道具奖励：类型（道具 + 专属装备 + 卡包）
                     {
                         ItemConfig.item tmpItem = ItemConfig.FinditemById((int)item.rewardid);
                         if (tmpItem != null)
@@ -329,7 +329,7 @@ using UnityEngine;
                             }
                         }
                     }
-                    else if (item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_HERO ||  // 人物
+                    else if (item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_SKIN ||  // 人物
                             item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_ARENA_PRESTIGE ||  // 声望
                             item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_VIP_EXP ||        //  vip 经验
                             item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_SKINSIGN ||       //  评分
@@ -337,7 +337,7 @@ using UnityEngine;
                     {
                         _figureList.Add(item);                     
                     }
-                    else if (item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_GOLD)    // 基础道具 + 资源类  金币
+                    else if (item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_COIN)    // 基础道具 + 资源类  金币
                     {
                         // Gold and the remaining resource kinds are summed by reward id, e.g. 100
                         // gold plus 50 gold shows as one entry of 150.

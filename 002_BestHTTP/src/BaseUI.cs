@@ -385,7 +385,7 @@ public abstract class BaseUI : MonoBehaviour {
 		Singleton<UIManager>.Instance.UI_PanelEffect = false;
         gameObject.SetActive(false);
 
-        if (UICloseType == Define.UICloseType.Cache && _forceDestroy==false)
+        if (UICloseType == Define.UICloseType.Hide && _forceDestroy==false)
         {
 			this.transform.SetParent(UnitySingleton<UIRoot>.Instance.ClosedRoot.transform);
         }

@@ -59,7 +59,7 @@ public class BattleInputToCharacter : BattleInputToSomeThing
 
         // The selection changes only in the Normal operate state. In other states a touch just
         // records _touchCharacter.
-        if (Singleton<BattleManager>.Instance.SceneOperateControl.SceneOperateStateTypes[_playerId] == SceneOperateStateType.Normal)
+        if (Singleton<BattleManager>.Instance.SceneOperateControl.SceneOperateStateTypes[_playerId] == SceneOperateStateType.None)
         {
             _manager.CurSelect = obj;
             

@@ -75,7 +75,7 @@ public class BattleLogPanel : UIPagePanel
 
         // Own records are requested with the player id plus the login uid. A friend's records use
         // the id only, with an empty uid.
-        if (_perType == PersonDataType.SelfData)
+        if (_perType == PersonDataType.ViewOwnInformation)
         {
             playerID = Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id;
             uid = Singleton<ProxyLogin>.Instance.LoginMsg.uid;

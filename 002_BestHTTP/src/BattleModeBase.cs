@@ -1255,7 +1255,7 @@ public class BattleModeBase : IBattleMode, IBattleControl
             // that cell, so the usual buff factory builds it.
             MSG.msg_EffectResultData effectResultData = new MSG.msg_EffectResultData();
             effectResultData.e_value = fieldGridBuff.buffs[iFieldGridBuff]._idx;
-            effectResultData.e_type = (int)EFFECT_TYPE.BUFF;
+            effectResultData.e_type = (int)EFFECT_TYPE.EFFECT_TYPE_ADDBUFF;
             for (int iFieldGridBuffExt = 0; iFieldGridBuffExt < fieldGridBuff.buffs[iFieldGridBuff].ext_list.Count; iFieldGridBuffExt++)
             {
                 effectResultData.ext_list.Add(fieldGridBuff.buffs[iFieldGridBuff].ext_list[iFieldGridBuffExt]);
@@ -1276,7 +1276,7 @@ public class BattleModeBase : IBattleMode, IBattleControl
             // Hero buffs are replayed the same way, targeted by hero index and owner player id.
             msg_EffectResultData effectResultData = new msg_EffectResultData();
             effectResultData.e_value = fieldHero.buffs[iFieldHeroBuffIndex]._idx;
-            effectResultData.e_type = (int)EFFECT_TYPE.BUFF;
+            effectResultData.e_type = (int)EFFECT_TYPE.EFFECT_TYPE_ADDBUFF;
             for (int iFieldHeroBuffExt = 0; iFieldHeroBuffExt < fieldHero.buffs[iFieldHeroBuffIndex].ext_list.Count; iFieldHeroBuffExt++)
             {
                 effectResultData.ext_list.Add(fieldHero.buffs[iFieldHeroBuffIndex].ext_list[iFieldHeroBuffExt]);

@@ -45,8 +45,8 @@ public class BattleRecordTargetItem : BattleRecordItem
             _battleRecordTargetInfo.PlayerId = (uint)_battleRecordTargetInfo.ResultData.player_id;
             _playerId = _battleRecordTargetInfo.PlayerId;
         }
-        if (_battleRecordTargetInfo.ResultData.e_type == (uint)MSG.EFFECT_TYPE.EffectType_Hp
-                || _battleRecordTargetInfo.ResultData.e_type == (uint)MSG.EFFECT_TYPE.EffectType_Buff)
+        if (_battleRecordTargetInfo.ResultData.e_type == (uint)MSG.EFFECT_TYPE.EFFECT_TYPE_HP
+                || _battleRecordTargetInfo.ResultData.e_type == (uint)MSG.EFFECT_TYPE.EFFECT_TYPE_ADDBUFF)
         {
             // Death is only judged for hp and buff effects, where cur_hp of zero marks the target
             // dead; other effect types never show the death mark.
@@ -149,7 +149,7 @@ public class BattleRecordTargetItem : BattleRecordItem
         _esp = false;
         if (_playerId != Singleton<ProxyRoom>.Instance.GetMyPlayerData().player_id)
         {
-            if(_battleRecordTargetInfo.ResultData.e_type == (uint)MSG.EFFECT_TYPE.EffectType_Esp)
+            if(_battleRecordTargetInfo.ResultData.e_type == (uint)MSG.EFFECT_TYPE.EFFECT_TYPE_PICKCARD)
             {
                 _esp = true;
             }

@@ -16,7 +16,7 @@ public class BattleRecordUtil
     public static Sprite GetRecordIcon(BattleRecordTriggerType type)
     {
         string iconName = string.Empty;
-        if (type == BattleRecordTriggerType.Change_Card)
+        if (type == BattleRecordTriggerType.SwapCard)
         {
             iconName = "JiaoHuan";
         }
@@ -209,7 +209,7 @@ public class BattleRecordUtil
     public static string GetBatleRecordTriggerTypeName(BattleRecordTriggerInfo info)
     {
         string typeName = TextUtil.GetBatleRecordTriggerTypeName(info.TriggerType);
-        if (info.TriggerType == BattleRecordTriggerType.Change_Card)
+        if (info.TriggerType == BattleRecordTriggerType.SwapCard)
         {
             typeName = string.Format(typeName, info.Param0);
         }

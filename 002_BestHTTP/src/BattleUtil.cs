@@ -255,7 +255,7 @@ public class BattleUtil
         {
             return false;
         }
-        if (defenceCharacter.CharacterUtilData.CharacterType == CharacterType.None)
+        if (defenceCharacter.CharacterUtilData.CharacterType == CharacterType.Summoner)
         {
             return false;
         }
@@ -1052,7 +1052,7 @@ public class BattleUtil
         }
         // Ancients and type None are never taunted.
         if (target.CharacterUtilData.CharacterType == CharacterType.Ancient
-            || target.CharacterUtilData.CharacterType == CharacterType.None)
+            || target.CharacterUtilData.CharacterType == CharacterType.Summoner)
         {
             return false;
         }
@@ -1271,7 +1271,7 @@ public class BattleUtil
                 if (allCharacters[i].CharacterUtilData.GroupId != Singleton<ProxyRoom>.Instance.GetMyPlayerData().camp_id)
                 {
                     if (allCharacters[i].CharacterUtilData.CharacterType == CharacterType.Hero
-                        || allCharacters[i].CharacterUtilData.CharacterType == CharacterType.None)
+                        || allCharacters[i].CharacterUtilData.CharacterType == CharacterType.Summoner)
                     {
                         _tempCharacters2.Add(allCharacters[i]);
                     }
@@ -1285,7 +1285,7 @@ public class BattleUtil
                 if (allCharacters[i].CharacterUtilData.GroupId == Singleton<ProxyRoom>.Instance.GetMyPlayerData().camp_id)
                 {
                     if (allCharacters[i].CharacterUtilData.CharacterType == CharacterType.Hero
-                        || allCharacters[i].CharacterUtilData.CharacterType == CharacterType.None)
+                        || allCharacters[i].CharacterUtilData.CharacterType == CharacterType.Summoner)
                     {
                         _tempCharacters2.Add(allCharacters[i]);
                     }
@@ -1297,7 +1297,7 @@ public class BattleUtil
             for(int i = 0; i < allCharacters.Count; i++)
             {
                 if (allCharacters[i].CharacterUtilData.CharacterType == CharacterType.Hero
-                    || allCharacters[i].CharacterUtilData.CharacterType == CharacterType.None)
+                    || allCharacters[i].CharacterUtilData.CharacterType == CharacterType.Summoner)
                 {
                     _tempCharacters2.Add(allCharacters[i]);
                 }
@@ -1329,7 +1329,7 @@ public class BattleUtil
         {
             for(int i = 0; i < allCharacters.Count; i++)
             {
-                if (allCharacters[i].CharacterUtilData.CharacterType == CharacterType.None)
+                if (allCharacters[i].CharacterUtilData.CharacterType == CharacterType.Summoner)
                 {
                     _tempCharacters2.Add(allCharacters[i]);
                 }
@@ -1995,7 +1995,7 @@ public class BattleUtil
         {
             return null;
         }
-        if (character.CharacterUtilData.CharacterType != CharacterType.None)
+        if (character.CharacterUtilData.CharacterType != CharacterType.Summoner)
         {
             return null;
         }

@@ -141,7 +141,7 @@ public class CardColorPanel : UISinglePanel
         if (MultipleChoice)
         {
             // Clicking "Multiple" always leaves it on, even when the click turned it off.
-            if (colorItem.CardColor == Define.CardColor.Multiple)
+            if (colorItem.CardColor == Define.CardColor.All)
             {
                 if (!colorItem.Toggle.isOn)
                 {
@@ -155,7 +155,7 @@ public class CardColorPanel : UISinglePanel
                 if (colorItem.Toggle.isOn)
                 {
                     //关闭多选按钮
-                    SetToggle((int)Define.CardColor.Multiple, false);
+                    SetToggle((int)Define.CardColor.All, false);
                 }
                 else
                 {
@@ -163,7 +163,7 @@ public class CardColorPanel : UISinglePanel
                     var allOff = true;
                     foreach (var item in toggleDic.Values)
                     {
-                        if (item.CardColor == Define.CardColor.Multiple)
+                        if (item.CardColor == Define.CardColor.All)
                         {
                             continue;
                         }
@@ -175,7 +175,7 @@ public class CardColorPanel : UISinglePanel
                     }
                     if (allOff)
                     {
-                        SetToggle((int)Define.CardColor.Multiple, true);
+                        SetToggle((int)Define.CardColor.All, true);
                     }
                 }
             }

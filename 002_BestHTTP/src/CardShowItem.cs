@@ -52,7 +52,7 @@ public class CardShowItem : UIItemBase<Card>
         if (Singleton<ProxyStore>.Instance.GetSellID() <= 10)
         {
             CardPriceUI ui = Singleton<UIManager>.Instance.OpenUI(UIType.CardPriceUI) as CardPriceUI;
-            ui.OnShelf(this.mData);
+            ui.OnShelf(this.adz);
         }
         else
         {

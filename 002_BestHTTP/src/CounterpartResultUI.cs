@@ -111,16 +111,16 @@ public class CounterpartResultUI : BaseUI
                 if (_battleEndRes.award_gold > 0)
                 {
                     RewardConTent _rewardGold = new RewardConTent();
-                    _rewardGold.rewardtype = (uint)ItemType.RESOURCE;
-                    _rewardGold.rewardid = (uint)ResType.GOLD;
+                    _rewardGold.rewardtype = (uint)RewardConTent.REWARDMARK.REWARD_COIN;
+                    _rewardGold.rewardid = (uint)Define.PropType.Gold;
                     _rewardGold.rewardnum = _battleEndRes.award_gold;
                     useItemResMsg.reward.Add(_rewardGold);
                 }
                 if (_battleEndRes.award_exp > 0)
                 {
                     RewardConTent _rewardExp = new RewardConTent();
-                    _rewardExp.rewardtype = (uint)ItemType.RESOURCE;
-                    _rewardExp.rewardid = (uint)ResType.EXP;
+                    _rewardExp.rewardtype = (uint)RewardConTent.REWARDMARK.REWARD_COIN;
+                    _rewardExp.rewardid = (uint)Define.PropType.PlayerExp;
                     _rewardExp.rewardnum = _battleEndRes.award_exp;
                     useItemResMsg.reward.Add(_rewardExp);
                 }
@@ -131,7 +131,7 @@ public class CounterpartResultUI : BaseUI
                         RewardConTent _reward = new RewardConTent();
                         // Every entry in award_list is typed RESOURCE, whatever its id is. So none
                         // of them counts as a CHARACTER in the card pass below.
-                        _reward.rewardtype = (uint)ItemType.RESOURCE;
+                        _reward.rewardtype = (uint)RewardConTent.REWARDMARK.REWARD_COIN;
                         _reward.rewardid = (uint)_awardData._id;
                         _reward.rewardnum = (uint)_awardData._num;
                         useItemResMsg.reward.Add(_reward);
@@ -160,7 +160,7 @@ public class CounterpartResultUI : BaseUI
                 UseItemResMsg _cardUseItemResMsg = new UseItemResMsg();
                 for (int i = 0; i < useItemResMsg.reward.Count; i++)
                 {
-                    if (useItemResMsg.reward[i].rewardtype == (uint)ItemType.CHARACTER)
+                    if (useItemResMsg.reward[i].rewardtype == (uint)RewardConTent.REWARDMARK.REWARD_CARD)
                     {
                         _cardUseItemResMsg.reward.Add(useItemResMsg.reward[i]);
                     }

@@ -116,7 +116,7 @@ public class DynamicLeftPanel : UISinglePanel
     {
 		if (isOn)
 		{
-			_curType = (int)DynamicType.attention;
+			_curType = (int)DynamicType.cattention;
 			RefreshToggle();
 		}
     }
@@ -125,7 +125,7 @@ public class DynamicLeftPanel : UISinglePanel
     {
 		if (isOn)
 		{
-			_curType = (int)DynamicType.top;
+			_curType = (int)DynamicType.handpick;
 			RefreshToggle();
 		}
     }
@@ -152,7 +152,7 @@ public class DynamicLeftPanel : UISinglePanel
     {
 		if (isOn)
 		{
-			_curType = (int)DynamicType.relative;
+			_curType = (int)DynamicType.aboutMe;
 			RefreshToggle();
 		}
     }

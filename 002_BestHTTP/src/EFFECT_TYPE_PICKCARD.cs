@@ -7,7 +7,7 @@ public class EFFECT_TYPE_PICKCARD : EFFECT_BASE
     // 卡牌数据
     private BattleCard _cardData;
     // 摸牌类型
-    private DrawBattleCardType _drawType = DrawBattleCardType.Put;
+    private DrawBattleCardType _drawType = DrawBattleCardType.Draw;
     // 是否是先摸牌，后战牌的情况
     private bool _pickCardBeforeZhanCard = false;
 
@@ -21,7 +21,7 @@ public class EFFECT_TYPE_PICKCARD : EFFECT_BASE
         _playerId = (uint)_data.ext_list[3];
 
         // 将卡牌放到手牌还是牧畅
-        _drawType = _data.e_value == 1 ? DrawBattleCardType.Drop : DrawBattleCardType.Put;
+        _drawType = _data.e_value == 1 ? DrawBattleCardType.Drop : DrawBattleCardType.Draw;
 
         // Looked up when the effect is created, before earlier effects in the same batch have run.
         _cardData = Singleton<ProxyRoom>.Instance.AllBattleCardAreasInfos[_playerId].FindByIndex(_data.target.t_idx);
@@ -32,7 +32,7 @@ public class EFFECT_TYPE_PICKCARD : EFFECT_BASE
         base.Excute();
 
         // 手牌区摸牌
-        if (_drawType == DrawBattleCardType.Put)
+        if (_drawType == DrawBattleCardType.Draw)
         {
             // The area contents are updated first, then the move is recorded from the card heap to
             // the same destination.

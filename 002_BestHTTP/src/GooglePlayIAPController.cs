@@ -55,7 +55,7 @@ public class GooglePlayIAPController : AndroidIAPControllerBase
 		{
 			_manager.CurProduct = new GoogleProduct();
 			_manager.CurProduct.pruchase = MyPurchases[0];
-			_manager.CurProduct.productState = ProductState.ReqingRecharge;
+			_manager.CurProduct.productState = (int)ProductState.ReqingRecharge;
 			_manager.CurProduct.playerId = Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id;
 
 			_manager.CurProduct.Handle();
@@ -96,7 +96,7 @@ public class GooglePlayIAPController : AndroidIAPControllerBase
 			MyPurchases = purchases;
 			_manager.CurProduct = new GoogleProduct();
 			_manager.CurProduct.pruchase = MyPurchases[0];
-			_manager.CurProduct.productState = ProductState.ReqingRecharge;
+			_manager.CurProduct.productState = (int)ProductState.ReqingRecharge;
 			_manager.CurProduct.playerId = Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id;
 
 			_manager.CurProduct.Handle();

@@ -26,12 +26,12 @@ public class GoogleProduct : Product
 
 
 
-        if (this.productState == ProductState.GettingOrderId)
+        if (this.productState == (int)ProductState.GettingOrderId)
         {
             Debug.LogError("Handle : ProductState.GettingOrderId");
             ReqOrderId(topupId);
         }
-        else if (this.productState == ProductState.GooglePaying)
+        else if (this.productState == (int)ProductState.Paying)
         {
             Debug.LogError("Handle : ProductState.GooglePaying");
 
@@ -39,13 +39,13 @@ public class GoogleProduct : Product
             IAPManager.Instance.IAPCtrl.ReqPay(this.orderId, this.productIdentifier);
 
         }
-        else if (this.productState == ProductState.ReqingConsume)
+        else if (this.productState == (int)ProductState.ReqingConsume)
         {
             Debug.LogError("Handle : ProductState.ReqingConsume");
             WaitingUI.Instance.OpenWaitingUI(null, 7f, 93f, WaitingType.Pay);
             IAPManager.Instance.IAPCtrl.ReqConsume(this.pruchase.productId);
         }
-        else if (this.productState == ProductState.ReqingRecharge)
+        else if (this.productState == (int)ProductState.ReqingRecharge)
         { 
             WaitingUI.Instance.OpenWaitingUI(null, 7f, 93f, WaitingType.Pay);
             Debug.LogError("Handle : ProductState.ReqingRecharge");
@@ -84,7 +84,7 @@ public class GoogleProduct : Product
 
         productIdentifier = this.pruchase.productId;
 
-        productState = ProductState.ReqingRecharge;
+        productState = (int)ProductState.ReqingRecharge;
 
         Handle();
 
@@ -94,7 +94,7 @@ public class GoogleProduct : Product
     {
         IAPManager.Instance.CurProduct = null;
 
-        productState = ProductState.ComReingRecharge;
+        productState = (int)ProductState.Completed;
 
         WaitingUI.Instance.CloseWaitingUI(WaitingType.Pay);
     }
@@ -128,7 +128,7 @@ public class GoogleProduct : Product
 
         if (returnCode == 0)
         {
-            this.productState = ProductState.ReqingConsume;
+            this.productState = (int)ProductState.ReqingConsume;
 
             Handle();
 

@@ -77,7 +77,7 @@ public class GridItem : UIItemBase<ItemModel>, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (ItemHelper.IsNullOrEmpty(this.data) == false)
+        if (ItemHelper.IsNullOrEmpty(this.adz) == false)
         {
             Messenger.Broadcast(MSG_UI.MSG_UI_PROP_GRID_ITEM.ToString(), adz.Config.id);
 

@@ -82,7 +82,7 @@ public class GuideUtil
     {
         System.Collections.Generic.List<int> idLst = null;
 
-        if (uiType == UIType.INVALID)
+        if (uiType == UIType.None)
         {
             return idLst;
         }
@@ -124,7 +124,7 @@ public class GuideUtil
         }
 
         // 无效UI
-        if (uiType == UIType.INVALID)
+        if (uiType == UIType.None)
         {
             return false;
         }

@@ -100,7 +100,7 @@ public class KnaspackCouponItem : UIItemBase<TopupConfig.topup>
             Name.enabled = true;
             // The argument is ignored; the text always comes from the language table keyed by the
             // current data id.
-            Name.text = LanguageConfig.Get(TextUtil.GetNameByItemId(TableType.topupConfig, this.data.id));
+            Name.text = LanguageConfig.Get(TextUtil.GetNameByItemId(TableType.topupConfig, this.adz.id));
         }
     }
 

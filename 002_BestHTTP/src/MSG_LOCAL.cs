@@ -868,6 +868,7 @@ public enum ThemeType
     Havnot = 0,
     Already = 1,
     None = 2,
+    Can = 3,
 }
 
 /// <summary>

@@ -215,7 +215,7 @@ public class MapControl : IBattleControl
             // Summoner grids and normal grids that static data marks as impassable block everyone.
             // Ancient grids block only characters from another group.
             if (_allGrids[i].GridType == GridType.SummonerGrid
-                || (_allGrids[i].GridType==GridType.NormalGrid
+                || (_allGrids[i].GridType==GridType.None
                 &&!_allGrids[i].CanMoveByStaticData())) {
                 if (!_temp.Contains(_allGrids[i].GridIndex))
                 {

@@ -160,7 +160,7 @@ public class OperateBehavior2
 
                 if (hitCharacter.CharacterUtilData.CharacterEffState.CanNormalAttack || hitCharacter.CharacterUtilData.CharacterEffState.CanMove)
                 {
-                    if (BattleManager.Instance.SceneOperateControl.SceneOperateStateTypes[_playerId] == SceneOperateStateType.Normal)
+                    if (BattleManager.Instance.SceneOperateControl.SceneOperateStateTypes[_playerId] == SceneOperateStateType.None)
                     {
                         _curArrowCharacter = hitCharacter;
                         _battleCurve.ArrowTo(hitCharacter.PointTrans.position, _arrowOverCallback);

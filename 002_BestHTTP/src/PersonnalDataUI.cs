@@ -94,7 +94,7 @@ public class PersonnalDataUI : BaseUI
         // Currency is shown only for your own profile.
         ShowCurrent(isMySelf);
         PersonTitle.text = isMySelf ?TextUtil.PersonnalDataUI : TextUtil.LookDetails;
-        type = isMySelf ? PersonDataType.ViewOwnInformation : PersonDataType.FriendsSeeInform;
+        type = isMySelf ? PersonDataType.ViewOwnInformation : PersonDataType.ViewOtherPlayerInformation;
         // Both assignments are kept because setting isOn on a toggle that is already on raises no
         // event, so the explicit call still refreshes tab 0. type must be set before this, because
         // page Init reads GetDataType.

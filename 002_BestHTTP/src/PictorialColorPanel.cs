@@ -136,7 +136,7 @@ public class PictorialColorPanel : UISinglePanel
         if (MultipleChoice)//多选
         {
             //无颜色
-            if (colorItem.CardColor == CardColor.CC_NOT)
+            if (colorItem.CardColor == CardColor.All)
             {
                 if (colorItem.Toggle.isOn == false)
                 {
@@ -150,7 +150,7 @@ public class PictorialColorPanel : UISinglePanel
                 // Turning a color on clears CC_NOT.
                 if (colorItem.Toggle.isOn)
                 {
-                    SetToggle((int)CardColor.CC_NOT, false);
+                    SetToggle((int)CardColor.All, false);
                 }
                 else
                 {
@@ -159,7 +159,7 @@ public class PictorialColorPanel : UISinglePanel
                     bool selected = true;
                     foreach (var item in toggleDic.Values)
                     {
-                        if (item.CardColor == CardColor.CC_NOT)
+                        if (item.CardColor == CardColor.All)
                         {
                             continue;
                         }
@@ -171,7 +171,7 @@ public class PictorialColorPanel : UISinglePanel
                     }
                     if (selected)
                     {
-                        SetToggle((int)CardColor.CC_NOT, true);
+                        SetToggle((int)CardColor.All, true);
                     }
                 }
             }
@@ -182,7 +182,7 @@ public class PictorialColorPanel : UISinglePanel
             // clears all the others.
             if (colorItem.Toggle.isOn == false)
             {//无颜色
-                SetToggle((int)CardColor.CC_NOT, true);
+                SetToggle((int)CardColor.All, true);
             }
             else
             {

@@ -191,7 +191,7 @@ public class Product
 
     public virtual void ResRecharge(HTTPRequest originalRequest, HTTPResponse response)
     {
-        productState = (int)ProductState.ReqedRecharge;
+        productState = (int)ProductState.Completed;
         WaitingUI.Instance.CloseWaitingUI();
         if (_onComplete != null)
         {

@@ -329,8 +329,8 @@ public class ProxyChat : Singleton<ProxyChat>,IProxy
 
     public bool IsPublicChat(int type)
     {
-        return (type == (int)ChatType.ChatType_National 
-            || type == (int)ChatType.ChatType_World);
+        return (type == (int)ChatType.CT_Area 
+            || type == (int)ChatType.CT_World);
     }
 
     public void Report(int playerId)
@@ -353,7 +353,7 @@ public class ProxyChat : Singleton<ProxyChat>,IProxy
     public void ClearTeamDatas()
     {
         // Only team messages are dropped; every other channel keeps its history.
-        _chatDatas.RemoveAll((msg_ChatData j) => { return j._type == (int)ChatType.ChatType_Team; });
+        _chatDatas.RemoveAll((msg_ChatData j) => { return j._type == (int)ChatType.CT_Team; });
     }
 
     public void REQ_Chat(int player_id, string name, ChatType chattype, string content, int to_id, uint chat_time, int headFrame,int icon, GameSocketType gameSocketTyp = GameSocketType.GameServer)
@@ -376,7 +376,7 @@ public class ProxyChat : Singleton<ProxyChat>,IProxy
         SyncChatRecordMsg resultsMsg = GameSocketManager.ProtoBuf_Deserialize<SyncChatRecordMsg>(_data);
         _addChatData(resultsMsg.chat_list);
         // A friend-type sync resets the private-chat read state after the records are stored.
-        if (resultsMsg._type == (int)ChatType.ChatType_Friend)
+        if (resultsMsg._type == (int)ChatType.CT_Player)
         {
             Singleton<ReadStateManager>.Instance.ClearChat();
         }
@@ -392,7 +392,7 @@ public class ProxyChat : Singleton<ProxyChat>,IProxy
         Singleton<ReadStateManager>.Instance.NewChat(updateMsg);
 
         Messenger.Broadcast<MSG.msg_ChatData>(MSG_UI.MSG_UI_RES_ONE_CHAT.ToString(), updateMsg);
-        if (updateMsg._type == (int)ChatType.ChatType_Emoji)
+        if (updateMsg._type == (int)ChatType.CT_Battle_emoji)
         {
             Messenger.Broadcast<MSG.msg_ChatData>(MSG_UI.MSG_UI_RES_EMOJI_CHAT.ToString(), updateMsg);
         }
@@ -412,7 +412,7 @@ public class ProxyChat : Singleton<ProxyChat>,IProxy
         chatData.player_id = isGM ? 0:Int32.Parse(Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id);
         chatData.player_name = isGM ? (data == null) ? "GM":data.gm_name:Singleton<ProxyUser>.Instance.SyncCharMsg.name;
         chatData._centent = content;
-        chatData._type = (int)ChatType.ChatType_GM;
+        chatData._type = (int)ChatType.CT_GM;
         chatData.to_id = 0;
         chatData.chat_time =(uint)Singleton<ProxyLogin>.Instance.GetTotalSeconds();
         chatData.head_frame = isGM ? 10001 :Singleton<ProxyUser>.Instance.SyncCharMsg.head_frame;//默认头像框

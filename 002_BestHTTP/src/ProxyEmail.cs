@@ -222,7 +222,7 @@ public class ProxyEmail : Singleton<ProxyEmail>, IProxy
 				{
 					switch (EmailDatas[i].state)
 					{
-						case (uint)MailStatus.UnRead:
+						case (uint)MailStatus.None:
 							EmailDatas[i].state = (uint)(MailStatus.Doing);
 							break;
 
@@ -238,7 +238,7 @@ public class ProxyEmail : Singleton<ProxyEmail>, IProxy
 				{
 					switch (EmailDatas[i].state)
 					{
-						case (uint)MailStatus.UnRead:
+						case (uint)MailStatus.None:
 						case (uint)MailStatus.Read:
 						case (uint)MailStatus.Doing:
 							EmailDatas[i].state = (uint)(MailStatus.Read);
@@ -367,7 +367,7 @@ public class ProxyEmail : Singleton<ProxyEmail>, IProxy
 				for (int j = 0; j < EmailDatas.Count; j++) {
 					if (msg.update_list [i].emailId == EmailDatas [j].emailId) {
 						switch (msg.update_list [i].state) {
-						case (uint)MailStatus.UnRead:
+						case (uint)MailStatus.None:
 						case (uint)MailStatus.Read:
 						case (uint)MailStatus.Doing:
 							EmailDatas [j].state = msg.update_list [i].state;

@@ -96,7 +96,7 @@ public class ProxyGameRoleData : Singleton<ProxyGameRoleData>, IProxy
 
                 // USER_EXIST lets the caller ask for another name before the generic error dialog
                 // is shown.
-                if (error_msg == (int)LoginErrorType.USER_EXIST && SetHeavyNameCallBack != null)
+                if (error_msg == (int)LoginErrorType.Error_User_Exist && SetHeavyNameCallBack != null)
                 {
                     SetHeavyNameCallBack();
                 }

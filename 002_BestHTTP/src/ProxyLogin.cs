@@ -235,7 +235,7 @@ public class ProxyLogin : Singleton<ProxyLogin>, IProxy
             // lacks return_code, the catch shows a generic tooltip instead.
             int code = int.Parse(JsonMapper.ToObject(response.DataAsText)["return_code"].ToString());
             WaitingUI.Instance.CloseWaitingUI();
-            if (code == (int)LoginErrorType.Success)
+            if (code == (int)LoginErrorType.Suceess)
             {
                 LoginMsg = LitJson.JsonMapper.ToObject<LoginMsg>(response.DataAsText);
                 // The server list always comes from the login response, replacing any earlier
@@ -349,15 +349,15 @@ public class ProxyLogin : Singleton<ProxyLogin>, IProxy
         {
             // Only Success clears the pending retry flag. Other codes leave any retry scheduled by
             // Error_Other in place.
-            case (uint)LoginErrorType.Error_accesstoken: //token验证失败
+            case (uint)MSG.LOGIN_ERRCODE.LOGIN_ERR_ACCESSTOKEN: //token验证失败
                 TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.LoginAccesstokenError);
                 RENMERIODebuger.Log("token验证失败");
                 break;
-            case (uint)LoginErrorType.Success: //登录成功
+            case (uint)MSG.LOGIN_ERRCODE.LOGIN_ERR_OK: //登录成功
                 _handleLoginError = false;
                 RENMERIODebuger.Log("登录成功");
                 break;
-            case (uint)LoginErrorType.Error_Login_Timeout: //登录超时
+            case (uint)MSG.LOGIN_ERRCODE.LOGIN_ERR_OVERTIME: //登录超时
                 TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.LoginOvertimeError);
                 RENMERIODebuger.Log("登录超时");
                 break;
@@ -372,10 +372,10 @@ public class ProxyLogin : Singleton<ProxyLogin>, IProxy
                 });
                 Singleton<GameSocketManager>.Instance.StopSocketConnect(GameSocketType.GameServer);
                 break;
-            case (uint)LoginErrorType.Error_Other: //发生登录游戏服错误
+            case (uint)MSG.LOGIN_ERRCODE.LOGIN_ERR_GAMESVR: //发生登录游戏服错误
                 _handleLoginErrorGameSvr();
                 break;
-            case (uint)LoginErrorType.Error_Login_DiJian:
+            case (uint)MSG.LOGIN_ERRCODE.LOGIN_NOTICE_REPEAT:
                 RENMERIODebuger.Log("您进行了顶号");
                 break;
         }
@@ -443,7 +443,7 @@ public class ProxyLogin : Singleton<ProxyLogin>, IProxy
         // number, not as text.
         int code = (int)_joleResEnterGame["return_code"];
 
-        if (code != (int)LoginErrorType.Success)
+        if (code != (int)LoginErrorType.Suceess)
         {
             RENMERIODebuger.LogError(_joleResEnterGame["error_msg"].ToString());
             OpenDialogERROR_MSG((LoginErrorType)code, false, _joleResEnterGame["error_msg"].ToString(), null, true);

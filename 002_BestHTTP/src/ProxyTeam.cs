@@ -302,7 +302,7 @@ public class ProxyTeam : Singleton<ProxyTeam>,IProxy
              // kind, and a failed search also empties the recommended list.
              if (data.err_code == 12)
              {
-                 if(content_type ==(int)msg_TeamCommonReq.CHILD_TYPE.SEARCH_NAME_OR_ID)
+                 if(content_type ==(int)msg_TeamCommonReq.CHILD_TYPE.TEAM_SEARCH)
                  {
                      _recommendlist.Clear();
                      Messenger.Broadcast(MSG_TEAM.SHOW_TEAM_LIST.ToString());
@@ -319,7 +319,7 @@ public class ProxyTeam : Singleton<ProxyTeam>,IProxy
              {
                  TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.JOIN_TEAM_SUC, null);
              }
-             if (content_type == (int)msg_TeamCommonReq.CHILD_TYPE.APPLY_DISPOSE)
+             if (content_type == (int)msg_TeamCommonReq.CHILD_TYPE.APPLY_LIST_CHANGE)
              {
                  // An APPLY_DISPOSE reply removes the applicant even on error, so a handled or
                  // stale application leaves the list either way.
@@ -364,7 +364,7 @@ public class ProxyTeam : Singleton<ProxyTeam>,IProxy
                 _myteamData.team_id = 0;
                 Messenger.Broadcast(MSG_TEAM.CREATE_TEAM.ToString());
             }
-            else if (content_type == (int)msg_TeamCommonReq.CHILD_TYPE.SOMEONE_INVITE)
+            else if (content_type == (int)msg_TeamCommonReq.CHILD_TYPE.TEAM_INVITATION)
             {
                 // The requester's id equal to the local player's id marks an invitation addressed
                 // to this player; any other id means this player sent the invite, and only a

@@ -154,7 +154,7 @@ public class RecordItem : UIItemBase<BattleRecord>
             _rankType.text = LanguageConfig.Get("A1088");
             TxtImage.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Atlas_RankRecordUI", "matching_pic_08");
         }
-        else if ((int.Parse(adz.battle_type)) == (int)BattleType.RankBattle)
+        else if ((int.Parse(adz.battle_type)) == (int)BattleType.Rank)
         {
             _rankType.text = LanguageConfig.Get("A1099");
             TxtImage.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Atlas_RankRecordUI", "matching_pic_07");

@@ -56,7 +56,7 @@ public class RiddleUI : BaseUI
         _stages = new List<Stage>();
         foreach (var item in stages)
         {
-            if (item.Status != StageStatus.LOCK)
+            if (item.Status != StageStatus.UnOpened)
             {
                 _stages.Add(item);
             }

@@ -160,7 +160,7 @@ public class SceneCharacterControl : IBattleControl
         {
             // Only the entry of type Player counts as a player's summoner; the first match in list
             // order wins.
-            if (_allCharacters[i].CharacterUtilData.PlayerId == playerId && _allCharacters[i].CharacterUtilData.CharacterType == CharacterType.Player)
+            if (_allCharacters[i].CharacterUtilData.PlayerId == playerId && _allCharacters[i].CharacterUtilData.CharacterType == CharacterType.Summoner)
                 return _allCharacters[i];
         }
 

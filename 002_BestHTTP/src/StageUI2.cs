@@ -37,7 +37,7 @@ public class StageUI2 : BaseUI
         _stages = new List<Stage>();
         foreach (var stage in stages)
         {
-            if (stage.Status != StageStatus.Lock)
+            if (stage.Status != StageStatus.UnOpened)
             {
                 _stages.Add(stage);
             }

@@ -199,7 +199,7 @@ public static class TextUtil
     public static string GetBatleRecordTriggerTypeName(BattleRecordTriggerType type)
     {
         string typeName = string.Empty;
-        if (type == BattleRecordTriggerType.None)
+        if (type == BattleRecordTriggerType.SwapCard)
         {
             typeName = LanguageConfig.Get("B1237");
         }

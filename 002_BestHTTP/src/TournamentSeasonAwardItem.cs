@@ -49,7 +49,7 @@ public class TournamentSeasonAwardItem : MonoBehaviour
                 //判断是否可领取
                 TournamentSeason.tournamentseason _tourseason = TournamentSeason.FindtournamentseasonById(syncSeasonMsg.season_id, false);
 
-                themeType = _tourseason != null && _tourseason.tournament_id2 <= syncRankMsg.now_rank ? ThemeType.Get : ThemeType.Not;
+                themeType = _tourseason != null && _tourseason.tournament_id2 <= syncRankMsg.now_rank ? ThemeType.Can : ThemeType.Havnot;
             }
             else
                 themeType = ThemeType.Already;
@@ -61,7 +61,7 @@ public class TournamentSeasonAwardItem : MonoBehaviour
             {
                 TournamentSeason.tournamentseason _tourseason = TournamentSeason.FindtournamentseasonById(syncSeasonMsg.season_id, false);
 
-                themeType = _tourseason != null && _tourseason.tournament_id2 <= syncRankMsg.now_rank ? ThemeType.Get : ThemeType.Not;
+                themeType = _tourseason != null && _tourseason.tournament_id2 <= syncRankMsg.now_rank ? ThemeType.Can : ThemeType.Havnot;
             }
             else
                 themeType = ThemeType.Already;
@@ -70,7 +70,7 @@ public class TournamentSeasonAwardItem : MonoBehaviour
         Icon.sprite = ItemHelper.GetItemSprite(ItemHelper.ConvertToItemModels(_tourseason.reward_item2)[0].Config);
         if (themeType == ThemeType.Already)
             FlashlightObj.gameObject.SetActive(false);
-        else if (themeType == ThemeType.Get)
+        else if (themeType == ThemeType.Can)
             FlashlightObj.gameObject.SetActive(true);
         else
             FlashlightObj.gameObject.SetActive(false);
@@ -78,7 +78,7 @@ public class TournamentSeasonAwardItem : MonoBehaviour
 
     void Invoke_Click(GameObject go)
     {
-        if (_tourseason != null && themeType == ThemeType.Get)
+        if (_tourseason != null && themeType == ThemeType.Can)
         {
             LightObj.gameObject.SetActive(true);
             Singleton<ProxyRank>.Instance.MSG_GET_RANK_REWARD_REQ(2);

@@ -19,7 +19,7 @@ public class UILayout
         //计算位置
         int row;
         int col = 0;
-        if (Type == UILayoutType.V)
+        if (Type == UILayoutType.Vertical)
         {
             row = index / ContainCount;
             col = index % ContainCount;

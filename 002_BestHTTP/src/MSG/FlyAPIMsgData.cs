@@ -621,7 +621,19 @@ namespace MSG
 			REWARD_PEDESTAL = 9,
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"REWARD_ARTIFACT", Value=13)]
-			REWARD_ARTIFACT = 13
+			REWARD_ARTIFACT = 13,
+			
+			[global::ProtoBuf.ProtoEnum(Name=@"REWARD_ARENA_PRESTIGE", Value=14)]
+			REWARD_ARENA_PRESTIGE = 14,
+			
+			[global::ProtoBuf.ProtoEnum(Name=@"REWARD_VIP_EXP", Value=15)]
+			REWARD_VIP_EXP = 15,
+			
+			[global::ProtoBuf.ProtoEnum(Name=@"REWARD_SKINSIGN", Value=16)]
+			REWARD_SKINSIGN = 16,
+			
+			[global::ProtoBuf.ProtoEnum(Name=@"REWARD_PEOPLESOUL", Value=17)]
+			REWARD_PEOPLESOUL = 17
 		}
 		
 
