@@ -310,7 +310,7 @@ using UnityEngine;
                         {
                             // Packs and exclusive cards go to the pack list only when they carry
                             // cards; without cards they are logged and dropped.
-                            if (tmpItem.type == (int)Define.ItemType.CARDPackage || tmpItem.type == (int)Define.ItemType.EXCLUSIVECARD)  // 再次分类：卡包 + 专属卡牌
+                            if (tmpItem.type == (int)Define.ItemType.CardPackage || tmpItem.type == (int)Define.ItemType.Card)  // 再次分类：卡包 + 专属卡牌
                             {
                                 if (item.rewardcard.Count > 0)
                                 {

@@ -121,10 +121,10 @@ public class BattleSkillOneCharacterHander
             // Revival, imminent-death, ambush and after-death results are not played in order.
             // They are parked until a matching event fires, through the On... methods below.
             if (skillConfig != null &&
-                (skillConfig.trigger == (int)Define.SkillTriggerType.CiBeiFuSheng ||
-                skillConfig.trigger == (int)Define.SkillTriggerType.ImminentDeath||
-				skillConfig.trigger == (int)Define.SkillTriggerType.Ambush||
-                skillConfig.trigger == (int)Define.SkillTriggerType.AfterDeath))
+                (skillConfig.trigger == (int)Define.SkillTriggerConditionType.CiBeiFuSheng ||
+                skillConfig.trigger == (int)Define.SkillTriggerConditionType.ImminentDeath||
+				skillConfig.trigger == (int)Define.SkillTriggerConditionType.Ambush||
+                skillConfig.trigger == (int)Define.SkillTriggerConditionType.AfterSelfDie))
             {
                 _otherSkillResults.Add(sr);
                 _skillResults.Remove(sr);

@@ -246,7 +246,7 @@ public class BattleSkillsProcess
 
             // Only next-attack-lock-target skills that have effects broadcast a surge, at the
             // local grid cell of the result's target.
-            if (skillData.trigger == (int)SkillConfig.SkillTriggerType.SkillTriggerType_SkillTriggerType_NextAttackLockTarget
+            if (skillData.trigger == (int)Define.SkillTriggerConditionType.NextAttackLockTarget
                 && skillResults[i].result != null && skillResults[i].result.Count > 0)
             {
                 Messenger.Broadcast<Vector2Int>(MSG_BATTLE.ON_BATTLE_SURGE_OF_MANA.ToString(),

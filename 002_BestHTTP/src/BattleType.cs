@@ -7,4 +7,7 @@ public enum BattleType
     Rank,
     Exercise,
     Stage,
+    Normal,
+    RealTime,
+    Tournament,
 }

@@ -9,4 +9,8 @@ public enum CharacterType
     Summoner,
     Hero,
     Ancient,
+    Normal,
+    Monster1,
+    Animal,
+    Tower,
 }

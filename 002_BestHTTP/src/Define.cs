@@ -602,6 +602,30 @@ public static class Define
         /// unnamed value.
         /// </summary>
         YueQian = 29,
+        /// <summary>
+        /// 慈悲复生
+        /// </summary>
+        CiBeiFuSheng = 30,
+        /// <summary>
+        /// 濒死
+        /// </summary>
+        ImminentDeath = 31,
+        /// <summary>
+        /// 伏击
+        /// </summary>
+        Ambush = 32,
+        /// <summary>
+        /// 从手牌预召唤
+        /// </summary>
+        OnPreSpawnByHand = 33,
+        /// <summary>
+        /// 从墓地预召唤
+        /// </summary>
+        OnPreSpawnByGraveyard = 34,
+        /// <summary>
+        /// 下次攻击锁定目标
+        /// </summary>
+        NextAttackLockTarget = 35,
     }
 
     /// <summary>
@@ -716,6 +740,14 @@ public static class Define
         OneDirHero,//朝向的单体 英雄
         OneDirOppoHero,//朝向的单体 对方英雄
         AnySummoner,
+    }
+
+    /// <summary>
+    /// 形象的获得方式（配置 get_type），3 为可购买
+    /// </summary>
+    public enum BUY_TYPE
+    {
+        CLT_CARD_DECK = 3,
     }
 
 

@@ -715,7 +715,7 @@ public class OpenCardBagUI : BaseUI, IDragHandler
         {
             // Every break gives gold from the grade's show_money, plus one item picked by the
             // card's colour 1 to 5. Other colours add only the gold.
-            _propItemList.Add(new ItemModel((int)Define.specific_item.SpecificItem_GoldAdd2, _cardItem.Data.cardGrade.show_money));
+            _propItemList.Add(new ItemModel((int)Define.PropType.Gold, _cardItem.Data.cardGrade.show_money));
             if (_cardItem.Data.colour == 1)
             {
                 // The config string is parsed into [item id, count].

@@ -114,23 +114,23 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
 		if (SyncCharMsg != null)
 		{
 
-            if (itemId == (int)Define.ItemType.TYPE_GOLD)
+            if (itemId == (int)Define.PropType.Gold)
 			{
 				num = Singleton<ProxyUser>.Instance.SyncCharMsg.gold;
 			}
-			else if (itemId == (int)Define.ItemType.TYPE_DIAMOND)
+			else if (itemId == (int)Define.PropType.Diamond)
 			{
 				num = Singleton<ProxyUser>.Instance.SyncCharMsg.diamond;
 			}
-            else if (itemId == (int)Define.ItemType.TYPE_TICKET)
+            else if (itemId == (int)Define.PropType.Coupon)
 			{
 				num = Singleton<ProxyUser>.Instance.SyncCharMsg.ticket;
 			}
-			else if (itemId == (int)Define.ItemType.TYPE_CARD_EXP)
+			else if (itemId == (int)Define.PropType.CardExp)
 			{
 				num = Singleton<ProxyUser>.Instance.SyncCharMsg.card_exp;
 			}
-            else if (itemId == (int)Define.ItemType.TYPE_EXP)
+            else if (itemId == (int)Define.PropType.PlayerExp)
             {
                 num = Singleton<ProxyUser>.Instance.SyncCharMsg.exp;
             }
@@ -277,14 +277,14 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
 			// Ownership is checked against the item config's parameter, not the item id. The look
 			// lists hold look ids.
 			uint parameter = (uint)ToolUtils.ConvertToInt(itemCfg.parameter);
-            if (itemCfg.type == (int)Define.ItemType.TYPE_CARD_SKIN) {
+            if (itemCfg.type == (int)Define.ItemType.CardBack) {
                 // Card skins are stored under the cardBack list.
                 isContains = lookDataDict.ContainsKey((uint)LookDataType.cardBack) && lookDataDict[(uint)LookDataType.cardBack].Contains(parameter);
-            } else if (itemCfg.type == (int)Define.ItemType.TYPE_PEDESTAL) {
+            } else if (itemCfg.type == (int)Define.ItemType.Pedestal) {
                 isContains = lookDataDict.ContainsKey((uint)LookDataType.pedestal) && lookDataDict[(uint)LookDataType.pedestal].Contains(parameter);
-            } else if (itemCfg.type == (int)Define.ItemType.TYPE_FIGURE) {
+            } else if (itemCfg.type == (int)Define.ItemType.SummonerFigure) {
                 isContains = lookDataDict.ContainsKey((uint)LookDataType.figure) && lookDataDict[(uint)LookDataType.figure].Contains(parameter);
-            }else if (itemCfg.type == (int)Define.ItemType.TYPE_MAGIC_CONTAINER) {
+            }else if (itemCfg.type == (int)Define.ItemType.MagicContainer) {
                 isContains = lookDataDict.ContainsKey((uint)LookDataType.magiccontainer) && lookDataDict[(uint)LookDataType.magiccontainer].Contains(parameter);
             }
         } 
@@ -297,16 +297,16 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
         if (itemCfg != null) {
 			int parameterInt = ToolUtils.ConvertToInt(itemCfg.parameter);
             // Any other item type falls back to the figure tab.
-            int dataType = (int)Define.ChangLookType.CLT_FIGURE;
-            if (itemCfg.type == (int)Define.ItemType.TYPE_CARD_SKIN) {
-                dataType = (int)Define.ChangLookType.CLT_CARD_DECK;
-            } else if (itemCfg.type == (int)Define.ItemType.TYPE_PEDESTAL) {
-                dataType = (int)Define.ChangLookType.CLT_PEDESTAL;
-            } else if (itemCfg.type == (int)Define.ItemType.TYPE_FIGURE) {
-                dataType = (int)Define.ChangLookType.CLT_FIGURE;
+            int dataType = (int)LookDataType.figure;
+            if (itemCfg.type == (int)Define.ItemType.CardBack) {
+                dataType = (int)LookDataType.cardBack;
+            } else if (itemCfg.type == (int)Define.ItemType.Pedestal) {
+                dataType = (int)LookDataType.pedestal;
+            } else if (itemCfg.type == (int)Define.ItemType.SummonerFigure) {
+                dataType = (int)LookDataType.figure;
             }
-            else if (itemCfg.type == (int)Define.ItemType.TYPE_MAGIC_CONTAINER) {
-                dataType = (int)Define.ChangLookType.CLT_MAGICCONTAINER;
+            else if (itemCfg.type == (int)Define.ItemType.MagicContainer) {
+                dataType = (int)LookDataType.magiccontainer;
             }
             FigureChangUI.Open(dataType, parameterInt);
         } 
@@ -333,24 +333,24 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
 		// and shows one generic failure tip.
 		if (res.errorCode == 0) {
 			foreach (MSG.ImageData imageData in res.change_list) {
-				if (imageData.look_type == (uint)Define.ChangLookType.CLT_HEADFRAME) {
+				if (imageData.look_type == (uint)LookDataType.headPortraitBoard) {
 					SyncCharMsg.head_frame = (int)imageData.look_id;
 					Messenger.Broadcast(Define.SUCCESS_CHANGE_HEADFRAME_Notify.ToString());
-				} else if (imageData.look_type == (uint)Define.ChangLookType.CLT_FIGURE) {
+				} else if (imageData.look_type == (uint)LookDataType.figure) {
 					SyncCharMsg.skin = (int)imageData.look_id;
 					// This keeps the locally stored player data in step with the new figure.
 					DBPlayerData playerdata = Singleton<ProxyLogin>.Instance.GetDbPlayerData();
 					playerdata.player_skin=imageData.look_id+"";
 					AddCurEquip (LookDataType.figure,SyncCharMsg.skin);
 					Messenger.Broadcast<int>(Define.SUCCESS_CHANGE_FIGURE_Notify.ToString(), (int)imageData.look_id);
-				} else if (imageData.look_type == (uint)Define.ChangLookType.CLT_CARD_DECK) {
+				} else if (imageData.look_type == (uint)LookDataType.cardBack) {
 					SyncCharMsg.card_background = (int)imageData.look_id;
 					Messenger.Broadcast<int>(Define.SUCCESS_CHANGE_CARDBACK_Notify.ToString(), (int)imageData.look_id);
-				} else if (imageData.look_type == (uint)Define.ChangLookType.CLT_PEDESTAL) {
+				} else if (imageData.look_type == (uint)LookDataType.pedestal) {
                     SyncCharMsg.pedestal = (int)imageData.look_id;
                     AddCurEquip(LookDataType.pedestal, SyncCharMsg.pedestal);
                     Messenger.Broadcast<int>(Define.SUCCESS_CHANGE_PEDESTAL_Notify.ToString(), (int)imageData.look_id);
-                } else if (imageData.look_type == (uint)Define.ChangLookType.CLT_MAGICCONTAINER) {
+                } else if (imageData.look_type == (uint)LookDataType.magiccontainer) {
                     SyncCharMsg.artifact = (int)imageData.look_id;
                     AddCurEquip(LookDataType.magiccontainer, SyncCharMsg.artifact);
                     Messenger.Broadcast<int>(Define.SUCCESS_CHANGE_MAGICCONTAINER_Notify.ToString(), (int)imageData.look_id);
@@ -568,13 +568,13 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
         // A successful purchase only broadcasts. The owned lists grow when the server sends the
         // next look sync.
         if (res.errorCode == 0) {
-            if (res.look_type == (uint)Define.ChangLookType.CLT_HEADFRAME) {
+            if (res.look_type == (uint)LookDataType.headPortraitBoard) {
 				Messenger.Broadcast(Define.SUCCESS_BUY_HEADFRAME_Notify.ToString());
-			} else if (res.look_type == (uint)Define.ChangLookType.CLT_FIGURE) {
+			} else if (res.look_type == (uint)LookDataType.figure) {
 				Messenger.Broadcast(Define.SUCCESS_BUY_FIGURE_Notify.ToString());
-			} else if (res.look_type == (uint)Define.ChangLookType.CLT_CARD_DECK) {
+			} else if (res.look_type == (uint)LookDataType.cardBack) {
 				Messenger.Broadcast(Define.SUCCESS_BUY_CARDBACK_Notify.ToString());
-			} else if (res.look_type == (uint)Define.ChangLookType.CLT_PEDESTAL) {
+			} else if (res.look_type == (uint)LookDataType.pedestal) {
                 Messenger.Broadcast(Define.SUCCESS_BUY_PEDESTAL_Notify.ToString());
             }
         }else{
@@ -619,7 +619,7 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
             }
 
 			// Unowned items whose shop entry has expired are hidden. Owned ones are always listed.
-			if (ToolUtils.ShopItemExpire(figurePair.Key, (int)Define.ItemType.TYPE_FIGURE)) {
+			if (ToolUtils.ShopItemExpire(figurePair.Key, (int)Define.ItemType.SummonerFigure)) {
                 continue;
             }
 			figures.Add(new Figure(figurePair.Key, FigureStatus.Havenot));
@@ -643,7 +643,7 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
                 continue;
             }
 			
-			if (ToolUtils.ShopItemExpire(pedestalPair.Key, (int)Define.ItemType.TYPE_PEDESTAL)) {
+			if (ToolUtils.ShopItemExpire(pedestalPair.Key, (int)Define.ItemType.Pedestal)) {
                 continue;
             }
 			pedestals.Add(new Pedestal(pedestalPair.Key, FigureStatus.Havenot));
@@ -675,7 +675,7 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
                 continue;
             }
 
-            if (ToolUtils.ShopItemExpire(magicContainerPair.Key, (int)Define.ItemType.TYPE_MAGIC_CONTAINER)) {
+            if (ToolUtils.ShopItemExpire(magicContainerPair.Key, (int)Define.ItemType.MagicContainer)) {
                 continue;
             }
             magicContainers.Add(new MagicContainer(magicContainerPair.Key, FigureStatus.Havenot));
@@ -701,7 +701,7 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
                 continue;
             }
 
-			if (ToolUtils.ShopItemExpire(cardBackPair.Key, (int)Define.ItemType.TYPE_CARD_SKIN)) {
+			if (ToolUtils.ShopItemExpire(cardBackPair.Key, (int)Define.ItemType.CardBack)) {
                 continue;
             }
 

@@ -151,8 +151,8 @@ public class SkillOperateControl
 			// Only the first pre-spawn skill whose condition holds is used, and it returns at
 			// once. A skill with special sign 1 also needs the opponent's summoner to have been
 			// hurt in this round.
-			if (skillData.trigger == (uint)Define.CardTriggerType.OnPreSpawnByHand ||
-			    skillData.trigger == (uint)Define.CardTriggerType.OnPreSpawnByGraveyard)
+			if (skillData.trigger == (uint)Define.SkillTriggerConditionType.OnPreSpawnByHand ||
+			    skillData.trigger == (uint)Define.SkillTriggerConditionType.OnPreSpawnByGraveyard)
 			{
 				if (skillData.special_trigger_sign != 1 ||
                 skillData.special_trigger_sign == 1 &&
