@@ -601,7 +601,7 @@ public class BattleOppoCardsPanel : UISinglePanel
         // without any animation.
         CardFromToInfo info = Singleton<ProxyRoom>.Instance.CardFromToInfos[_playerId][0];
         Singleton<ProxyRoom>.Instance.CardFromToInfos[_playerId].RemoveAt(0);
-        if (info.ChangeCardAreaType == ChangeCardAreaType.HandToWhere
+        if (info.ChangeCardAreaType == ChangeCardAreaType.PickCardToHand
             || info.ChangeCardAreaType == ChangeCardAreaType.GiveCardToHand
             || info.ChangeCardAreaType == ChangeCardAreaType.BattleFieldToHand
             || info.ChangeCardAreaType == ChangeCardAreaType.MuChangToHand

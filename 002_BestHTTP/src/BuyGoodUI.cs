@@ -84,7 +84,7 @@ public class BuyGoodUI : BaseUI
         TipIcon.SetActive(false);
         // The shortage hint is shown only for diamond prices; for gold or coupon prices it stays
         // hidden.
-        if (costModel != null && costModel.Type == (int) ItemModel.ItemType.Diamond)
+        if (costModel != null && costModel.Type == (int) Define.PropType.Diamond)
         {
             var isEnough = Singleton<ProxyItem>.Instance.CostCheck(costModel.Type, costModel.Num);
             if (!isEnough)
@@ -105,7 +105,7 @@ public class BuyGoodUI : BaseUI
         switch (type)
         {
             case MSG.E_MONEY_TYPE.MONEY_TYPE_GOLD:
-                if (_shopData.gold_price * _curBuyCount > Singleton<ProxyItem>.Instance.GetItemNum((int) ItemModel.ItemType.Gold))
+                if (_shopData.gold_price * _curBuyCount > Singleton<ProxyItem>.Instance.GetItemNum((int) Define.PropType.Gold))
                 {
                     TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.goldNotEnough);
                     return;
@@ -115,7 +115,7 @@ public class BuyGoodUI : BaseUI
             case MSG.E_MONEY_TYPE.MONEY_TYPE_DIAMOND:
                 // Diamond prices may be paid with diamonds and coupons together, so both balances
                 // are added before the check.
-                if (_shopData.diamond_price * _curBuyCount > Singleton<ProxyItem>.Instance.GetItemNum((int) ItemModel.ItemType.Diamond) + Singleton<ProxyItem>.Instance.GetItemNum((int) ItemModel.ItemType.Coupon))
+                if (_shopData.diamond_price * _curBuyCount > Singleton<ProxyItem>.Instance.GetItemNum((int) Define.PropType.Diamond) + Singleton<ProxyItem>.Instance.GetItemNum((int) Define.PropType.Coupon))
                 {
                     TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.diamondNotEnough);
                     // When short, the dialog closes first and then the shop opens, so the dialog
@@ -127,7 +127,7 @@ public class BuyGoodUI : BaseUI
 
                 break;
             case MSG.E_MONEY_TYPE.MONEY_TYPE_TICKET:
-                if (_shopData.coupon_price * _curBuyCount > Singleton<ProxyItem>.Instance.GetItemNum((int) ItemModel.ItemType.Coupon))
+                if (_shopData.coupon_price * _curBuyCount > Singleton<ProxyItem>.Instance.GetItemNum((int) Define.PropType.Coupon))
                 {
                     TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.ticketNotEnough);
                     Invoke_Close();
@@ -160,15 +160,15 @@ public class BuyGoodUI : BaseUI
         ItemModel costModel = models != null && models.Count > 0 ? models[0] : null;
         // costModel is dereferenced without a null check, so this assumes the shop entry has at
         // least one price; other currency types do nothing.
-        if (costModel.Type == (int) ItemModel.ItemType.Gold)
+        if (costModel.Type == (int) Define.PropType.Gold)
         {
             _BuyGood(MSG.E_MONEY_TYPE.MONEY_TYPE_GOLD);
         }
-        else if (costModel.Type == (int) ItemModel.ItemType.Diamond)
+        else if (costModel.Type == (int) Define.PropType.Diamond)
         {
             _BuyGood(MSG.E_MONEY_TYPE.MONEY_TYPE_DIAMOND);
         }
-        else if (costModel.Type == (int) ItemModel.ItemType.Coupon)
+        else if (costModel.Type == (int) Define.PropType.Coupon)
         {
             _BuyGood(MSG.E_MONEY_TYPE.MONEY_TYPE_TICKET);
         }

@@ -19,6 +19,7 @@ public enum CardOperateType
 {
     OldType,
     Type1,
+    Type2,
 }
 
 /// <summary>

@@ -63,33 +63,33 @@ public class ItemModel : IComparable<ItemModel>
 
         if (Config != null)
         {
-            switch ((ItemConfig.ItemType)Config.type)
+            switch ((Define.ItemType)Config.type)
             {
-                case ItemConfig.ItemType.Bg:
+                case Define.ItemType.CardBack:
                     SortVal = (int)TypeSort.CardBg;
                     break;
-                case ItemConfig.ItemType.Head:
+                case Define.ItemType.HeadFrame:
                     SortVal = (int)TypeSort.PicFrame;
                     break;
-                case ItemConfig.ItemType.FixPackage:
+                case Define.ItemType.FixPackage:
                     SortVal = (int)TypeSort.FixPackage;
                     break;
-                case ItemConfig.ItemType.RandomPackage:
+                case Define.ItemType.RandomPackage:
                     SortVal = (int)TypeSort.RandomPackage;
                     break;
-                case ItemConfig.ItemType.CardPackage:
+                case Define.ItemType.CardPackage:
                     SortVal = (int)TypeSort.CardPackage;
                     break;
-                case ItemConfig.ItemType.ComPonent:
+                case Define.ItemType.Card:
                     SortVal = (int)TypeSort.Card;
                     break;
                 // MaterialSuipian items sort in the Voucher group, not with the material groups.
-                case ItemConfig.ItemType.MaterialSuipian:
+                case Define.ItemType.Voucher:
                     SortVal = (int)TypeSort.Voucher;
                     break;
                 // Prop items are split further by config id; ids 1001 to 1005 are normal materials
                 // and 1000 is a common material, for example id 1003 sorts as NormalMaterial.
-                case ItemConfig.ItemType.Prop:
+                case Define.ItemType.Prop:
                 {
                     if (Config.id == 1)
                     {
@@ -130,7 +130,7 @@ public class ItemModel : IComparable<ItemModel>
 
                     break;
                 }
-                case ItemConfig.ItemType.Material:
+                case Define.ItemType.Money:
                     SortVal = (int)TypeSort.Money;
                     break;
             }
@@ -322,7 +322,7 @@ public static class ItemHelper
 
         // Only Figure items carry a summoner figure id in parameter; any other type, or a
         // parameter that is not positive, returns null.
-        if (item != null && item.type == (int)ItemConfig.ItemType.Figure)
+        if (item != null && item.type == (int)Define.ItemType.SummonerFigure)
         {
             int summonerfigureId = ToolUtils.ConvertToInt(item.parameter);
             if (summonerfigureId > 0)
@@ -341,7 +341,7 @@ public static class ItemHelper
     {
         PedestalConfig.pedestal pedestal = null;
 
-        if (item != null && item.type == (int)ItemConfig.ItemType.Pedestal)
+        if (item != null && item.type == (int)Define.ItemType.Pedestal)
         {
             int pedestalId = ToolUtils.ConvertToInt(item.parameter);
             if (pedestalId > 0)
@@ -360,7 +360,7 @@ public static class ItemHelper
     {
         CardBackConfig.cardback cardBack = null;
 
-        if (item != null && item.type == (int)ItemConfig.ItemType.Bg)
+        if (item != null && item.type == (int)Define.ItemType.CardBack)
         {
             int id = ToolUtils.ConvertToInt(item.parameter);
             if (id > 0)
@@ -379,7 +379,7 @@ public static class ItemHelper
     {
         PackageConfig.package package = null;
 
-        if (item != null && item.type == (int)ItemConfig.ItemType.CardPackage)
+        if (item != null && item.type == (int)Define.ItemType.CardPackage)
         {
             int id = ToolUtils.ConvertToInt(item.parameter);
             if (id > 0)
@@ -398,7 +398,7 @@ public static class ItemHelper
     {
         CardSkinConfig.cardskin cardskin = null;
 
-        if (item != null && item.type == (int)ItemConfig.ItemType.SkinCard)
+        if (item != null && item.type == (int)Define.ItemType.CardSkin)
         {
             int id = ToolUtils.ConvertToInt(item.parameter);
             if (id > 0)
@@ -437,7 +437,7 @@ public static class ItemHelper
             int parameter = ToolUtils.ConvertToInt(item.parameter);
             if (parameter > 0)
             {
-                if (item.type == (int)ItemConfig.ItemType.Card)
+                if (item.type == (int)Define.ItemType.CardDeck)
                 {
                     var carddeck = CardDeckConfig.FindcarddeckById(parameter);
                     if (carddeck != null)
@@ -449,7 +449,7 @@ public static class ItemHelper
                         RENMERIODebuger.LogError(string.Format("查找不到CardDeckConfig,id:{0}", parameter));
                     }
                 }
-                else if (item.type == (int)ItemConfig.ItemType.CardPackage)
+                else if (item.type == (int)Define.ItemType.CardPackage)
                 {
                     var package = PackageConfig.FindpackageById(parameter);
                     if (package != null)
@@ -461,7 +461,7 @@ public static class ItemHelper
                         RENMERIODebuger.LogError(string.Format("查找不到PackageConfig,id:{0}", parameter));
                     }
                 }
-                else if (item.type == (int)ItemConfig.ItemType.SkinCard)
+                else if (item.type == (int)Define.ItemType.CardSkin)
                 {
                     var skinCard = CardSkinConfig.FindcardskinById(parameter);
                     if (skinCard != null)
@@ -473,7 +473,7 @@ public static class ItemHelper
                         RENMERIODebuger.LogError(string.Format("查找不到CardSkinConfig,id:{0}", parameter));
                     }
                 }
-                else if (item.type == (int)ItemConfig.ItemType.Figure)
+                else if (item.type == (int)Define.ItemType.SummonerFigure)
                 {
                     var figure = SummonerFigureConfig.FindsummonerfigureById(parameter);
                     if (figure != null)
@@ -485,7 +485,7 @@ public static class ItemHelper
                         RENMERIODebuger.LogError(string.Format("查找不到SummonerFigureConfig,id:{0}", parameter));
                     }
                 }
-                else if (item.type == (int)ItemConfig.ItemType.Pedestal)
+                else if (item.type == (int)Define.ItemType.Pedestal)
                 {
                     var pedestal = PedestalConfig.FindpedestalById(parameter);
                     if (pedestal != null)
@@ -497,7 +497,7 @@ public static class ItemHelper
                         RENMERIODebuger.LogError(string.Format("查找不到PedestalConfig,id:{0}", parameter));
                     }
                 }
-                else if (item.type == (int)ItemConfig.ItemType.MagicContainer)
+                else if (item.type == (int)Define.ItemType.MagicContainer)
                 {
                     var magicContainer = MagicContainerConfig.FindmagiccontainerById(parameter);
                     if (magicContainer != null)
@@ -534,15 +534,15 @@ public static class ItemHelper
         string altasName = string.Empty;
         if (item != null)
         {
-            if (item.type == (int)ItemConfig.ItemType.ComPonent)
+            if (item.type == (int)Define.ItemType.Card)
             {
                 altasName = "Atlas_Prop_Card";
             }
-            else if (item.type == (int)ItemConfig.ItemType.Bg)
+            else if (item.type == (int)Define.ItemType.CardBack)
             {
                 altasName = "Atlas_Prop_CardBack";
             }
-            else if (item.type == (int)ItemConfig.ItemType.Head || item.type == (int)ItemConfig.ItemType.Figure || item.type == (int)ItemConfig.ItemType.Pedestal || item.type == (int)ItemConfig.ItemType.MagicContainer)
+            else if (item.type == (int)Define.ItemType.HeadFrame || item.type == (int)Define.ItemType.SummonerFigure || item.type == (int)Define.ItemType.Pedestal || item.type == (int)Define.ItemType.MagicContainer)
             {
                 altasName = "Atlas_Prop_Figure";
             }
