@@ -15,7 +15,7 @@ public class ArenaChangeCardPanel : UISinglePanel
     public Button ReplaceBtn;
     public GameObject CardsInfoRoot;
 
-    private StageCardsInfoPanel _cardsInfo;
+    private CardsInfoPanel _cardsInfo;
     private ArenaSourceCardItem[] _sourceCardItems;
 
     private ArenaToCardItem[] _toCardItems;
@@ -43,7 +43,7 @@ public class ArenaChangeCardPanel : UISinglePanel
     public override void OnLoad()
     {
         base.OnLoad();
-        _cardsInfo = StageCardsInfoPanel.Create(CardsInfoRoot);
+        _cardsInfo = CardsInfoPanel.Create(CardsInfoRoot);
         _sourceCardItems = SourceCardItemRoot.GetComponentsInChildren<ArenaSourceCardItem>();
         _toCardItems = ToCardItemRoot.GetComponentsInChildren<ArenaToCardItem>();
 

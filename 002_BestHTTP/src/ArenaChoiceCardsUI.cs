@@ -21,7 +21,7 @@ public class ArenaChoiceCardsUI : BaseUI
 
     public Transform[] FxPoints;
 
-    private StageCardsInfoPanel _cardsInfo;
+    private CardsInfoPanel _cardsInfo;
     private OneCardItem[] _leftCardItems;
     private OneCardItem[] _rightCardItems;
     private List<Card> _curCards;
@@ -66,7 +66,7 @@ public class ArenaChoiceCardsUI : BaseUI
         // point gets a child cloned from it.
         _fxprefab = Singleton<ResourcesManager>.Instance.ResourceLoader.LoadGameObject("Prefabs/Fx/fx_CardSelected",true,false);
 
-        _cardsInfo = StageCardsInfoPanel.Create(CardsInfoRoot);
+        _cardsInfo = CardsInfoPanel.Create(CardsInfoRoot);
         _leftCardItems = LeftCardParent.GetComponentsInChildren<OneCardItem>(true);
         GameObject oneCardItemPrefab = Singleton<ResourcesManager>.Instance.ResourceLoader.LoadGameObject("Prefabs/UI/Item/OneCardItem");
         // If the prefab has no card slots, two are created per side, which matches a draft that

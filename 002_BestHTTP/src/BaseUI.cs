@@ -312,7 +312,7 @@ public abstract class BaseUI : MonoBehaviour {
     /// <summary>
     /// 打开界面 必须被执行
     /// </summary>
-    public virtual void Open(Action<BaseUI> mgrOpenComplete)
+    public virtual void Open(Action<BaseUI> mgrOpenComplete = null)
     {
         // A cached panel is reparented under ClosedRoot on close, so position and scale are reset
         // before each open.

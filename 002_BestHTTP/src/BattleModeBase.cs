@@ -1681,7 +1681,7 @@ public class BattleModeBase : IBattleMode, IBattleControl
             CharacterBase character = Singleton<BattleManager>.Instance.SceneCharacterControl.CreateCharacter(characterUtilData, false, true, false, true, BattleTypeBehaviour.CanCharacterTeXie(), playRandomAnim) as CharacterBase;
             // The new unit is remembered so that selection can return to it after a later skill
             // use.
-            Singleton<BattleManager>.Instance.SceneOperateControl.ReSelectCharWhenMovedOrSpawn = character as IPoolObject;
+            Singleton<BattleManager>.Instance.SceneOperateControl.ReSelectCharWhenMovedOrSpawn = character;
             CreateFx_Born(ResModelConfig.FindresmodelById(characterUtilData.ModelId, false), spawnIndex, characterUtilData.GroupId);
 
             //! 处理技能结果

@@ -6,7 +6,7 @@ using MSG;
 /// </summary>
 public class BuffFactory
 {
-    public static void CreateBuff(msg_EffectResultData msg, uint skillId)
+    public static void CreateBuff(msg_EffectResultData msg, uint skillId = 0)
     {
         // ext_list[0] holds the effect type; an unmapped type leaves buff null and is only logged.
         BUFF_EFFECT_TYPE buffType = (BUFF_EFFECT_TYPE)msg.ext_list[0];

@@ -30,7 +30,7 @@ public class CardGroupBaseItem : MonoBehaviour
     #endregion
 
     #region Public
-    public void SetData(List<Card> tmpCards, string groupName)
+    public void SetData(List<Card> tmpCards, string groupName = "")
     {
         ResetUI();
         //名字

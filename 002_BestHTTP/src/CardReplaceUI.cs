@@ -9,7 +9,7 @@ public class CardReplaceUI : BaseUI
     public GameObject CardsViewRoot;
     public GameObject CardsInfoRoot;
     private CardsViewPanel _cardViewPanel;
-    private StageCardsInfoPanel _cardsInfo;
+    private CardsInfoPanel _cardsInfo;
     private Card _replaceCard;
 
     public static void Open(Card replaceCard)
@@ -41,7 +41,7 @@ public class CardReplaceUI : BaseUI
     {
         base.OnLoad();
         _cardViewPanel = CardsViewPanel.Create(CardsViewRoot, 0);
-        _cardsInfo = StageCardsInfoPanel.Create(CardsInfoRoot);
+        _cardsInfo = CardsInfoPanel.Create(CardsInfoRoot);
     }
 
     public override void Close(System.Action<BaseUI> mgrCloseComplete, bool noNeedPanelEffect = false, bool forceDestroy = false)

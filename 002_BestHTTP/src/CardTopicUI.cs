@@ -159,7 +159,7 @@ public class CollectCardFilter
     /// Replaces the color set only when it differs as a set of the same size; returns whether it
     /// changed.
     /// </summary>
-    public bool ChangeColor(List<int> colors, bool broadcast)
+    public bool ChangeColor(List<int> colors, bool broadcast = true)
     {
         bool ret = false;
         if (Colors.Count == colors.Count)
@@ -189,7 +189,7 @@ public class CollectCardFilter
         return ret;
     }
 
-    public bool ChangeVersion(int version, bool broadcast)
+    public bool ChangeVersion(int version, bool broadcast = true)
     {
         if (Version != version)
         {
@@ -203,7 +203,7 @@ public class CollectCardFilter
         return false;
     }
 
-    public bool ChangeGrade(int grade, bool broadcast)
+    public bool ChangeGrade(int grade, bool broadcast = true)
     {
         if (Grade != grade)
         {
@@ -217,7 +217,7 @@ public class CollectCardFilter
         return false;
     }
 
-    public bool ChangeCost(int cost, bool broadcast)
+    public bool ChangeCost(int cost, bool broadcast = true)
     {
         if (Cost != cost)
         {
@@ -231,7 +231,7 @@ public class CollectCardFilter
         return false;
     }
 
-    public bool ChangeJob(int job, bool broadcast)
+    public bool ChangeJob(int job, bool broadcast = true)
     {
         if (Job != job)
         {
@@ -245,7 +245,7 @@ public class CollectCardFilter
         return false;
     }
 
-    public bool ChangeKeywords(string val, bool broadcast)
+    public bool ChangeKeywords(string val, bool broadcast = true)
     {
         if (Keywords != val)
         {
@@ -259,7 +259,7 @@ public class CollectCardFilter
         return false;
     }
 
-    public bool ChangeThemeKeywords(string val, bool broadcast)
+    public bool ChangeThemeKeywords(string val, bool broadcast = true)
     {
         if (ThemeKeywords != val)
         {
@@ -273,7 +273,7 @@ public class CollectCardFilter
         return false;
     }
 
-    public bool ChangeHasCrads(bool has, bool broadcast)
+    public bool ChangeHasCrads(bool has, bool broadcast = true)
     {
         if (HasCards != has)
         {
@@ -287,7 +287,7 @@ public class CollectCardFilter
         return false;
     }
 
-    public bool ChangeSell(bool sell, bool broadcast)
+    public bool ChangeSell(bool sell, bool broadcast = true)
     {
         if (AllowSell != sell)
         {
@@ -301,7 +301,7 @@ public class CollectCardFilter
         return false;
     }
 
-    public bool ChangeDiamondCard(bool diamond, bool broadcast)
+    public bool ChangeDiamondCard(bool diamond, bool broadcast = true)
     {
         if (DiamondCard != diamond)
         {

@@ -278,7 +278,7 @@ public class DynamicInfinityScrollView : MonoBehaviour
         LocateRenderItemAtIndex(mDataProviders.IndexOf(target), delay);
     }
 
-    public virtual void LocateRenderItemAtIndex(int index, float delay)
+    public virtual void LocateRenderItemAtIndex(int index, float delay = 0f)
     {
         int count = mDataProviders != null ? mDataProviders.Count : 0;
         if (index < 0 || index > count - 1)

@@ -25,7 +25,7 @@ public class EffectResultHelper
         _results.Clear();
     }
 
-    public void Excute(List<msg_EffectResultData> results, Action allResultOverCallback, uint skillId)
+    public void Excute(List<msg_EffectResultData> results, Action allResultOverCallback, uint skillId = 0)
     {
         _allResultOverCallback = allResultOverCallback;
         _resultOverCount = 0;

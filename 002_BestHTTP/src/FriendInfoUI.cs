@@ -576,7 +576,7 @@ public class FriendInfoUI : BaseUI
 			TooltipUI.Instance.OpenOKCancelTooltip(string.Format(TextUtil.IsCompareText, ProxyCard.Instance.GetGroupData(_groundId).GroupName), TextUtil.OK, TextUtil.Cancel,
 				() =>
 				{
-					ProxyStudy.Instance.MSG_APPLY_STUDY_REQ((uint)_groundId, friendData.player_id);
+					ProxyStudy.Instance.MSG_APPLY_STUDY_REQ(_groundId, friendData.player_id);
 				});
 
 		}

@@ -71,7 +71,7 @@ public class GameSocketManager : Singleton<GameSocketManager>
     /// running when the socket's callbacks fire.
     /// </summary>
     public void StartSocketConnect(GameSocketType gameSocketType, string ip, int port,
-        System.Action<object> succeedCallback, System.Action<object> failCallback, string log = "")
+        System.Action<object> succeedCallback, System.Action<object> failCallback = null, string log = "")
     {
         _socketExceptionHelpers[gameSocketType].Start();
         if (gameSocketType == GameSocketType.GameServer)

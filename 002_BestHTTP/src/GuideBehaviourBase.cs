@@ -40,7 +40,7 @@ public class GuideBehaviourBase
 	public virtual void Init(GuideControl guideCtrl, int guideId)
 	{
 		_guideCtrl = guideCtrl;
-		_guideData = GuideConfig.FindguideById(guideId, throwEx: false);
+		_guideData = GuideConfig.FindguideById(guideId, invailNull: false);
 		_trigger = false;
 		_readyTrigger = false;
 		_timeExcute = 0;
@@ -353,7 +353,7 @@ public class GuideBehaviourBase
 			ToolUtils.SetColor(battleUI.OtherPanel.gameObject, new Color(1f, 1f, 1f));
 			for (int k = 0; k < battleUI.BattleCardsPanel._allBattleCardItems.Count; k++)
 			{
-				battleUI.BattleCardsPanel._allBattleCardItems[k].OneCardItem.SetItemGray(gray: false);
+				battleUI.BattleCardsPanel._allBattleCardItems[k].OneCardItem.SetItemGray(isGray: false);
 				GraphicRaycaster component = battleUI.BattleCardsPanel._allBattleCardItems[k].GetComponent<GraphicRaycaster>();
 				if (component != null)
 				{
@@ -372,7 +372,7 @@ public class GuideBehaviourBase
 		{
 			battleUI.BattleCardsPanel.BanClickItemToCurlUp = true;
 			battleUI.BattleCardsPanel.CurlUp = true;
-			battleUI.BattleCardsPanel.ChangeAllToIdle(withAnim: false);
+			battleUI.BattleCardsPanel.ChangeAllToIdle();
 		}
 	}
 

@@ -42,7 +42,7 @@ public class GuideControl
 		_delaying = false;
 		_guideBehaviours.Clear();
 		_hasFinishGuideIds.Clear();
-		_guideLstData = GuideLstConfig.FindguidelstById(bigGuideId, throwEx: false);
+		_guideLstData = GuideLstConfig.FindguidelstById(bigGuideId, invailNull: false);
 		Dictionary<int, GuideConfig.guide> dict = GuideConfig.GetDict();
 		using (Dictionary<int, GuideConfig.guide>.Enumerator enumerator = dict.GetEnumerator())
 		{

@@ -144,7 +144,7 @@ public class GuideManager : Singleton<GuideManager>
 		}
 		if (StartGuide(guideLstId))
 		{
-			GuideLstConfig.guidelst guidelst = GuideLstConfig.FindguidelstById(guideLstId, throwEx: false);
+			GuideLstConfig.guidelst guidelst = GuideLstConfig.FindguidelstById(guideLstId, invailNull: false);
 			// Non-battle tutorials with save_time 0 are saved at start, so quitting midway does
 			// not replay them.
 			if (guidelst != null && guidelst.guide_type != 2 && guidelst.save_time == 0)
@@ -192,7 +192,7 @@ public class GuideManager : Singleton<GuideManager>
 		GuideLstConfig.guidelst guidelst = null;
 		if (GameConfig.Instance.GuideStaticData.TestGuide > 0)
 		{
-			guidelst = GuideLstConfig.FindguidelstById(GameConfig.Instance.GuideStaticData.TestGuide, throwEx: false);
+			guidelst = GuideLstConfig.FindguidelstById(GameConfig.Instance.GuideStaticData.TestGuide, invailNull: false);
 			if (guidelst != null && !string.IsNullOrEmpty(guidelst.NeedOpenUI))
 			{
 				UIType curUIType = Singleton<UIManager>.Instance.GetCurUIType();
@@ -210,7 +210,7 @@ public class GuideManager : Singleton<GuideManager>
 			{
 				foreach (int item in executableGuideLstConfigByUI)
 				{
-					guidelst = GuideLstConfig.FindguidelstById(item, throwEx: false);
+					guidelst = GuideLstConfig.FindguidelstById(item, invailNull: false);
 					if (guidelst != null)
 					{
 						break;

@@ -6,7 +6,7 @@ public class LookEditCardUI : BaseUI
     public GameObject CardsViewRoot;
     public GameObject CardsInfoRoot;
     CardsViewPanel cardViewPanel;
-    StageCardsInfoPanel cardsInfo;
+    CardsInfoPanel cardsInfo;
     ICardEditor cardEditor;
 
     public override void AddListener()
@@ -45,7 +45,7 @@ public class LookEditCardUI : BaseUI
     {
         base.OnLoad();
         cardViewPanel = CardsViewPanel.Create(CardsViewRoot, 0);
-        cardsInfo = StageCardsInfoPanel.Create(CardsInfoRoot);
+        cardsInfo = CardsInfoPanel.Create(CardsInfoRoot);
     }
 
     public override void UpdateUI()

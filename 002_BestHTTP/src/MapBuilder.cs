@@ -13,7 +13,7 @@ public class MapBuilder
     private int _height;
     private List<Vector2Int> _obstacles = new List<Vector2Int>();
 
-    public MapBuilder(int width, int height, List<Vector2Int> obstacles)
+    public MapBuilder(int width, int height, List<Vector2Int> obstacles = null)
     {
         _width = width;
         _height = height;

@@ -31,7 +31,7 @@ public class PoltBgPanel : PoltGraphicPanel {
         }
     }
 
-    public void FadeOut(float time, TweenCallback onComplete) {
+    public void FadeOut(float time, TweenCallback onComplete = null) {
         if (_curItem != null) {
             _curItem.FadeOut(time, onComplete);
             // The reference is dropped right away, so the next Draw takes a fresh item while this

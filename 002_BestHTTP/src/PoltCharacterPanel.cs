@@ -64,7 +64,7 @@ public class PoltCharacterPanel : UISinglePanel {
         }
     }
 
-    public void Shake(float duration, float strength, TweenCallback onComplete) {
+    public void Shake(float duration, float strength, TweenCallback onComplete = null) {
         // The previous shake is killed without running its completion, so its callback never
         // fires.
         ShakeOff();

@@ -31,7 +31,7 @@ public abstract class PoltGraphicPanel : UISinglePanel
         }
     }
 
-    public virtual void Shake(float duration, float strength, TweenCallback onComplete)
+    public virtual void Shake(float duration, float strength, TweenCallback onComplete = null)
     {
         // A running shake is stopped first so two shakes never stack.
         ShakeOff();

@@ -198,7 +198,7 @@ public class ProxyCard : Singleton<ProxyCard>, IProxy
     }
 
     /// <summary> 获取等级最高的那张卡('sell表示是否是获取卖出的卡') </summary>
-    public Card GetCardByMaxLv(uint id, bool sell)
+    public Card GetCardByMaxLv(uint id, bool sell = false)
     {
         Card card = null;
         if (this.serverCardList.ContainsKey(id))
@@ -1362,7 +1362,7 @@ public class ProxyCard : Singleton<ProxyCard>, IProxy
             Singleton<AwardManager>.Instance.Reward(useItemResMsg);
         }
         else
-            TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, "一键分解错误！", (Callback)null);
+            TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, "一键分解错误！", (Action)null);
     }
 
     public void MSG_UPLEVEL_CARD_RES(byte[] _msgData)

@@ -183,7 +183,7 @@ public class CardFilter
         return Grade == 0 && Cost == 0 && Job == 0 && string.IsNullOrEmpty(Keywords) && !AllowSell && !DiamondCard;
     }
 
-    public bool ChangeColor(List<int> colors, bool broadcast)
+    public bool ChangeColor(List<int> colors, bool broadcast = true)
     {
         bool isChange = false;
         // With equal counts a change is found only if a new colour is missing; duplicates can hide
@@ -211,7 +211,7 @@ public class CardFilter
         return isChange;
     }
 
-    public bool ChangeGrade(int grade, bool broadcast)
+    public bool ChangeGrade(int grade, bool broadcast = true)
     {
         if(Grade != grade)
         {
@@ -222,7 +222,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeCost(int cost, bool broadcast)
+    public bool ChangeCost(int cost, bool broadcast = true)
     {
         if (Cost != cost)
         {
@@ -233,7 +233,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeJob(int job, bool broadcast)
+    public bool ChangeJob(int job, bool broadcast = true)
     {
         if (Job != job)
         {
@@ -244,7 +244,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeKeywords(string val, bool broadcast)
+    public bool ChangeKeywords(string val, bool broadcast = true)
     {
         if (Keywords != val)
         {
@@ -255,7 +255,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeHasCrads(bool has, bool broadcast)
+    public bool ChangeHasCrads(bool has, bool broadcast = true)
     {
         if (HasCards != has)
         {
@@ -266,7 +266,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeSell(bool sell, bool broadcast)
+    public bool ChangeSell(bool sell, bool broadcast = true)
     {
         if (AllowSell != sell)
         {
@@ -277,7 +277,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeDiamondCard(bool diamond, bool broadcast)
+    public bool ChangeDiamondCard(bool diamond, bool broadcast = true)
     {
         if (DiamondCard != diamond)
         {

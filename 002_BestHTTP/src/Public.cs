@@ -74,7 +74,7 @@ public class ChangeColor : MonoBehaviour
 		}
 	}
 
-	public void Play(System.Action callback, bool rewind = false)
+	public void Play(System.Action callback = null, bool rewind = false)
 	{
 		gameObject.SetActive(true);
 		_init = true;

@@ -16,7 +16,7 @@ public class ReplaceCardUI : BaseUI
     public GameObject ob3;
     public GameObject CardsInfoRoot;
 
-    private StageCardsInfoPanel _cardsInfo;
+    private CardsInfoPanel _cardsInfo;
 
     public GameObject show1;
     public GameObject show2;
@@ -55,7 +55,7 @@ public class ReplaceCardUI : BaseUI
     public override void OnLoad()
     {
         base.OnLoad();
-        _cardsInfo = StageCardsInfoPanel.Create(CardsInfoRoot);
+        _cardsInfo = CardsInfoPanel.Create(CardsInfoRoot);
         //各种实力赋值
 
         if (card1 == null)

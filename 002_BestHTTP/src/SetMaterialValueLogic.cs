@@ -40,7 +40,7 @@ public class SetMaterialValueLogic : MonoBehaviour
         _mat.SetColor(propertyName, color);
     }
 
-    public void SetMaterialFloatValue(string propertyName, float startValue, float endValue, float speed, System.Action overCallback, bool force = false)
+    public void SetMaterialFloatValue(string propertyName, float startValue, float endValue = 0f, float speed = 0f, System.Action overCallback = null, bool force = false)
     {
         Init();
         _propertyName = propertyName;

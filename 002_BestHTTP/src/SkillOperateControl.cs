@@ -212,7 +212,7 @@ public class SkillOperateControl
 	//takeSkill 表示是否需要拿技能条件的卡 专用
 
     Action<bool, IPoolObject> _useSkillSelectCallback;
-    public bool UseSkill(int cardId, int skillId, int skillLv, Action<bool, IPoolObject> callback, bool canCallIfNoSelect, bool takeSkill = false)
+    public bool UseSkill(int cardId, int skillId, int skillLv, Action<bool, IPoolObject> callback, bool canCallIfNoSelect = false, bool takeSkill = false)
 	{
 		this._useSkillSelectCallback = callback;
 

@@ -78,7 +78,7 @@ public class UIManager : Singleton<UIManager>, IUIManager
     /// <param name="ingoreUIs">
     /// 排除的UI 比如有个需求是关闭所有打开的UI 除了主界面
     /// </param>
-    public void CloseUIs(List<UIType> ingoreUIs, bool noNeedPanelEffect = false, bool forceDestroy = false)
+    public void CloseUIs(List<UIType> ingoreUIs = null, bool noNeedPanelEffect = false, bool forceDestroy = false)
     {
         bool needRefreshCanvas = false;
         // Walks backwards so that RemoveAt does not shift entries still to be visited.

@@ -43,7 +43,7 @@ public class VersionClientManager : MonoBehaviour
     /// <summary>
     /// 请求基础版本服务器信息
     /// </summary>
-    public void ReqClinetBaseVersion(Action<bool> callback, bool waitingUI = true)
+    public void ReqClinetBaseVersion(Action<bool> callback = null, bool waitingUI = true)
     {
         _waitingUI = waitingUI;
         if (_waitingUI)

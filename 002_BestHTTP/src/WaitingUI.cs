@@ -39,7 +39,7 @@ public class WaitingUI : BaseUI
 
     private int _curLevel;
 
-    public void OpenWaitingUI(Action timeOutCallback, float timeOut = 5f, float alpha = 93, int level = 1)
+    public void OpenWaitingUI(Action timeOutCallback = null, float timeOut = 5f, float alpha = 93, int level = 1)
     {
         // A lower-level request cannot replace a higher one that is showing. Level 0 means none is
         // open.
