@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using NorlaLix;
-using Define;
+using static Define;
 using MSG;
 
 /// <summary>

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using TMPro;
 using NorlaLix;
 using MSG;
-using Define;
+using static Define;
 
 /// <summary>
 /// 战斗记录的目标信息

@@ -81,7 +81,7 @@ public class GuideUtil
     {
         System.Collections.Generic.List<int> idLst = null;
 
-        if (uiType == UIType.INVALID)
+        if (uiType == UIType.None)
         {
             return idLst;
         }
@@ -123,7 +123,7 @@ public class GuideUtil
         }
 
         // 无效UI
-        if (uiType == UIType.INVALID)
+        if (uiType == UIType.None)
         {
             return false;
         }

@@ -182,7 +182,7 @@ public class CardFilter
         return Grade == 0 && Cost == 0 && Job == 0 && string.IsNullOrEmpty(Keywords) && !AllowSell && !DiamondCard;
     }
 
-    public bool ChangeColor(List<int> colors, bool broadcast)
+    public bool ChangeColor(List<int> colors, bool broadcast = true)
     {
         bool isChange = false;
         // With equal counts a change is found only if a new colour is missing; duplicates can hide
@@ -210,7 +210,7 @@ public class CardFilter
         return isChange;
     }
 
-    public bool ChangeGrade(int grade, bool broadcast)
+    public bool ChangeGrade(int grade, bool broadcast = true)
     {
         if(Grade != grade)
         {
@@ -221,7 +221,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeCost(int cost, bool broadcast)
+    public bool ChangeCost(int cost, bool broadcast = true)
     {
         if (Cost != cost)
         {
@@ -232,7 +232,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeJob(int job, bool broadcast)
+    public bool ChangeJob(int job, bool broadcast = true)
     {
         if (Job != job)
         {
@@ -243,7 +243,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeKeywords(string val, bool broadcast)
+    public bool ChangeKeywords(string val, bool broadcast = true)
     {
         if (Keywords != val)
         {
@@ -254,7 +254,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeHasCrads(bool has, bool broadcast)
+    public bool ChangeHasCrads(bool has, bool broadcast = true)
     {
         if (HasCards != has)
         {
@@ -265,7 +265,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeSell(bool sell, bool broadcast)
+    public bool ChangeSell(bool sell, bool broadcast = true)
     {
         if (AllowSell != sell)
         {
@@ -276,7 +276,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeDiamondCard(bool diamond, bool broadcast)
+    public bool ChangeDiamondCard(bool diamond, bool broadcast = true)
     {
         if (DiamondCard != diamond)
         {
