@@ -103,13 +103,13 @@ namespace GameServerStub
             Write("HTTP <- " + req.HttpMethod + " " + path + " " + string.Join("&", fields.AllKeys.Select(k => k + "=" + fields[k])));
             JsonData reply = Scenario.Find("http", path, k => fields[k]);
             string text = reply == null ? "" : reply.ToJson();
+            Write(reply == null ? "HTTP -> 404 (no reply in scenario)" : "HTTP -> " + text);
             ctx.Response.StatusCode = reply == null ? 404 : 200;
             ctx.Response.ContentType = "application/json; charset=utf-8";
             byte[] data = Encoding.UTF8.GetBytes(text);
             ctx.Response.ContentLength64 = data.Length;
             ctx.Response.OutputStream.Write(data, 0, data.Length);
             ctx.Response.Close();
-            Write(reply == null ? "HTTP -> 404 (no reply in scenario)" : "HTTP -> " + text);
         }
 
         void TcpLoop()
@@ -188,8 +188,8 @@ namespace GameServerStub
             BitConverter.GetBytes(frame.Length).CopyTo(frame, 0);
             BitConverter.GetBytes((uint)type).CopyTo(frame, 4);
             body.CopyTo(frame, 8);
-            lock (stream) stream.Write(frame, 0, frame.Length);
             Write("TCP -> " + type + " " + text);
+            lock (stream) stream.Write(frame, 0, frame.Length);
         }
 
         static bool ReadAll(Stream s, byte[] buf)
