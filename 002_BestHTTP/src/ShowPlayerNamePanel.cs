@@ -2,11 +2,14 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using UFO;
 using NorlaLix;
 using MSG;
+<<<<<<< HEAD
+using Define;
+=======
 using Renvoro.Extensions;
 using static Define;
+>>>>>>> joins
 
 /// <summary>
 /// Shows one player's name while that side's entry UI plays, and hides both afterwards.

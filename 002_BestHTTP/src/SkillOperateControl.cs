@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using static Define;
 using UnityEngine;
-using CommandInfo;
 
 public class SkillOperateControl
 {
