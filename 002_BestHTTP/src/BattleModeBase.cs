@@ -1929,8 +1929,8 @@ public class BattleModeBase : IBattleMode, IBattleControl
     virtual public bool OnUseStrategyCard(MSG.ActionUseResMsg msg)
     {
         //移除卡片
-        Singleton<ProxyRoom>.Instance.HandCardToMuChang(msg.player_id, (int)msg.cardid, (int)msg.level, (int)msg.idx);
-        BattleCard card = Singleton<ProxyRoom>.Instance.AllBattleCardAreasInfos[msg.player_id].FindByIndex((int)msg.idx);
+        Singleton<ProxyRoom>.Instance.HandCardToMuChang(msg.player_id, (uint)msg.cardid, (uint)msg.level, (uint)msg.idx);
+        BattleCard card = Singleton<ProxyRoom>.Instance.AllBattleCardAreasInfos[msg.player_id].FindByIndex((uint)msg.idx);
 
         Singleton<ProxyBattle>.Instance.BattleUIDatas[msg.player_id].CurCost = msg.curr_cost;
 

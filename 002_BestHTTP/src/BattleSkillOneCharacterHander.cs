@@ -74,7 +74,7 @@ public class BattleSkillOneCharacterHander
         {
             // The entry is removed only when TriggerSkill reports that it handled it. Otherwise it
             // stays at the head of the list and is retried on the next Update.
-            bool isHandThriids = character.CharacterSkillBase.TriggerSkill(skillResult.msg_TriggerSkillResult, skillResult.selectTarget, overFunc: () =>
+            bool isHandThriids = character.CharacterSkillBase.TriggerSkill(skillResult.msg_TriggerSkillResult, skillResult.selectTarget, allResultOverCallback: () =>
             {
                 _playingOneSkillReuslt = false;
             }, needCalAnim: needCalAnim);

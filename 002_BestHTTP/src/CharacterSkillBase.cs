@@ -320,7 +320,7 @@ public class CharacterSkillBase
     /// Attacks and counters broadcast the before-attack message at request time, before any
     /// queueing. This method always returns true.
     /// </summary>
-    public bool TriggerSkill(MSG.msg_TriggerSkillResult msg,MSG.TargetData selectTarget, Action skillCallback, Action allResultOverCallback, bool needCalAnim = true)
+    public bool TriggerSkill(MSG.msg_TriggerSkillResult msg,MSG.TargetData selectTarget, Action skillCallback = null, Action allResultOverCallback = null, bool needCalAnim = true)
     {
         if (BattleUtil.GetTakeAttackSkillIds().Contains((int) msg.skill_id) ||
             BattleUtil.GetCounterAttackSkillIds().Contains((int) msg.skill_id))

@@ -51,7 +51,7 @@ public class LoadSceneControl : MonoBehaviour
     /// Unloading the current scene, if any, comes first; its callback then starts the load. The
     /// unloadName argument is stored but not passed on by this path.
     /// </summary>
-    public void LoadSceneSync(string sceneName, LoadSceneMode mode, System.Action overCallback, string unloadName, bool wait = false, bool gc = true)
+    public void LoadSceneSync(string sceneName, LoadSceneMode mode, System.Action overCallback, string unloadName = "", bool wait = false, bool gc = true)
     {
         _sceneName = sceneName;
         _unloadName = unloadName;

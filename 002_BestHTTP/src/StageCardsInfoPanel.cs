@@ -124,7 +124,7 @@ public class StageCardsInfoPanel : UISinglePanel
                 cardsNum++;
             }
         }
-        CardNum.text = TextUtil.NumFormat1(cardsNum);
+        CardNum.text = TextUtil.NumFormat1(cardsNum, CardUtil.GetMaxCardCountByCurLv());
 
         int job1Count = 0;
         int job2Count = 0;
