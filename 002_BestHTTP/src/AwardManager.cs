@@ -23,7 +23,7 @@ using UnityEngine;
         {
             // This success flag is overwritten when a purchase is queued; then the outcome comes
             // from a fresh cost check, not the reply.
-            bool flag = Libs.ToolUtils.CheckSucess(useItemResMsg.errorCode);
+            bool flag = ToolUtils.CheckSucess(useItemResMsg.errorCode);
             if (_costCheckModels.Count > 0)
             {
                 // One queued purchase is consumed per reply, in the order they were enqueued.
@@ -303,14 +303,14 @@ using UnityEngine;
             {
                 if (item != null)
                 {
-                    if (item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_ITEM)          // 道具奖励：类型（道具 + 专属装备 + 卡包）
+                    if (item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_PROP)          // 道具奖励：类型（道具 + 专属装备 + 卡包）
                     {
                         ItemConfig.item tmpItem = ItemConfig.FinditemById((int)item.rewardid);
                         if (tmpItem != null)
                         {
                             // Packs and exclusive cards go to the pack list only when they carry
                             // cards; without cards they are logged and dropped.
-                            if (tmpItem.type == (int)Define.ItemType.CARDPackage || tmpItem.type == (int)Define.ItemType.EXCLUSIVECARD)  // 再次分类：卡包 + 专属卡牌
+                            if (tmpItem.type == (int)Define.ItemType.CardPackage || tmpItem.type == (int)Define.ItemType.Card)  // 再次分类：卡包 + 专属卡牌
                             {
                                 if (item.rewardcard.Count > 0)
                                 {
@@ -329,7 +329,7 @@ using UnityEngine;
                             }
                         }
                     }
-                    else if (item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_HERO ||  // 人物
+                    else if (item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_SKIN ||  // 人物
                             item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_ARENA_PRESTIGE ||  // 声望
                             item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_VIP_EXP ||        //  vip 经验
                             item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_SKINSIGN ||       //  评分
@@ -337,7 +337,7 @@ using UnityEngine;
                     {
                         _figureList.Add(item);                     
                     }
-                    else if (item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_GOLD)    // 基础道具 + 资源类  金币
+                    else if (item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_COIN)    // 基础道具 + 资源类  金币
                     {
                         // Gold and the remaining resource kinds are summed by reward id, e.g. 100
                         // gold plus 50 gold shows as one entry of 150.

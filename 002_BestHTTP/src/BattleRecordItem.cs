@@ -2,9 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using UFO;
 using NorlaLix;
-using Define;
+using static Define;
 using MSG;
 
 /// <summary>

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UFO;
 using NorlaLix;
 using ProtoBuf;
 using MSG;
 using TMPro;
-using Define;
+using static Define;
 /// <summary>
 /// 触发器
 /// </summary>

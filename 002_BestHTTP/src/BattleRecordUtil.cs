@@ -3,8 +3,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using MSG;
 using ProtoBuf;
+<<<<<<< HEAD
 using Define;
+=======
+using static Define;
 using UFO;
+>>>>>>> joins
 using NorlaLix;
 
 public class BattleRecordUtil
@@ -16,7 +20,7 @@ public class BattleRecordUtil
     public static Sprite GetRecordIcon(BattleRecordTriggerType type)
     {
         string iconName = string.Empty;
-        if (type == BattleRecordTriggerType.Change_Card)
+        if (type == BattleRecordTriggerType.SwapCard)
         {
             iconName = "JiaoHuan";
         }
@@ -209,7 +213,7 @@ public class BattleRecordUtil
     public static string GetBatleRecordTriggerTypeName(BattleRecordTriggerInfo info)
     {
         string typeName = TextUtil.GetBatleRecordTriggerTypeName(info.TriggerType);
-        if (info.TriggerType == BattleRecordTriggerType.Change_Card)
+        if (info.TriggerType == BattleRecordTriggerType.SwapCard)
         {
             typeName = string.Format(typeName, info.Param0);
         }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DragonU3DSDK.Network.API.Protocol;
 using UnityEngine;
 
 /// <summary>
@@ -75,7 +74,7 @@ public class BattleSkillOneCharacterHander
         {
             // The entry is removed only when TriggerSkill reports that it handled it. Otherwise it
             // stays at the head of the list and is retried on the next Update.
-            bool isHandThriids = character.CharacterSkillBase.TriggerSkill(skillResult.msg_TriggerSkillResult, skillResult.selectTarget, overFunc: () =>
+            bool isHandThriids = character.CharacterSkillBase.TriggerSkill(skillResult.msg_TriggerSkillResult, skillResult.selectTarget, allResultOverCallback: () =>
             {
                 _playingOneSkillReuslt = false;
             }, needCalAnim: needCalAnim);
@@ -121,10 +120,10 @@ public class BattleSkillOneCharacterHander
             // Revival, imminent-death, ambush and after-death results are not played in order.
             // They are parked until a matching event fires, through the On... methods below.
             if (skillConfig != null &&
-                (skillConfig.trigger == (int)Define.SkillTriggerType.CiBeiFuSheng ||
-                skillConfig.trigger == (int)Define.SkillTriggerType.ImminentDeath||
-				skillConfig.trigger == (int)Define.SkillTriggerType.Ambush||
-                skillConfig.trigger == (int)Define.SkillTriggerType.AfterDeath))
+                (skillConfig.trigger == (int)Define.SkillTriggerConditionType.CiBeiFuSheng ||
+                skillConfig.trigger == (int)Define.SkillTriggerConditionType.ImminentDeath||
+				skillConfig.trigger == (int)Define.SkillTriggerConditionType.Ambush||
+                skillConfig.trigger == (int)Define.SkillTriggerConditionType.AfterSelfDie))
             {
                 _otherSkillResults.Add(sr);
                 _skillResults.Remove(sr);

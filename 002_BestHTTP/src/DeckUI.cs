@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Define;
+using static Define;
 using MSG;
-using MSG_Role;
 using NorlaLix;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using DataCenter;
 using MSG;
 using UnityEngine;
 using UnityEngine.UI;
@@ -554,7 +553,7 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 					Singleton<ProxyBattleRecord>.Instance.GetBattleDataList(sa[0], DownloadRecordCallback);
 					// The waiting overlay is closed only on success in DownloadRecordCallback. A
 					// failed download leaves it to the 5 second engageTime.
-					WaitingUI.Instance.OpenWaitingUI(engageTime: 5f);
+					WaitingUI.Instance.OpenWaitingUI(timeOut: 5f);
 				}
 				else
 				{

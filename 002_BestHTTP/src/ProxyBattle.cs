@@ -2,13 +2,16 @@ using System;
 using System.Timers;
 using System.Collections.Generic;
 using UnityEngine;
-using Common;
+<<<<<<< HEAD
 using Define;
+=======
+using Common;
+using static Define;
 using Json;
+>>>>>>> joins
 using MSG;
 using ProtoBuf;
 using SDKManager;
-using Util;
 
 /// <summary>
 /// Client battle coordinator. Methods named MSG_*_REQ send to the battle socket. Methods named

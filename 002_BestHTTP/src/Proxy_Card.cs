@@ -2,7 +2,6 @@ using MSG;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using User;
 
 /// <summary>
 /// Card instance combining config data, level-derived stats and a runtime cost modifier.
@@ -183,7 +182,7 @@ public class CardFilter
         return Grade == 0 && Cost == 0 && Job == 0 && string.IsNullOrEmpty(Keywords) && !AllowSell && !DiamondCard;
     }
 
-    public bool ChangeColor(List<int> colors, bool broadcast)
+    public bool ChangeColor(List<int> colors, bool broadcast = true)
     {
         bool isChange = false;
         // With equal counts a change is found only if a new colour is missing; duplicates can hide
@@ -211,7 +210,7 @@ public class CardFilter
         return isChange;
     }
 
-    public bool ChangeGrade(int grade, bool broadcast)
+    public bool ChangeGrade(int grade, bool broadcast = true)
     {
         if(Grade != grade)
         {
@@ -222,7 +221,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeCost(int cost, bool broadcast)
+    public bool ChangeCost(int cost, bool broadcast = true)
     {
         if (Cost != cost)
         {
@@ -233,7 +232,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeJob(int job, bool broadcast)
+    public bool ChangeJob(int job, bool broadcast = true)
     {
         if (Job != job)
         {
@@ -244,7 +243,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeKeywords(string val, bool broadcast)
+    public bool ChangeKeywords(string val, bool broadcast = true)
     {
         if (Keywords != val)
         {
@@ -255,7 +254,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeHasCrads(bool has, bool broadcast)
+    public bool ChangeHasCrads(bool has, bool broadcast = true)
     {
         if (HasCards != has)
         {
@@ -266,7 +265,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeSell(bool sell, bool broadcast)
+    public bool ChangeSell(bool sell, bool broadcast = true)
     {
         if (AllowSell != sell)
         {
@@ -277,7 +276,7 @@ public class CardFilter
         return false;
     }
 
-    public bool ChangeDiamondCard(bool diamond, bool broadcast)
+    public bool ChangeDiamondCard(bool diamond, bool broadcast = true)
     {
         if (DiamondCard != diamond)
         {

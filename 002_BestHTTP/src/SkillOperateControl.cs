@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Define;
+using static Define;
 using UnityEngine;
-using CommandInfo;
 
 public class SkillOperateControl
 {
@@ -127,7 +126,7 @@ public class SkillOperateControl
 			Messenger.Broadcast(MSG_UI.MSG_UI_NO_ENOUGH_COST.ToString());
 			Ins.AudioManager.PlaySound(AudioManager.MixerGroupType.Vox, "Voice_falibuzu");
 
-			TooltipUI.Instance.OpenTooltip(Define.TooltipType.SmallTip_2, Define.TextUtil.NoCommand);
+			TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip_2, TextUtil.NoCommand);
 			return false;
 		}
 		_summonCard = card;
@@ -151,8 +150,8 @@ public class SkillOperateControl
 			// Only the first pre-spawn skill whose condition holds is used, and it returns at
 			// once. A skill with special sign 1 also needs the opponent's summoner to have been
 			// hurt in this round.
-			if (skillData.trigger == (uint)Define.CardTriggerType.OnPreSpawnByHand ||
-			    skillData.trigger == (uint)Define.CardTriggerType.OnPreSpawnByGraveyard)
+			if (skillData.trigger == (uint)Define.SkillTriggerConditionType.OnPreSpawnByHand ||
+			    skillData.trigger == (uint)Define.SkillTriggerConditionType.OnPreSpawnByGraveyard)
 			{
 				if (skillData.special_trigger_sign != 1 ||
                 skillData.special_trigger_sign == 1 &&
@@ -212,7 +211,7 @@ public class SkillOperateControl
 	//takeSkill 表示是否需要拿技能条件的卡 专用
 
     Action<bool, IPoolObject> _useSkillSelectCallback;
-    public bool UseSkill(int cardId, int skillId, int skillLv, Action<bool, IPoolObject> callback, bool canCallIfNoSelect, bool takeSkill = false)
+    public bool UseSkill(int cardId, int skillId, int skillLv, Action<bool, IPoolObject> callback, bool canCallIfNoSelect = false, bool takeSkill = false)
 	{
 		this._useSkillSelectCallback = callback;
 
@@ -239,7 +238,7 @@ public class SkillOperateControl
 		else if (leftAndRight.Count == 0 && !canCallIfNoSelect && !noNeedChoose)
 		{
 			Ins.BattleManager.SceneOperateControl.ResetAll();
-			TooltipUI.Instance.OpenTooltip(Define.TooltipType.SmallTip_2, Define.TextUtil.NoTarget);
+			TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip_2, TextUtil.NoTarget);
 			Messenger.Broadcast(MSG_UI.MSG_UI_BATTLE_SELECT_NO_TARGET.ToString());
 			return false;
 		}

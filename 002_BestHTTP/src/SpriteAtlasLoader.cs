@@ -4,10 +4,8 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.U2D;
 
-public class SpriteAtlasLoader : Loader
+public partial class SpriteAtlasLoader : Loader
 {
-    private Dictionary<string, SpriteAtlas> _hasLoads = new Dictionary<string, SpriteAtlas>();
-
     public override void OnEnterBattle()
     {
         base.OnEnterBattle();
@@ -47,20 +45,20 @@ public class SpriteAtlasLoader : Loader
         {
             text = path;
         }
-        string text2 = "Bundles/" + PolarFrame_Bootstrap.PlatformType.ToString() + "/resources/" + text;
+        string text2 = "Bundles/" + LanteBex_Bootstrap.PlatformType.ToString() + "/resources/" + text;
         string text3 = (Application.persistentDataPath + "/" + text2 + ".unity3d").Replace("\r", string.Empty).Replace("\n", string.Empty);
         string[] array2 = text2.Split('/');
         string name = array2[array2.Length - 1].Replace(".unity3d", string.Empty);
-        if (!UnitySingleton<PolarFrame_Bootstrap>.Instance.UseLocalResource)
+        if (!UnitySingleton<LanteBex_Bootstrap>.Instance.UseLocalResource)
         {
 
             if (_hasLoads.ContainsKey(path))
             {
                 if (action != null)
                 {
-                    action(_hasLoads[path]);
+                    action(_hasLoads[path] as SpriteAtlas);
                 }
-                return _hasLoads[path];
+                return _hasLoads[path] as SpriteAtlas;
             }
 
             if (Singleton<HotManager>.Instance.LocalMD5Info != null && Singleton<HotManager>.Instance.ResourceMD5Info != null && VersionUtil.BiggerVersion(Singleton<HotManager>.Instance.LocalMD5Info.versionInfo.version, Singleton<HotManager>.Instance.ResourceMD5Info.versionInfo.version, false) && File.Exists(text3))
