@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using ProtoBuf;
 using NorlaLix;
 using MSG;
-using Define;
+using static Define;
 
 /// <summary>
 /// One round block in the battle log; it owns its event items, stacks them top-down under TransRoot

@@ -98,11 +98,8 @@ public class Loader
 
 }
 
-public class XmlLoader : Loader
+public partial class XmlLoader : Loader
 {
-	public override void InitLoad()
-	{
-	}
 }
 
 public class GameObjectLoader : Loader
@@ -118,7 +115,7 @@ public class GameObjectLoader : Loader
             return obj;
         }
 #endif
-        if (!PolarFrame_Bootstrap.Instance.UseLocalResource && (HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d") || forcePersis))
+        if (!LanteBex_Bootstrap.Instance.UseLocalResource && (HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d") || forcePersis))
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -141,7 +138,7 @@ public class GameObjectLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
 			if (NeedLoadPersis(url))
 			{
@@ -188,7 +185,7 @@ public class SceneLoader : Loader
 	{
 		Object obj = null;
 		string name = string.Empty;
-		if ((!GameConfig.Instance.ForceReadLocalScene && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d") && !PolarFrame_Bootstrap.Instance.UseLocalResource) || forcePersis)
+		if ((!GameConfig.Instance.ForceReadLocalScene && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d") && !LanteBex_Bootstrap.Instance.UseLocalResource) || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -211,7 +208,7 @@ public class SceneLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath;
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath;
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
 			if (NeedLoadPersis(url))
 			{
@@ -238,7 +235,7 @@ public class OtherLoader : Loader
 	public override Object Load(string path, bool canResource = true, bool forcePersis = false)
 	{
 		Object obj = null;
-		if ((!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
+		if ((!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -260,7 +257,7 @@ public class OtherLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
 			{
 				persisPath = persisPath.Replace("\r", string.Empty).Replace("\n", string.Empty) + ".unity3d";
@@ -284,68 +281,13 @@ public class OtherLoader : Loader
 	}
 }
 
-public class TxtLoader : Loader
+public partial class TxtLoader : Loader
 {
 	private string str = string.Empty;
-	public override string LoadString(string path, bool canResource = true, bool forcePersis = false)
-	{
-		string obj = null;
-		UnityEngine.Object unityObj = null;
-		if ((!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
-		{
-			string[] strs = path.Split('/');
-			string newPath = string.Empty;
-			if(strs != null && strs.Length > 0)
-			{
-				for(int i = 0; i < strs.Length; i++)
-				{
-					if(i != strs.Length - 1)
-					{
-						newPath += strs[i] + "/";
-					}
-					else
-					{
-						newPath += strs[i].ToLower();
-					}
-				}
-			}
-			else
-			{
-				newPath = path;
-			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
-			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
-			{
-				persisPath = persisPath.Replace("\r", string.Empty).Replace("\n", string.Empty) + ".unity3d";
-				AssetBundle hasAB = GetAssetBundle(persisPath);
-				if(hasAB == null && File.Exists(persisPath))
-				{
-					hasAB = AssetBundle.LoadFromFile(persisPath);
-				}
-				if(hasAB != null)
-				{
-					unityObj = hasAB.LoadAsset(path.Replace("Resources/", string.Empty).Replace(".unity3d",string.Empty));
-					if(unityObj != null)
-					{
-						obj = (unityObj as TextAsset).text;
-					}
-					AddAssetBundle(hasAB, persisPath);
-				}
-			}
-		}
-		if(obj == null && canResource)
-		{
-			UnityEngine.TextAsset textAsset = (UnityEngine.TextAsset)Resources.Load(path.Replace(".txt", string.Empty).Replace("Resources/", string.Empty));
-			if (textAsset != null)
-				obj = textAsset.text;
-		}
-		return obj;
-	}
-	
 	public string LoadString_(string path, bool canResource = true, bool forcePersis = false)
 	{
 		string obj = null;
-		if ((!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch(path.ToLower() + ".unity3d")) || forcePersis)
+		if ((!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch(path.ToLower() + ".unity3d")) || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -367,7 +309,7 @@ public class TxtLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
 			{
 				persisPath = persisPath.Replace("\r", string.Empty).Replace("\n", string.Empty) + ".unity3d";
@@ -392,7 +334,7 @@ public class TxtLoader : Loader
 	public string LoadStringLocal(string path, bool canResource = true, bool forcePersis = false)
 	{
 		string obj = null;
-		if (!PolarFrame_Bootstrap.Instance.UseLocalResource || forcePersis)
+		if (!LanteBex_Bootstrap.Instance.UseLocalResource || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -414,7 +356,7 @@ public class TxtLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
 			{
 				persisPath = persisPath.Replace("\r", string.Empty).Replace("\n", string.Empty) + ".unity3d";
@@ -437,7 +379,7 @@ public class TxtLoader : Loader
 	}
 }
 
-public class SpriteLoader : Loader
+public partial class SpriteLoader : Loader
 {
 	private string str = string.Empty;
 	public override Object Load(string path, bool canResource = true, bool forcePersis = false)
@@ -451,7 +393,7 @@ public class SpriteLoader : Loader
             return obj;
         }
 #endif
-        if ((!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
+        if ((!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -474,10 +416,10 @@ public class SpriteLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
 
-            if (Singleton<PolarGameDataManager>.Instance.test1)
+            if (Singleton<GameDataManager>.Instance.test1)
             {
                 Debug.LogError("1");
                 Debug.LogError(Application.persistentDataPath);
@@ -501,7 +443,7 @@ public class SpriteLoader : Loader
 					{
 						obj = hasAB.LoadAsset(name);
 						AddAssetBundle(hasAB, persisPath);
-                        if (Singleton<PolarGameDataManager>.Instance.test1)
+                        if (Singleton<GameDataManager>.Instance.test1)
                         {
                             Debug.LogError("11");
                         }
@@ -509,7 +451,7 @@ public class SpriteLoader : Loader
 				}
 				else
 				{
-					if (Singleton<PolarGameDataManager>.Instance.debugChannel)
+					if (Singleton<GameDataManager>.Instance.debugChannel)
 					{
 						Debug.LogError("此资源文件不存在！ url: " + persisPath);
 					}
@@ -518,7 +460,7 @@ public class SpriteLoader : Loader
 		}
 		else
 		{
-			if (Singleton<PolarGameDataManager>.Instance.test1)
+			if (Singleton<GameDataManager>.Instance.test1)
             {
                 Debug.LogError("22");
             }
@@ -526,7 +468,7 @@ public class SpriteLoader : Loader
 		if(obj == null && canResource)
 		{
 
-            if (Singleton<PolarGameDataManager>.Instance.test1)
+            if (Singleton<GameDataManager>.Instance.test1)
             {
                 Debug.LogError("33");
             }
@@ -551,7 +493,7 @@ public class FontLoader : Loader
 		{
 			return _hasLoads[path];
 		}
-		if ((!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("" + path.ToLower() + ".unity3d")) || forcePersis)
+		if ((!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("" + path.ToLower() + ".unity3d")) || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -573,7 +515,7 @@ public class FontLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/" + newPath;
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/" + newPath;
 			string persisPath = (Application.persistentDataPath + "/" + url + ".unity3d").Replace("\r", string.Empty).Replace("\n", string.Empty);
 			string[] names = url.Split('/');
 			string name = names[names.Length - 1].Replace(".unity3d", string.Empty);
@@ -608,7 +550,7 @@ public class FontLoader : Loader
 	}
 }
 
-public class SpriteAtlasLoader : Loader
+public partial class SpriteAtlasLoader : Loader
 {
 	private List<string> _loadStrs = new List<string>();
 	private Dictionary<string, Object> _hasLoads = new Dictionary<string, Object>();
@@ -623,7 +565,7 @@ public class SpriteAtlasLoader : Loader
 		{
 			return _hasLoads[path];
 		}
-		if ((!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("" + path.ToLower() + ".unity3d")) || forcePersis)
+		if ((!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("" + path.ToLower() + ".unity3d")) || forcePersis)
 		{
 			obj = LoadLasterAsset(path);
 		}
@@ -669,7 +611,7 @@ public class SpriteAtlasLoader : Loader
 		{
 			newPath = path;
 		}
-		string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/" + newPath;
+		string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/" + newPath;
 		string persisPath = (Application.persistentDataPath + "/" + url + after).Replace("\r", string.Empty).Replace("\n", string.Empty);
 		string[] names = url.Split('/');
 		string name = names[names.Length - 1];
@@ -712,19 +654,6 @@ public class SpriteAtlasLoader : Loader
 	public override void Update()
 	{
 	}
-	
-	public override void OnEnterBattle()
-	{
-		while(_loadStrs.Count > 0)
-		{
-			_loadStrs.RemoveAt(0);
-		}
-	}
-	
-	public override void OnRemoveBattle()
-	{
-		OnEnterBattle();
-	}
 }
 
 public class MaterialLoader : Loader
@@ -733,7 +662,7 @@ public class MaterialLoader : Loader
 	public override Object Load(string path, bool canResource = true, bool forcePersis = false)
 	{
 		Object obj = null;
-		if ((!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
+		if ((!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path + ".unity3d")) || forcePersis)
 		{
 			string[] strs = path.Split('/');
 			string newPath = string.Empty;
@@ -755,7 +684,7 @@ public class MaterialLoader : Loader
 			{
 				newPath = path;
 			}
-			string url = "Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
+			string url = "Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + newPath.ToLower();
 			string[] names = url.Split('/');
 			string name = names[names.Length - 1].Replace(".unity3d", string.Empty);
 			string persisPath = (Application.persistentDataPath + "/" + url).ToString();
@@ -784,9 +713,9 @@ public class AudioLoader : Loader
 {
 	public void Load(string name, string path, string houzhui = ".mp3", System.Action<AudioClip> callback = null)
 	{
-		if (!PolarFrame_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path))
+		if (!LanteBex_Bootstrap.Instance.UseLocalResource && HotManager.Instance.NeedLoadCatch("resources/" + path))
 		{
-			string url = UnityEngine.Application.persistentDataPath + "/Bundles/" + PolarFrame_Bootstrap.PlatformType + "/resources/" + path + houzhui;
+			string url = UnityEngine.Application.persistentDataPath + "/Bundles/" + LanteBex_Bootstrap.PlatformType + "/resources/" + path + houzhui;
 
 			LoadAudioResultData data = new LoadAudioResultData();
             data.url = url;

@@ -2,14 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Broadcast key is the name string of this value, so renaming the member breaks listeners
-/// subscribed by that string.
-/// </summary>
-enum MSG_PAY
-{
-	SUCCESS_PAY
-}
-/// <summary>
 /// 充值模块代理类
 /// </summary>
 public class ProxyPay : Singleton<ProxyPay>, IProxy
@@ -57,7 +49,7 @@ public class ProxyPay : Singleton<ProxyPay>, IProxy
 		TopupConfig.topup topup = null;
 		foreach(var v in TopupConfig.GetDict().Values)
 		{
-			if (v.product_id == topupId && v.channel == UnitySingleton<PolarFrame_Bootstrap>.Instance.ChannelType.ToString())
+			if (v.product_id == topupId && v.channel == UnitySingleton<LanteBex_Bootstrap>.Instance.ChannelType.ToString())
 			{
 				topup = v;
 				break;
