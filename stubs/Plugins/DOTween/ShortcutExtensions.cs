@@ -1,5 +1,5 @@
 // Stands in for DOTween's shortcut extensions (DO... on Transform, RectTransform, Camera,
-// Graphic, Image, Text, CanvasGroup): each makes a tween whose target is the component, reading
+// Material, Graphic, Image, Text, CanvasGroup): each makes a tween whose target is the component, reading
 // the start value when the tween starts and writing the eased value every frame.
 using System;
 using UnityEngine;
@@ -24,6 +24,16 @@ namespace DG.Tweening
         public static int DOKill(this Component target, bool complete = false)
         {
             return TweenManager.KillWhere(t => ReferenceEquals(t.target, target), complete);
+        }
+
+        public static int DOKill(this Material target, bool complete = false)
+        {
+            return TweenManager.KillWhere(t => ReferenceEquals(t.target, target), complete);
+        }
+
+        public static Tweener DOColor(this Material m, Color endValue, string property, float duration)
+        {
+            return new Tweener(m, duration, () => { var a = m.GetColor(property); return e => m.SetColor(property, L(a, endValue, e)); });
         }
 
         public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false)

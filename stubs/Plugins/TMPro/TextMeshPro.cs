@@ -1,0 +1,57 @@
+// Stands in for TextMesh Pro (TMPro: TextMeshProUGUI, TextMeshPro, TMP_FontAsset,
+// TextAlignmentOptions). Nothing is drawn here: a text component is a UI graphic that holds its
+// text, colour, font, size and alignment like the engine's Text, and measures its preferred size
+// the same way (fixed pitch: half the font size a Latin character, the full size a wide one).
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace TMPro
+{
+    public enum TextAlignmentOptions { Left, Center, Right }
+
+    /// <summary>A font made for TextMesh Pro.</summary>
+    public class TMP_FontAsset : ScriptableObject { }
+
+    public abstract class TMP_Text : MaskableGraphic
+    {
+        [SerializeField] string m_text = "";
+        [SerializeField] TMP_FontAsset m_fontAsset;
+        [SerializeField] float m_fontSize = 36f;
+        [SerializeField] TextAlignmentOptions m_textAlignment = TextAlignmentOptions.Left;
+        [SerializeField] bool m_isRichText = true;
+
+        public virtual string text { get { return m_text; } set { if (m_text != (value ?? "")) { m_text = value ?? ""; SetVerticesDirty(); } } }
+        public TMP_FontAsset font { get { return m_fontAsset; } set { m_fontAsset = value; } }
+        public float fontSize { get { return m_fontSize; } set { m_fontSize = value; } }
+        public TextAlignmentOptions alignment { get { return m_textAlignment; } set { m_textAlignment = value; } }
+
+        string Plain { get { return m_isRichText ? Regex.Replace(m_text, "<[^>]+>", "") : m_text; } }
+        float LineWidth(string line) { float w = 0; foreach (var ch in line) w += ch < 0x2E80 ? m_fontSize * 0.5f : m_fontSize; return w; }
+
+        public float preferredWidth
+        {
+            get { float w = 0; foreach (var l in Plain.Split('\n')) w = Mathf.Max(w, LineWidth(l)); return w; }
+        }
+
+        public float preferredHeight
+        {
+            get
+            {
+                float width = rectTransform != null ? rectTransform.rect.width : 0;
+                int lines = 0;
+                foreach (var l in Plain.Split('\n'))
+                    lines += width > 0 ? Mathf.Max(1, Mathf.CeilToInt(LineWidth(l) / width)) : 1;
+                return lines * m_fontSize;
+            }
+        }
+
+        protected override void OnPopulateMesh(VertexHelper vh) { vh.Clear(); }
+    }
+
+    /// <summary>TextMesh Pro text on a UI canvas.</summary>
+    public class TextMeshProUGUI : TMP_Text { }
+
+    /// <summary>TextMesh Pro text placed in the world.</summary>
+    public class TextMeshPro : TMP_Text { }
+}
