@@ -66,6 +66,7 @@ namespace BestHTTP
                     uri = new Uri(uri + (uri.Query.Length > 0 ? "&" : "?") + UrlEncoded());
                 var web = (HttpWebRequest)WebRequest.Create(uri);
                 web.Method = MethodType.ToString().ToUpperInvariant();
+                web.Proxy = null;
                 web.Timeout = web.ReadWriteTimeout = (int)Timeout.TotalMilliseconds;
                 foreach (var h in headers)
                 {

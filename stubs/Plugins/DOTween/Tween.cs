@@ -181,6 +181,7 @@ namespace DG.Tweening
         {
             if (driver == null)
             {
+                tweens.Clear(); // a destroyed driver means the engine was reset: those tweens belonged to the old world
                 var go = new GameObject("[DOTween]");
                 go.hideFlags = HideFlags.HideAndDontSave;
                 UnityEngine.Object.DontDestroyOnLoad(go);
