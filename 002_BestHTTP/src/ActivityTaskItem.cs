@@ -126,11 +126,11 @@ public class ActivityTaskItem : UIItemBase<msg_ActTaskConfig>
             }
             else
             {
-                if (_task.state == (uint)STATE.NON)
+                if (_task.state == (uint)Task.Task_state.doing)
                 {
                     _goBtn.gameObject.SetActive(true);
                 }
-                else if (_task.state == (uint)STATE.UNGET)
+                else if (_task.state == (uint)Task.Task_state.canReward)
                 {
                     _getBtn.gameObject.SetActive(true);
                 }
@@ -158,14 +158,14 @@ public class ActivityTaskItem : UIItemBase<msg_ActTaskConfig>
     public void Invoke_Get()
     {
         // The state is checked again here because the row may have changed since it was drawn.
-        if (_task.state == (uint)STATE.UNGET)
+        if (_task.state == (uint)Task.Task_state.canReward)
         {
             Singleton<ProxyActivity>.Instance.GetRewardReq((int)data.id);
         }
     }
     public void Invoke_Go()
     {
-        if (_task.state == (uint)STATE.NON)
+        if (_task.state == (uint)Task.Task_state.doing)
         {
             Messenger.Broadcast<string>(MSG_TASK.MSG_TASK_GOTO.ToString(), data.skip_page);
         }

@@ -135,7 +135,7 @@ using UnityEngine;
             // reply's rewards, failed ones included.
             foreach (MSG.UseItemResMsg item in userItemResMsglist)
             {
-                if (item != null && item.errorCode == (uint)MSG.ErrorCode.SUCCESS)                 //error是0才能开宝箱
+                if (item != null && item.errorCode == (uint)MSG.UseItemResMsg.ERRCODE.USE_SUCCESS)                 //error是0才能开宝箱
                 {
                     flag = true;
                     break;

@@ -103,7 +103,7 @@ public class BattleRecordTargetItem : BattleRecordItem
             }
         }
         else if (_battleRecordTargetInfo.ResultData != null && _battleRecordTargetInfo.ResultData.target != null
-            && _battleRecordTargetInfo.ResultData.target.t_type == (uint)OBJ_TYPE.OBJ_TYPE_MAGIC_GRID)
+            && _battleRecordTargetInfo.ResultData.target.t_type == (uint)TARGET_TYPE.TARGET_GRID)
         {
             // Grid indices start at zero, so one is added to each axis for display. Example: local
             // (0,2) shows as 1,3.

@@ -91,8 +91,8 @@ public class BattleSkillsProcess
             }
             // Only enum-target and one-target results count as battlefield results; every other
             // target type goes to the non-battlefield list.
-            if(skillResults[i].target.t_type == (uint)TarType.TarType_EnumTar
-                || skillResults[i].target.t_type == (uint)TarType.TarType_OneTar)
+            if(skillResults[i].target.t_type == (uint)TARGET_TYPE.TARGET_HERO
+                || skillResults[i].target.t_type == (uint)TARGET_TYPE.TARGET_GRID)
             {
                 _battleFieldSkillResults.Add(skillResults[i]);
             }

@@ -245,7 +245,7 @@ public class CardDetailUI : BaseUI
     {
         // Only hero cards have a 3D model, so the card/model toggle buttons appear only for
         // heroes.
-        bool canShowModel = _cardConfig.type == (int)CardTypeId.Hero;
+        bool canShowModel = _cardConfig.type == (int)Define.CardType.hero;
         CardBtn.gameObject.SetActive(canShowModel && _isCard == false);
         ExplainBtn.gameObject.SetActive(_isCard);
         // The model button is shown only when the caller allowed models and the face is currently
@@ -260,7 +260,7 @@ public class CardDetailUI : BaseUI
         ResolveBtn.gameObject.SetActive(isReal && _once == false);
         // 升级按钮
         UpgradeBtn.gameObject.SetActive(isReal && card.card.upgrade > 0 
-            && ToolUtils.IsUpLevel(card) != card.Lv && SystemUtil.IsUnlock(SystemConfig.FindsystemById((int)SystemId.Level_Up)));
+            && ToolUtils.IsUpLevel(card) != card.Lv && SystemUtil.IsUnlock(SystemConfig.FindsystemById((int)SystemType.CardUpgrade)));
         
 
         // 卡组按钮

@@ -97,7 +97,7 @@ public class CardExplainUI : BaseUI
 
         // Attack, life and class callouts apply only to hero cards; other cards get the four
         // common ones.
-        if (this._card.card.type == (int)CardTypeId.Hero)
+        if (this._card.card.type == (int)Define.CardType.hero)
         {
             CardExplainItem attackExplainItem = new CardExplainItem(this.Vec2, CardExplainPosType.Left, TextUtil.GetCardExplain(2));
             _curItems.Add(attackExplainItem);

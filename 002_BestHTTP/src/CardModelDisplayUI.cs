@@ -151,7 +151,7 @@ public class CardModelDisplayUI : BaseUI
 
         // Heroes get a 3D model; other cards hide any leftover model and move the panels to fill
         // the freed space.
-        if(_card.card.type == (int)CARD_TYPE.HERO)
+        if(_card.card.type == (int)Define.CardType.hero)
         {
             UIModelDisplay.LoadModel(_personCard.ItemID, 1f, -25f, CharacterType.Hero);
         }else

@@ -36,7 +36,7 @@ public class CardPackItem : UIItemBase<List<Card>>
         _cardItem.SetCount(data.Count);
         // Only common-grade cards can show the break mark, and only when ProxyCard lists the card
         // as breakable.
-        _cardItem.SetBreakObjActive(data[0].card.grade == (int)CARD_GRADE.COMMON && Singleton<ProxyCard>.Instance.GetBreakCards().Contains(data[0]));
+        _cardItem.SetBreakObjActive(data[0].card.grade == (int)Define.CardGradeType.Grade1 && Singleton<ProxyCard>.Instance.GetBreakCards().Contains(data[0]));
         _cardItem.onClick = Invoke_Click;
     }
 

@@ -63,7 +63,7 @@ public class CardReplaceUI : BaseUI
         if (editor != null)
         {
             _cardViewPanel.SetData(editor.GetCards());
-            _cardViewPanel.SetStatus(Card.EditStatus.Edit);
+            _cardViewPanel.SetStatus(CardsViewPanel.EDIT_STATUE.Edit);
             _cardsInfo.SetData(editor.GetCards(), 0);
         }
     }

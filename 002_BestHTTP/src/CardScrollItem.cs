@@ -58,7 +58,7 @@ public class CardScrollItem : UIItemBase<Card> {
 
         if (Data != null)
         {
-            bool isHero = Data.card.type == (int)CardTypeId.Hero;
+            bool isHero = Data.card.type == (int)Define.CardType.hero;
             this.FxHeroObj.SetActive(isHero);
             this.FxSkillObj.gameObject.SetActive(!isHero);
         }

@@ -113,7 +113,7 @@ public class CollectCardFilter
     // 构造
     public CollectCardFilter()
     {
-        Colors = new List<int>() { (int)ECardColour.NUTRAL };
+        Colors = new List<int>() { (int)Define.CardColor.All };
         Version = 0;
         Grade = 0;
         Cost = 0;
@@ -436,7 +436,7 @@ public class CollectCardFilter
     /// </summary>
     private void GetScreenByColor(List<Card> list, List<int> colors)
     {
-        if (!colors.Contains((int)ECardColour.NUTRAL)) // 如果没包含无色
+        if (!colors.Contains((int)Define.CardColor.All)) // 如果没包含无色
         {
             for (int i = list.Count - 1; i >= 0; i--)
             {
@@ -510,11 +510,11 @@ public class CollectCardFilter
         {
             return;
         }
-        if (job == (int)ECardHindranceType.STRATEGY)
+        if (job == (int)Define.CardJobType.Strategy)
         {
             for (int i = list.Count - 1; i >= 0; i--)
             {
-                if (list[i].card.type != (int)ECardType.STRATEGY)
+                if (list[i].card.type != (int)Define.CardType.strategy)
                 {
                     list.RemoveAt(i);
                 }

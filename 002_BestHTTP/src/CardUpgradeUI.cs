@@ -161,7 +161,7 @@ public class CardUpgradeUI : BaseUI
 
             // Effect cards show static card images; all other types show skill preview panels
             // instead.
-            if (_card.card.type == (int)CARD_TYPE.CT_EFFECT)
+            if (_card.card.type == (int)Define.CardType.strategy)
             {
                 DescRoot1.gameObject.SetActive(false);
                 DescRoot2.gameObject.SetActive(false);

@@ -66,11 +66,11 @@ public class CardsShowUI : BaseUI
         // Normal.
         if (Singleton<UIManager>.Instance.GetCurUI(UIType.ExpeditionUI) != null)
         {
-            _cardViewPanel.SetStatus((int)ECardStatus.Normal2);
+            _cardViewPanel.SetStatus((int)CardsViewPanel.EDIT_STATUE.Normal2);
         }
         else
         {
-            _cardViewPanel.SetStatus((int)ECardStatus.Normal);
+            _cardViewPanel.SetStatus((int)CardsViewPanel.EDIT_STATUE.Normal);
         }
         _cardViewPanel.SetData(cards);
         _cardsInfo.SetData(cards);

@@ -107,7 +107,7 @@ public class CharaPropertyItemPanel : UISinglePanel
             return;
         }
 
-        if (character.CharacterUtilData.CharacterType == CHARACTER_TYPE.GRAVE)
+        if (character.CharacterUtilData.CharacterType == CharacterType.GRAVE)
         {
             return;
         }

@@ -120,7 +120,7 @@ public class CharacterShaderBase
         {
             if (_skins != null)
             {
-                if (Singleton<BattleManager>.Instance == null || !Singleton<BattleManager>.Instance.IsEnterBattle || _character.CharacterUtilData.CharacterType == E_CharacterType.StoneMonster)
+                if (Singleton<BattleManager>.Instance == null || !Singleton<BattleManager>.Instance.IsEnterBattle || _character.CharacterUtilData.CharacterType == CharacterType.StoneMonster)
                 {
                     _outlineValue = 0f;
                 }

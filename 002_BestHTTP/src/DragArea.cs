@@ -24,7 +24,7 @@ public class DragArea : MonoBehaviour, IPointerEnterHandler
             return;
         }
 
-        if(GameConfig.Instance.CardOperateType != CardSKillType.Drag)
+        if(GameConfig.Instance.CardOperateType != CardOperateType.Type2)
         {
             return;
         }

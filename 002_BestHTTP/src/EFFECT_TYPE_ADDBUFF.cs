@@ -23,7 +23,7 @@ public class EFFECT_TYPE_ADDBUFF : EFFECT_BASE
             sceneGrid = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(BattleUtil.GetLocalGridIndex(new Vector2Int((int)_data.target.pos.column, (int)_data.target.pos.row)));
         }
 
-        if (_data.target.t_type == ((uint)MSG.EFFECT_TARGET_TYPE.CHARACTER))
+        if (_data.target.t_type == ((uint)TARGET_TYPE.HERO))
         {
             if (sceneGrid == null || sceneGrid.GetDefaultCharacter() == null)
             {
@@ -34,7 +34,7 @@ public class EFFECT_TYPE_ADDBUFF : EFFECT_BASE
 
             BuffFactory.CreateBuff(_data, _skillId); 
         }
-        else if (_data.target.t_type == ((uint)MSG.EFFECT_TARGET_TYPE.GRID))
+        else if (_data.target.t_type == ((uint)TARGET_TYPE.PLANE))
         {
             if (sceneGrid == null)
             {
@@ -44,7 +44,7 @@ public class EFFECT_TYPE_ADDBUFF : EFFECT_BASE
             }
             BuffFactory.CreateBuff(_data, _skillId);
         }
-        else if (_data.target.t_type == ((uint)MSG.EFFECT_TARGET_TYPE.TERRITOR))
+        else if (_data.target.t_type == ((uint)TARGET_TYPE.TARGET_CARD))
         {
             BuffFactory.CreateBuff(_data, _skillId);
         }

@@ -22,7 +22,7 @@ public class EFFECT_TYPE_REMOVE_BUFF : EFFECT_BASE
        var sceneGrid = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(BattleUtil.GetLocalGridIndex(new Vector2Int((int)_data.target.pos.column, (int)_data.target.pos.row)));
 
         // Hero targets need a character on the cell; Room targets only need the cell to exist.
-        if (_data.target.t_type == (uint)GroupTargetType.Hero)
+        if (_data.target.t_type == (uint)TARGET_TYPE.HERO)
         {
             if (sceneGrid == null || sceneGrid.GetDefaultCharacter() == null)
             {
@@ -33,7 +33,7 @@ public class EFFECT_TYPE_REMOVE_BUFF : EFFECT_BASE
 
             BuffFactory.RemoveBuff(_data);
         }
-        else if (_data.target.t_type == (uint)GroupTargetType.Room)
+        else if (_data.target.t_type == (uint)TARGET_TYPE.PLANE)
         {
             if (sceneGrid == null)
             {

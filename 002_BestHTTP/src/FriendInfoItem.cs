@@ -143,11 +143,11 @@ public class FriendRelationItem : UIItemBase<int>
 			AddedBtn.gameObject.SetActive(false);
 			EachAddedBtn.gameObject.SetActive(false);
 			var relation = Singleton<ProxyFriend>.Instance.GetFriendRelation(data);
-			if (relation == (int) FRIEND_RELATION.BE_MUTUAL_FRIEND)
+			if (relation == (int) MSG.RelationShip.RS_Friend)
 			{
 				EachAddedBtn.gameObject.SetActive(true);
 			}
-			else if (relation == (int) FRIEND_RELATION.BE_FRIEND)
+			else if (relation == (int) MSG.RelationShip.RS_Fellow)
 			{
 				AddedBtn.gameObject.SetActive(true);
 			}

@@ -116,7 +116,7 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 		StateTxt.text = TextUtil.GetStateTxt(State, Relation);
 		
 		// Only mutual friends get match-state colors; every match state shares FightingColor.
-		if (Relation == (int) FRIEND_RELATION.BE_MUTUAL_FRIEND)
+		if (Relation == (int) MSG.RelationShip.RS_Friend)
 		{
 			if (State == (int)FRIEND_STATE.MUL_GROUP_MATCH)
 			{
@@ -147,7 +147,7 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 				StateTxt.color = OnlineColor;
 			}
 		}
-		else if (Relation == (int) FRIEND_RELATION.BE_FOLLOW)
+		else if (Relation == (int) MSG.RelationShip.RS_Fellow)
 		{
 			if (State == (int) FRIEND_STATE.OFFLINE)
 			{

@@ -567,7 +567,7 @@ public class LuckNumberBuyItem : UIItemBase<LucknumberBuy>
 
         // Diamonds and tickets count together toward a diamond price. For example, 30 diamonds
         // plus 80 tickets cover a 100 cost.
-        if (itemModel.Type == (int)ItemModelType.Diamond && (syncCharMsg.diamond + syncCharMsg.ticket) >= itemModel.Num)
+        if (itemModel.Type == (int)Define.PropType.Diamond && (syncCharMsg.diamond + syncCharMsg.ticket) >= itemModel.Num)
         {
             return true;
         }

@@ -176,7 +176,7 @@ public class ProxyEmail : Singleton<ProxyEmail>, IProxy
 		// The reply is kept in useItemResMsg so other code can see the last claim result. The sync
 		// notice is sent only on success.
 		useItemResMsg = GameSocketManager.ProtoBuf_Deserialize<UseItemResMsg>(_msgData);
-		if (useItemResMsg.errorCode == (uint)UnifiedErrorCode.UEC_SUCCESS)
+		if (useItemResMsg.errorCode == (uint)UseItemResMsg.ERRCODE.USE_SUCCESS)
 		{
 			if (useItemResMsg.reward != null && useItemResMsg.reward.Count > 0)
 			{
@@ -273,7 +273,7 @@ public class ProxyEmail : Singleton<ProxyEmail>, IProxy
 		// This is the same handling as a single claim. The mail list itself is not changed here;
 		// it changes only through later sync messages.
 		useItemResMsg = GameSocketManager.ProtoBuf_Deserialize<UseItemResMsg>(_msgData);
-		if (useItemResMsg.errorCode == (uint)UnifiedErrorCode.UEC_SUCCESS)
+		if (useItemResMsg.errorCode == (uint)UseItemResMsg.ERRCODE.USE_SUCCESS)
 		{
 			if (useItemResMsg.reward != null && useItemResMsg.reward.Count > 0)
 			{

@@ -647,16 +647,16 @@ public class ProxyExpedition : Singleton<ProxyExpedition>, IProxy
 
             switch (msg.err_code)
             {
-                case (int)BINDING_CODE.BINDING_CODE_SUCCEED:
+                case (int)MSG.msg_Promotion_ERR.CODE_TYPE.ERROR_OK:
                     TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, "绑定成功", null);
                     break;
-                case (int)BINDING_CODE.BINDING_CODE_BE_BOUND:
+                case (int)MSG.msg_Promotion_ERR.CODE_TYPE.READY_BINDING:
                     TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, "已经绑定", null);
                     break;
-                case (int)BINDING_CODE.BINDING_CODE_RECEIVE:
+                case (int)MSG.msg_Promotion_ERR.CODE_TYPE.REWARD_READY:
                     TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, "已经领取过了", null);
                     break;
-                case (int)BINDING_CODE.BINDING_CODE_FAILURE:
+                case (int)MSG.msg_Promotion_ERR.CODE_TYPE.ERROR_PLAYER:
                     TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, "绑定失败", null);
                     break;
             }

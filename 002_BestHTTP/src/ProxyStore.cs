@@ -669,7 +669,7 @@ public class ProxyStore : Singleton<ProxyStore>, IProxy
         {
             foreach (MSG.CardShopData data in shopdatas)
             {
-                if (data.card_type != (int)ShopType.Treasture)
+                if (data.card_type != (int)ShopLabel.SaleTreasureCard)
                     continue;
                 PersonShop nTreasureShop = new PersonShop(data);
                 treasureShopData.Add(nTreasureShop);
@@ -689,7 +689,7 @@ public class ProxyStore : Singleton<ProxyStore>, IProxy
         {
             foreach (MSG.CardShopData data in shopdatas)
             {
-                if (data.card_type != (int)ShopType.Civilian)
+                if (data.card_type != (int)ShopLabel.SaleCivilianCard)
                     continue;
                 PersonShop nCivilianShop = new PersonShop(data);
                 civilianShopData.Add(nCivilianShop);
@@ -709,7 +709,7 @@ public class ProxyStore : Singleton<ProxyStore>, IProxy
         {
             foreach (MSG.CardShopData data in shopdatas)
             {
-                if (data.card_type != (int)ShopType.Flash)
+                if (data.card_type != (int)ShopLabel.FlashCard)
                     continue;
                 PersonShop nNormalData = new PersonShop(data);
                 flashDatas.Add(nNormalData);

@@ -315,7 +315,7 @@ public class ProxyTeam : Singleton<ProxyTeam>,IProxy
                  }
              }
 
-             if (content_type == (int)msg_TeamCommonReq.CHILD_TYPE.APPLY_JOIN && data.err_code == (int)TEAM_MSG_ERRORCODE.ERROR_SUCCESS)
+             if (content_type == (int)msg_TeamCommonReq.CHILD_TYPE.APPLY_JOIN && data.err_code == (int)msg_TEAM_ERR.CODE_TYPE.ERROR_OK)
              {
                  TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.JOIN_TEAM_SUC, null);
              }
@@ -333,7 +333,7 @@ public class ProxyTeam : Singleton<ProxyTeam>,IProxy
 
              // Every branch below needs success; the tooltip and apply-list pruning above run
              // whatever the error code.
-             if (data.err_code > (int)TEAM_MSG_ERRORCODE.ERROR_SUCCESS)
+             if (data.err_code > (int)msg_TEAM_ERR.CODE_TYPE.ERROR_OK)
              {
                  return;
              }
@@ -371,7 +371,7 @@ public class ProxyTeam : Singleton<ProxyTeam>,IProxy
                 // success tooltip is shown.
                 if (data.msg_req.player_id != int.Parse(ProxyLogin.Instance.GetDbPlayerData().player_id))
                 {
-                    if (data.err_code == (int)TEAM_MSG_ERRORCODE.ERROR_SUCCESS)
+                    if (data.err_code == (int)msg_TEAM_ERR.CODE_TYPE.ERROR_OK)
                     {
                         TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.TEAM_INVITE_CONTENT, null);
                     }

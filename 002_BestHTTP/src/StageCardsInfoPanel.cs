@@ -139,21 +139,21 @@ public class StageCardsInfoPanel : UISinglePanel
             {
                 // Only JOB cards are split by kind; kinds other than the three operators are
                 // counted in no unit bucket.
-                if (card.card.type == (int)ECardType.STRATEGY)
+                if (card.card.type == (int)Define.CardType.strategy)
                 {
                     strategyCount++;
                 }
-                else if (card.card.type == (int)ECardType.JOB)
+                else if (card.card.type == (int)Define.CardType.hero)
                 {
-                    if (card.card.kind == (int)ECardKind.OPERATOR1)
+                    if (card.card.kind == (int)Define.CardJobType.Job1)
                     {
                         job1Count++;
                     }
-                    else if (card.card.kind == (int)ECardKind.OPERATOR2)
+                    else if (card.card.kind == (int)Define.CardJobType.Job2)
                     {
                         job2Count++;
                     }
-                    else if (card.card.kind == (int)ECardKind.OPERATOR3)
+                    else if (card.card.kind == (int)Define.CardJobType.Job3)
                     {
                         job3Count++;
                     }

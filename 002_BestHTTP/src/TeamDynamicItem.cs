@@ -36,19 +36,19 @@ public class TeamDynamicItem : UIItemBase<MSG.msg_TeamRecord>
 	public string GetContent()
 	{
         // Each type uses its own template and fields; REMOVE uses only team_record_2.
-        if (AData.msg_type == (int)TEAM_RECORD_TYPE.JOIN) 
+        if (AData.msg_type == (int)MSG.msg_TeamRecord.RecordType.JOIN_TEAM) 
             return string.Format(TextUtil.JOIN_TEAM, AData.team_record_1);
-        if (AData.msg_type == (int)TEAM_RECORD_TYPE.ESC) 
+        if (AData.msg_type == (int)MSG.msg_TeamRecord.RecordType.ESC_TEAM) 
 			return string.Format(TextUtil.ESC_TEAM, AData.team_record_1);
-        if (AData.msg_type == (int)TEAM_RECORD_TYPE.INVITATION)
+        if (AData.msg_type == (int)MSG.msg_TeamRecord.RecordType.INVITATION_TEAM)
             return string.Format(TextUtil.INVITATION_TEAM, AData.team_record_1,AData.team_record_2);
-        if (AData.msg_type == (int)TEAM_RECORD_TYPE.REMOVE) 
+        if (AData.msg_type == (int)MSG.msg_TeamRecord.RecordType.REMOVE_TEAM) 
 			return string.Format(TextUtil.REMOVE_TEAM, AData.team_record_2);
-        if (AData.msg_type == (int)TEAM_RECORD_TYPE.ASSISTANT_CORRECT)
+        if (AData.msg_type == (int)MSG.msg_TeamRecord.RecordType.ASSISTANT_CORRECT)
 			return string.Format(TextUtil.ASSISTANT_CORRECT, AData.team_record_1);
-        if (AData.msg_type == (int)TEAM_RECORD_TYPE.ASSISTANT_CANCEL)
+        if (AData.msg_type == (int)MSG.msg_TeamRecord.RecordType.ASSISTANT_CANCEL)
 			return string.Format(TextUtil.ASSISTANT_CANCEL, AData.team_record_1, AData.team_record_2);
-        if (AData.msg_type ==(int)TEAM_RECORD_TYPE.LEADER_CORRECT)
+        if (AData.msg_type ==(int)MSG.msg_TeamRecord.RecordType.LEADER_CORRECT)
 			return string.Format(TextUtil.LEADER_CORRECT, AData.team_record_1, AData.team_record_2);
 		// Unknown record types give an empty line rather than an error.
 		return string.Empty;

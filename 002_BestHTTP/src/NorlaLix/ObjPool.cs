@@ -43,7 +43,8 @@ namespace NorlaLix {
 
                 GameObject tempGo = null;
 
-                tempGo = ResManager.Instance.LoadInstance(path + objName) as GameObject;
+                tempGo = Singleton<ResourcesManager>.Instance.ResourceLoader.LoadGameObject(path + objName);
+                tempGo = tempGo != null ? GameObject.Instantiate(tempGo) : null;
 
                 if (tempGo == null) {
                     RENMERIODebuger.LogError("Cannot find  resource : " + path + objName);

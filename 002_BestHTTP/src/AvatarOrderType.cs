@@ -1,0 +1,12 @@
+namespace MSG
+{
+    /// <summary>
+    /// get_type of AvatarBorderConfig (how a frame is got); 3 can be bought, as in FigureBuyFilterUI.
+    /// </summary>
+    public enum AvatarOrderType
+    {
+        GOTEMBLEM_TYPE_EXCHANGE = 1,
+        GOTEMBLEM_TYPE_LEVEL = 2,
+        GOTEMBLEM_TYPE_BUY = 3,
+    }
+}

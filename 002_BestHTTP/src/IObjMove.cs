@@ -1,0 +1,6 @@
+/// <summary>
+/// 物体移动 (implemented by ObjMove).
+/// </summary>
+public interface IObjMove
+{
+}

@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// 任务界面 (MainUI.Invoke_Task): the tasks ProxyTask holds, main and daily ones under TaskParent
+/// and the weekly activity rewards under WeekParent, one TaskWeekItem each. Rebuilt whenever the
+/// task list changes.
+/// </summary>
+public class TaskUI : BaseUI
+{
+    public Transform TaskParent;
+    public Transform WeekParent;
+
+    public override void AddListener()
+    {
+        base.AddListener();
+        Messenger.AddListener(MSG_TASK.MSG_TASK_UPDATE.ToString(), UpdateUI);
+    }
+
+    public override void ReleaseListner()
+    {
+        base.ReleaseListner();
+        Messenger.RemoveListener(MSG_TASK.MSG_TASK_UPDATE.ToString(), UpdateUI);
+    }
+
+    public override void Init()
+    {
+        base.Init();
+        UpdateUI();
+    }
+
+    public override void UpdateUI()
+    {
+        base.UpdateUI();
+        _Fill(TaskParent, Singleton<ProxyTask>.Instance.GetTaskData(TaskType.Main, TaskType.FixedNormal, TaskType.RandomNormal));
+        _Fill(WeekParent, Singleton<ProxyTask>.Instance.GetWeekActivityTask());
+    }
+
+    private void _Fill(Transform parent, List<Task> tasks)
+    {
+        parent.DestroyChildren();
+        for (int i = 0; i < tasks.Count; i++)
+        {
+            TaskWeekItem item = parent.gameObject.CreateItem<TaskWeekItem>();
+            if (item != null)
+            {
+                item.SetData(tasks[i]);
+            }
+        }
+    }
+}
