@@ -2,10 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using ProtoBuf;
-using UFO;
 using NorlaLix;
 using MSG;
-using Define;
+using static Define;
 
 /// <summary>
 /// One round block in the battle log; it owns its event items, stacks them top-down under TransRoot

@@ -1,6 +1,5 @@
-using Define;
+using static Define;
 using MSG;
-using PolarEvent;
 using UnityEngine;
 
 public class EFFECT_TYPE_BACK_TO_HAND : EFFECT_BASE
@@ -138,7 +137,7 @@ public class EFFECT_TYPE_BACK_TO_HAND : EFFECT_BASE
         // FxGiveCard_3.
         if (_playerId == Singleton<ProxyRoom>.Instance.GetMyPlayerData().player_id)
         {
-            if (_battleCard.Card.card.type == ((uint)Define.CardType.Open))
+            if (_battleCard.Card.card.type == ((uint)Define.CardType.hero))
             {
                 fxType = FxUtil.FxGiveCard_1;
             }
