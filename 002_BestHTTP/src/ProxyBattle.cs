@@ -2,16 +2,10 @@ using System;
 using System.Timers;
 using System.Collections.Generic;
 using UnityEngine;
-<<<<<<< HEAD
-using Define;
-=======
-using Common;
 using static Define;
-using Json;
->>>>>>> joins
 using MSG;
 using ProtoBuf;
-using SDKManager;
+using static SDKManager;
 
 /// <summary>
 /// Client battle coordinator. Methods named MSG_*_REQ send to the battle socket. Methods named
