@@ -5,7 +5,7 @@ using UnityEngine;
 using static Define;
 using MSG;
 using ProtoBuf;
-using SDKManager;
+using static SDKManager;
 
 /// <summary>
 /// Client battle coordinator. Methods named MSG_*_REQ send to the battle socket. Methods named
