@@ -88,7 +88,7 @@ public class BattleCameraAdapter : MonoBehaviour
             GameConfig.Instance.BattleCameraValue.LimitZ.y));
     }
 
-    public void AdaptTo(Vector3 change, float duration)
+    public void AdaptTo(Vector3 change, float duration = 0f)
     {
         // Kills running tweens first so that a new full move does not fight an earlier one. The
         // single-axis versions below do not do this.

@@ -55,7 +55,7 @@ public class BattleCurve : MonoBehaviour {
     /// <summary>
     /// 指示当前选择的位置和目的地
     /// </summary>
-    public void ArrowTo(Vector3 srcPos, Action overCallback) {
+    public void ArrowTo(Vector3 srcPos, Action overCallback = null) {
         _srcPos = srcPos;
         LineRenderer.enabled = true;
 

@@ -1460,7 +1460,7 @@ public class CharacterBase : MonoBehaviour, IPoolObject
             fxUtilData.FxType = FxType.Normal;
             fxUtilData.ParentTrans = RootTrans;
             fxUtilData.Pos = new Vector3(0, 0, 0);
-            fxUtilData.space = global::Space.Self;
+            fxUtilData.space = Space.Self;
             _moveableFx = Singleton<BattleManager>.Instance.SceneFxControl.CreateFx(_willMoveableFxName, fxUtilData) as FxBase;
         }
     }
@@ -1509,7 +1509,7 @@ public class CharacterBase : MonoBehaviour, IPoolObject
         fxUtilData.FxType = FxType.Normal;
         fxUtilData.ParentTrans = RootTrans;
         fxUtilData.Pos = new Vector3(0, 1, 0);//HARD高度调整
-        fxUtilData.space = global::Space.Self;
+        fxUtilData.space = Space.Self;
         _feiShowFx = Singleton<BattleManager>.Instance.SceneFxControl.CreateFx(FxUtil.FxFeiRootInSummoner, fxUtilData) as FxBase;
         _battleFeiSummonerLogic = _feiShowFx.GetComponent<BattleFeiSumonerLogic>();
     }
@@ -1741,7 +1741,7 @@ public class CharacterBase : MonoBehaviour, IPoolObject
         FxUtilData fxUtilData = new FxUtilData();
         fxUtilData.FxType = FxType.Normal;
         fxUtilData.ParentTrans = transform;
-        fxUtilData.space = global::Space.Self;
+        fxUtilData.space = Space.Self;
         _fxFeiDian = Singleton<BattleManager>.Instance.SceneFxControl.CreateFx(FxUtil.fx_com_feidian, fxUtilData) as FxBase;
     }
 
@@ -1757,7 +1757,7 @@ public class CharacterBase : MonoBehaviour, IPoolObject
         FxUtilData fxUtilData = new FxUtilData();
         fxUtilData.FxType = FxType.Normal;
         fxUtilData.ParentTrans = transform;
-        fxUtilData.space = global::Space.Self;
+        fxUtilData.space = Space.Self;
         _fxAddCard = Singleton<BattleManager>.Instance.SceneFxControl.CreateFx(FxUtil.fx_com_chouka, fxUtilData) as FxBase;
     }
 

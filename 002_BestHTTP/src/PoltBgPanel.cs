@@ -23,7 +23,7 @@ public class PoltBgPanel : PoltGraphicPanel {
         _curItem.SetData(poltGraphicArg);
     }
 
-    public void FadeIn(Color color, float time, TweenCallback onComplete) {
+    public void FadeIn(Color color, float time, TweenCallback onComplete = null) {
         if (_curItem != null) {
             // The fade always starts from fully transparent, whatever color the item had.
             _curItem.SetColor(Color.clear);
@@ -40,7 +40,7 @@ public class PoltBgPanel : PoltGraphicPanel {
         }
     }
 
-    public void TweenTo(Vector2 pos, Vector3 scale, float time, TweenCallback onComplete) {
+    public void TweenTo(Vector2 pos, Vector3 scale, float time, TweenCallback onComplete = null) {
         if (_curItem != null) {
             _curItem.TweenTo(pos, scale, time, onComplete);
         }
@@ -51,7 +51,7 @@ public class PoltBgPanel : PoltGraphicPanel {
         }
     }
 
-    public void ColorTo(Color color, float time, TweenCallback onComplete) {
+    public void ColorTo(Color color, float time, TweenCallback onComplete = null) {
         if (_curItem != null) {
             _curItem.ColorTo(color, time, onComplete);
         }
@@ -62,7 +62,7 @@ public class PoltBgPanel : PoltGraphicPanel {
         }
     }
 
-    public void ScaleTo(Vector3 scale, float time, TweenCallback onComplete) {
+    public void ScaleTo(Vector3 scale, float time, TweenCallback onComplete = null) {
         if (_curItem != null) {
             _curItem.ScaleTo(scale, time, onComplete);
         }

@@ -87,7 +87,7 @@ public class PoltCharacterPanel : UISinglePanel {
         }
     }
 
-    public void TweenTo(string modelStr, Vector2 pos, float time, TweenCallback onComplete) {
+    public void TweenTo(string modelStr, Vector2 pos, float time, TweenCallback onComplete = null) {
         if (_characterDic.ContainsKey(modelStr)) {
             var toPos = new Vector3(pos.x, pos.y, 0);
             // Only x and y come from the argument; z is forced to 0.

@@ -61,7 +61,7 @@ public class PoltSpritePanel : PoltGraphicPanel
         }
     }
 
-    public void TweenTo(string key, Vector2 pos, Vector3 scale, float time, TweenCallback onComplete)
+    public void TweenTo(string key, Vector2 pos, Vector3 scale, float time, TweenCallback onComplete = null)
     {
         // A missing key still calls onComplete so the command chain does not stall. The other
         // tween methods below follow the same rule.
@@ -75,7 +75,7 @@ public class PoltSpritePanel : PoltGraphicPanel
         }
     }
 
-    public void ScaleTo(string key, Vector2 scale, float time, TweenCallback onComplete)
+    public void ScaleTo(string key, Vector2 scale, float time, TweenCallback onComplete = null)
     {
         if (_sprites.ContainsKey(key))
         {
@@ -87,7 +87,7 @@ public class PoltSpritePanel : PoltGraphicPanel
         }
     }
 
-    public void RotateTo(string key, Vector3 angle, float time, TweenCallback onComplete)
+    public void RotateTo(string key, Vector3 angle, float time, TweenCallback onComplete = null)
     {
         if (_sprites.ContainsKey(key))
         {
@@ -99,7 +99,7 @@ public class PoltSpritePanel : PoltGraphicPanel
         }
     }
 
-    public void ColorTo(string key, Color color, float time, TweenCallback onComplete)
+    public void ColorTo(string key, Color color, float time, TweenCallback onComplete = null)
     {
         if (_sprites.ContainsKey(key))
         {

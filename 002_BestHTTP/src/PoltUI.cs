@@ -96,7 +96,7 @@ public class PoltUI : BaseUI
         }
     }
 
-    public void Twinkle(Color color, float time, int loopCount, TweenCallback onComplete)
+    public void Twinkle(Color color, float time, int loopCount, TweenCallback onComplete = null)
     {
         if (TwinkleItem != null)
         {

@@ -474,7 +474,7 @@ public class ProxyBattle : Singleton<ProxyBattle>, IProxy
     /// Sends a summon request. Running out of cost only shows a hint here, and the request is still
     /// sent. A missing target only aborts the call when a choice is required.
     /// </summary>
-    public void MSG_ACTION_CALL_REQ(int needCost, uint index, Vector2Int spawnIndex, IPoolObject poolObj, bool noNeedChoose, SkillConfig.skill skill)
+    public void MSG_ACTION_CALL_REQ(int needCost, uint index, Vector2Int spawnIndex, IPoolObject poolObj = null, bool noNeedChoose = true, SkillConfig.skill skill = null)
     {
         if (!BattleManager.Instance.BattleMode.IsSelfRound)
         {

@@ -40,7 +40,7 @@ public class TeXieController : MonoBehaviour
     /// <param name="name">特写名称</param>
     /// <param name="bindingPos">特写位置</param>
     /// <param name="bindingRot">特写角度</param>
-    public static void UseTeXie(string name, Vector3 bindingPos, Vector3 bindingRot, Action middleCallback, Action overCallback)
+    public static void UseTeXie(string name, Vector3 bindingPos, Vector3 bindingRot, Action middleCallback = null, Action overCallback = null)
     {
         if (string.IsNullOrEmpty(name))
         {
