@@ -50,14 +50,14 @@ namespace UnityEngine
         public static Vector3 MousePosition { get { return Input.mousePosition; } set { Input.mousePosition = value; } }
 
         /// <summary>Sends OnApplicationQuit, destroys every object and scene, clears time, input and
-        /// loaded resources, and starts again with one empty active scene of the given name.</summary>
+        /// loaded resources, and starts again with one active scene of the given name: the objects of
+        /// its scene file (Application.dataPath/Scenes/name.scene) when there is one, else empty.</summary>
         public static void Reset(string sceneName)
         {
             PlayerLoop.SendToAll("OnApplicationQuit", null);
             PlayerLoop.Clear();
             SceneData.Loaded.Clear();
-            SceneData.Active = new SceneData(sceneName, 0);
-            SceneData.Loaded.Add(SceneData.Active);
+            SceneManagement.SceneManager.ClearEvents();
             EventSystem.current = null;
             UI.Graphic.Clear();
             Resources.Clear();
@@ -65,6 +65,9 @@ namespace UnityEngine
             Input.Reset();
             PlayerPrefs.Reload();
             Application.s_QuitRequested = false;
+            SceneData.Active = new SceneData(sceneName, 0);
+            SceneData.Loaded.Add(SceneData.Active);
+            SceneManagement.SceneManager.Populate(SceneData.Active);
         }
     }
 }

@@ -137,6 +137,8 @@ namespace UnityEngine
             Type t;
             if (s_Types.TryGetValue(name, out t)) return t;
             Type best = null;
+            // The game's scripts are in Assembly-CSharp, as in Unity; it may not be loaded yet.
+            try { Assembly.Load("Assembly-CSharp"); } catch (Exception) { }
             foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
             {
                 Type[] types;

@@ -48,8 +48,7 @@ namespace UnityEngine.SceneManagement
             var old = SceneData.Active;
             var d = new SceneData(name, SceneData.Loaded.Count);
             SceneData.Loaded.Add(d);
-            var file = System.IO.Path.Combine(Application.dataPath, "Scenes", name + ".scene");
-            if (System.IO.File.Exists(file)) PrefabLoader.LoadScene(file, d);
+            Populate(d);
             if (mode == LoadSceneMode.Single)
             {
                 foreach (var s in SceneData.Loaded.ToArray()) if (s != d) Close(s);
@@ -58,6 +57,13 @@ namespace UnityEngine.SceneManagement
             }
             return d;
         }
+
+        internal static void Populate(SceneData d)
+        {
+            var file = System.IO.Path.Combine(Application.dataPath, "Scenes", d.name + ".scene");
+            if (System.IO.File.Exists(file)) PrefabLoader.LoadScene(file, d);
+        }
+        internal static void ClearEvents() { activeSceneChanged = null; }
 
         static void Close(SceneData s)
         {
