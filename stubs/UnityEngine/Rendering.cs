@@ -249,8 +249,3 @@ namespace UnityEngine.U2D
         public static event Action<string, Action<SpriteAtlas>> atlasRequested;
     }
 }
-
-namespace UnityEngine.PostProcessing
-{
-    public sealed class PostProcessingBehaviour : MonoBehaviour { }
-}
