@@ -110,6 +110,7 @@ namespace UnityEngine
         public void Play(string stateName) { Play(stateName, -1, 0); }
         public void Play(string stateName, int layer) { Play(stateName, layer, 0); }
         public void Play(string stateName, int layer, float normalizedTime) { m_StateName = stateName; m_State = StringToHash(stateName); m_StartTime = Time.time; }
+        public void PlayInFixedTime(string stateName) { Play(stateName); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             var clip = Clip();

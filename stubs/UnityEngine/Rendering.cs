@@ -137,7 +137,7 @@ namespace UnityEngine
             height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
             return true;
         }
-        public void ReadPixels(Rect source, int destX, int destY) { }
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
         public void Apply() { }
         public byte[] EncodeToPNG() { return new byte[0]; }
     }
