@@ -31,6 +31,8 @@
 // being filled (the component itself or one further up) is left unset: the cycle guard.
 // Abstract types stay unset.
 //
+// Objects under a UI object get a RectTransform, as in Unity.
+//
 // A scene file (<dataPath>/Scenes/<name>.scene) has the same form, with any number of roots.
 using System;
 using System.Collections;
@@ -104,11 +106,22 @@ namespace UnityEngine
                 var go = NewObject(line, owner, roots);
                 stack.Add(new KeyValuePair<int, GameObject>(indent, go));
             }
+            foreach (var root in roots) RectUnderRect(root.transform);
             foreach (var p in refs) Assign(p.target, p.member, Resolve(p.value, MemberType(p.member), p.root, p.where, p.owner, p.member.Name));
             foreach (var e in events) Bind(e);
             var done = new HashSet<Component>();
             foreach (var root in roots) Fill(root, new HashSet<Type>(), bound, done);
             return roots;
+        }
+
+        // In Unity every object under a UI object has a RectTransform.
+        static void RectUnderRect(Transform t)
+        {
+            foreach (var c in t.m_Children.ToArray())
+            {
+                if (t is RectTransform) c.m_GameObject.m_Transform = Transform.MakeRect(c);
+                RectUnderRect(c.m_GameObject.m_Transform);
+            }
         }
 
         static GameObject NewObject(string line, GameObject owner, List<GameObject> roots)
@@ -315,6 +328,7 @@ namespace UnityEngine
         {
             var child = new GameObject(name, parent.m_Scene);
             child.m_Transform.m_Parent = parent.transform; parent.transform.m_Children.Add(child.m_Transform);
+            if (parent.transform is RectTransform) child.m_Transform = Transform.MakeRect(child.m_Transform);
             return t == typeof(GameObject) ? child : t == typeof(Transform) ? child.transform : (Object)child.AddComponent(t);
         }
 
