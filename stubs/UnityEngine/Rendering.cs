@@ -249,3 +249,9 @@ namespace UnityEngine.U2D
         public static event Action<string, Action<SpriteAtlas>> atlasRequested;
     }
 }
+
+namespace UnityEngine.PostProcessing
+{
+    // The Post-processing Stack v1 camera component: nothing is rendered, a plain component.
+    public sealed class PostProcessingBehaviour : MonoBehaviour { }
+}
