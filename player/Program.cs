@@ -3,7 +3,8 @@
 // Inspector values) and runs the player loop in real time. Since nothing is drawn, it stands in
 // for the screen and the touch: between frames it takes one typed command from standard input
 // (a piped file works the same; its end quits):
-//   screen            the open screens and, under them, every active text, button, toggle,
+//   screen            the open screens and, under them, every active text (Text or TextMesh
+//                     Pro), button, toggle,
 //                     input, slider and dropdown with its path and text or state
 //   click PATH        taps the object (a path from a root, or its unique end, e.g. LoginPanel/Start)
 //   type PATH TEXT    types TEXT into the input at PATH (its old text cleared first)
@@ -15,6 +16,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -177,9 +179,18 @@ static class Program
         }
     }
 
+    // The text an active Text or TextMesh Pro text on t shows (null: none, or empty).
+    static string TextOf(Transform t)
+    {
+        var x = t.GetComponent<Text>();
+        if (x != null && x.isActiveAndEnabled && x.text.Length > 0) return x.text;
+        var m = t.GetComponent<TMP_Text>();
+        return m != null && m.isActiveAndEnabled && m.text.Length > 0 ? m.text : null;
+    }
+
     static string Label(Transform t)
     {
-        foreach (var x in t.GetComponentsInChildren<Text>()) if (x.isActiveAndEnabled && x.text.Length > 0) return " " + Quote(x.text);
+        foreach (var x in t.GetComponentsInChildren<Transform>()) { var s = TextOf(x); if (s != null) return " " + Quote(s); }
         return "";
     }
 
@@ -196,9 +207,8 @@ static class Program
         if (sl != null && sl.isActiveAndEnabled) return "slider   " + p + " " + sl.value;
         var d = t.GetComponent<Dropdown>();
         if (d != null && d.isActiveAndEnabled) return "dropdown " + p + " " + d.value + Label(t);
-        var x = t.GetComponent<Text>();
-        if (x == null || !x.isActiveAndEnabled || x.text.Length == 0 || InsideControl(t)) return null;
-        return "text     " + p + " " + Quote(x.text);
+        var x = TextOf(t);
+        return x == null || InsideControl(t) ? null : "text     " + p + " " + Quote(x);
     }
 
     // Texts of buttons, toggles, inputs and dropdowns are shown on the control's line.
