@@ -4,8 +4,8 @@
 // for the screen and the touch: between frames it takes one typed command from standard input
 // (a piped file works the same; its end quits):
 //   screen            the open screens and, under them, every active text (Text or TextMesh
-//                     Pro), button, toggle,
-//                     input, slider and dropdown with its path and text or state
+//                     Pro), button, toggle, input, slider and dropdown with its path and text
+//                     or state
 //   click PATH        taps the object (a path from a root, or its unique end, e.g. LoginPanel/Start)
 //   type PATH TEXT    types TEXT into the input at PATH (its old text cleared first)
 //   wait SECONDS      lets the game run that long before the next command
