@@ -137,7 +137,7 @@ namespace UnityEngine
             height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
             return true;
         }
-        public void ReadPixels(Rect source, int destX, int destY) { }
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
         public void Apply() { }
         public byte[] EncodeToPNG() { return new byte[0]; }
     }
@@ -252,5 +252,6 @@ namespace UnityEngine.U2D
 
 namespace UnityEngine.PostProcessing
 {
+    // The Post-processing Stack v1 camera component: nothing is rendered, a plain component.
     public sealed class PostProcessingBehaviour : MonoBehaviour { }
 }
