@@ -3,12 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using MSG;
 using ProtoBuf;
-<<<<<<< HEAD
-using Define;
-=======
 using static Define;
-using UFO;
->>>>>>> joins
 using NorlaLix;
 
 public class BattleRecordUtil

@@ -2,13 +2,7 @@ using System;
 using System.Timers;
 using System.Collections.Generic;
 using UnityEngine;
-<<<<<<< HEAD
-using Define;
-=======
-using Common;
 using static Define;
-using Json;
->>>>>>> joins
 using MSG;
 using ProtoBuf;
 using SDKManager;

@@ -4,12 +4,7 @@ using UnityEngine.UI;
 using TMPro;
 using NorlaLix;
 using MSG;
-<<<<<<< HEAD
-using Define;
-=======
-using Renvoro.Extensions;
 using static Define;
->>>>>>> joins
 
 /// <summary>
 /// Shows one player's name while that side's entry UI plays, and hides both afterwards.
