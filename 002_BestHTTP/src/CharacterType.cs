@@ -13,4 +13,6 @@ public enum CharacterType
     Monster1,
     Animal,
     Tower,
+    GRAVE,
+    StoneMonster,
 }
