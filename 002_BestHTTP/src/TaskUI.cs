@@ -3,13 +3,13 @@ using UnityEngine;
 
 /// <summary>
 /// 任务界面 (MainUI.Invoke_Task): the tasks ProxyTask holds, main and daily ones under TaskParent
-/// and the weekly activity rewards under WeekParent, one TaskWeekItem each. Rebuilt whenever the
-/// task list changes.
+/// and the activity-value rewards (daily, then weekly) under RewardParent, one TaskWeekItem each.
+/// Rebuilt whenever the task list changes.
 /// </summary>
 public class TaskUI : BaseUI
 {
     public Transform TaskParent;
-    public Transform WeekParent;
+    public Transform RewardParent;
 
     public override void AddListener()
     {
@@ -33,7 +33,9 @@ public class TaskUI : BaseUI
     {
         base.UpdateUI();
         _Fill(TaskParent, Singleton<ProxyTask>.Instance.GetTaskData(TaskType.Main, TaskType.FixedNormal, TaskType.RandomNormal));
-        _Fill(WeekParent, Singleton<ProxyTask>.Instance.GetWeekActivityTask());
+        List<Task> rewards = Singleton<ProxyTask>.Instance.GetDailyActivityTask();
+        rewards.AddRange(Singleton<ProxyTask>.Instance.GetWeekActivityTask());
+        _Fill(RewardParent, rewards);
     }
 
     private void _Fill(Transform parent, List<Task> tasks)
