@@ -58,7 +58,7 @@ public class ProxyLogin : Singleton<ProxyLogin>, IProxy
     /// <summary>
     /// 通信验证登录socket消息
     /// </summary>
-    public LoginStateType LoginStateType = LoginStateType.HttpLogin;
+    public LoginStateType LoginStateType = LoginStateType.Unlogin;
 
     /// <summary>
     /// http登录 ，用于断线重连

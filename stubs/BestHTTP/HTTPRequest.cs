@@ -74,7 +74,8 @@ namespace BestHTTP
                     else if (string.Equals(h.Key, "User-Agent", StringComparison.OrdinalIgnoreCase)) web.UserAgent = h.Value;
                     else web.Headers[h.Key] = h.Value;
                 }
-                byte[] body = bodyless ? null : Body(web);
+                // A POST without fields still says "Content-Length: 0" (servers refuse one without a length).
+                byte[] body = bodyless ? null : Body(web) ?? new byte[0];
                 if (body != null)
                 {
                     web.ContentLength = body.Length;
