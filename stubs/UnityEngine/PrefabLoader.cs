@@ -18,7 +18,7 @@
 // "x,y" / "x,y,z" / "x,y,z,w" for vectors, colours (r,g,b[,a]) and rects; list and array items
 // separated by "|"; "@path" is the object at that path under the root ("@" alone: the root),
 // or, for a component field, that object's component of the field's type (added if missing);
-// "None" leaves a reference empty (no placeholder), as in the Inspector; "#N" gives a list or array of objects or components N placeholders. "a.b = v" sets field b of
+// "#N" gives a list or array of objects or components N placeholders. "a.b = v" sets field b of
 // the serializable value in field a. "event += @path Type.Method [argument]" binds a persistent
 // call of a UnityEvent (Type is informative; the method is looked up on that object's component
 // of that type, or on the object's components in order).
@@ -269,7 +269,6 @@ namespace UnityEngine
                 foreach (var x in a) l.Add(x);
                 return l;
             }
-            if (v == "None") return null;
             if (!v.StartsWith("@")) { Debug.LogError(where + ": a reference is written @path, not '" + v + "'"); return null; }
             var path = v.Substring(1).Trim();
             var tr = path.Length == 0 ? root.transform : root.transform.Find(path);
