@@ -18,6 +18,7 @@
 // "x,y" / "x,y,z" / "x,y,z,w" for vectors, colours (r,g,b[,a]) and rects; list and array items
 // separated by "|"; "@path" is the object at that path under the root ("@" alone: the root),
 // or, for a component field, that object's component of the field's type (added if missing);
+// "null" leaves a reference empty (None in Unity's Inspector);
 // "#N" gives a list or array of objects or components N placeholders. "a.b = v" sets field b of
 // the serializable value in field a. "event += @path Type.Method [argument]" binds a persistent
 // call of a UnityEvent (Type is informative; the method is looked up on that object's component
@@ -269,6 +270,7 @@ namespace UnityEngine
                 foreach (var x in a) l.Add(x);
                 return l;
             }
+            if (v == "null") return null;
             if (!v.StartsWith("@")) { Debug.LogError(where + ": a reference is written @path, not '" + v + "'"); return null; }
             var path = v.Substring(1).Trim();
             var tr = path.Length == 0 ? root.transform : root.transform.Find(path);
