@@ -1,0 +1,141 @@
+// Plays the game from its start as player/ does – the server stand-in on 127.0.0.1 with the
+// shipped scenario, a fresh persistent-data folder, the engine reset to the scene "Game", the
+// player loop – in an AppDomain of its own: the game keeps its state in statics, and under Unity
+// each start is a new process. The test drives it from outside by object paths, as the player's
+// commands do (a full path or its unique end).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using GameServerStub;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Game.Tests
+{
+    public sealed class GameSession : MarshalByRefObject
+    {
+        GameServer _server;
+        string _persistent;
+
+        public static void Play(Action<GameSession> script)
+        {
+            var domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                var game = (GameSession)domain.CreateInstanceAndUnwrap(typeof(GameSession).Assembly.FullName, typeof(GameSession).FullName);
+                game.Start();
+                try { script(game); }
+                finally { game.Stop(); }
+            }
+            finally { AppDomain.Unload(domain); }
+        }
+
+        public override object InitializeLifetimeService() { return null; }
+
+        void Start()
+        {
+            var repo = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(repo, "Game.sln"))) repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
+            _server = new GameServer(Path.Combine(repo, "stubs", "GameServer", "scenario.json"));
+            _server.Start();
+            _persistent = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
+            EngineHost.ResourcesPath = Path.Combine(repo, "002_BestHTTP", "Resources");
+            EngineHost.PersistentDataPath = _persistent;
+            EngineHost.Reset("Game");
+        }
+
+        void Stop()
+        {
+            EngineHost.Reset("");
+            _server.Stop();
+            Directory.Delete(_persistent, true);
+        }
+
+        /// <summary>Runs frames (each a 30th of a second of game time) until an active object is
+        /// found at path; fails after the given seconds of real time, listing what is on the screen.</summary>
+        public void Until(string path, float seconds = 20)
+        {
+            var end = DateTime.UtcNow.AddSeconds(seconds);
+            while (Find(path) == null)
+            {
+                if (DateTime.UtcNow > end) throw new TimeoutException("no " + path + " on the screen:\n" + string.Join("\n", Screen()));
+                Frame();
+            }
+        }
+
+        public void Click(string path)
+        {
+            if (!EngineHost.Click(Get(path))) throw new InvalidOperationException(path + " takes no click");
+            Frame();
+        }
+
+        public void Type(string path, string text)
+        {
+            var input = Get(path).GetComponent<InputField>();
+            input.text = "";
+            EngineHost.Type(input, text);
+            Frame();
+        }
+
+        public string Text(string path) { return TextOf(Get(path).transform); }
+
+        public bool Has(string path) { return Find(path) != null; }
+
+        void Frame()
+        {
+            EngineHost.Frame(1 / 30f);
+            Thread.Sleep(5);   // lets the network threads answer in real time
+        }
+
+        GameObject Get(string path)
+        {
+            var go = Find(path);
+            if (go == null) throw new InvalidOperationException("no " + path + " on the screen:\n" + string.Join("\n", Screen()));
+            return go;
+        }
+
+        static GameObject Find(string path)
+        {
+            GameObject found = null;
+            foreach (var t in Live())
+            {
+                var p = PathOf(t);
+                if (p == path) return t.gameObject;
+                if (p.EndsWith("/" + path)) found = found == null ? t.gameObject : throw new InvalidOperationException(path + " is ambiguous");
+            }
+            return found;
+        }
+
+        static List<Transform> Live()
+        {
+            var all = new List<Transform>();
+            foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>()) if (t.parent == null && t.gameObject.activeSelf) Collect(t, all);
+            return all;
+        }
+
+        static void Collect(Transform t, List<Transform> all)
+        {
+            all.Add(t);
+            foreach (Transform c in t) if (c.gameObject.activeSelf) Collect(c, all);
+        }
+
+        static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+        static string TextOf(Transform t)
+        {
+            var x = t.GetComponent<Text>();
+            if (x != null && x.isActiveAndEnabled) return x.text;
+            var m = t.GetComponent<TMP_Text>();
+            return m != null && m.isActiveAndEnabled ? m.text : null;
+        }
+
+        static List<string> Screen()
+        {
+            var lines = new List<string>();
+            foreach (var t in Live()) { var s = TextOf(t); if (!string.IsNullOrEmpty(s)) lines.Add(PathOf(t) + " \"" + s + "\""); }
+            return lines;
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    public class StartTests
+    {
+        static void LogIn(GameSession game, string account, string password)
+        {
+            game.Until("LoginBtns/Official");
+            game.Click("LoginBtns/Official");
+            game.Until("LoginInputPanel/Account");
+            game.Type("LoginInputPanel/Account", account);
+            game.Type("LoginInputPanel/Password", password);
+            game.Click("LoginInputPanel/LoginBtn");
+        }
+
+        [Fact]
+        public void LoginServerListAndStartReachTheMainScreenWithThePlayersData()
+        {
+            GameSession.Play(game =>
+            {
+                LogIn(game, "tester", "123456");
+                game.Until("LoginnedBtns/ServerBtn");
+                game.Click("LoginnedBtns/ServerBtn");
+                game.Until("ServerItem(Clone)");
+                Assert.StartsWith("Dawn", game.Text("ServerItem(Clone)/Name"));
+                game.Click("ServerItem(Clone)");
+                Assert.Equal("Dawn", game.Text("LoginnedBtns/ServerBtn/Name"));
+                game.Click("LoginnedBtns/StartBtn");
+                game.Until("LoadingUI/Root/ShowPanel");
+                game.Until("MainUI/Root/MainUpPanel/Player/RoleName");
+                Assert.Equal("Aria", game.Text("MainUpPanel/Player/RoleName"));
+                Assert.Equal("5", game.Text("MainUpPanel/Player/Level"));
+                Assert.Equal("12345", game.Text("MainUpPanel/Currency/Gold"));
+                Assert.False(game.Has("LoginUI"));
+            });
+        }
+
+        [Fact]
+        public void AWrongPasswordShowsTheGamesPromptAndStaysOnTheLoginScreen()
+        {
+            GameSession.Play(game =>
+            {
+                LogIn(game, "tester", "654321");
+                game.Until("TooltipUI/Root/SmallTip");
+                Assert.Equal("账号或密码错误", game.Text("SmallTip/Bg/Text"));
+                Assert.True(game.Has("LoginInputPanel/LoginBtn"));
+                Assert.False(game.Has("LoginnedBtns"));
+            });
+        }
+    }
+}
