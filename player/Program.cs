@@ -1,6 +1,6 @@
 // The start: plays Unity's part and no more. It sets the Resources and persistent-data folders,
-// opens the scene "Game" (002_BestHTTP/Scenes/Game.scene: the bootstrap object with its
-// Inspector values) and runs the player loop in real time. Since nothing is drawn, it stands in
+// opens the scene "Game" (the bootstrap object with its Inspector values, see OpenGameScene)
+// and runs the player loop in real time. Since nothing is drawn, it stands in
 // for the screen and the touch: between frames it takes one typed command from standard input
 // (a piped file works the same; its end quits):
 //   screen            the open screens and, under them, every active text (Text or TextMesh
@@ -20,7 +20,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-static class Program
+public static class Program
 {
     const float FrameTime = 1 / 30f;
 
@@ -31,7 +31,7 @@ static class Program
         repo = repo ?? Directory.GetCurrentDirectory();
         EngineHost.ResourcesPath = Path.Combine(repo, "002_BestHTTP", "Resources");
         EngineHost.PersistentDataPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PersistentData");
-        EngineHost.Reset("Game");
+        OpenGameScene();
 
         var commands = new BlockingCollection<string>();
         new Thread(() =>
@@ -61,6 +61,22 @@ static class Program
         Console.Out.Flush();
         Environment.Exit(0);
         return 0;
+    }
+
+    /// <summary>Opens the scene "Game" as the shipped build holds it: one root object with
+    /// MessengerHelper and the bootstrap, whose Inspector values are in place before Awake: local
+    /// resources (there are no asset bundles here) and the Official login as the SDK offered; the
+    /// rest at their defaults.</summary>
+    public static void OpenGameScene()
+    {
+        EngineHost.Reset("Game");
+        var root = new GameObject("LanteBex_Bootstrap");
+        root.SetActive(false);
+        root.AddComponent<MessengerHelper>();
+        var bootstrap = root.AddComponent<LanteBex_Bootstrap>();
+        bootstrap.UseLocalResource = true;
+        bootstrap.SDKValue = new SDKValue { SDKLoginTypes = new List<SDKType> { SDKType.Official } };
+        root.SetActive(true);
     }
 
     static bool Run(string cmd, ref float waitUntil)

@@ -50,8 +50,7 @@ namespace UnityEngine
         public static Vector3 MousePosition { get { return Input.mousePosition; } set { Input.mousePosition = value; } }
 
         /// <summary>Sends OnApplicationQuit, destroys every object and scene, clears time, input and
-        /// loaded resources, and starts again with one active scene of the given name: the objects of
-        /// its scene file (Application.dataPath/Scenes/name.scene) when there is one, else empty.</summary>
+        /// loaded resources, and starts again with one active, empty scene of the given name.</summary>
         public static void Reset(string sceneName)
         {
             PlayerLoop.SendToAll("OnApplicationQuit", null);
@@ -67,7 +66,6 @@ namespace UnityEngine
             Application.s_QuitRequested = false;
             SceneData.Active = new SceneData(sceneName, 0);
             SceneData.Loaded.Add(SceneData.Active);
-            SceneManagement.SceneManager.Populate(SceneData.Active);
         }
     }
 }

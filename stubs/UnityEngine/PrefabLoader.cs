@@ -33,8 +33,6 @@
 // Abstract types stay unset.
 //
 // Objects under a UI object get a RectTransform, as in Unity.
-//
-// A scene file (<dataPath>/Scenes/<name>.scene) has the same form, with any number of roots.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -56,11 +54,6 @@ namespace UnityEngine
         {
             var roots = Parse(file);
             return roots.Count > 0 ? roots[0] : null;
-        }
-
-        internal static void LoadScene(string file, SceneData scene)
-        {
-            foreach (var root in Parse(file)) { root.MoveToScene(scene); PlayerLoop.ActiveChanged(root, false); }
         }
 
         // Builds the objects detached (no scene), so no life cycle runs before they are complete.

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: SceneManagement. Scenes have names; loading a scene gives an
-// empty scene of that name (or the objects of <dataPath>/Scenes/<name>.scene, written in the
-// prefab text format, when that file exists); asynchronous operations finish over frames.
+// empty scene of that name; asynchronous operations finish over frames.
 using System;
 using UnityEngine.Events;
 
@@ -48,7 +47,6 @@ namespace UnityEngine.SceneManagement
             var old = SceneData.Active;
             var d = new SceneData(name, SceneData.Loaded.Count);
             SceneData.Loaded.Add(d);
-            Populate(d);
             if (mode == LoadSceneMode.Single)
             {
                 foreach (var s in SceneData.Loaded.ToArray()) if (s != d) Close(s);
@@ -58,11 +56,6 @@ namespace UnityEngine.SceneManagement
             return d;
         }
 
-        internal static void Populate(SceneData d)
-        {
-            var file = System.IO.Path.Combine(Application.dataPath, "Scenes", d.name + ".scene");
-            if (System.IO.File.Exists(file)) PrefabLoader.LoadScene(file, d);
-        }
         internal static void ClearEvents() { activeSceneChanged = null; }
 
         static void Close(SceneData s)

@@ -1,5 +1,5 @@
 // Plays the game from its start as player/ does – the server stand-in on 127.0.0.1 with the
-// shipped scenario, a fresh persistent-data folder, the engine reset to the scene "Game", the
+// shipped scenario, a fresh persistent-data folder, the player's scene "Game", the
 // player loop – in an AppDomain of its own: the game keeps its state in statics, and under Unity
 // each start is a new process. The test drives it from outside by object paths, as the player's
 // commands do (a full path or its unique end).
@@ -43,7 +43,7 @@ namespace Game.Tests
             _persistent = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
             EngineHost.ResourcesPath = Path.Combine(repo, "002_BestHTTP", "Resources");
             EngineHost.PersistentDataPath = _persistent;
-            EngineHost.Reset("Game");
+            Program.OpenGameScene();
         }
 
         void Stop()
