@@ -15,8 +15,6 @@ namespace UnityEngine
     public class AnimatorOverrideController : RuntimeAnimatorController
     {
         readonly Dictionary<string, AnimationClip> m_Overrides = new Dictionary<string, AnimationClip>();
-        public AnimatorOverrideController() { }
-        public AnimatorOverrideController(RuntimeAnimatorController controller) { runtimeAnimatorController = controller; }
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public AnimationClip this[string name] { get { AnimationClip c; m_Overrides.TryGetValue(name, out c); return c; } set { m_Overrides[name] = value; } }
     }
@@ -25,11 +23,10 @@ namespace UnityEngine
     {
         public float length { get; set; } = 1;
         public float frameRate { get; set; } = 60;
-        public bool legacy { get; set; }
         public WrapMode wrapMode { get; set; }
     }
 
-    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
+    public enum WrapMode { Loop = 2 }
 
     [Serializable]
     public struct Keyframe
@@ -70,7 +67,6 @@ namespace UnityEngine
         internal int m_Hash;
         internal float m_Time, m_Length;
         public float normalizedTime { get { return m_Length > 0 ? m_Time / m_Length : 1; } }
-        public float length { get { return m_Length; } }
         internal bool m_Loop;
         public bool loop { get { return m_Loop; } }
         public float speed { get { return 1; } }
@@ -81,14 +77,10 @@ namespace UnityEngine
     {
         internal AnimationClip m_Clip;
         public AnimationClip clip { get { return m_Clip; } }
-        public float weight { get { return 1; } }
     }
 
     public sealed class Animator : Behaviour
     {
-        readonly Dictionary<int, float> m_Floats = new Dictionary<int, float>();
-        readonly Dictionary<int, int> m_Ints = new Dictionary<int, int>();
-        readonly Dictionary<int, bool> m_Bools = new Dictionary<int, bool>();
         int m_State;
         string m_StateName;
         float m_StartTime;
@@ -121,11 +113,8 @@ namespace UnityEngine
             var clip = Clip();
             return clip == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { m_Clip = clip } };
         }
-        public void SetBool(string name, bool value) { m_Bools[StringToHash(name)] = value; }
-        public void SetFloat(string name, float value) { m_Floats[StringToHash(name)] = value; }
-        public float GetFloat(string name) { float v; m_Floats.TryGetValue(StringToHash(name), out v); return v; }
+        public void SetBool(string name, bool value) { }
         public void StopPlayback() { }
-        public void Update(float deltaTime) { }
     }
 
     public class StateMachineBehaviour : ScriptableObject
@@ -133,46 +122,21 @@ namespace UnityEngine
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject { return Activator.CreateInstance<T>(); }
-    }
+    public class ScriptableObject : Object { }
 
     public class AnimationState
     {
-        public string name { get; internal set; }
         public AnimationClip clip { get; internal set; }
-        public float length { get { return clip != null ? clip.length : 0; } }
         public float speed { get; set; } = 1;
-        public float time { get; set; }
-        public float normalizedTime { get; set; }
-        public WrapMode wrapMode { get; set; }
     }
 
+    // Its states would come from the clips set in the Inspector, which are art: it has none.
     public sealed class Animation : Behaviour, IEnumerable
     {
-        readonly List<AnimationState> m_States = new List<AnimationState>();
-        string m_Playing;
-        float m_End;
-
         public AnimationClip clip { get; set; }
-        public WrapMode wrapMode { get; set; }
-        public bool isPlaying { get { return m_Playing != null && Time.time < m_End; } }
-        public AnimationState this[string name]
-        {
-            get { foreach (var s in m_States) if (s.name == name) return s; return null; }
-        }
-        public bool Play() { return clip != null && Play(clip.name); }
-        public bool Play(string animation)
-        {
-            var s = this[animation];
-            float len = s != null ? s.length : clip != null && clip.name == animation ? clip.length : 0;
-            m_Playing = animation; m_End = Time.time + len;
-            return s != null || len > 0;
-        }
-        public bool IsPlaying(string name) { return m_Playing == name && isPlaying; }
-        public void Stop() { m_Playing = null; }
-        public void Stop(string name) { if (m_Playing == name) m_Playing = null; }
-        public IEnumerator GetEnumerator() { return m_States.GetEnumerator(); }
+        public bool Play() { return clip != null; }
+        public bool Play(string animation) { return clip != null && clip.name == animation; }
+        public void Stop() { }
+        public IEnumerator GetEnumerator() { return new AnimationState[0].GetEnumerator(); }
     }
 }

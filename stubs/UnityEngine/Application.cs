@@ -7,9 +7,9 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
 
-    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+    public enum SystemLanguage { ChineseSimplified = 40, ChineseTraditional = 41 }
 
     public static class Application
     {
@@ -47,15 +47,15 @@ namespace UnityEngine
         internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0; timeScale = 1; frameCount = 0; }
     }
 
-    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
-
+    public enum ScreenOrientation { LandscapeLeft = 3, AutoRotation = 5 }
 
     public static class SleepTimeout { public const int NeverSleep = -1; }
 
+    // A landscape 1920x1080 screen.
     public static class Screen
     {
-        public static int width { get { return EngineHost.ScreenWidth; } }
-        public static int height { get { return EngineHost.ScreenHeight; } }
+        public static int width { get { return 1920; } }
+        public static int height { get { return 1080; } }
         public static int sleepTimeout { get; set; }
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static bool autorotateToPortrait { get; set; }

@@ -19,9 +19,8 @@ namespace UnityEngine
         static readonly Dictionary<Type, FieldInfo[]> s_Fields = new Dictionary<Type, FieldInfo[]>();
         static readonly Assembly s_Engine = typeof(Object).Assembly;
 
-        internal static Transform TransformOf(Object o) { return (o as GameObject)?.transform ?? (o as Component)?.transform; }
 
-        internal static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
+        internal static Object Instantiate(Object original, Transform parent)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             var srcGo = original as GameObject ?? (original as Component)?.gameObject;
@@ -30,7 +29,7 @@ namespace UnityEngine
             var root = Copy(srcGo, null, map);
             root.name = srcGo.name + "(Clone)";
             foreach (var kv in map) if (kv.Key is Component) CopyFields(kv.Key, kv.Value, map);
-            if (parent != null) root.transform.SetParent(parent, worldPositionStays);
+            if (parent != null) root.transform.SetParent(parent, false);
             else { root.MoveToScene(SceneData.Active); PlayerLoop.ActiveChanged(root, false); }
             return map[original];
         }

@@ -72,7 +72,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_Calls.Remove(call); }
         public void Invoke(T0 arg0) { InvokeAll(arg0, d => ((UnityAction<T0>)d)(arg0)); }
     }
 }

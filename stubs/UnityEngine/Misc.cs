@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         public AndroidJavaObject(string className, params object[] args) { }
         public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
         public T GetStatic<T>(string fieldName) { return default(T); }
         public void Dispose() { }
     }
@@ -24,15 +23,13 @@ namespace UnityEngine
         sealed class LocalUser : SocialPlatforms.ILocalUser
         {
             public string id { get { return "0"; } }
-            public string userName { get { return ""; } }
-            public bool authenticated { get { return false; } }
             public void Authenticate(Action<bool> callback) { if (callback != null) callback(false); }
         }
         static readonly LocalUser s_User = new LocalUser();
         public static SocialPlatforms.ILocalUser localUser { get { return s_User; } }
     }
 
-    public enum EventType { MouseDown = 0, MouseUp = 1, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8 }
+    public enum EventType { }
 
     public sealed class GUIStyleState
     {
@@ -48,7 +45,6 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
         public static bool Button(Rect position, string text) { return false; }
     }
@@ -59,8 +55,6 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         string id { get; }
-        string userName { get; }
-        bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
 }

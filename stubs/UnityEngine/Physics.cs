@@ -25,7 +25,6 @@ namespace UnityEngine
         public Collider collider { get { return null; } }
         public Transform transform { get { return null; } }
         public Vector3 point { get { return Vector3.zero; } }
-        public float distance { get { return 0; } }
     }
 
     public static class Physics
@@ -33,6 +32,5 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
     }
 }

@@ -15,16 +15,15 @@ namespace UnityEngine
         // There is always an active scene: an unnamed one until the host or the game makes another.
         internal static SceneData Active
         {
-            get { if (s_Active == null) { s_Active = new SceneData("", 0); Loaded.Add(s_Active); } return s_Active; }
+            get { if (s_Active == null) { s_Active = new SceneData(""); Loaded.Add(s_Active); } return s_Active; }
             set { s_Active = value; }
         }
-        internal static readonly SceneData DontDestroy = new SceneData("DontDestroyOnLoad", -1);
+        internal static readonly SceneData DontDestroy = new SceneData("DontDestroyOnLoad");
         internal static int s_Handles;
         internal readonly string name;
         internal readonly int handle = ++s_Handles;
-        internal int buildIndex;
         internal bool isLoaded = true;
-        internal SceneData(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
+        internal SceneData(string name) { this.name = name; }
         internal List<GameObject> Roots()
         {
             var l = new List<GameObject>();
@@ -56,7 +55,7 @@ namespace UnityEngine
         }
 
         // ---- messages ----
-        enum Msg { Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, OnApplicationQuit, OnApplicationPause, OnApplicationFocus }
+        enum Msg { Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, OnApplicationQuit }
         static readonly string[] s_MsgNames = Enum.GetNames(typeof(Msg));
         static readonly Dictionary<Type, MethodInfo[]> s_MsgCache = new Dictionary<Type, MethodInfo[]>();
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -69,22 +68,18 @@ namespace UnityEngine
             return null;
         }
 
-        static object Call(MonoBehaviour mb, Msg msg, params object[] args)
+        static object Call(MonoBehaviour mb, Msg msg)
         {
             var t = mb.GetType();
             MethodInfo[] ms;
             if (!s_MsgCache.TryGetValue(t, out ms))
             {
                 ms = new MethodInfo[s_MsgNames.Length];
-                for (int i = 0; i < ms.Length; i++)
-                {
-                    var m = FindMethod(t, s_MsgNames[i], i >= (int)Msg.OnApplicationPause ? 1 : 0);
-                    ms[i] = m != null && m.GetParameters().Length == (i >= (int)Msg.OnApplicationPause ? 1 : 0) ? m : null;
-                }
+                for (int i = 0; i < ms.Length; i++) ms[i] = FindMethod(t, s_MsgNames[i], 0);
                 s_MsgCache[t] = ms;
             }
             var mi = ms[(int)msg];
-            return mi == null ? null : Invoke(mi, mb, args.Length == 0 ? null : args);
+            return mi == null ? null : Invoke(mi, mb, null);
         }
 
         static object Invoke(MethodInfo mi, object target, object[] args)
@@ -195,7 +190,7 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string method = null)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!mb.m_GameObject.activeInHierarchy)
@@ -203,7 +198,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { m_Owner = mb, m_Routine = routine, m_Method = method };
+            var co = new Coroutine { m_Owner = mb, m_Routine = routine };
             co.m_Stack.Push(routine);
             s_Coroutines.Add(co);
             Step(co);
@@ -274,10 +269,6 @@ namespace UnityEngine
             foreach (var e in s_Invokes) if (e.owner == (object)mb && (method == null || e.method == method)) e.cancelled = true;
             s_Invokes.RemoveAll(e => e.cancelled);
         }
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return s_Invokes.Exists(e => !e.cancelled && e.owner == (object)mb && (method == null || e.method == method));
-        }
         static void RunInvokes()
         {
             foreach (var e in s_Invokes.ToArray())
@@ -294,13 +285,12 @@ namespace UnityEngine
         internal static void Frame(float deltaTime)
         {
             Time.Advance(deltaTime);
-            Input.NextFrame();
             foreach (var mb in s_Behaviours.ToArray())
                 if (!mb.m_Destroyed && mb.m_OnEnableCalled && !mb.m_Started)
                 {
                     mb.m_Started = true;
                     var r = Call(mb, Msg.Start) as IEnumerator;
-                    if (r != null) StartCoroutine(mb, r, "Start");
+                    if (r != null) StartCoroutine(mb, r);
                 }
             Each(Msg.FixedUpdate);
             Each(Msg.Update);
@@ -321,11 +311,10 @@ namespace UnityEngine
                 if (!mb.m_Destroyed && mb.m_OnEnableCalled && mb.m_Started) Call(mb, msg);
         }
 
-        internal static void SendToAll(string message, object arg)
+        internal static void SendQuit()
         {
-            var msg = (Msg)Enum.Parse(typeof(Msg), message);
             foreach (var mb in s_Behaviours.ToArray())
-                if (!mb.m_Destroyed && mb.m_Awoken) Call(mb, msg, arg == null ? new object[0] : new[] { arg });
+                if (!mb.m_Destroyed && mb.m_Awoken) Call(mb, Msg.OnApplicationQuit);
         }
 
         internal static void Clear()

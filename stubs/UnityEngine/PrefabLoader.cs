@@ -313,7 +313,7 @@ namespace UnityEngine
                 var v = Placeholder(c.gameObject, f.Name, t);
                 f.SetValue(c, v);
                 chain.Add(t);
-                Fill(Cloner.TransformOf(v).gameObject, chain, bound, done);
+                Fill(v as GameObject ?? ((Component)v).gameObject, chain, bound, done);
                 chain.Remove(t);
             }
             if (own) chain.Remove(c.GetType());

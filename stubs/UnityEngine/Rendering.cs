@@ -6,12 +6,10 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-    public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
-    public enum LightmapsMode { NonDirectional, CombinedDirectional }
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5, ETC_RGB4 = 34 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum FogMode { ExponentialSquared = 3 }
+    public enum LightmapsMode { }
+    public enum TextureFormat { RGB24 = 3 }
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleCenter = 4 }
 
     public sealed class Camera : Behaviour
     {
@@ -28,10 +26,7 @@ namespace UnityEngine
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000;
         public float orthographicSize { get; set; } = 5;
-        public bool orthographic { get; set; }
-        public float depth { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
         // Screen space is the camera's view of its local x/y: the screen centre lies on the camera.
         public Vector3 WorldToScreenPoint(Vector3 p)
         {
@@ -40,7 +35,6 @@ namespace UnityEngine
         }
         public Vector3 ScreenToWorldPoint(Vector3 p) { return transform.TransformPoint(new Vector3(p.x - Screen.width / 2f, p.y - Screen.height / 2f, p.z)); }
         public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), transform.forward); }
-        public void Render() { }
     }
 
     public class Renderer : Component
@@ -51,10 +45,8 @@ namespace UnityEngine
         public Material sharedMaterial { get { return material; } set { material = value; } }
         public Material[] materials { get { return m_Materials; } set { m_Materials = value ?? new Material[0]; } }
         public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
         public int lightmapIndex { get; set; } = -1;
         public Vector4 lightmapScaleOffset { get; set; }
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
         public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
         public bool receiveShadows { get; set; } = true;
     }
@@ -88,13 +80,12 @@ namespace UnityEngine
         public GradientColorKey[] colorKeys { get; set; } = new GradientColorKey[0];
     }
 
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7 }
+    public enum RenderTextureFormat { }
 
     public sealed class Shader : Object
     {
-        Shader(string name) { this.name = name; }
+        Shader() { }
         public bool isSupported { get { return true; } }
-        public static Shader Find(string name) { return new Shader(name); }
     }
 
     public class Material : Object
@@ -103,15 +94,12 @@ namespace UnityEngine
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source) { shader = source.shader; foreach (var kv in source.m_Props) m_Props[kv.Key] = kv.Value; name = source.name; }
         public Shader shader { get; set; }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        T Get<T>(string n) { object v; return m_Props.TryGetValue(n, out v) && v is T ? (T)v : default(T); }
+        T Get<T>(string n, T fallback) { object v; return m_Props.TryGetValue(n, out v) && v is T ? (T)v : fallback; }
         public bool HasProperty(string n) { return m_Props.ContainsKey(n); }
         public void SetFloat(string n, float v) { m_Props[n] = v; }
-        public float GetFloat(string n) { return Get<float>(n); }
-        public void SetInt(string n, int v) { m_Props[n] = v; }
-        public int GetInt(string n) { return Get<int>(n); }
+        public float GetFloat(string n) { return Get(n, 0f); }
         public void SetColor(string n, Color v) { m_Props[n] = v; }
-        public Color GetColor(string n) { object v; return m_Props.TryGetValue(n, out v) && v is Color ? (Color)v : Color.white; }
+        public Color GetColor(string n) { return Get(n, Color.white); }
         public void SetVector(string n, Vector4 v) { m_Props[n] = v; }
         public void SetTexture(string n, Texture v) { m_Props[n] = v; }
         public void SetTextureOffset(string n, Vector2 offset) { m_Props[n + "_ST.offset"] = offset; }
@@ -121,8 +109,6 @@ namespace UnityEngine
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     public sealed class Texture2D : Texture
@@ -147,11 +133,8 @@ namespace UnityEngine
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { this.format = format; }
         public RenderTextureFormat format { get; set; }
-        public static RenderTexture active { get; set; }
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) { return new RenderTexture(width, height, depthBuffer); }
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) { return new RenderTexture(width, height, depthBuffer, format); }
         public static void ReleaseTemporary(RenderTexture temp) { }
-        public bool Create() { return true; }
         public void Release() { }
     }
 
@@ -161,18 +144,7 @@ namespace UnityEngine
         public Rect rect { get; private set; }
         public Texture2D texture { get; private set; }
         public Vector2 pivot { get; private set; }
-        public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width, rect.height)); } }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, pivot = pivot }; }
-    }
-
-    [Serializable]
-    public struct Bounds
-    {
-        public Vector3 center, extents;
-        public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
-        public Vector3 size { get { return extents * 2; } set { extents = value * 0.5f; } }
-        public Vector3 min { get { return center - extents; } }
-        public Vector3 max { get { return center + extents; } }
     }
 
     public sealed class Font : Object
@@ -226,14 +198,13 @@ namespace UnityEngine
     {
         public static void Blit(Texture source, RenderTexture dest) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat) { }
-        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
     }
 }
 
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
-    public enum AmbientMode { Skybox = 0, Trilight = 1, Flat = 3, Custom = 4 }
+    public enum ShadowCastingMode { On = 1 }
+    public enum AmbientMode { }
     public struct SphericalHarmonicsL2 { }
 }
 

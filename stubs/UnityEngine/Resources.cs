@@ -15,7 +15,6 @@ namespace UnityEngine
     {
         readonly byte[] m_Bytes;
         internal TextAsset(byte[] bytes, string name) { m_Bytes = bytes; this.name = name; }
-        public byte[] bytes { get { return m_Bytes; } }
         public string text { get { return Encoding.UTF8.GetString(m_Bytes).TrimStart('\uFEFF'); } }
         public override string ToString() { return text; }
     }
@@ -73,7 +72,6 @@ namespace UnityEngine
         public bool isDone { get { return m_Done; } }
         public float progress { get { return m_Progress; } }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 
     public sealed class AssetBundleCreateRequest : AsyncOperation
@@ -91,7 +89,6 @@ namespace UnityEngine
         public Object LoadAsset(string name, Type type) { return null; }
         public T LoadAsset<T>(string name) where T : Object { return null; }
         public Object[] LoadAllAssets() { return new Object[0]; }
-        public T[] LoadAllAssets<T>() where T : Object { return new T[0]; }
         public string[] GetAllAssetNames() { return new string[0]; }
         public void Unload(bool unloadAllLoadedObjects) { }
     }
@@ -102,7 +99,6 @@ namespace UnityEngine
         readonly List<Tuple<string, byte[], string, string>> m_Files = new List<Tuple<string, byte[], string, string>>();
         const string Boundary = "----UnityWWWFormBoundary";
         public void AddField(string fieldName, string value) { m_Fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
         public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType) { m_Files.Add(Tuple.Create(fieldName, contents, fileName, mimeType)); }
         public Dictionary<string, string> headers
         {

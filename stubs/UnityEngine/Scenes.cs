@@ -12,8 +12,6 @@ namespace UnityEngine.SceneManagement
         internal readonly SceneData m_Data;
         internal Scene(SceneData d) { m_Data = d; }
         public string name { get { return m_Data == null ? null : m_Data.name; } }
-        public bool isLoaded { get { return m_Data != null && m_Data.isLoaded; } }
-        public int buildIndex { get { return m_Data == null ? -1 : m_Data.buildIndex; } }
         public int handle { get { return m_Data == null ? 0 : m_Data.handle; } }
         public bool IsValid() { return m_Data != null && m_Data.isLoaded; }
         public static bool operator ==(Scene a, Scene b) { return a.m_Data == b.m_Data; }
@@ -45,7 +43,7 @@ namespace UnityEngine.SceneManagement
         internal static SceneData Open(string name, LoadSceneMode mode)
         {
             var old = SceneData.Active;
-            var d = new SceneData(name, SceneData.Loaded.Count);
+            var d = new SceneData(name);
             SceneData.Loaded.Add(d);
             if (mode == LoadSceneMode.Single)
             {

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: canvases and UI layout. Canvases keep their settings; layout
 // groups and fitters keep theirs, and a rebuild places the active children of a group one after
-// another (rows, columns or a grid) and sizes fitted text to its preferred size.
+// another (a row or a grid) and sizes fitted text to its preferred size.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
@@ -28,14 +28,11 @@ namespace UnityEngine
     public class RectOffset
     {
         [SerializeField] int m_Left, m_Right, m_Top, m_Bottom;
-        public RectOffset() { }
-        public RectOffset(int left, int right, int top, int bottom) { m_Left = left; m_Right = right; m_Top = top; m_Bottom = bottom; }
         public int left { get { return m_Left; } set { m_Left = value; } }
         public int right { get { return m_Right; } set { m_Right = value; } }
         public int top { get { return m_Top; } set { m_Top = value; } }
         public int bottom { get { return m_Bottom; } set { m_Bottom = value; } }
         public int horizontal { get { return m_Left + m_Right; } }
-        public int vertical { get { return m_Top + m_Bottom; } }
     }
 
     // Screen points map to a rect through its camera; with no camera (an overlay canvas) the
@@ -66,8 +63,8 @@ namespace UnityEngine.UI
 {
     public class CanvasScaler : UIBehaviour
     {
-        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-        public enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
+        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize }
+        public enum ScreenMatchMode { MatchWidthOrHeight }
         [SerializeField] ScaleMode m_UiScaleMode;
         [SerializeField] Vector2 m_ReferenceResolution = new Vector2(800, 600);
         [SerializeField] ScreenMatchMode m_ScreenMatchMode;
@@ -98,7 +95,6 @@ namespace UnityEngine.UI
             }
         }
         internal abstract void Arrange();
-        protected static Vector2 Size(RectTransform rt) { return rt.rect.size; }
         // Places a child by its top-left corner, measured from the group's top-left corner.
         protected void Place(RectTransform child, float x, float y)
         {
@@ -107,23 +103,15 @@ namespace UnityEngine.UI
         }
     }
 
-    public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
+    public class HorizontalLayoutGroup : LayoutGroup
     {
-        [SerializeField] protected float m_Spacing;
-        public float spacing { get { return m_Spacing; } set { m_Spacing = value; } }
-        internal void Line(int axis)
+        [SerializeField] float m_Spacing;
+        internal override void Arrange()
         {
-            float pos = axis == 0 ? m_Padding.left : m_Padding.top;
-            foreach (var c in rectChildren)
-            {
-                if (axis == 0) Place(c, pos, m_Padding.top); else Place(c, m_Padding.left, pos);
-                pos += Size(c)[axis] + m_Spacing;
-            }
+            float x = m_Padding.left;
+            foreach (var c in rectChildren) { Place(c, x, m_Padding.top); x += c.rect.width + m_Spacing; }
         }
     }
-
-    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { internal override void Arrange() { Line(0); } }
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { internal override void Arrange() { Line(1); } }
 
     public class GridLayoutGroup : LayoutGroup
     {
@@ -160,7 +148,7 @@ namespace UnityEngine.UI
 
     public class ContentSizeFitter : UIBehaviour
     {
-        public enum FitMode { Unconstrained, MinSize, PreferredSize }
+        public enum FitMode { Unconstrained, PreferredSize = 2 }
         [SerializeField] FitMode m_HorizontalFit;
         [SerializeField] FitMode m_VerticalFit;
 

@@ -20,9 +20,7 @@ namespace UnityEngine.UI
         public virtual Color color { get { return m_Color; } set { m_Color = value; SetVerticesDirty(); } }
         public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
         public virtual Material material { get { return m_Material; } set { m_Material = value; } }
-        public virtual Texture mainTexture { get { return null; } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
-        public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
         public CanvasRenderer canvasRenderer { get { return GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>(); } }
         protected bool useLegacyMeshGeneration { get; set; }
 
@@ -41,7 +39,7 @@ namespace UnityEngine.UI
         }
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { canvasRenderer.SetAlpha(alpha); }
 
-        protected override void OnEnable() { SetAllDirty(); }
+        void OnEnable() { SetAllDirty(); }
 
         static bool Rebuild()
         {
@@ -117,7 +115,7 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
+        public enum Type { Simple, Sliced }
 
         [SerializeField] Sprite m_Sprite;
         [SerializeField] Type m_Type;
@@ -126,29 +124,21 @@ namespace UnityEngine.UI
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; SetAllDirty(); } }
         public Type type { get { return m_Type; } set { m_Type = value; } }
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
-        public override Texture mainTexture { get { return m_Sprite != null ? m_Sprite.texture : null; } }
         public virtual void SetNativeSize()
         {
             if (m_Sprite != null && rectTransform != null) rectTransform.sizeDelta = m_Sprite.rect.size;
         }
     }
 
-    public class RawImage : MaskableGraphic
-    {
-        [SerializeField] Texture m_Texture;
-        public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
-        public override Texture mainTexture { get { return m_Texture; } }
-    }
+    public class RawImage : MaskableGraphic { }
 
-    public class Mask : UIBehaviour
-    {
-    }
+    public class Mask : UIBehaviour { }
 
     public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier
     {
         protected Graphic graphic { get { return GetComponent<Graphic>(); } }
         public abstract void ModifyMesh(VertexHelper vh);
-        protected override void OnEnable() { if (graphic != null) graphic.SetVerticesDirty(); }
+        void OnEnable() { if (graphic != null) graphic.SetVerticesDirty(); }
     }
 
     public class VertexHelper : System.IDisposable
@@ -157,7 +147,6 @@ namespace UnityEngine.UI
         readonly List<int> m_Indices = new List<int>();
 
         public void Clear() { m_Verts.Clear(); m_Indices.Clear(); }
-        public void AddVert(UIVertex v) { m_Verts.Add(v); }
         public void AddVert(Vector3 position, Color32 color, Vector2 uv0) { m_Verts.Add(new UIVertex { position = position, color = color, uv0 = uv0, normal = Vector3.back, tangent = new Vector4(1, 0, 0, -1) }); }
         public void AddTriangle(int idx0, int idx1, int idx2) { m_Indices.Add(idx0); m_Indices.Add(idx1); m_Indices.Add(idx2); }
         public void AddUIVertexTriangleStream(List<UIVertex> verts)
@@ -175,18 +164,16 @@ namespace UnityEngine.UI
 
 namespace UnityEngine
 {
-
     public struct UIVertex
     {
         public Vector3 position, normal;
         public Vector4 tangent;
         public Color32 color;
-        public Vector2 uv0, uv1, uv2, uv3;
+        public Vector2 uv0;
     }
 
     public sealed class CanvasRenderer : Component
     {
-        float m_Alpha = 1;
-        public void SetAlpha(float alpha) { m_Alpha = alpha; }
+        public void SetAlpha(float alpha) { }
     }
 }

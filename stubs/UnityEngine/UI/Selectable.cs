@@ -10,15 +10,9 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
     {
-        public enum Transition { None, ColorTint, SpriteSwap, Animation }
-
         [SerializeField] bool m_Interactable = true;
-        [SerializeField] Graphic m_TargetGraphic;
-        [SerializeField] Transition m_Transition = Transition.ColorTint;
 
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-        public Transition transition { get { return m_Transition; } set { m_Transition = value; } }
-        public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
 
         // Unity: not interactable when any CanvasGroup above says so.
         public virtual bool IsInteractable()
@@ -32,7 +26,6 @@ namespace UnityEngine.UI
             }
             return true;
         }
-        public virtual void Select() { if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject); }
         public virtual void OnPointerDown(PointerEventData eventData) { }
         public virtual void OnPointerUp(PointerEventData eventData) { }
         public virtual void OnPointerEnter(PointerEventData eventData) { }
@@ -55,12 +48,10 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable, IPointerClickHandler
     {
-        public enum ToggleTransition { None, Fade }
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
 
         [SerializeField] bool m_IsOn;
         [SerializeField] ToggleGroup m_Group;
-        public ToggleTransition toggleTransition = ToggleTransition.Fade;
         public Graphic graphic;
         public ToggleEvent onValueChanged = new ToggleEvent();
 
@@ -87,8 +78,8 @@ namespace UnityEngine.UI
             if (graphic != null) graphic.canvasRenderer.SetAlpha(m_IsOn ? 1 : 0);
             if (sendCallback) onValueChanged.Invoke(m_IsOn);
         }
-        protected override void OnEnable() { SetToggleGroup(m_Group, false); }
-        protected override void OnDisable() { SetToggleGroup(null, false); }
+        void OnEnable() { SetToggleGroup(m_Group, false); }
+        void OnDisable() { SetToggleGroup(null, false); }
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable()) return;
@@ -117,7 +108,7 @@ namespace UnityEngine.UI
             foreach (var t in m_Toggles.ToArray()) t.isOn = false;
             m_AllowSwitchOff = old;
         }
-        protected override void Start()
+        void Start()
         {
             if (!m_AllowSwitchOff && !AnyTogglesOn() && m_Toggles.Count != 0) m_Toggles[0].isOn = true;
         }
@@ -125,8 +116,7 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable, IPointerClickHandler
     {
-        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
-        public enum InputType { Standard, AutoCorrect, Password }
+        public enum ContentType { Standard, Password = 7 }
         [Serializable] public class SubmitEvent : UnityEvent<string> { }
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
         public delegate char OnValidateInput(string text, int charIndex, char addedChar);
@@ -137,7 +127,6 @@ namespace UnityEngine.UI
         [SerializeField] Graphic m_Placeholder;
         [SerializeField] int m_CharacterLimit;
         [SerializeField] ContentType m_ContentType;
-        [SerializeField] InputType m_InputType;
         [SerializeField] bool m_ReadOnly;
         [SerializeField] SubmitEvent m_OnEndEdit = new SubmitEvent();
         [SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
@@ -155,7 +144,6 @@ namespace UnityEngine.UI
                 m_OnValueChanged.Invoke(m_Text);
             }
         }
-        public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; } }
         public int characterLimit { get { return m_CharacterLimit; } set { m_CharacterLimit = value; } }
         public bool isFocused { get; private set; }
         public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
@@ -163,11 +151,11 @@ namespace UnityEngine.UI
 
         void UpdateLabel()
         {
-            bool hide = m_ContentType == ContentType.Password || m_InputType == InputType.Password;
+            bool hide = m_ContentType == ContentType.Password;
             if (m_TextComponent != null) m_TextComponent.text = hide ? new string('*', m_Text.Length) : m_Text;
             if (m_Placeholder != null) m_Placeholder.enabled = m_Text.Length == 0;
         }
-        protected override void OnEnable() { UpdateLabel(); }
+        void OnEnable() { UpdateLabel(); }
         public void ActivateInputField() { if (IsActive() && IsInteractable()) isFocused = true; }
         public void DeactivateInputField()
         {
@@ -205,7 +193,6 @@ namespace UnityEngine.UI
         public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value, true); } }
         public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value, true); } }
         public float value { get { return m_Value; } set { Set(value, true); } }
-        public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
         void Set(float input, bool sendCallback)
         {
@@ -223,12 +210,7 @@ namespace UnityEngine.UI
         public class OptionData
         {
             [SerializeField] string m_Text;
-            [SerializeField] Sprite m_Image;
-            public OptionData() { }
-            public OptionData(string text) { m_Text = text; }
-            public OptionData(string text, Sprite image) { m_Text = text; m_Image = image; }
             public string text { get { return m_Text; } set { m_Text = value; } }
-            public Sprite image { get { return m_Image; } set { m_Image = value; } }
         }
         [Serializable] public class DropdownEvent : UnityEvent<int> { }
 
@@ -238,7 +220,6 @@ namespace UnityEngine.UI
         [SerializeField] DropdownEvent m_OnValueChanged = new DropdownEvent();
 
         public List<OptionData> options { get { return m_Options; } set { m_Options = value; RefreshShownValue(); } }
-        public DropdownEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
         public int value
         {
             get { return m_Value; }
@@ -255,7 +236,6 @@ namespace UnityEngine.UI
         {
             if (m_CaptionText != null) m_CaptionText.text = m_Value >= 0 && m_Value < m_Options.Count ? m_Options[m_Value].text ?? "" : "";
         }
-        public void AddOptions(List<string> options) { foreach (var o in options) m_Options.Add(new OptionData(o)); RefreshShownValue(); }
         public virtual void OnPointerClick(PointerEventData eventData) { }
     }
 
