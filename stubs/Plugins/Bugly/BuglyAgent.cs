@@ -1,6 +1,6 @@
 // Stands in for the Bugly crash-reporting agent (BuglyAgent, LogSeverity): it accepts the set-up
 // calls and reports nothing.
-public enum LogSeverity { LogInfo, LogWarning, LogError, LogException }
+public enum LogSeverity { LogException }
 
 public static class BuglyAgent
 {

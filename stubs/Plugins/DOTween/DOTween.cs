@@ -9,7 +9,7 @@ namespace DG.Tweening
     public enum LoopType { Restart, Yoyo }
     public enum RotateMode { Fast, LocalAxisAdd }
     public enum PathType { Linear, CatmullRom }
-    public enum PathMode { Ignore, Full3D }
+    public enum PathMode { Full3D }
     public enum AxisConstraint { None, X, Y, Z }
 
     public static class DOTween

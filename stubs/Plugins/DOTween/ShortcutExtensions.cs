@@ -26,9 +26,9 @@ namespace DG.Tweening
             return TweenManager.KillWhere(t => ReferenceEquals(t.target, target), complete);
         }
 
-        public static int DOKill(this Material target, bool complete = false)
+        public static int DOKill(this Material target)
         {
-            return TweenManager.KillWhere(t => ReferenceEquals(t.target, target), complete);
+            return TweenManager.KillWhere(t => ReferenceEquals(t.target, target), false);
         }
 
         public static Tweener DOColor(this Material m, Color endValue, string property, float duration)
@@ -36,14 +36,14 @@ namespace DG.Tweening
             return new Tweener(m, duration, () => { var a = m.GetColor(property); return e => m.SetColor(property, L(a, endValue, e)); });
         }
 
-        public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOMove(this Transform t, Vector3 endValue, float duration)
         {
-            return Vec3(t, duration, () => t.position, v => t.position = v, a => endValue, snapping);
+            return Vec3(t, duration, () => t.position, v => t.position = v, a => endValue);
         }
 
-        public static Tweener DOMoveY(this Transform t, float endValue, float duration, bool snapping = false)
+        public static Tweener DOMoveY(this Transform t, float endValue, float duration)
         {
-            return Vec3(t, duration, () => t.position, v => t.position = v, a => new Vector3(a.x, endValue, a.z), snapping);
+            return Vec3(t, duration, () => t.position, v => t.position = v, a => new Vector3(a.x, endValue, a.z));
         }
 
         public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration, bool snapping = false)
@@ -51,19 +51,19 @@ namespace DG.Tweening
             return Vec3(t, duration, () => t.localPosition, v => t.localPosition = v, a => endValue, snapping);
         }
 
-        public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration)
         {
-            return Vec3(t, duration, () => t.localPosition, v => t.localPosition = v, a => new Vector3(endValue, a.y, a.z), snapping);
+            return Vec3(t, duration, () => t.localPosition, v => t.localPosition = v, a => new Vector3(endValue, a.y, a.z));
         }
 
-        public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration)
         {
-            return Vec3(t, duration, () => t.localPosition, v => t.localPosition = v, a => new Vector3(a.x, endValue, a.z), snapping);
+            return Vec3(t, duration, () => t.localPosition, v => t.localPosition = v, a => new Vector3(a.x, endValue, a.z));
         }
 
-        public static Tweener DOLocalMoveZ(this Transform t, float endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMoveZ(this Transform t, float endValue, float duration)
         {
-            return Vec3(t, duration, () => t.localPosition, v => t.localPosition = v, a => new Vector3(a.x, a.y, endValue), snapping);
+            return Vec3(t, duration, () => t.localPosition, v => t.localPosition = v, a => new Vector3(a.x, a.y, endValue));
         }
 
         public static Tweener DOScale(this Transform t, Vector3 endValue, float duration)
@@ -93,10 +93,8 @@ namespace DG.Tweening
             });
         }
 
-        public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        public static Tweener DORotate(this Transform t, Vector3 endValue, float duration)
         {
-            if (mode == RotateMode.LocalAxisAdd)
-                return new Tweener(t, duration, () => { var a = t.rotation; return e => t.rotation = a * Quaternion.Euler(endValue * e); });
             return Rotate(t, duration, () => t.eulerAngles, v => t.eulerAngles = v, endValue);
         }
 
@@ -122,7 +120,7 @@ namespace DG.Tweening
         }
 
         /// <summary>Jumps numJumps times, each an arc jumpPower high, while moving to endValue.</summary>
-        public static Tweener DOLocalJump(this Transform t, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
+        public static Tweener DOLocalJump(this Transform t, Vector3 endValue, float jumpPower, int numJumps, float duration)
         {
             return new Tweener(t, duration, () =>
             {
@@ -133,14 +131,14 @@ namespace DG.Tweening
                     if (e >= 1f) f = 0f;
                     var p = L(a, endValue, e);
                     p.y += jumpPower * 4f * f * (1f - f);
-                    t.localPosition = Snap(p, snapping);
+                    t.localPosition = p;
                 };
             });
         }
 
         /// <summary>Moves through the waypoints (from the current position), each leg taking an
         /// equal share of the time; CatmullRom curves through them.</summary>
-        public static Tweener DOPath(this Transform t, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10)
+        public static Tweener DOPath(this Transform t, Vector3[] path, float duration, PathType pathType, PathMode pathMode, int resolution)
         {
             return new Tweener(t, duration, () =>
             {
@@ -164,19 +162,19 @@ namespace DG.Tweening
 
         /// <summary>Shakes the local position vibrato times a second, fading out if asked, and
         /// puts it back where it was at the end.</summary>
-        public static Tweener DOShakePosition(this Transform t, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f, bool snapping = false, bool fadeOut = true)
+        public static Tweener DOShakePosition(this Transform t, float duration, Vector3 strength, int vibrato, float randomness, bool snapping, bool fadeOut)
         {
             return Shake(t, t, duration, strength, vibrato, randomness, snapping, fadeOut);
         }
 
-        public static Tweener DOShakePosition(this Transform t, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f, bool snapping = false, bool fadeOut = true)
+        public static Tweener DOShakePosition(this Transform t, float duration, float strength, int vibrato, float randomness = 90f, bool snapping = false, bool fadeOut = true)
         {
             return Shake(t, t, duration, new Vector3(strength, strength, strength), vibrato, randomness, snapping, fadeOut);
         }
 
-        public static Tweener DOShakePosition(this Camera camera, float duration, float strength = 3f, int vibrato = 10, float randomness = 90f, bool fadeOut = true)
+        public static Tweener DOShakePosition(this Camera camera, float duration, float strength, int vibrato, float randomness)
         {
-            return Shake(camera, camera.transform, duration, new Vector3(strength, strength, strength), vibrato, randomness, false, fadeOut);
+            return Shake(camera, camera.transform, duration, new Vector3(strength, strength, strength), vibrato, randomness, false, true);
         }
 
         static Tweener Shake(object target, Transform t, float duration, Vector3 strength, int vibrato, float randomness, bool snapping, bool fadeOut)
@@ -204,19 +202,19 @@ namespace DG.Tweening
             });
         }
 
-        public static Tweener DOAnchorPos(this RectTransform t, Vector2 endValue, float duration, bool snapping = false)
+        public static Tweener DOAnchorPos(this RectTransform t, Vector2 endValue, float duration)
         {
-            return new Tweener(t, duration, () => { var a = t.anchoredPosition; return e => { var v = L(a, endValue, e); t.anchoredPosition = new Vector2(Snap(v.x, snapping), Snap(v.y, snapping)); }; });
+            return new Tweener(t, duration, () => { var a = t.anchoredPosition; return e => t.anchoredPosition = L(a, endValue, e); });
         }
 
-        public static Tweener DOAnchorPosX(this RectTransform t, float endValue, float duration, bool snapping = false)
+        public static Tweener DOAnchorPosX(this RectTransform t, float endValue, float duration)
         {
-            return new Tweener(t, duration, () => { var a = t.anchoredPosition; return e => t.anchoredPosition = new Vector2(Snap(L(a.x, endValue, e), snapping), a.y); });
+            return new Tweener(t, duration, () => { var a = t.anchoredPosition; return e => t.anchoredPosition = new Vector2(L(a.x, endValue, e), a.y); });
         }
 
-        public static Tweener DOAnchorPos3D(this RectTransform t, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOAnchorPos3D(this RectTransform t, Vector3 endValue, float duration)
         {
-            return Vec3(t, duration, () => t.anchoredPosition3D, v => t.anchoredPosition3D = v, a => endValue, snapping);
+            return Vec3(t, duration, () => t.anchoredPosition3D, v => t.anchoredPosition3D = v, a => endValue);
         }
 
         public static Tweener DOColor(this Graphic g, Color endValue, float duration)
@@ -241,21 +239,21 @@ namespace DG.Tweening
 
         /// <summary>Types endValue out: the share e of its characters shows (rich-text tags whole,
         /// not counted).</summary>
-        public static Tweener DOText(this Text text, string endValue, float duration, bool richTextEnabled = true)
+        public static Tweener DOText(this Text text, string endValue, float duration)
         {
-            return new Tweener(text, duration, () => e => text.text = Typed(endValue ?? string.Empty, e, richTextEnabled));
+            return new Tweener(text, duration, () => e => text.text = Typed(endValue ?? string.Empty, e));
         }
 
-        static string Typed(string s, float e, bool rich)
+        static string Typed(string s, float e)
         {
             if (e >= 1f) return s;
             int visible = 0;
             for (int i = 0; i < s.Length; i++)
-                if (rich && s[i] == '<' && s.IndexOf('>', i) > 0) i = s.IndexOf('>', i); else visible++;
+                if (s[i] == '<' && s.IndexOf('>', i) > 0) i = s.IndexOf('>', i); else visible++;
             int show = (int)Math.Round(visible * Math.Max(0f, e)), n = 0, end = 0;
             for (; end < s.Length && n < show; end++)
             {
-                if (rich && s[end] == '<' && s.IndexOf('>', end) > 0) end = s.IndexOf('>', end); else n++;
+                if (s[end] == '<' && s.IndexOf('>', end) > 0) end = s.IndexOf('>', end); else n++;
             }
             return s.Substring(0, end);
         }

@@ -1,7 +1,7 @@
 // Stands in for DOTween's tweens (DG.Tweening.Tween, Tweener, Sequence) and its update loop:
 // every tween is driven frame by frame from the Update of a hidden DontDestroyOnLoad GameObject,
-// with its delay, loops, ease and the OnStart/OnUpdate/OnComplete/OnKill callbacks. A sequence
-// drives the tweens put into it on its own time line.
+// with its delay, loops, ease and the OnUpdate/OnComplete callbacks. A sequence drives the tweens
+// put into it on its own time line.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -13,15 +13,15 @@ namespace DG.Tweening
     public abstract class Tween
     {
         public float timeScale = 1f;
-        internal object target, id;
+        internal object target;
         internal float delay, duration;
         internal int loops = 1;
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
-        internal bool autoKill = true, playing = true, active = true, started, complete;
+        internal bool playing = true, active = true, started, complete;
         internal float elapsed, delayElapsed;
         internal Sequence parent;
-        internal TweenCallback onStart, onUpdate, onComplete, onKill;
+        internal TweenCallback onUpdate, onComplete;
 
         internal float FullDuration { get { return loops < 0 ? float.PositiveInfinity : duration * loops; } }
 
@@ -34,7 +34,6 @@ namespace DG.Tweening
             if (started) return;
             started = true;
             Startup();
-            onStart?.Invoke();
         }
 
         /// <summary>Shows the tween as it is `elapsed` seconds after its delay.</summary>
@@ -75,7 +74,7 @@ namespace DG.Tweening
             complete = true;
             playing = false;
             onComplete?.Invoke();
-            if (autoKill && parent == null) TweenManager.Kill(this, false);
+            if (parent == null) TweenManager.Kill(this, false);
         }
 
         internal virtual void Reset()
@@ -106,8 +105,8 @@ namespace DG.Tweening
 
     public sealed class Sequence : Tween
     {
-        readonly List<(float at, Tween tween, TweenCallback callback)> items = new List<(float, Tween, TweenCallback)>();
-        float lastStart, lastTime = -1f;
+        readonly List<(float at, Tween tween)> items = new List<(float, Tween)>();
+        float lastStart;
         int lastLoop;
 
         internal Sequence()
@@ -116,16 +115,13 @@ namespace DG.Tweening
             TweenManager.Add(this);
         }
 
-        internal Sequence Put(float at, Tween tween, TweenCallback callback)
+        internal Sequence Put(float at, Tween tween)
         {
-            if (tween != null)
-            {
-                TweenManager.Remove(tween);
-                tween.parent = this;
-                lastStart = at;
-                duration = Mathf.Max(duration, at + tween.delay + tween.FullDuration);
-            }
-            items.Add((at, tween, callback));
+            TweenManager.Remove(tween);
+            tween.parent = this;
+            lastStart = at;
+            duration = Mathf.Max(duration, at + tween.delay + tween.FullDuration);
+            items.Add((at, tween));
             return this;
         }
 
@@ -136,15 +132,10 @@ namespace DG.Tweening
         internal override void Render(float t, int loop)
         {
             float time = t * duration;
-            if (loop != lastLoop) { lastLoop = loop; lastTime = -1f; foreach (var i in items) i.tween?.Reset(); }
-            foreach (var (at, tween, callback) in items)
+            if (loop != lastLoop) { lastLoop = loop; foreach (var i in items) i.tween.Reset(); }
+            foreach (var (at, tween) in items)
             {
                 if (!active) return;
-                if (callback != null)
-                {
-                    if (at > lastTime && at <= time) callback();
-                    continue;
-                }
                 if (time < at || tween.complete || !tween.active) continue;
                 float local = time - at - tween.delay;
                 if (local < 0f) continue;
@@ -153,21 +144,19 @@ namespace DG.Tweening
                 tween.onUpdate?.Invoke();
                 if (tween.elapsed >= tween.FullDuration) tween.Finish();
             }
-            lastTime = time;
         }
 
         internal override void Reset()
         {
             base.Reset();
-            lastTime = -1f;
             lastLoop = 0;
-            foreach (var i in items) i.tween?.Reset();
+            foreach (var i in items) i.tween.Reset();
         }
 
         internal void KillChildren()
         {
             foreach (var i in items)
-                if (i.tween != null && i.tween.active) { i.tween.active = false; i.tween.onKill?.Invoke(); (i.tween as Sequence)?.KillChildren(); }
+                if (i.tween.active) { i.tween.active = false; (i.tween as Sequence)?.KillChildren(); }
         }
     }
 
@@ -211,7 +200,6 @@ namespace DG.Tweening
             t.playing = false;
             tweens.Remove(t);
             (t as Sequence)?.KillChildren();
-            t.onKill?.Invoke();
         }
 
         internal static int KillWhere(Func<Tween, bool> match, bool complete)

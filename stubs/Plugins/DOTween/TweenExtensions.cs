@@ -1,6 +1,6 @@
 // Stands in for DOTween's settings and control extension methods (TweenSettingsExtensions,
-// TweenExtensions): ease, delay, loops, auto-kill, id, callbacks, sequence building, and
-// Kill/Complete/Goto and the state queries.
+// TweenExtensions): ease, delay, loops, callbacks, sequence building, and Kill/Complete/Goto and
+// the state queries.
 using UnityEngine;
 
 namespace DG.Tweening
@@ -9,23 +9,17 @@ namespace DG.Tweening
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
         public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween
+        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
         {
             t.loops = loops == 0 ? 1 : loops;
             t.loopType = loopType;
             return t;
         }
-        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
-        public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
-        public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
 
-        public static Sequence Append(this Sequence s, Tween t) { return s.Put(s.duration, t, null); }
-        public static Sequence Join(this Sequence s, Tween t) { return s.Put(s.LastStart, t, null); }
-        public static Sequence Insert(this Sequence s, float atPosition, Tween t) { return s.Put(atPosition, t, null); }
-        public static Sequence AppendCallback(this Sequence s, TweenCallback callback) { return s.Put(s.duration, null, callback); }
+        public static Sequence Append(this Sequence s, Tween t) { return s.Put(s.duration, t); }
+        public static Sequence Join(this Sequence s, Tween t) { return s.Put(s.LastStart, t); }
         public static Sequence AppendInterval(this Sequence s, float interval) { s.duration += interval; return s; }
     }
 
@@ -43,14 +37,13 @@ namespace DG.Tweening
 
         /// <summary>Sends the tween to a time after its delay; from there it goes on as it was
         /// (the game's text tweens skip the part already shown and type the rest).</summary>
-        public static void Goto(this Tween t, float to, bool andPlay = false)
+        public static void Goto(this Tween t, float to)
         {
             if (!t.active) return;
             t.delayElapsed = t.delay;
             t.StartIfNeeded();
             t.complete = false;
             t.RenderAt(to);
-            if (andPlay) t.playing = true;
             if (t.elapsed >= t.FullDuration) t.Finish();
         }
 

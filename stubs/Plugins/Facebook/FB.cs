@@ -26,7 +26,7 @@ namespace Facebook.Unity
 
         public static bool IsInitialized { get; private set; }
 
-        public static void Init(Action onInitComplete = null, Action<bool> onHideUnity = null)
+        public static void Init(Action onInitComplete, Action<bool> onHideUnity)
         {
             IsInitialized = true;
             onInitComplete?.Invoke();

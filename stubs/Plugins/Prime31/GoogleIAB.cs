@@ -1,7 +1,6 @@
 // Stands in for Prime31's Google In-App Billing plugin (GoogleIAB, GoogleIABManager and the
 // purchase/product records). There is no store here, so it answers unpaid: inventory queries and
-// purchases fail through the manager's failure events. Only a test's own call to
-// GoogleIABManager.RaisePurchaseSucceeded makes a purchase succeed.
+// purchases fail through the manager's failure events.
 using System;
 using System.Collections.Generic;
 
@@ -45,8 +44,6 @@ namespace Prime31
         internal static void PurchaseFailed(string error, int response) { purchaseFailedEvent?.Invoke(error, response); }
         internal static void ConsumeFailed(string error) { consumePurchaseFailedEvent?.Invoke(error); }
 
-        /// <summary>For tests only: reports a purchase as paid, as the store would.</summary>
-        public static void RaisePurchaseSucceeded(GooglePurchase purchase) { purchaseSucceededEvent?.Invoke(purchase); }
     }
 
     public static class GoogleIAB

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 namespace TMPro
 {
-    public enum TextAlignmentOptions { Left, Center, Right }
+    public enum TextAlignmentOptions { Left, Center }
 
     /// <summary>A font made for TextMesh Pro.</summary>
     public class TMP_FontAsset : ScriptableObject { }
