@@ -1,5 +1,5 @@
 // Stands in for BestHTTP's HTTPRequest (the plugin's core is not in the sources): a request with
-// a method, form fields, binary data, raw data, headers and a timeout. Send hands it to a worker
+// a method, form fields, binary data, raw data and a timeout. Send hands it to a worker
 // thread that talks to the server through System.Net (HttpWebRequest); the result, or null on a
 // network error or timeout, reaches Callback on the main thread through HTTPManager.
 using System;
@@ -22,13 +22,10 @@ namespace BestHTTP
         /// <summary>Sent as the body instead of the form when set.</summary>
         public byte[] RawData { get; set; }
         public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(60);
-        public HTTPRequestStates State { get; private set; }
-        public Exception Exception { get; private set; }
         public HTTPResponse Response { get; private set; }
 
         readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         readonly List<(string field, byte[] data, string fileName)> binaries = new List<(string, byte[], string)>();
-        readonly Dictionary<string, string> headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
         public HTTPRequest(Uri uri, OnRequestFinishedDelegate callback) : this(uri, HTTPMethods.Get, callback) { }
 
@@ -43,11 +40,8 @@ namespace BestHTTP
 
         public void AddBinaryData(string fieldName, byte[] content, string fileName) { binaries.Add((fieldName, content, fileName)); }
 
-        public void SetHeader(string name, string value) { headers[name] = value; }
-
         public HTTPRequest Send()
         {
-            State = HTTPRequestStates.Queued;
             HTTPManager.Start();
             new Thread(Run) { IsBackground = true, Name = "HTTPRequest " + Uri }.Start();
             return this;
@@ -55,7 +49,6 @@ namespace BestHTTP
 
         void Run()
         {
-            State = HTTPRequestStates.Processing;
             HttpWebResponse webResponse = null;
             try
             {
@@ -68,12 +61,6 @@ namespace BestHTTP
                 web.Method = MethodType.ToString().ToUpperInvariant();
                 web.Proxy = null;
                 web.Timeout = web.ReadWriteTimeout = (int)Timeout.TotalMilliseconds;
-                foreach (var h in headers)
-                {
-                    if (string.Equals(h.Key, "Content-Type", StringComparison.OrdinalIgnoreCase)) web.ContentType = h.Value;
-                    else if (string.Equals(h.Key, "User-Agent", StringComparison.OrdinalIgnoreCase)) web.UserAgent = h.Value;
-                    else web.Headers[h.Key] = h.Value;
-                }
                 // A POST without fields still says "Content-Length: 0" (servers refuse one without a length).
                 byte[] body = bodyless ? null : Body(web) ?? new byte[0];
                 if (body != null)
@@ -85,18 +72,8 @@ namespace BestHTTP
                 try { webResponse = (HttpWebResponse)web.GetResponse(); }
                 catch (WebException e) when (e.Response is HttpWebResponse r) { webResponse = r; }
                 Response = Read(webResponse);
-                State = HTTPRequestStates.Finished;
             }
-            catch (WebException e) when (e.Status == WebExceptionStatus.Timeout)
-            {
-                Exception = e;
-                State = HTTPRequestStates.TimedOut;
-            }
-            catch (Exception e)
-            {
-                Exception = e;
-                State = HTTPRequestStates.Error;
-            }
+            catch (Exception) { } // a network error or timeout: the callback gets no response
             finally { webResponse?.Close(); }
             HTTPManager.Post(() => Callback?.Invoke(this, Response));
         }
@@ -115,7 +92,7 @@ namespace BestHTTP
             if (binaries.Count == 0)
             {
                 if (fields.Count == 0) return null;
-                if (web.ContentType == null) web.ContentType = "application/x-www-form-urlencoded";
+                web.ContentType = "application/x-www-form-urlencoded";
                 return Encoding.UTF8.GetBytes(UrlEncoded());
             }
             string boundary = "BestHTTP_" + Guid.NewGuid().ToString("N");
@@ -137,7 +114,7 @@ namespace BestHTTP
 
         HTTPResponse Read(HttpWebResponse web)
         {
-            var response = new HTTPResponse(this, (int)web.StatusCode, web.StatusDescription);
+            var response = new HTTPResponse((int)web.StatusCode);
             foreach (string name in web.Headers.AllKeys)
                 response.Headers[name.ToLowerInvariant()] = new List<string>(web.Headers.GetValues(name));
             long length = web.ContentLength;

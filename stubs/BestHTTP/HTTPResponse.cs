@@ -7,9 +7,7 @@ namespace BestHTTP
 {
     public class HTTPResponse
     {
-        public HTTPRequest Request { get; private set; }
         public int StatusCode { get; private set; }
-        public string Message { get; private set; }
         public bool IsSuccess { get { return (StatusCode >= 200 && StatusCode < 300) || StatusCode == 304; } }
         public Dictionary<string, List<string>> Headers { get; } = new Dictionary<string, List<string>>();
         public byte[] Data { get; internal set; }
@@ -20,17 +18,6 @@ namespace BestHTTP
             get { return Data == null ? null : dataAsText ?? (dataAsText = Encoding.UTF8.GetString(Data)); }
         }
 
-        internal HTTPResponse(HTTPRequest request, int statusCode, string message)
-        {
-            Request = request;
-            StatusCode = statusCode;
-            Message = message;
-        }
-
-        public string GetFirstHeaderValue(string name)
-        {
-            List<string> values;
-            return Headers.TryGetValue(name.ToLowerInvariant(), out values) && values.Count > 0 ? values[0] : null;
-        }
+        internal HTTPResponse(int statusCode) { StatusCode = statusCode; }
     }
 }

@@ -16,7 +16,7 @@ namespace BestHTTP.WebSocket.Frames
 namespace BestHTTP.SignalR
 {
     public sealed class Connection { }
-    public enum TransportStates { Initial, Connecting, Reconnecting, Started, Closing, Closed }
+    public enum TransportStates { }
 }
 
 namespace BestHTTP.SignalR.Authentication
@@ -51,7 +51,7 @@ namespace BestHTTP.SignalRCore
 namespace BestHTTP.SignalRCore.Messages
 {
     /// <summary>The kinds InvocationMessage.cs says it carries.</summary>
-    public enum MessageTypes { Invocation, StreamInvocation }
+    public enum MessageTypes { }
 }
 
 namespace BestHTTP.SocketIO

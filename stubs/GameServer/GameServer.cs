@@ -24,35 +24,19 @@ namespace GameServerStub
         public int SocketPort { get; private set; }
         public Scenario Scenario { get; private set; }
 
-        readonly List<string> _log = new List<string>();
         readonly List<TcpClient> _clients = new List<TcpClient>();
         HttpListener _http;
         TcpListener _tcp;
 
-        /// <summary>The scenario shipped beside the program.</summary>
-        public static string DefaultScenarioPath
-        {
-            get { return Path.Combine(Path.GetDirectoryName(typeof(GameServer).Assembly.Location), "scenario.json"); }
-        }
-
-        public GameServer(string scenarioPath = null, int httpPort = DefaultHttpPort, int socketPort = DefaultSocketPort)
+        public GameServer(string scenarioPath, int httpPort = DefaultHttpPort, int socketPort = DefaultSocketPort)
         {
             HttpPort = httpPort;
             SocketPort = socketPort;
-            Scenario = Scenario.Load(scenarioPath ?? DefaultScenarioPath, httpPort, socketPort);
+            Scenario = Scenario.Load(scenarioPath, httpPort, socketPort);
         }
 
-        /// <summary>Each request received and each reply sent, in order.</summary>
-        public string[] Log
-        {
-            get { lock (_log) return _log.ToArray(); }
-        }
-
-        void Write(string line)
-        {
-            lock (_log) _log.Add(line);
-            Console.WriteLine(line);
-        }
+        /// <summary>The log: each request received and each reply sent, in order.</summary>
+        static void Write(string line) { Console.WriteLine(line); }
 
         public void Start()
         {
@@ -202,7 +186,8 @@ namespace GameServerStub
         /// <summary>GameServer.exe [--http-port N] [--socket-port N] [--scenario FILE]</summary>
         public static void Main(string[] args)
         {
-            string scenario = null;
+            // By default the scenario shipped beside the program.
+            string scenario = Path.Combine(Path.GetDirectoryName(typeof(GameServer).Assembly.Location), "scenario.json");
             int http = DefaultHttpPort, socket = DefaultSocketPort;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {

@@ -20,8 +20,6 @@ namespace SuperScrollView
         int itemTotalCount;
         bool prefabsReady;
 
-        public List<ItemPrefabConfData> ItemPrefabDataList { get { return mItemPrefabDataList; } }
-
         Transform Container
         {
             get
@@ -53,7 +51,7 @@ namespace SuperScrollView
             }
         }
 
-        public void SetListItemCount(int itemCount, bool resetPos = true)
+        public void SetListItemCount(int itemCount, bool resetPos)
         {
             itemTotalCount = itemCount;
             RefreshAllShownItem();
@@ -116,7 +114,6 @@ namespace SuperScrollView
             item.ItemPrefabName = conf.mItemPrefab.name;
             item.Padding = conf.mPadding;
             item.StartPosOffset = conf.mStartPosOffset;
-            item.ParentListView = this;
             return item;
         }
 
@@ -148,7 +145,6 @@ namespace SuperScrollView
         public bool IsInitHandlerCalled { get; set; }
         public int ItemIndex { get; set; } = -1;
         public string ItemPrefabName { get; set; }
-        public LoopListView2 ParentListView { get; set; }
         internal float Padding, StartPosOffset;
     }
 }
