@@ -126,7 +126,6 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public AnimationClip clip { get; internal set; }
         public float speed { get; set; } = 1;
     }
 
@@ -135,7 +134,6 @@ namespace UnityEngine
     {
         public AnimationClip clip { get; set; }
         public bool Play() { return clip != null; }
-        public bool Play(string animation) { return clip != null && clip.name == animation; }
         public void Stop() { }
         public IEnumerator GetEnumerator() { return new AnimationState[0].GetEnumerator(); }
     }

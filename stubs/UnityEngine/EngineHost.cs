@@ -1,7 +1,6 @@
 // Stand-in only (no Unity counterpart): the host's side of the engine. The host sets the
 // folders, runs the player loop one frame a call, and stands in for the screen's touch and the
 // on-screen keyboard. Reset tears everything down, so a test can start clean.
-using System;
 using System.IO;
 using UnityEngine.EventSystems;
 

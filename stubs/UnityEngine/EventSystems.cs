@@ -3,7 +3,6 @@
 // module: down and up along the parents to the first handler, the click to the first object up
 // the hierarchy that handles clicks, to every click handler on it.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
 {

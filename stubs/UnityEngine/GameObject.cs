@@ -83,7 +83,6 @@ namespace UnityEngine
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public T[] GetComponents<T>() { var l = new List<T>(); CollectOwn(l); return l.ToArray(); }
-        public void GetComponents<T>(List<T> results) { results.Clear(); CollectOwn(results); }
         void CollectOwn<T>(List<T> l) { foreach (var c in m_Components) if (c is T t && !c.m_Destroyed) l.Add(t); }
 
         public Component GetComponentInChildren(Type type, bool includeInactive)

@@ -1,8 +1,6 @@
 // Stands in for DOTween's settings and control extension methods (TweenSettingsExtensions,
 // TweenExtensions): ease, delay, loops, callbacks, sequence building, and Kill/Complete/Goto and
 // the state queries.
-using UnityEngine;
-
 namespace DG.Tweening
 {
     public static class TweenSettingsExtensions
