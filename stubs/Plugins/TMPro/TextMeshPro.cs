@@ -1,8 +1,7 @@
 // Stands in for TextMesh Pro (TMPro: TextMeshProUGUI, TextMeshPro, TMP_FontAsset,
 // TextAlignmentOptions). Nothing is drawn here: a text component is a UI graphic that holds its
 // text, colour, font, size and alignment like the engine's Text, and measures its preferred size
-// the same way (fixed pitch: half the font size a Latin character, the full size a wide one).
-using System.Text.RegularExpressions;
+// with the engine's TextMetrics, as the engine's Text does.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -26,25 +25,8 @@ namespace TMPro
         public float fontSize { get { return m_fontSize; } set { m_fontSize = value; } }
         public TextAlignmentOptions alignment { get { return m_textAlignment; } set { m_textAlignment = value; } }
 
-        string Plain { get { return m_isRichText ? Regex.Replace(m_text, "<[^>]+>", "") : m_text; } }
-        float LineWidth(string line) { float w = 0; foreach (var ch in line) w += ch < 0x2E80 ? m_fontSize * 0.5f : m_fontSize; return w; }
-
-        public float preferredWidth
-        {
-            get { float w = 0; foreach (var l in Plain.Split('\n')) w = Mathf.Max(w, LineWidth(l)); return w; }
-        }
-
-        public float preferredHeight
-        {
-            get
-            {
-                float width = rectTransform != null ? rectTransform.rect.width : 0;
-                int lines = 0;
-                foreach (var l in Plain.Split('\n'))
-                    lines += width > 0 ? Mathf.Max(1, Mathf.CeilToInt(LineWidth(l) / width)) : 1;
-                return lines * m_fontSize;
-            }
-        }
+        public float preferredWidth { get { return TextMetrics.Width(m_text, m_isRichText, m_fontSize); } }
+        public float preferredHeight { get { return TextMetrics.Lines(m_text, m_isRichText, m_fontSize, rectTransform) * m_fontSize; } }
 
         protected override void OnPopulateMesh(VertexHelper vh) { vh.Clear(); }
     }

@@ -2,7 +2,11 @@
 // effects). Nothing is drawn; a graphic keeps its values, and a dirty graphic rebuilds its mesh
 // once a frame (OnPopulateMesh, then the mesh modifiers) as the canvas update would.
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using UnityEngine.EventSystems;
+
+[assembly: InternalsVisibleTo("Plugins")]
 
 namespace UnityEngine.UI
 {
@@ -91,26 +95,27 @@ namespace UnityEngine.UI
         public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
         public TextAnchor alignment { get { return m_Alignment; } set { m_Alignment = value; } }
 
-        // Measured as a fixed-pitch font: half the font size a Latin character, the full size a
-        // wide (CJK) one; lines break at '\n' and, when wrapping, at the rect's width.
-        string Plain { get { return m_RichText ? System.Text.RegularExpressions.Regex.Replace(m_Text, "<[^>]+>", "") : m_Text; } }
-        float LineWidth(string line) { float w = 0; foreach (var ch in line) w += ch < 0x2E80 ? m_FontSize * 0.5f : m_FontSize; return w; }
-        public virtual float preferredWidth
-        {
-            get { float w = 0; foreach (var l in Plain.Split('\n')) w = Mathf.Max(w, LineWidth(l)); return w; }
-        }
-        public virtual float preferredHeight
-        {
-            get
-            {
-                float width = rectTransform != null ? rectTransform.rect.width : 0;
-                int lines = 0;
-                foreach (var l in Plain.Split('\n'))
-                    lines += width > 0 ? Mathf.Max(1, Mathf.CeilToInt(LineWidth(l) / width)) : 1;
-                return lines * m_FontSize * m_LineSpacing;
-            }
-        }
+        public virtual float preferredWidth { get { return TextMetrics.Width(m_Text, m_RichText, m_FontSize); } }
+        public virtual float preferredHeight { get { return TextMetrics.Lines(m_Text, m_RichText, m_FontSize, rectTransform) * m_FontSize * m_LineSpacing; } }
         protected override void OnPopulateMesh(VertexHelper vh) { vh.Clear(); }
+    }
+
+    // Text measured as a fixed-pitch font: half the font size a Latin character, the full size a
+    // wide (CJK) one; lines break at '\n' and, when wrapping, at the rect's width. TextMesh Pro's
+    // stand-in (assembly Plugins) measures with it too.
+    internal static class TextMetrics
+    {
+        static string[] Split(string text, bool rich) { return (rich ? Regex.Replace(text, "<[^>]+>", "") : text).Split('\n'); }
+        static float LineWidth(string line, float size) { float w = 0; foreach (var ch in line) w += ch < 0x2E80 ? size * 0.5f : size; return w; }
+        internal static float Width(string text, bool rich, float size)
+        {
+            float w = 0; foreach (var l in Split(text, rich)) w = Mathf.Max(w, LineWidth(l, size)); return w;
+        }
+        internal static int Lines(string text, bool rich, float size, RectTransform rect)
+        {
+            float width = rect != null ? rect.rect.width : 0;
+            int n = 0; foreach (var l in Split(text, rich)) n += width > 0 ? Mathf.Max(1, Mathf.CeilToInt(LineWidth(l, size) / width)) : 1; return n;
+        }
     }
 
     public class Image : MaskableGraphic
