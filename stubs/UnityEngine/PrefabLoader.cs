@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: loads a prefab (and a scene) from a plain text file.
+// Stand-in for the Unity engine: loads a prefab from a plain text file.
 //
 // FORMAT. One object a line, children indented two spaces deeper than their parent; the first
 // line is the root. Under an object, "+ Type" adds a component, and the lines indented under
@@ -45,21 +45,15 @@ namespace UnityEngine
 {
     internal static class PrefabLoader
     {
-        sealed class Pending { public object target; public MemberInfo member; public string value; public GameObject root; public string where; public Component owner; }
+        sealed class Pending { public object target; public MemberInfo member; public string value; public string where; public Component owner; }
 
         const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
 
+        // Builds the objects detached (no scene), so no life cycle runs before they are complete.
         internal static GameObject Load(string file)
         {
-            var roots = Parse(file);
-            return roots.Count > 0 ? roots[0] : null;
-        }
-
-        // Builds the objects detached (no scene), so no life cycle runs before they are complete.
-        static List<GameObject> Parse(string file)
-        {
-            var roots = new List<GameObject>();
+            GameObject root = null;
             var stack = new List<KeyValuePair<int, GameObject>>();
             var refs = new List<Pending>();
             var bound = new HashSet<string>();
@@ -80,10 +74,9 @@ namespace UnityEngine
                     bool add = eq > 0 && line[eq - 1] == '+';
                     var name = line.Substring(0, add ? eq - 1 : eq).Trim();
                     var value = line.Substring(eq + 1).Trim();
-                    var root = stack[0].Value;
-                    if (add) { events.Add(new Pending { target = comp, member = Find(comp.GetType(), name), value = value, root = root, where = where }); continue; }
+                    if (add) { events.Add(new Pending { target = comp, member = Find(comp.GetType(), name), value = value, where = where }); continue; }
                     bound.Add(comp.GetInstanceID() + "." + name.Split('.')[0]);
-                    SetPath(comp, name.Split('.'), 0, value, root, refs, where, comp);
+                    SetPath(comp, name.Split('.'), 0, value, refs, where, comp);
                     continue;
                 }
                 while (stack.Count > 0 && stack[stack.Count - 1].Key >= indent) stack.RemoveAt(stack.Count - 1);
@@ -97,15 +90,16 @@ namespace UnityEngine
                     continue;
                 }
                 comp = null;
-                var go = NewObject(line, owner, roots);
+                var go = NewObject(line, owner);
+                if (root == null) root = go;
                 stack.Add(new KeyValuePair<int, GameObject>(indent, go));
             }
-            foreach (var root in roots) RectUnderRect(root.transform);
-            foreach (var p in refs) Assign(p.target, p.member, Resolve(p.value, MemberType(p.member), p.root, p.where, p.owner, p.member.Name));
-            foreach (var e in events) Bind(e);
-            var done = new HashSet<Component>();
-            foreach (var root in roots) Fill(root, new HashSet<Type>(), bound, done);
-            return roots;
+            if (root == null) return null;
+            RectUnderRect(root.transform);
+            foreach (var p in refs) Assign(p.target, p.member, Resolve(p.value, MemberType(p.member), root, p.where, p.owner, p.member.Name));
+            foreach (var e in events) Bind(e, root);
+            Fill(root, new HashSet<Type>(), bound, new HashSet<Component>());
+            return root;
         }
 
         // In Unity every object under a UI object has a RectTransform.
@@ -118,7 +112,7 @@ namespace UnityEngine
             }
         }
 
-        static GameObject NewObject(string line, GameObject owner, List<GameObject> roots)
+        static GameObject NewObject(string line, GameObject owner)
         {
             var name = line; bool active = true; string tag = null; int layer = -1;
             while (name.EndsWith("]") && name.LastIndexOf('[') > 0)
@@ -135,7 +129,6 @@ namespace UnityEngine
             if (tag != null) go.tag = tag;
             if (layer >= 0) go.layer = layer;
             if (owner != null) { go.m_Transform.m_Parent = owner.m_Transform; owner.m_Transform.m_Children.Add(go.m_Transform); }
-            else roots.Add(go);
             return go;
         }
 
@@ -180,7 +173,7 @@ namespace UnityEngine
         }
 
         // Sets target.path[i..] = value and returns the target (boxed structs come back changed).
-        static object SetPath(object target, string[] path, int i, string value, GameObject root, List<Pending> refs, string where, Component owner)
+        static object SetPath(object target, string[] path, int i, string value, List<Pending> refs, string where, Component owner)
         {
             var m = Find(target.GetType(), path[i]);
             if (m == null) { Debug.LogError(where + ": " + target.GetType().Name + " has no field " + path[i]); return target; }
@@ -188,10 +181,10 @@ namespace UnityEngine
             if (i < path.Length - 1)
             {
                 var inner = Get(target, m) ?? Cloner.New(t);
-                Assign(target, m, SetPath(inner, path, i + 1, value, root, refs, where, owner));
+                Assign(target, m, SetPath(inner, path, i + 1, value, refs, where, owner));
                 return target;
             }
-            if (IsRef(t)) refs.Add(new Pending { target = target, member = m, value = value, root = root, where = where, owner = owner });
+            if (IsRef(t)) refs.Add(new Pending { target = target, member = m, value = value, where = where, owner = owner });
             else Assign(target, m, Parse(value, t, where));
             return target;
         }
@@ -273,12 +266,12 @@ namespace UnityEngine
             return tr.GetComponent(t) ?? (t.IsAbstract ? null : tr.gameObject.AddComponent(t));
         }
 
-        static void Bind(Pending e)
+        static void Bind(Pending e, GameObject root)
         {
             var ev = e.member == null ? null : Get(e.target, e.member) as UnityEventBase;
             var parts = e.value.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
             if (ev == null || parts.Length < 2 || !parts[0].StartsWith("@")) { Debug.LogError(e.where + ": expected 'event += @path Type.Method [argument]'"); return; }
-            var go = (GameObject)Resolve(parts[0], typeof(GameObject), e.root, e.where);
+            var go = (GameObject)Resolve(parts[0], typeof(GameObject), root, e.where);
             if (go == null) return;
             int dot = parts[1].LastIndexOf('.');
             var type = dot > 0 ? TypeOf(parts[1].Substring(0, dot)) : null;
