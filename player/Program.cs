@@ -112,11 +112,11 @@ public static class Program
         return true;
     }
 
-    static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+    public static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
     static string Quote(string s) { return "\"" + s.Replace("\n", "\\n") + "\""; }
 
-    // Every active object, roots first.
-    static List<Transform> Live()
+    /// <summary>Every active object, roots first.</summary>
+    public static List<Transform> Live()
     {
         var all = new List<Transform>();
         foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>()) if (t.parent == null) Collect(t, all);
@@ -128,16 +128,23 @@ public static class Program
         foreach (Transform c in t) if (c.gameObject.activeSelf) Collect(c, all);
     }
 
-    // A full path from a root, or the unique object whose path ends with it.
-    static GameObject Find(string path)
+    /// <summary>The object at a full path from a root, or else every object whose path ends with it.</summary>
+    public static List<Transform> Matches(string path)
     {
         var found = new List<Transform>();
         foreach (var t in Live())
         {
             var p = PathOf(t);
-            if (p == path) return t.gameObject;
+            if (p == path) return new List<Transform> { t };
             if (p.EndsWith("/" + path)) found.Add(t);
         }
+        return found;
+    }
+
+    // A full path from a root, or the unique object whose path ends with it.
+    static GameObject Find(string path)
+    {
+        var found = Matches(path);
         if (found.Count == 1) return found[0].gameObject;
         if (found.Count == 0) Console.WriteLine("no object " + path);
         else
@@ -195,8 +202,8 @@ public static class Program
         }
     }
 
-    // The text an active Text or TextMesh Pro text on t shows (null: none, or empty).
-    static string TextOf(Transform t)
+    /// <summary>The text an active Text or TextMesh Pro text on t shows (null: none, or empty).</summary>
+    public static string TextOf(Transform t)
     {
         var x = t.GetComponent<Text>();
         if (x != null && x.isActiveAndEnabled && x.text.Length > 0) return x.text;

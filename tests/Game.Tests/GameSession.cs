@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using GameServerStub;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -79,7 +78,7 @@ namespace Game.Tests
             Frame();
         }
 
-        public string Text(string path) { return TextOf(Get(path).transform); }
+        public string Text(string path) { return Program.TextOf(Get(path).transform); }
 
         public bool Has(string path) { return Find(path) != null; }
 
@@ -96,45 +95,18 @@ namespace Game.Tests
             return go;
         }
 
+        // The player's lookup: a full path or its unique end.
         static GameObject Find(string path)
         {
-            GameObject found = null;
-            foreach (var t in Live())
-            {
-                var p = PathOf(t);
-                if (p == path) return t.gameObject;
-                if (p.EndsWith("/" + path)) found = found == null ? t.gameObject : throw new InvalidOperationException(path + " is ambiguous");
-            }
-            return found;
-        }
-
-        static List<Transform> Live()
-        {
-            var all = new List<Transform>();
-            foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>()) if (t.parent == null && t.gameObject.activeSelf) Collect(t, all);
-            return all;
-        }
-
-        static void Collect(Transform t, List<Transform> all)
-        {
-            all.Add(t);
-            foreach (Transform c in t) if (c.gameObject.activeSelf) Collect(c, all);
-        }
-
-        static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
-
-        static string TextOf(Transform t)
-        {
-            var x = t.GetComponent<Text>();
-            if (x != null && x.isActiveAndEnabled) return x.text;
-            var m = t.GetComponent<TMP_Text>();
-            return m != null && m.isActiveAndEnabled ? m.text : null;
+            var found = Program.Matches(path);
+            if (found.Count > 1) throw new InvalidOperationException(path + " is ambiguous");
+            return found.Count == 1 ? found[0].gameObject : null;
         }
 
         static List<string> Screen()
         {
             var lines = new List<string>();
-            foreach (var t in Live()) { var s = TextOf(t); if (!string.IsNullOrEmpty(s)) lines.Add(PathOf(t) + " \"" + s + "\""); }
+            foreach (var t in Program.Live()) { var s = Program.TextOf(t); if (s != null) lines.Add(Program.PathOf(t) + " \"" + s + "\""); }
             return lines;
         }
     }
