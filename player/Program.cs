@@ -1,5 +1,5 @@
 // The start: plays Unity's part and no more. It sets the Resources and persistent-data folders,
-// opens the scene "Game" (the bootstrap object with its Inspector values, see OpenGameScene)
+// opens the scene "Game" (the bootstrap object with its Inspector values, see Start)
 // and runs the player loop in real time. Since nothing is drawn, it stands in
 // for the screen and the touch: between frames it takes one typed command from standard input
 // (a piped file works the same; its end quits):
@@ -24,14 +24,19 @@ public static class Program
 {
     const float FrameTime = 1 / 30f;
 
-    static int Main()
+    /// <summary>The checkout this build runs from (the folder that holds Game.sln).</summary>
+    public static readonly string Repo = FindRepo();
+
+    static string FindRepo()
     {
         var repo = AppDomain.CurrentDomain.BaseDirectory;
         while (repo != null && !File.Exists(Path.Combine(repo, "Game.sln"))) repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
-        repo = repo ?? Directory.GetCurrentDirectory();
-        EngineHost.ResourcesPath = Path.Combine(repo, "002_BestHTTP", "Resources");
-        EngineHost.PersistentDataPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PersistentData");
-        OpenGameScene();
+        return repo ?? Directory.GetCurrentDirectory();
+    }
+
+    static int Main()
+    {
+        Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PersistentData"));
 
         var commands = new BlockingCollection<string>();
         new Thread(() =>
@@ -63,12 +68,15 @@ public static class Program
         return 0;
     }
 
-    /// <summary>Opens the scene "Game" as the shipped build holds it: one root object with
-    /// MessengerHelper and the bootstrap, whose Inspector values are in place before Awake: local
-    /// resources (there are no asset bundles here) and the Official login as the SDK offered; the
-    /// rest at their defaults.</summary>
-    public static void OpenGameScene()
+    /// <summary>Sets the game's Resources folder and the given persistent-data folder, then opens
+    /// the scene "Game" as the shipped build holds it: one root object with MessengerHelper and
+    /// the bootstrap, whose Inspector values are in place before Awake: local resources (there
+    /// are no asset bundles here) and the Official login as the SDK offered; the rest at their
+    /// defaults.</summary>
+    public static void Start(string persistentDataPath)
     {
+        EngineHost.ResourcesPath = Path.Combine(Repo, "002_BestHTTP", "Resources");
+        EngineHost.PersistentDataPath = persistentDataPath;
         EngineHost.Reset("Game");
         var root = new GameObject("LanteBex_Bootstrap");
         root.SetActive(false);

@@ -35,14 +35,10 @@ namespace Game.Tests
 
         void Start()
         {
-            var repo = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(repo, "Game.sln"))) repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
-            _server = new GameServer(Path.Combine(repo, "stubs", "GameServer", "scenario.json"));
+            _server = new GameServer(Path.Combine(Program.Repo, "stubs", "GameServer", "scenario.json"));
             _server.Start();
             _persistent = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
-            EngineHost.ResourcesPath = Path.Combine(repo, "002_BestHTTP", "Resources");
-            EngineHost.PersistentDataPath = _persistent;
-            Program.OpenGameScene();
+            Program.Start(_persistent);
         }
 
         void Stop()
