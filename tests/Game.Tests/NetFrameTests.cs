@@ -55,12 +55,12 @@ namespace Game.Tests
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            var end = (IPEndPoint)listener.LocalEndpoint;
             ProxyLogin login = Singleton<ProxyLogin>.Instance;   // registers its MSG_SYNC_SERVER_TIME handler
             var socket = new SocketBase();
             socket.Init(GameSocketType.GameServer);
             var accepted = listener.AcceptTcpClientAsync();
-            socket.Connect(false, "127.0.0.1", port, null, null);
+            socket.Connect(false, end.Address.ToString(), end.Port, null, null);
             try
             {
                 using (TcpClient server = accepted.Result)
