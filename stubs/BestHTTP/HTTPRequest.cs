@@ -1,5 +1,6 @@
 // Stands in for BestHTTP's HTTPRequest (the plugin's core is not in the sources): a request with
-// a method, form fields, binary data, raw data and a timeout. Send hands it to a worker
+// a method, form fields and binary data (encoded by the engine's WWWForm: url-encoded, or
+// multipart when there is binary data), raw data and a timeout. Send hands it to a worker
 // thread that talks to the server through System.Net (HttpWebRequest); the result, or null on a
 // network error or timeout, reaches Callback on the main thread through HTTPManager.
 using System;
@@ -24,8 +25,7 @@ namespace BestHTTP
         public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(60);
         public HTTPResponse Response { get; private set; }
 
-        readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-        readonly List<(string field, byte[] data, string fileName)> binaries = new List<(string, byte[], string)>();
+        readonly UnityEngine.WWWForm form = new UnityEngine.WWWForm();
 
         public HTTPRequest(Uri uri, OnRequestFinishedDelegate callback) : this(uri, HTTPMethods.Get, callback) { }
 
@@ -36,9 +36,9 @@ namespace BestHTTP
             Callback = callback;
         }
 
-        public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? string.Empty)); }
+        public void AddField(string fieldName, string value) { form.AddField(fieldName, value ?? string.Empty); }
 
-        public void AddBinaryData(string fieldName, byte[] content, string fileName) { binaries.Add((fieldName, content, fileName)); }
+        public void AddBinaryData(string fieldName, byte[] content, string fileName) { form.AddBinaryData(fieldName, content, fileName, "application/octet-stream"); }
 
         public HTTPRequest Send()
         {
@@ -53,18 +53,20 @@ namespace BestHTTP
             try
             {
                 var uri = Uri;
+                byte[] formData = form.data;   // empty without fields
                 bool bodyless = MethodType == HTTPMethods.Get || MethodType == HTTPMethods.Head;
                 // HttpWebRequest sends no body with GET/HEAD, so their fields go in the query.
-                if (bodyless && fields.Count > 0)
-                    uri = new Uri(uri + (uri.Query.Length > 0 ? "&" : "?") + UrlEncoded());
+                if (bodyless && formData.Length > 0)
+                    uri = new Uri(uri + (uri.Query.Length > 0 ? "&" : "?") + Encoding.UTF8.GetString(formData));
                 var web = (HttpWebRequest)WebRequest.Create(uri);
                 web.Method = MethodType.ToString().ToUpperInvariant();
                 web.Proxy = null;
                 web.Timeout = web.ReadWriteTimeout = (int)Timeout.TotalMilliseconds;
                 // A POST without fields still says "Content-Length: 0" (servers refuse one without a length).
-                byte[] body = bodyless ? null : Body(web) ?? new byte[0];
+                byte[] body = bodyless ? null : RawData ?? formData;
                 if (body != null)
                 {
+                    if (RawData == null && body.Length > 0) web.ContentType = form.headers["Content-Type"];
                     web.ContentLength = body.Length;
                     using (var s = web.GetRequestStream()) s.Write(body, 0, body.Length);
                     if (OnUploadProgress != null) HTTPManager.Post(() => OnUploadProgress?.Invoke(this, body.Length, body.Length));
@@ -76,40 +78,6 @@ namespace BestHTTP
             catch (Exception) { } // a network error or timeout: the callback gets no response
             finally { webResponse?.Close(); }
             HTTPManager.Post(() => Callback?.Invoke(this, Response));
-        }
-
-        string UrlEncoded()
-        {
-            var sb = new StringBuilder();
-            foreach (var f in fields)
-                sb.Append(sb.Length > 0 ? "&" : "").Append(Uri.EscapeDataString(f.Key)).Append('=').Append(Uri.EscapeDataString(f.Value));
-            return sb.ToString();
-        }
-
-        byte[] Body(HttpWebRequest web)
-        {
-            if (RawData != null) return RawData;
-            if (binaries.Count == 0)
-            {
-                if (fields.Count == 0) return null;
-                web.ContentType = "application/x-www-form-urlencoded";
-                return Encoding.UTF8.GetBytes(UrlEncoded());
-            }
-            string boundary = "BestHTTP_" + Guid.NewGuid().ToString("N");
-            web.ContentType = "multipart/form-data; boundary=" + boundary;
-            var ms = new MemoryStream();
-            void Text(string s) { var b = Encoding.UTF8.GetBytes(s); ms.Write(b, 0, b.Length); }
-            foreach (var f in fields)
-                Text("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
-            foreach (var b in binaries)
-            {
-                Text("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + b.field + "\"; filename=\"" + b.fileName +
-                     "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
-                ms.Write(b.data, 0, b.data.Length);
-                Text("\r\n");
-            }
-            Text("--" + boundary + "--\r\n");
-            return ms.ToArray();
         }
 
         HTTPResponse Read(HttpWebResponse web)
