@@ -32,7 +32,7 @@ namespace GameServerStub
         {
             HttpPort = httpPort;
             SocketPort = socketPort;
-            Scenario = Scenario.Load(scenarioPath, httpPort, socketPort);
+            Scenario = new Scenario(File.ReadAllText(scenarioPath), httpPort, socketPort);
         }
 
         /// <summary>The log: each request received and each reply sent, in order.</summary>

@@ -30,11 +30,6 @@ namespace GameServerStub
             _root = JsonMapper.ToObject(json.Replace("$HTTP_PORT", httpPort.ToString()).Replace("$SOCKET_PORT", socketPort.ToString()));
         }
 
-        public static Scenario Load(string path, int httpPort, int socketPort)
-        {
-            return new Scenario(File.ReadAllText(path), httpPort, socketPort);
-        }
-
         /// <summary>The reply listed for a request, or null when the scenario lists none.</summary>
         public JsonData Find(string section, string name, Func<string, string> field)
         {
