@@ -1264,7 +1264,7 @@ public class BattleModeBase : IBattleMode, IBattleControl
             effectResultData.target.pos = new PosData();
             effectResultData.target.pos.column = fieldGridBuff.pos.column;
             effectResultData.target.pos.row = fieldGridBuff.pos.row;
-            effectResultData.target.t_type = (int)TARGET_TYPE.PLANE;
+            effectResultData.target.t_type = (int)TARGET_TYPE.TARGET_GRID;
             BuffFactory.CreateBuff(effectResultData);
         }
     }
@@ -1285,7 +1285,7 @@ public class BattleModeBase : IBattleMode, IBattleControl
             effectResultData.target.pos = new PosData();
             effectResultData.target.pos.column = fieldHero.pos.column;
             effectResultData.target.pos.row = fieldHero.pos.row;
-            effectResultData.target.t_type = (int)TARGET_TYPE.HERO;
+            effectResultData.target.t_type = (int)TARGET_TYPE.TARGET_HERO;
             effectResultData.target.t_idx = (uint)fieldHero.hero_idx;
             effectResultData.player_id = (int)fieldHero.player_id;
             BuffFactory.CreateBuff(effectResultData);
@@ -1608,7 +1608,7 @@ public class BattleModeBase : IBattleMode, IBattleControl
 
         for (int iEffects = 0; iEffects < effects.Count; iEffects++)
         {
-            if (effects[iEffects].target.t_type == (int)TARGET_TYPE.HERO)
+            if (effects[iEffects].target.t_type == (int)TARGET_TYPE.TARGET_HERO)
             {
                 Vector2Int index = BattleUtil.GetLocalGridIndex(new Vector2Int((int)effects[iEffects].target.pos.column, (int)effects[iEffects].target.pos.row));
                 SceneGrid sceneGrid = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(index);
@@ -1875,7 +1875,7 @@ public class BattleModeBase : IBattleMode, IBattleControl
         OnHeroAttackOk(msg.player_id);
 
         TargetData fromData = new TargetData();
-        fromData.t_type = (int)TARGET_TYPE.HERO;
+        fromData.t_type = (int)TARGET_TYPE.TARGET_HERO;
         fromData.pos = msg.from;
         _battleSkillsProcess.ReceiverSkillResult(msg.results, msg.target, fromData, null, null, false);
 

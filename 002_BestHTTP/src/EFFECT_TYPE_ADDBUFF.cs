@@ -23,7 +23,7 @@ public class EFFECT_TYPE_ADDBUFF : EFFECT_BASE
             sceneGrid = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(BattleUtil.GetLocalGridIndex(new Vector2Int((int)_data.target.pos.column, (int)_data.target.pos.row)));
         }
 
-        if (_data.target.t_type == ((uint)TARGET_TYPE.HERO))
+        if (_data.target.t_type == ((uint)TARGET_TYPE.TARGET_HERO))
         {
             if (sceneGrid == null || sceneGrid.GetDefaultCharacter() == null)
             {
@@ -34,7 +34,7 @@ public class EFFECT_TYPE_ADDBUFF : EFFECT_BASE
 
             BuffFactory.CreateBuff(_data, _skillId); 
         }
-        else if (_data.target.t_type == ((uint)TARGET_TYPE.PLANE))
+        else if (_data.target.t_type == ((uint)TARGET_TYPE.TARGET_GRID))
         {
             if (sceneGrid == null)
             {

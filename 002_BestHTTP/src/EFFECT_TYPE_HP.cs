@@ -41,7 +41,7 @@ public class EFFECT_TYPE_HP : EFFECT_BASE
 
         // 控制英雄数据
         // 控制格子数据
-        if (_data.target.t_type == (uint)TARGET_TYPE.HERO)
+        if (_data.target.t_type == (uint)TARGET_TYPE.TARGET_HERO)
         {
             // Server row and column are mapped to the local grid index before lookup, so the same
             // cell resolves for either side.

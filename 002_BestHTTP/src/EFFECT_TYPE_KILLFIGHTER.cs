@@ -23,7 +23,7 @@ public class EFFECT_TYPE_KILLFIGHTER : EFFECT_BASE
 
         // 控制英雄数据
         // 控制水晶数据
-        if (_data.target.t_type == (uint)TARGET_TYPE.HERO)
+        if (_data.target.t_type == (uint)TARGET_TYPE.TARGET_HERO)
         {
             // Any target type other than Hero never calls End, so the effect chain is left waiting
             // on it.

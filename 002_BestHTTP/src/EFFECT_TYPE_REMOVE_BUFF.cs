@@ -21,8 +21,8 @@ public class EFFECT_TYPE_REMOVE_BUFF : EFFECT_BASE
         // 控制格子数据
        var sceneGrid = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(BattleUtil.GetLocalGridIndex(new Vector2Int((int)_data.target.pos.column, (int)_data.target.pos.row)));
 
-        // Hero targets need a character on the cell; Room targets only need the cell to exist.
-        if (_data.target.t_type == (uint)TARGET_TYPE.HERO)
+        // Hero targets need a character on the cell; grid targets only need the cell to exist.
+        if (_data.target.t_type == (uint)TARGET_TYPE.TARGET_HERO)
         {
             if (sceneGrid == null || sceneGrid.GetDefaultCharacter() == null)
             {
@@ -33,7 +33,7 @@ public class EFFECT_TYPE_REMOVE_BUFF : EFFECT_BASE
 
             BuffFactory.RemoveBuff(_data);
         }
-        else if (_data.target.t_type == (uint)TARGET_TYPE.PLANE)
+        else if (_data.target.t_type == (uint)TARGET_TYPE.TARGET_GRID)
         {
             if (sceneGrid == null)
             {

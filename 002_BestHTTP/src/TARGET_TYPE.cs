@@ -6,7 +6,5 @@ public enum TARGET_TYPE
 {
     TARGET_CARD = 1,
     TARGET_GRID = 2,
-    PLANE = 2,
     TARGET_HERO = 3,
-    HERO = 3,
 }
