@@ -421,7 +421,7 @@ public class ProxyFriend : Singleton<ProxyFriend>, IProxy
             // is shown only for a one-way follow.
             int relation = Singleton<ProxyFriend>.Instance.GetFriendRelation(friendData.player_id);
 
-            if (relation == (int)RelationShip.RS_Attentions)
+            if (relation == (int)RelationShip.RS_Fellow)
             {
                 TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.FriendAttentionSucess);
             }

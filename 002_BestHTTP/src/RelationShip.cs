@@ -11,10 +11,6 @@ namespace MSG
         /// </summary>
         RS_Fellow = 1,
         /// <summary>
-        /// A new follow that is one way: the same value as RS_Fellow.
-        /// </summary>
-        RS_Attentions = 1,
-        /// <summary>
         /// They follow the player (one way).
         /// </summary>
         RS_Fans = 2,
