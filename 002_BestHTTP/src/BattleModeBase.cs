@@ -1890,9 +1890,9 @@ public class BattleModeBase : IBattleMode, IBattleControl
             SkillConfig.skill skillData = SkillConfig.FindskillById((int)msg.results[iPlaySkillEffect].skill_id, false);
             if (skillData != null)
             {
-                // Only skills with the ALIVE trigger make the attacker show its skill use and
+                // Only skills with the UseHeroSkill trigger make the attacker show its skill use and
                 // restart its cooldown from use_cd.
-                if (skillData.trigger == (int)SKILL_TRIGGER.ALIVE)
+                if (skillData.trigger == (int)Define.SkillTriggerConditionType.UseHeroSkill)
                 {
                     Messenger.Broadcast(MSG_BATTLE.ON_USE_SKILL.ToString(), BattleUtil.GetLocalGridIndex(new Vector2Int((int)msg.results[iPlaySkillEffect].target.pos.column, (int)msg.results[iPlaySkillEffect].target.pos.row)), (int)msg.results[iPlaySkillEffect].skill_id);
                     //如果发动者存活，那么发动者会发动这个技能
