@@ -1,7 +1,8 @@
 namespace MSG
 {
     /// <summary>
-    /// get_type of AvatarBorderConfig (how a frame is got); 3 can be bought, as in FigureBuyFilterUI.
+    /// get_type of the look configs (AvatarBorderConfig, SummonerFigureConfig, PedestalConfig,
+    /// MagicContainerConfig): how a look is got; 3 can be bought, as in FigureBuyFilterUI.
     /// </summary>
     public enum AvatarOrderType
     {

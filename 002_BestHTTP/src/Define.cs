@@ -742,14 +742,6 @@ public static class Define
         AnySummoner,
     }
 
-    /// <summary>
-    /// 形象的获得方式（配置 get_type），3 为可购买
-    /// </summary>
-    public enum BUY_TYPE
-    {
-        CLT_CARD_DECK = 3,
-    }
-
 
     #endregion
 }

@@ -941,8 +941,8 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
         List<BuyFilter> ableNeedBuyFilters = new List<BuyFilter>();
 
         foreach (BuyFilter buyFilter in buyFilters) {
-            // Only choices whose buy type is card deck count as buyable here.
-            if (buyFilter.GetBuyType != (int)Define.BUY_TYPE.CLT_CARD_DECK) {
+            // Only choices whose get type is buy count as buyable here.
+            if (buyFilter.GetBuyType != (int)MSG.AvatarOrderType.GOTEMBLEM_TYPE_BUY) {
                 continue;
             }
             
