@@ -22,8 +22,6 @@ public class Task : IComparable<Task>
 
     public TaskStatus Status { get; private set; }
 
-    public uint Progress { get; private set; }
-
     public Task(TaskData taskData)
     {
         Init(taskData);
@@ -33,7 +31,6 @@ public class Task : IComparable<Task>
     {
         Config = TaskConfig.FindtaskById((int)taskData.taskId, false);
         Status = ConvertToStatus(taskData.state);
-        Progress = taskData.progress;
     }
 
     /// <summary>
