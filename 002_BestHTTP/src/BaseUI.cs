@@ -331,7 +331,7 @@ public abstract class BaseUI : MonoBehaviour {
     /// </summary>
     public virtual void Close(Action<BaseUI> mgrCloseComplete, bool noNeedPanelEffect = false, bool forceDestroy=false)
     {
-        // forceDestroy overrides a Cache close type for this close only.
+        // forceDestroy overrides a Hide close type for this close only.
         _forceDestroy = forceDestroy;
         if (_uiGlasses != null)
         {

@@ -57,7 +57,7 @@ public class BattleInputToCharacter : BattleInputToSomeThing
 
         base.OnTouch(obj, isVirtual);
 
-        // The selection changes only in the Normal operate state. In other states a touch just
+        // The selection changes only in the None operate state. In other states a touch just
         // records _touchCharacter.
         if (Singleton<BattleManager>.Instance.SceneOperateControl.SceneOperateStateTypes[_playerId] == SceneOperateStateType.None)
         {

@@ -89,7 +89,7 @@ public class BattleSkillsProcess
                 _noShiFaZheSkillResults.Add(skillResults[i]);
                 continue;
             }
-            // Only enum-target and one-target results count as battlefield results; every other
+            // Only hero and grid target results count as battlefield results; every other
             // target type goes to the non-battlefield list.
             if(skillResults[i].target.t_type == (uint)TARGET_TYPE.TARGET_HERO
                 || skillResults[i].target.t_type == (uint)TARGET_TYPE.TARGET_GRID)

@@ -1050,7 +1050,7 @@ public class BattleUtil
         {
             return false;
         }
-        // Ancients and type None are never taunted.
+        // Ancients and summoners are never taunted.
         if (target.CharacterUtilData.CharacterType == CharacterType.Ancient
             || target.CharacterUtilData.CharacterType == CharacterType.Summoner)
         {

@@ -136,11 +136,11 @@ public class CardColorPanel : UISinglePanel
 
     public void OnItemClick(CardColorItem colorItem)
     {
-        // In multi-choice mode, "Multiple" and single colors exclude each other, and turning off
-        // the last single color falls back to "Multiple".
+        // In multi-choice mode, "All" and single colors exclude each other, and turning off
+        // the last single color falls back to "All".
         if (MultipleChoice)
         {
-            // Clicking "Multiple" always leaves it on, even when the click turned it off.
+            // Clicking "All" always leaves it on, even when the click turned it off.
             if (colorItem.CardColor == Define.CardColor.All)
             {
                 if (!colorItem.Toggle.isOn)

@@ -129,8 +129,8 @@ public class CounterpartResultUI : BaseUI
                     foreach (msg_AwardData _awardData in _battleEndRes.award_list)
                     {
                         RewardConTent _reward = new RewardConTent();
-                        // Every entry in award_list is typed RESOURCE, whatever its id is. So none
-                        // of them counts as a CHARACTER in the card pass below.
+                        // Every entry in award_list is typed REWARD_COIN, whatever its id is. So none
+                        // of them counts as a REWARD_CARD in the card pass below.
                         _reward.rewardtype = (uint)RewardConTent.REWARDMARK.REWARD_COIN;
                         _reward.rewardid = (uint)_awardData._id;
                         _reward.rewardnum = (uint)_awardData._num;

@@ -14,8 +14,8 @@ public class DragArea : MonoBehaviour, IPointerEnterHandler
     }
 
     /// <summary>
-    /// Starts a drag only when there is a bound card and the game is set to the Drag operation
-    /// type. Otherwise the enter event is ignored.
+    /// Starts a drag only when there is a bound card and the game is set to the Type2 (drag)
+    /// operation type. Otherwise the enter event is ignored.
     /// </summary>
     public void OnPointerEnter(PointerEventData eventData)
     {

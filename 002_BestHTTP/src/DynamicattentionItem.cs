@@ -552,7 +552,7 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 				{
 					Singleton<ProxyBattleRecord>.Instance.GetBattleDataList(sa[0], DownloadRecordCallback);
 					// The waiting overlay is closed only on success in DownloadRecordCallback. A
-					// failed download leaves it to the 5 second engageTime.
+					// failed download leaves it to the 5 second timeOut.
 					WaitingUI.Instance.OpenWaitingUI(timeOut: 5f);
 				}
 				else

@@ -133,7 +133,7 @@ public class EFFECT_TYPE_BACK_TO_HAND : EFFECT_BASE
 
         //data
         string fxType = FxUtil.FxGiveCard_3;
-        // Only the local player sees the Open or closed card effect. Opponents always get
+        // Only the local player sees the hero or other card effect. Opponents always get
         // FxGiveCard_3.
         if (_playerId == Singleton<ProxyRoom>.Instance.GetMyPlayerData().player_id)
         {

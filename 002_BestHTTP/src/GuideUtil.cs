@@ -44,7 +44,7 @@ public class GuideUtil
     // 获取未完成的引导配置列表
     public static System.Collections.Generic.List<int> GetExecutableGuideLstConfigByUI(UIType uiType)
     {
-        // May return null when the screen type is INVALID or no tutorial list matches it; callers
+        // May return null when the screen type is None or no tutorial list matches it; callers
         // must check for null as well as for an empty list.
         var lst = GetGuideLstConfigByUI(uiType);
         RemoveFinshGuide(lst);

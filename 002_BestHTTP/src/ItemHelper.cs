@@ -83,7 +83,6 @@ public class ItemModel : IComparable<ItemModel>
                 case Define.ItemType.Card:
                     SortVal = (int)TypeSort.Card;
                     break;
-                // MaterialSuipian items sort in the Voucher group, not with the material groups.
                 case Define.ItemType.Voucher:
                     SortVal = (int)TypeSort.Voucher;
                     break;

@@ -747,7 +747,7 @@ public class OpenCardBagUI : BaseUI, IDragHandler
         if(_propItemList != null)
         {
             GameObject obj;
-            // Monster cards use the follower effect; all other types use the spell effect.
+            // Hero cards use the follower effect; all other types use the spell effect.
             if (_cardItem.Data.card.type == (int)Define.CardType.hero)
             {
                 obj = Instantiate(effectSuicong);

@@ -4,7 +4,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Color filter for the album. CC_NOT acts as "all colors" and cannot be on together with a
+/// Color filter for the album. All acts as "all colors" and cannot be on together with a
 /// specific color.
 /// </summary>
 public class PictorialColorPanel : UISinglePanel
@@ -147,14 +147,14 @@ public class PictorialColorPanel : UISinglePanel
             else//其他颜色
             {
                 // The clicked item has already been flipped, so isOn here is its new state.
-                // Turning a color on clears CC_NOT.
+                // Turning a color on clears All.
                 if (colorItem.Toggle.isOn)
                 {
                     SetToggle((int)CardColor.All, false);
                 }
                 else
                 {
-                    // Turning off the last specific color turns CC_NOT back on, so the selection
+                    // Turning off the last specific color turns All back on, so the selection
                     // is never empty.
                     bool selected = true;
                     foreach (var item in toggleDic.Values)
@@ -178,7 +178,7 @@ public class PictorialColorPanel : UISinglePanel
         }
         else//单选
         {
-            // In single-select mode, turning a color off falls back to CC_NOT, and turning one on
+            // In single-select mode, turning a color off falls back to All, and turning one on
             // clears all the others.
             if (colorItem.Toggle.isOn == false)
             {//无颜色

@@ -214,7 +214,7 @@ public class ProxyEmail : Singleton<ProxyEmail>, IProxy
 		{
 			if (EmailDatas[i].emailId.Equals(msg.emailId))
 			{
-				// A mail with items or money moves from UnRead to Doing, meaning read but not yet
+				// A mail with items or money moves from None (unread) to Doing, meaning read but not yet
 				// claimed. A mail with no attachment always ends as Read. Any other state, such as
 				// Reward, is left alone.
 				int total = EmailDatas[i].accessory_item.Count + EmailDatas[i].accessory_money.Count;

@@ -93,7 +93,7 @@ public class ProxyGameRoleData : Singleton<ProxyGameRoleData>, IProxy
                 RENMERIODebuger.LogError(responseData["error_msg"].ToJson());
                 error_msg = ret;
 
-                // USER_EXIST lets the caller ask for another name before the generic error dialog
+                // Error_User_Exist lets the caller ask for another name before the generic error dialog
                 // is shown.
                 if (error_msg == (int)LoginErrorType.Error_User_Exist && SetHeavyNameCallBack != null)
                 {

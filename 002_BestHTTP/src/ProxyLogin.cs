@@ -347,8 +347,8 @@ public class ProxyLogin : Singleton<ProxyLogin>, IProxy
         MSG.ClientLoginResMsg _msg = GameSocketManager.ProtoBuf_Deserialize<MSG.ClientLoginResMsg>(_msgData);
         switch (_msg.errorCode)
         {
-            // Only Success clears the pending retry flag. Other codes leave any retry scheduled by
-            // Error_Other in place.
+            // Only LOGIN_ERR_OK clears the pending retry flag. Other codes leave any retry scheduled by
+            // LOGIN_ERR_GAMESVR in place.
             case (uint)MSG.LOGIN_ERRCODE.LOGIN_ERR_ACCESSTOKEN: //token验证失败
                 TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.LoginAccesstokenError);
                 RENMERIODebuger.Log("token验证失败");
@@ -386,7 +386,7 @@ public class ProxyLogin : Singleton<ProxyLogin>, IProxy
     /// </summary>
     bool _handleLoginError = false;
     /// <summary>
-    /// Seconds accumulated by Update since the game server reported Error_Other. Login is resent
+    /// Seconds accumulated by Update since the game server reported LOGIN_ERR_GAMESVR. Login is resent
     /// once the total reaches 3.
     /// </summary>
     float _handleLoginErrorTiming = 0;

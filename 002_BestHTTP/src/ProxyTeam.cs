@@ -321,7 +321,7 @@ public class ProxyTeam : Singleton<ProxyTeam>,IProxy
              }
              if (content_type == (int)msg_TeamCommonReq.CHILD_TYPE.APPLY_LIST_CHANGE)
              {
-                 // An APPLY_DISPOSE reply removes the applicant even on error, so a handled or
+                 // An APPLY_LIST_CHANGE reply removes the applicant even on error, so a handled or
                  // stale application leaves the list either way.
                  _applyList.RemoveAll(
                         (msg_TeamMemberData j) =>

@@ -158,7 +158,7 @@ public class SceneCharacterControl : IBattleControl
     {
         for (int i = 0; i < _allCharacters.Count; ++i)
         {
-            // Only the entry of type Player counts as a player's summoner; the first match in list
+            // Only the entry of type Summoner counts as a player's summoner; the first match in list
             // order wins.
             if (_allCharacters[i].CharacterUtilData.PlayerId == playerId && _allCharacters[i].CharacterUtilData.CharacterType == CharacterType.Summoner)
                 return _allCharacters[i];

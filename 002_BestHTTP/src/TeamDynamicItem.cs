@@ -35,7 +35,7 @@ public class TeamDynamicItem : UIItemBase<MSG.msg_TeamRecord>
 
 	public string GetContent()
 	{
-        // Each type uses its own template and fields; REMOVE uses only team_record_2.
+        // Each type uses its own template and fields; REMOVE_TEAM uses only team_record_2.
         if (adz.msg_type == (int)MSG.msg_TeamRecord.RecordType.JOIN_TEAM) 
             return string.Format(TextUtil.JOIN_TEAM, adz.team_record_1);
         if (adz.msg_type == (int)MSG.msg_TeamRecord.RecordType.ESC_TEAM) 
