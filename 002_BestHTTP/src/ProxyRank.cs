@@ -3,8 +3,6 @@ using UnityEngine;
 
 /// <summary>
 /// 排名模块代理类
-/// </summary>
-/// <summary>
 /// Caches the latest rank, season and record sync messages; ClearAllDatas resets them on re-login.
 /// </summary>
 public class ProxyRank : Singleton<ProxyRank>, IProxy
