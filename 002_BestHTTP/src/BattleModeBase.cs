@@ -1264,7 +1264,7 @@ public class BattleModeBase : IBattleMode, IBattleControl
             effectResultData.target.pos = new PosData();
             effectResultData.target.pos.column = fieldGridBuff.pos.column;
             effectResultData.target.pos.row = fieldGridBuff.pos.row;
-            effectResultData.target.t_type = (int)TARGET_TYPE.PLANE;
+            effectResultData.target.t_type = (int)TARGET_TYPE.TARGET_GRID;
             BuffFactory.CreateBuff(effectResultData);
         }
     }
@@ -1285,7 +1285,7 @@ public class BattleModeBase : IBattleMode, IBattleControl
             effectResultData.target.pos = new PosData();
             effectResultData.target.pos.column = fieldHero.pos.column;
             effectResultData.target.pos.row = fieldHero.pos.row;
-            effectResultData.target.t_type = (int)TARGET_TYPE.HERO;
+            effectResultData.target.t_type = (int)TARGET_TYPE.TARGET_HERO;
             effectResultData.target.t_idx = (uint)fieldHero.hero_idx;
             effectResultData.player_id = (int)fieldHero.player_id;
             BuffFactory.CreateBuff(effectResultData);
@@ -1608,7 +1608,7 @@ public class BattleModeBase : IBattleMode, IBattleControl
 
         for (int iEffects = 0; iEffects < effects.Count; iEffects++)
         {
-            if (effects[iEffects].target.t_type == (int)TARGET_TYPE.HERO)
+            if (effects[iEffects].target.t_type == (int)TARGET_TYPE.TARGET_HERO)
             {
                 Vector2Int index = BattleUtil.GetLocalGridIndex(new Vector2Int((int)effects[iEffects].target.pos.column, (int)effects[iEffects].target.pos.row));
                 SceneGrid sceneGrid = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(index);
@@ -1875,7 +1875,7 @@ public class BattleModeBase : IBattleMode, IBattleControl
         OnHeroAttackOk(msg.player_id);
 
         TargetData fromData = new TargetData();
-        fromData.t_type = (int)TARGET_TYPE.HERO;
+        fromData.t_type = (int)TARGET_TYPE.TARGET_HERO;
         fromData.pos = msg.from;
         _battleSkillsProcess.ReceiverSkillResult(msg.results, msg.target, fromData, null, null, false);
 
@@ -1890,9 +1890,9 @@ public class BattleModeBase : IBattleMode, IBattleControl
             SkillConfig.skill skillData = SkillConfig.FindskillById((int)msg.results[iPlaySkillEffect].skill_id, false);
             if (skillData != null)
             {
-                // Only skills with the ALIVE trigger make the attacker show its skill use and
+                // Only skills with the UseHeroSkill trigger make the attacker show its skill use and
                 // restart its cooldown from use_cd.
-                if (skillData.trigger == (int)SKILL_TRIGGER.ALIVE)
+                if (skillData.trigger == (int)Define.SkillTriggerConditionType.UseHeroSkill)
                 {
                     Messenger.Broadcast(MSG_BATTLE.ON_USE_SKILL.ToString(), BattleUtil.GetLocalGridIndex(new Vector2Int((int)msg.results[iPlaySkillEffect].target.pos.column, (int)msg.results[iPlaySkillEffect].target.pos.row)), (int)msg.results[iPlaySkillEffect].skill_id);
                     //如果发动者存活，那么发动者会发动这个技能
