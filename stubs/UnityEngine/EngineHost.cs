@@ -1,6 +1,6 @@
 // Stand-in only (no Unity counterpart): the host's side of the engine. The host sets the
 // folders, runs the player loop one frame a call, and stands in for the screen's touch and the
-// on-screen keyboard. Reset tears everything down, so a test can start clean.
+// keyboard. Reset tears everything down, so a test can start clean.
 using System.IO;
 using UnityEngine.EventSystems;
 
@@ -29,7 +29,7 @@ namespace UnityEngine
         public static bool Click(GameObject go)
         {
             if (go == null || !go.activeInHierarchy) return false;
-            var e = new PointerEventData(EventSystem.current);
+            var e = new PointerEventData(EventSystem.current) { position = Input.mousePosition, pressPosition = Input.mousePosition };
             var down = PointerEvents.Send<IPointerDownHandler>(go, h => h.OnPointerDown(e));
             PointerEvents.Send<IPointerUpHandler>(down ?? go, h => h.OnPointerUp(e));
             return PointerEvents.Send<IPointerClickHandler>(go, h => h.OnPointerClick(e)) != null;
@@ -40,7 +40,13 @@ namespace UnityEngine
         /// (onEndEdit). Typing replaces nothing: clear the field's text first to start empty.</summary>
         public static void Type(UI.InputField field, string text) { field.Type(text); }
 
-        /// <summary>Sends OnApplicationQuit, destroys every object and scene, clears time and
+        /// <summary>Holds (true) or releases (false) a key; Input reports the change from the next frame.</summary>
+        public static void SetKey(KeyCode key, bool pressed) { Input.Feed(key, pressed); }
+        /// <summary>Holds or releases mouse button 0..2.</summary>
+        public static void SetMouseButton(int button, bool pressed) { Input.Feed(KeyCode.Mouse0 + button, pressed); }
+        public static Vector3 MousePosition { get { return Input.mousePosition; } set { Input.mousePosition = value; } }
+
+        /// <summary>Sends OnApplicationQuit, destroys every object and scene, clears time, input and
         /// loaded resources, and starts again with one active, empty scene of the given name.</summary>
         public static void Reset(string sceneName)
         {
@@ -52,6 +58,7 @@ namespace UnityEngine
             UI.Graphic.Clear();
             Resources.Clear();
             Time.Reset();
+            Input.Reset();
             PlayerPrefs.Reload();
             Application.s_QuitRequested = false;
             SceneData.Active = new SceneData(sceneName);

@@ -285,6 +285,7 @@ namespace UnityEngine
         internal static void Frame(float deltaTime)
         {
             Time.Advance(deltaTime);
+            Input.NextFrame();
             foreach (var mb in s_Behaviours.ToArray())
                 if (!mb.m_Destroyed && mb.m_OnEnableCalled && !mb.m_Started)
                 {
