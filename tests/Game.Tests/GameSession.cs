@@ -60,6 +60,27 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The login screen's Official login with the given account.</summary>
+        public void LogIn(string account, string password)
+        {
+            Until("LoginBtns/Official");
+            Click("LoginBtns/Official");
+            Until("LoginInputPanel/Account");
+            Type("LoginInputPanel/Account", account);
+            Type("LoginInputPanel/Password", password);
+            Click("LoginInputPanel/LoginBtn");
+        }
+
+        /// <summary>Logs in as the scenario's tester and starts the game on its last server, up to
+        /// the main screen.</summary>
+        public void EnterMainScreen(string account = "tester", string password = "123456")
+        {
+            LogIn(account, password);
+            Until("LoginnedBtns/StartBtn");
+            Click("LoginnedBtns/StartBtn");
+            Until("MainUI/Root/MainUpPanel/Player/RoleName");
+        }
+
         public void Click(string path)
         {
             if (!EngineHost.Click(Get(path))) throw new InvalidOperationException(path + " takes no click");

@@ -4,22 +4,12 @@ namespace Game.Tests
 {
     public class StartTests
     {
-        static void LogIn(GameSession game, string account, string password)
-        {
-            game.Until("LoginBtns/Official");
-            game.Click("LoginBtns/Official");
-            game.Until("LoginInputPanel/Account");
-            game.Type("LoginInputPanel/Account", account);
-            game.Type("LoginInputPanel/Password", password);
-            game.Click("LoginInputPanel/LoginBtn");
-        }
-
         [Fact]
         public void LoginServerListAndStartReachTheMainScreenWithThePlayersData()
         {
             GameSession.Play(game =>
             {
-                LogIn(game, "tester", "123456");
+                game.LogIn("tester", "123456");
                 game.Until("LoginnedBtns/ServerBtn");
                 game.Click("LoginnedBtns/ServerBtn");
                 game.Until("ServerItem(Clone)");
@@ -41,7 +31,7 @@ namespace Game.Tests
         {
             GameSession.Play(game =>
             {
-                LogIn(game, "tester", "654321");
+                game.LogIn("tester", "654321");
                 game.Until("TooltipUI/Root/SmallTip");
                 Assert.Equal("账号或密码错误", game.Text("SmallTip/Bg/Text"));
                 Assert.True(game.Has("LoginInputPanel/LoginBtn"));
