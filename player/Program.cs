@@ -70,9 +70,9 @@ public static class Program
 
     /// <summary>Sets the game's Resources folder and the given persistent-data folder, then opens
     /// the scene "Game" as the shipped build holds it: one root object with MessengerHelper and
-    /// the bootstrap, whose Inspector values are in place before Awake: local resources (there
-    /// are no asset bundles here) and the Official login as the SDK offered; the rest at their
-    /// defaults.</summary>
+    /// the bootstrap, whose Inspector values are in place before Awake: the Official login as the
+    /// SDK offered; the rest at their defaults (so UseLocalResource is off and the start checks the
+    /// CDN for a hot update, as a shipped build does).</summary>
     public static void Start(string persistentDataPath)
     {
         EngineHost.ResourcesPath = Path.Combine(Repo, "002_BestHTTP", "Resources");
@@ -82,7 +82,6 @@ public static class Program
         root.SetActive(false);
         root.AddComponent<MessengerHelper>();
         var bootstrap = root.AddComponent<LanteBex_Bootstrap>();
-        bootstrap.UseLocalResource = true;
         bootstrap.SDKValue = new SDKValue { SDKLoginTypes = new List<SDKType> { SDKType.Official } };
         root.SetActive(true);
     }

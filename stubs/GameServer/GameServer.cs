@@ -2,6 +2,8 @@
 // 127.0.0.1, answering what a scenario file lists (see Scenario.cs). Socket frame, both ways:
 // int32 LE total length incl. the 8-byte header, uint32 LE MSG_TYPE, protobuf-net body.
 // MSG_HEARTBEAT is echoed as it came (the client's connect check and heartbeat expect that).
+// The HTTP port is also the CDN (GameConfigInfo's CDNIp): a path naming a file in the folder "cdn"
+// beside the scenario file (e.g. cdn/Bundles/Android/md5.txt) is answered with that file as it is.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -23,6 +25,8 @@ namespace GameServerStub
         public int HttpPort { get; private set; }
         public int SocketPort { get; private set; }
         public Scenario Scenario { get; private set; }
+        /// <summary>The CDN's folder: "cdn" beside the scenario file.</summary>
+        public string CdnPath { get; private set; }
 
         readonly List<TcpClient> _clients = new List<TcpClient>();
         HttpListener _http;
@@ -33,6 +37,7 @@ namespace GameServerStub
             HttpPort = httpPort;
             SocketPort = socketPort;
             Scenario = new Scenario(File.ReadAllText(scenarioPath), httpPort, socketPort);
+            CdnPath = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(scenarioPath)), "cdn");
         }
 
         /// <summary>The log: each request received and each reply sent, in order.</summary>
@@ -85,6 +90,17 @@ namespace GameServerStub
                     fields.Add(part.Substring(name, part.IndexOf('"', name) - name), part.Contains("filename=") ? "(file)" : part.Substring(value + 4).TrimEnd('\r', '\n'));
                 }
             Write("HTTP <- " + req.HttpMethod + " " + path + " " + string.Join("&", fields.AllKeys.Select(k => k + "=" + fields[k])));
+            string file = Path.Combine(CdnPath, path);
+            if (path.Length > 0 && File.Exists(file))
+            {
+                byte[] content = File.ReadAllBytes(file);
+                Write("HTTP -> file " + content.Length + " bytes");
+                ctx.Response.ContentType = "application/octet-stream";
+                ctx.Response.ContentLength64 = content.Length;
+                ctx.Response.OutputStream.Write(content, 0, content.Length);
+                ctx.Response.Close();
+                return;
+            }
             JsonData reply = Scenario.Find("http", path, k => fields[k]);
             string text = reply == null ? "" : reply.ToJson();
             Write(reply == null ? "HTTP -> 404 (no reply in scenario)" : "HTTP -> " + text);

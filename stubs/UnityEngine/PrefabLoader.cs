@@ -51,7 +51,9 @@ namespace UnityEngine
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
 
         // Builds the objects detached (no scene), so no life cycle runs before they are complete.
-        internal static GameObject Load(string file)
+        internal static GameObject Load(string file) { return Load(Path.GetFileName(file), File.ReadAllLines(file)); }
+
+        internal static GameObject Load(string fileName, string[] lines)
         {
             GameObject root = null;
             var stack = new List<KeyValuePair<int, GameObject>>();
@@ -59,14 +61,13 @@ namespace UnityEngine
             var bound = new HashSet<string>();
             var events = new List<Pending>();
             Component comp = null; int compIndent = -1;
-            var lines = File.ReadAllLines(file);
             for (int n = 0; n < lines.Length; n++)
             {
                 var raw = lines[n];
                 var line = raw.Trim();
                 if (line.Length == 0 || line[0] == '#') continue;
                 int indent = raw.Length - raw.TrimStart(' ').Length;
-                string where = Path.GetFileName(file) + ":" + (n + 1);
+                string where = fileName + ":" + (n + 1);
                 if (comp != null && indent > compIndent && !line.StartsWith("+ "))
                 {
                     int eq = line.IndexOf('=');

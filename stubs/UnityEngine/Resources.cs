@@ -1,10 +1,17 @@
 // Stand-in for the Unity engine: Resources (files under EngineHost.ResourcesPath: text files give
 // a TextAsset, .prefab files a GameObject via PrefabLoader, art has no file and gives null),
-// AssetBundle (there are no bundles here: loading finds nothing), AsyncOperation and WWW
-// (file:// and http with System.Net, finished on a worker thread, read on the main thread).
+// AssetBundle (below), AsyncOperation and WWW (file:// and http with System.Net, finished on a
+// worker thread, read on the main thread).
+//
+// ASSET BUNDLE FORMAT. A bundle file (e.g. config/config.unity3d) is a zip archive of files in
+// the Resources formats: text files (.xml, .txt, .json, ... as Resources reads them) give a
+// TextAsset, .prefab files (the format at the top of PrefabLoader.cs) a GameObject. An asset's
+// name is its file name without the extension; GetAllAssetNames gives the entries' paths in lower
+// case, as Unity gives them. A file that is not such an archive loads as null.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -21,7 +28,7 @@ namespace UnityEngine
 
     public static class Resources
     {
-        static readonly string[] s_TextExt = { ".txt", ".xml", ".json", ".bytes", ".csv", ".html", ".htm", ".yaml", ".fnt" };
+        internal static readonly string[] s_TextExt = { ".txt", ".xml", ".json", ".bytes", ".csv", ".html", ".htm", ".yaml", ".fnt" };
         static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
 
         internal static string FindFile(string path)
@@ -76,20 +83,76 @@ namespace UnityEngine
 
     public sealed class AssetBundleCreateRequest : AsyncOperation
     {
-        internal AssetBundleCreateRequest() : base(true) { }
-        public AssetBundle assetBundle { get { return null; } }
+        readonly AssetBundle m_Bundle;
+        internal AssetBundleCreateRequest(AssetBundle bundle) : base(true) { m_Bundle = bundle; }
+        public AssetBundle assetBundle { get { return m_Bundle; } }
     }
 
     public sealed class AssetBundle : Object
     {
+        // The entries' paths, as in the archive, and their bytes; an asset is made once, on load.
+        readonly List<KeyValuePair<string, byte[]>> m_Entries = new List<KeyValuePair<string, byte[]>>();
+        readonly Dictionary<string, Object> m_Assets = new Dictionary<string, Object>();
         AssetBundle() { }
-        public static AssetBundle LoadFromFile(string path) { return null; }
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path) { return new AssetBundleCreateRequest(); }
-        public Object LoadAsset(string name) { return null; }
-        public Object LoadAsset(string name, Type type) { return null; }
-        public T LoadAsset<T>(string name) where T : Object { return null; }
-        public Object[] LoadAllAssets() { return new Object[0]; }
-        public string[] GetAllAssetNames() { return new string[0]; }
+
+        public static AssetBundle LoadFromFile(string path)
+        {
+            var bundle = new AssetBundle { name = Path.GetFileNameWithoutExtension(path) };
+            try
+            {
+                using (var zip = new ZipArchive(File.OpenRead(path), ZipArchiveMode.Read))
+                    foreach (var e in zip.Entries)
+                    {
+                        if (e.FullName.EndsWith("/")) continue;
+                        var ms = new MemoryStream();
+                        using (var s = e.Open()) s.CopyTo(ms);
+                        bundle.m_Entries.Add(new KeyValuePair<string, byte[]>(e.FullName, ms.ToArray()));
+                    }
+            }
+            catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException)
+            {
+                Debug.LogError("AssetBundle: not a bundle file: " + path);
+                return null;
+            }
+            return bundle;
+        }
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path) { return new AssetBundleCreateRequest(LoadFromFile(path)); }
+
+        Object Asset(KeyValuePair<string, byte[]> entry)
+        {
+            Object o;
+            if (!m_Assets.TryGetValue(entry.Key, out o))
+            {
+                var ext = Path.GetExtension(entry.Key).ToLowerInvariant();
+                var name = Path.GetFileNameWithoutExtension(entry.Key);
+                if (ext == ".prefab") o = PrefabLoader.Load(Path.GetFileName(entry.Key), Encoding.UTF8.GetString(entry.Value).TrimStart('\uFEFF').Replace("\r\n", "\n").Split('\n'));
+                else if (Array.IndexOf(Resources.s_TextExt, ext) >= 0) o = new TextAsset(entry.Value, name);
+                m_Assets[entry.Key] = o;
+            }
+            return o;
+        }
+
+        public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
+        public Object LoadAsset(string name, Type type)
+        {
+            foreach (var e in m_Entries)
+                if (string.Equals(e.Key, name, StringComparison.OrdinalIgnoreCase) || string.Equals(Path.GetFileNameWithoutExtension(e.Key), name, StringComparison.OrdinalIgnoreCase))
+                {
+                    var o = Asset(e);
+                    if (type.IsInstanceOfType(o)) return o;
+                    var go = o as GameObject;
+                    if (go != null && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
+                }
+            return null;
+        }
+        public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
+        public Object[] LoadAllAssets()
+        {
+            var all = new List<Object>();
+            foreach (var e in m_Entries) { var o = Asset(e); if (o != null) all.Add(o); }
+            return all.ToArray();
+        }
+        public string[] GetAllAssetNames() { return m_Entries.ConvertAll(e => e.Key.ToLowerInvariant()).ToArray(); }
         public void Unload(bool unloadAllLoadedObjects) { }
     }
 

@@ -1,5 +1,5 @@
 // Plays the game from its start as player/ does – the server stand-in on 127.0.0.1 with the
-// shipped scenario, a fresh persistent-data folder, the player's scene "Game", the
+// shipped scenario and CDN folder, a fresh persistent-data folder, the player's scene "Game", the
 // player loop – in an AppDomain of its own: the game keeps its state in statics, and under Unity
 // each start is a new process. The test drives it from outside by object paths, as the player's
 // commands do (a full path or its unique end).
@@ -60,9 +60,24 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>The login screen's Official login with the given account.</summary>
+        /// <summary>Lets the start run its hot update to the end, as a new install does: the update
+        /// prompt, when it shows, is answered OK; fails after the given seconds of real time.</summary>
+        public void PassUpdate(float seconds = 20)
+        {
+            var end = DateTime.UtcNow.AddSeconds(seconds);
+            while (!Singleton<ProxyLogin>.Instance.DownloadAndLoadResourceOver)
+            {
+                if (DateTime.UtcNow > end) throw new TimeoutException("the start's update did not end:\n" + string.Join("\n", Screen()));
+                if (Has("OkCancelTip/OkBtn")) Click("OkCancelTip/OkBtn");
+                else Frame();
+            }
+        }
+
+        /// <summary>The login screen's Official login with the given account (after the start's
+        /// update).</summary>
         public void LogIn(string account, string password)
         {
+            PassUpdate();
             Until("LoginBtns/Official");
             Click("LoginBtns/Official");
             Until("LoginInputPanel/Account");
