@@ -18,14 +18,20 @@ namespace Game.Tests
         GameServer _server;
         string _persistent;
 
-        public static void Play(Action<GameSession> script)
+        /// <summary>Starts the game and runs the script; with passUpdate the start's hot update is
+        /// run to its end first (see PassUpdate), so the script begins at the login screen.</summary>
+        public static void Play(Action<GameSession> script, bool passUpdate = true)
         {
             var domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 var game = (GameSession)domain.CreateInstanceAndUnwrap(typeof(GameSession).Assembly.FullName, typeof(GameSession).FullName);
                 game.Start();
-                try { script(game); }
+                try
+                {
+                    if (passUpdate) game.PassUpdate();
+                    script(game);
+                }
                 finally { game.Stop(); }
             }
             finally { AppDomain.Unload(domain); }
@@ -60,11 +66,11 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>Lets the start run its hot update to the end, as a new install does: the update
-        /// prompt, when it shows, is answered OK; fails after the given seconds of real time.</summary>
-        public void PassUpdate(float seconds = 20)
+        // Lets the start run its hot update to the end, as a new install does: the update prompt,
+        // when it shows, is answered OK; fails after 20 seconds of real time.
+        void PassUpdate()
         {
-            var end = DateTime.UtcNow.AddSeconds(seconds);
+            var end = DateTime.UtcNow.AddSeconds(20);
             while (!Singleton<ProxyLogin>.Instance.DownloadAndLoadResourceOver)
             {
                 if (DateTime.UtcNow > end) throw new TimeoutException("the start's update did not end:\n" + string.Join("\n", Screen()));
@@ -73,11 +79,9 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>The login screen's Official login with the given account (after the start's
-        /// update).</summary>
+        /// <summary>The login screen's Official login with the given account.</summary>
         public void LogIn(string account, string password)
         {
-            PassUpdate();
             Until("LoginBtns/Official");
             Click("LoginBtns/Official");
             Until("LoginInputPanel/Account");

@@ -16,7 +16,7 @@ namespace Game.Tests
                 // Level 5's exp is 600 in Resources/config/SummonerExpConfig.xml, 650 in the
                 // downloaded config bundle (stubs/GameServer/make-cdn.sh).
                 Assert.Equal("150/650", game.Text("MainUpPanel/Player/ExpValue"));
-            });
+            }, passUpdate: false);
         }
     }
 }
