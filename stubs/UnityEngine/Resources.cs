@@ -7,7 +7,8 @@
 // the Resources formats: text files (.xml, .txt, .json, ... as Resources reads them) give a
 // TextAsset, .prefab files (the format at the top of PrefabLoader.cs) a GameObject. An asset's
 // name is its file name without the extension; GetAllAssetNames gives the entries' paths in lower
-// case, as Unity gives them. A file that is not such an archive loads as null.
+// case, as Unity gives them. A missing file loads as null; a file that is not such an archive too,
+// with an error logged.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -97,6 +98,7 @@ namespace UnityEngine
 
         public static AssetBundle LoadFromFile(string path)
         {
+            if (!File.Exists(path)) return null;
             var bundle = new AssetBundle { name = Path.GetFileNameWithoutExtension(path) };
             try
             {
@@ -109,7 +111,7 @@ namespace UnityEngine
                         bundle.m_Entries.Add(new KeyValuePair<string, byte[]>(e.FullName, ms.ToArray()));
                     }
             }
-            catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException)
+            catch (Exception e) when (e is IOException || e is InvalidDataException)
             {
                 Debug.LogError("AssetBundle: not a bundle file: " + path);
                 return null;
