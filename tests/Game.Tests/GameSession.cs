@@ -1,5 +1,5 @@
 // Plays the game from its start as player/ does – the server stand-in on 127.0.0.1 with the
-// shipped scenario, a fresh persistent-data folder, the player's scene "Game", the
+// shipped scenario and CDN folder, a fresh persistent-data folder, the player's scene "Game", the
 // player loop – in an AppDomain of its own: the game keeps its state in statics, and under Unity
 // each start is a new process. The test drives it from outside by object paths, as the player's
 // commands do (a full path or its unique end).
@@ -18,14 +18,20 @@ namespace Game.Tests
         GameServer _server;
         string _persistent;
 
-        public static void Play(Action<GameSession> script)
+        /// <summary>Starts the game and runs the script; with passUpdate the start's hot update is
+        /// run to its end first (see PassUpdate), so the script begins at the login screen.</summary>
+        public static void Play(Action<GameSession> script, bool passUpdate = true)
         {
             var domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 var game = (GameSession)domain.CreateInstanceAndUnwrap(typeof(GameSession).Assembly.FullName, typeof(GameSession).FullName);
                 game.Start();
-                try { script(game); }
+                try
+                {
+                    if (passUpdate) game.PassUpdate();
+                    script(game);
+                }
                 finally { game.Stop(); }
             }
             finally { AppDomain.Unload(domain); }
@@ -57,6 +63,19 @@ namespace Game.Tests
             {
                 if (DateTime.UtcNow > end) throw new TimeoutException("no " + path + " on the screen:\n" + string.Join("\n", Screen()));
                 Frame();
+            }
+        }
+
+        // Lets the start run its hot update to the end, as a new install does: the update prompt,
+        // when it shows, is answered OK; fails after 20 seconds of real time.
+        void PassUpdate()
+        {
+            var end = DateTime.UtcNow.AddSeconds(20);
+            while (!Singleton<ProxyLogin>.Instance.DownloadAndLoadResourceOver)
+            {
+                if (DateTime.UtcNow > end) throw new TimeoutException("the start's update did not end:\n" + string.Join("\n", Screen()));
+                if (Has("OkCancelTip/OkBtn")) Click("OkCancelTip/OkBtn");
+                else Frame();
             }
         }
 
