@@ -20,9 +20,10 @@
 // or, for a component field, that object's component of the field's type (added if missing);
 // "null" leaves a reference empty (None in Unity's Inspector);
 // "#N" gives a list or array of objects or components N placeholders. "a.b = v" sets field b of
-// the serializable value in field a. "event += @path Type.Method [argument]" binds a persistent
-// call of a UnityEvent (Type is informative; the method is looked up on that object's component
-// of that type, or on the object's components in order).
+// the serializable value in field a; "a.0.b = v" sets field b of item 0 of the list in field a.
+// "event += @path Type.Method [argument]" binds a persistent call of a UnityEvent (Type is
+// informative; the method is looked up on that object's component of that type, or on the
+// object's components in order).
 //
 // LOADING does what Unity's deserialization would: serialized fields of the game's components
 // that stay null get "" (string), an empty list or array, or a new object ([Serializable]
@@ -175,6 +176,14 @@ namespace UnityEngine
         // Sets target.path[i..] = value and returns the target (boxed structs come back changed).
         static object SetPath(object target, string[] path, int i, string value, List<Pending> refs, string where, Component owner)
         {
+            if (target is IList list && Element(target.GetType()) != null && int.TryParse(path[i], out var index) && i < path.Length - 1)
+            {
+                var e = Element(target.GetType());
+                if (list.IsFixedSize) { Debug.LogError(where + ": an array item is set through a list field only"); return target; }
+                while (list.Count <= index) list.Add(Cloner.New(e));
+                list[index] = SetPath(list[index], path, i + 1, value, refs, where, owner);
+                return target;
+            }
             var m = Find(target.GetType(), path[i]);
             if (m == null) { Debug.LogError(where + ": " + target.GetType().Name + " has no field " + path[i]); return target; }
             var t = MemberType(m);
