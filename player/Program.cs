@@ -72,8 +72,8 @@ public static class Program
     /// <summary>Sets the game's Resources folder and the given persistent-data folder, then opens
     /// the scene "Game" as the shipped build holds it: one root object with MessengerHelper and
     /// the bootstrap, whose Inspector values are in place before Awake: local resources (there
-    /// are no asset bundles here) and the Official login as the SDK offered; the rest at their
-    /// defaults.</summary>
+    /// are no asset bundles here), the Official login as the SDK offered and the Google Play
+    /// channel (the build whose store is Prime31's Google billing); the rest at their defaults.</summary>
     public static void Start(string persistentDataPath)
     {
         EngineHost.ResourcesPath = Path.Combine(Repo, "002_BestHTTP", "Resources");
@@ -85,6 +85,7 @@ public static class Program
         var bootstrap = root.AddComponent<LanteBex_Bootstrap>();
         bootstrap.UseLocalResource = true;
         bootstrap.SDKValue = new SDKValue { SDKLoginTypes = new List<SDKType> { SDKType.Official } };
+        bootstrap.ChannelType = ChannelType.GooglePlay;
         root.SetActive(true);
     }
 
