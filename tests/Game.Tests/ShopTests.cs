@@ -1,0 +1,203 @@
+using System;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Jobs 30-33 and 38: the shop, card packs, the backpack, top-up and the lucky draw, played from
+    // the main screen against the shipped scenario.
+    public class ShopTests
+    {
+        static void OpenShop(GameSession game)
+        {
+            game.EnterMainScreen();
+            game.Click("MainBottomPanel/Shop");
+            game.Until("ShopInUI/Root/Shop");
+            game.Click("ShopInUI/Root/Shop");
+            game.Until("ShopUI/Root/CommonPanel(Clone)/List/Viewport/Content/Item(Clone)/Buy#1");
+        }
+
+        static void UntilText(GameSession game, string path, string text)
+        {
+            for (int i = 0; i < 100 && !(game.Has(path) && game.Text(path) == text); i++) game.Wait(0.1f);
+            Assert.Equal(text, game.Text(path));
+        }
+
+        static void WaitForServer(GameSession game, string line)
+        {
+            for (int i = 0; i < 100 && !game.ServerLog().Contains(line); i++) game.Wait(0.1f);
+            Assert.Contains(line, game.ServerLog());
+        }
+
+        [Fact]
+        public void BuyingAPotionForGoldSendsTheBuyAndShowsTheReward()
+        {
+            GameSession.Play(game =>
+            {
+                OpenShop(game);
+                Assert.Equal("经验药水", game.Text("Content/Item(Clone)/Icon/ShopIconItem(Clone)/Name#1"));
+                Assert.Equal("100", game.Text("Content/Item(Clone)/Buy/Cost/Text#1"));
+                game.Click("Content/Item(Clone)/Buy#1");
+                game.Until("ChoicesNumberUI/Root/Buttons/Buy1");
+                Assert.Equal("经验药水", game.Text("ChoicesNumberUI/Root/Name"));
+                game.Click("ChoicesNumberUI/Root/Buttons/Buy1");
+                game.Until("AwardTipUI/Root/BackGroud/Award/1701");
+                Assert.Equal("经验药水", game.Text("Award/1701/Name"));
+                Assert.Equal("1", game.Text("Award/1701/Text"));
+                Assert.Equal("12245", game.Text("ShopUI/Root/Header/Current/Gold"));
+                Assert.Contains("MSG_MARKET_BUY_REQ {\"buy_id\":1701,\"buy_num\":1,\"buy_moneytype\":1", game.ServerLog());
+            });
+        }
+
+        [Fact]
+        public void TooFewDiamondsAreRefusedWithoutARequestAndLeadToTheCouponPage()
+        {
+            GameSession.Play(game =>
+            {
+                OpenShop(game);
+                game.Click("Tabs/TabTemplate(Clone)#2");
+                game.Until("CardBagPanel(Clone)/List/Viewport/Content/Item(Clone)/Buy");
+                game.Click("CardBagPanel(Clone)/List/Viewport/Content/Item(Clone)/Buy");
+                game.Until("ChoicesNumberUI/Root/Buttons/Buy2");
+                Assert.Equal("购买5个", game.Text("ChoicesNumberUI/Root/Buttons/Buy2/Normal/BuyText"));
+                game.Click("ChoicesNumberUI/Root/Buttons/Buy2");
+                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "钻石不足");
+                game.Until("CouponPanel(Clone)/List/Viewport/Content/Item(Clone)/Title#1");
+                Assert.False(game.Has("ChoicesNumberUI"));
+                Assert.DoesNotContain("MSG_MARKET_BUY_REQ", game.ServerLog());
+            });
+        }
+
+        [Fact]
+        public void ABoughtPackShowsItsCardsAndClosingBreaksTheSurplusCommonCopy()
+        {
+            GameSession.Play(game =>
+            {
+                OpenShop(game);
+                game.Click("Tabs/TabTemplate(Clone)#2");
+                game.Until("CardBagPanel(Clone)/List/Viewport/Content/Item(Clone)/Buy");
+                game.Click("CardBagPanel(Clone)/List/Viewport/Content/Item(Clone)/Buy");
+                game.Until("ChoicesNumberUI/Root/Buttons/Buy1");
+                game.Click("ChoicesNumberUI/Root/Buttons/Buy1");
+                game.Until("OpenCardBagUI/Root/Bag/Count");
+                Assert.Equal("X1", game.Text("OpenCardBagUI/Root/Bag/Count"));
+                game.Click("OpenCardBagUI/Root/CloseBtn");
+                game.Until("CardPackResultUI/Root/List/Viewport/Content/Item(Clone)/CardItem(Clone)/root/Item/OneCardItem(Clone)/Name#2");
+                Assert.Equal("林地斥候", game.Text("CardItem(Clone)/root/Item/OneCardItem(Clone)/Name#1"));
+                Assert.Equal("4", game.Text("CardItem(Clone)/root/Count/Text#1"));
+                Assert.Equal("河岸卫士", game.Text("CardItem(Clone)/root/Item/OneCardItem(Clone)/Name#2"));
+                Assert.DoesNotContain("MSG_BREAK_CARD_REQ", game.ServerLog());
+                game.Click("CardPackResultUI/Root/CloseBtn");
+                game.Until("AwardTipUI/Root/BackGroud/Award/1");
+                Assert.Equal("5", game.Text("Award/1/Text"));
+                Assert.Contains("MSG_BREAK_CARD_REQ {\"carduuid\":[17004],\"breaktyep\":1}", game.ServerLog());
+            });
+        }
+
+        [Fact]
+        public void TheBackpackUsesTheChestAndSellsAPotion()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("MainBottomPanel/Prop");
+                game.Until("PropUI/Root/Detail/UseBtn");
+                Assert.Equal("金币宝箱", game.Text("PropUI/Root/Detail/Name"));
+                game.Click("PropUI/Root/Detail/UseBtn");
+                game.Until("PropNumberUI/Root/SureBtn");
+                Assert.Equal("使用", game.Text("PropNumberUI/Root/Title"));
+                game.Click("PropNumberUI/Root/SureBtn");
+                game.Until("AwardTipUI/Root/BackGroud/Award/1");
+                Assert.Equal("500", game.Text("Award/1/Text"));
+                Assert.Contains("MSG_USE_ITEM_REQ {\"type\":1,\"items\":1703,\"num\":1}", game.ServerLog());
+                game.Click("AwardTipUI/Root/BackGroud/CloseBtn");
+
+                game.Until("Content/Cell(Clone)/KnapItem(Clone)/Text#2");
+                game.Click("Content/Cell(Clone)#2");
+                Assert.Equal("经验药水", game.Text("PropUI/Root/Detail/Name"));
+                Assert.False(game.Has("PropUI/Root/Detail/UseBtn"));
+                game.Click("PropUI/Root/Detail/SellBtn");
+                game.Until("PropNumberUI/Root/Sale/Text");
+                Assert.Equal("出售价格：50", game.Text("PropNumberUI/Root/Sale/Text"));
+                game.Click("PropNumberUI/Root/SureBtn");
+                game.Until("AwardTipUI/Root/BackGroud/Award/1");
+                Assert.Equal("50", game.Text("Award/1/Text"));
+                Assert.Contains("MSG_USE_ITEM_REQ {\"type\":0,\"items\":1701,\"num\":1}", game.ServerLog());
+            });
+        }
+
+        static void TapFirstCouponOffer(GameSession game)
+        {
+            game.EnterMainScreen();
+            game.Click("MainUpPanel/Currency/StampsAdd");
+            game.Until("CouponPanel(Clone)/List/Viewport/Content/Item(Clone)/Title#1");
+            Assert.Equal("60点券", game.Text("CouponPanel(Clone)/List/Viewport/Content/Item(Clone)/Title#1"));
+            game.Click("CouponPanel(Clone)/List/Viewport/Content/Item(Clone)#1");
+        }
+
+        [Fact]
+        public void ACouponOfferIsOrderedAndTheStoreAnswersUnpaid()
+        {
+            GameSession.Play(game =>
+            {
+                TapFirstCouponOffer(game);
+                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "充值失败");
+                Assert.Contains("game_order_id.php player_id=1001&product_id=1701", game.ServerLog());
+                Assert.DoesNotContain("recharge.php", game.ServerLog());
+                Assert.Equal("20", game.Text("MainUpPanel/Currency/Stamps"));
+            });
+        }
+
+        [Fact]
+        public void APurchaseThatATestPaysIsSentForRecharge()
+        {
+            GameSession.Play(game =>
+            {
+                game.Run(() => Prime31.GoogleIAB.PayNextPurchase());
+                TapFirstCouponOffer(game);
+                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "充值成功");
+                Assert.Contains("game_google_recharge.php player_id=1001", game.ServerLog());
+            });
+        }
+
+        [Fact]
+        public void AnUnfinishedPurchaseKeptByProductUtilIsResumed()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Run(() =>
+                {
+                    ProductUtil.Save(new Product { productState = (int)ProductState.ReqingRecharge, playerId = "1001", topupId = 1701, productIdentifier = "coupon_1", orderId = "o-1001-1701" });
+                    IAPManager.Instance.Start();
+                    IAPManager.Instance.CheckProduct();
+                });
+                WaitForServer(game, "game_recharge.php player_id=1001&order_id=o-1001-1701");
+                game.Wait(1);
+                game.Run(() => { if (ProductUtil.Get() != null) throw new InvalidOperationException("the purchase is still kept"); });
+            });
+        }
+
+        [Fact]
+        public void TheLuckyDrawDrawsAndShowsThePrizeButFiveDrawsWantMoreDiamonds()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Until("MainUpPanel/LuckDraw");
+                game.Click("MainUpPanel/LuckDraw");
+                game.Until("LuckDrawUI/Root/Buttons/Draw1");
+                Assert.Equal("金币", game.Text("LuckDrawUI/Root/Items/Item1/Name"));
+                Assert.Equal("新手卡包", game.Text("LuckDrawUI/Root/Items/Item4/Name"));
+                game.Click("LuckDrawUI/Root/Buttons/Draw5");
+                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "钻石不足");
+                Assert.DoesNotContain("MSG_LUCK_LOTTERY_REQ", game.ServerLog());
+
+                game.Click("LuckDrawUI/Root/Buttons/Draw1");
+                game.Until("AwardTipUI/Root/BackGroud/Award/1", 30);
+                Assert.Equal("500", game.Text("Award/1/Text"));
+                Assert.Equal("10", game.Text("LuckDrawUI/Root/Luck/Value"));
+                Assert.Contains("MSG_LUCK_LOTTERY_REQ {\"_value\":[1050,1]}", game.ServerLog());
+            });
+        }
+    }
+}
