@@ -3,8 +3,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Jobs 30-33 and 38: the shop, card packs, the backpack, top-up and the lucky draw, played from
-    // the main screen against the shipped scenario.
+    // Jobs 30-33, 38 and the system stall of 34: the shop, card packs, the backpack, top-up, the
+    // system stall and the lucky draw, played from the main screen against the shipped scenario.
     public class ShopTests
     {
         static void OpenShop(GameSession game)
@@ -174,6 +174,28 @@ namespace Game.Tests
                 WaitForServer(game, "game_recharge.php player_id=1001&order_id=o-1001-1701");
                 game.Wait(1);
                 game.Run(() => { if (ProductUtil.Get() != null) throw new InvalidOperationException("the purchase is still kept"); });
+            });
+        }
+
+        [Fact]
+        public void TheSystemStallShowsItsCardsAndARefreshPaidInCouponsBringsNewOnes()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("MainBottomPanel/Shop");
+                game.Until("ShopInUI/Root/SystemStore");
+                game.Click("ShopInUI/Root/SystemStore");
+                game.Until("SystemCardGridItem(Clone)/Price#2");
+                Assert.Equal("林地斥候", game.Text("SystemCardGridItem(Clone)/Card/OneCardItem(Clone)/Name#1"));
+                Assert.Equal("30", game.Text("SystemCardGridItem(Clone)/Price#1"));
+                Assert.True(game.Has("SystemCardGridItem(Clone)/SellOut"));
+                game.Click("SystemStorePanel/Refresh");
+                game.Until("TooltipUI/Root/OkCancelTip/OkBtn");
+                Assert.Equal("刷新需要10点券（今日已刷新0次），是否刷新？", game.Text("OkCancelTip/Bg/Text"));
+                game.Click("OkCancelTip/OkBtn");
+                UntilText(game, "SystemCardGridItem(Clone)/Price#1", "110");
+                Assert.Contains("MSG_FLUSH_SYSTEM_SHOP_REQ", game.ServerLog());
             });
         }
 
