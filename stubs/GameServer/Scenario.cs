@@ -9,7 +9,8 @@
 // A request takes the reply of the key with its path (or MSG_TYPE) whose field conditions all hold,
 // the one with the most conditions first; a key without conditions is the fallback. A reply entry
 // without "class" is sent with an empty body. "$HTTP_PORT" and "$SOCKET_PORT" anywhere in the file
-// stand for the ports the server runs on.
+// stand for the ports the server runs on. A socket reply's body value "$req.FIELD" stands for that
+// field of the decoded request (a value, a list or a message).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -80,8 +81,10 @@ namespace GameServerStub
         }
 
         /// <summary>Builds a message object from JSON onto the class's properties (nested messages and lists too).</summary>
-        public static object FromJson(JsonData j, Type t)
+        public static object FromJson(JsonData j, Type t, object request = null)
         {
+            if (request != null && j != null && j.IsString && ((string)j).StartsWith("$req."))
+                j = Describe(request.GetType().GetProperty(((string)j).Substring(5))?.GetValue(request, null));
             if (j == null) return null;
             if (t.IsEnum) return j.IsString ? Enum.Parse(t, (string)j) : Enum.ToObject(t, Convert.ToInt64(Scalar(j)));
             if (t == typeof(string)) return j.IsString ? (string)j : j.ToJson();
@@ -91,7 +94,7 @@ namespace GameServerStub
             if (item != null)
             {
                 var list = (IList)Activator.CreateInstance(t);
-                Fill(list, j, item);
+                Fill(list, j, item, request);
                 return list;
             }
             object o = Activator.CreateInstance(t);
@@ -99,8 +102,8 @@ namespace GameServerStub
             {
                 var p = t.GetProperty(key);
                 if (p == null) throw new InvalidDataException(t.Name + " has no field " + key);
-                if (!p.CanWrite && ListItem(p.PropertyType) != null) Fill((IList)p.GetValue(o, null), j[key], ListItem(p.PropertyType));
-                else p.SetValue(o, FromJson(j[key], p.PropertyType), null);
+                if (!p.CanWrite && ListItem(p.PropertyType) != null) Fill((IList)p.GetValue(o, null), j[key], ListItem(p.PropertyType), request);
+                else p.SetValue(o, FromJson(j[key], p.PropertyType, request), null);
             }
             return o;
         }
@@ -140,9 +143,11 @@ namespace GameServerStub
             return v is IList ? string.Join(",", ((IList)v).Cast<object>()) : v == null ? null : Convert.ToString(v, CultureInfo.InvariantCulture);
         }
 
-        static void Fill(IList list, JsonData j, Type item)
+        static void Fill(IList list, JsonData j, Type item, object request = null)
         {
-            for (int i = 0; i < j.Count; i++) list.Add(FromJson(j[i], item));
+            if (request != null && j.IsString && ((string)j).StartsWith("$req."))
+                j = Describe(request.GetType().GetProperty(((string)j).Substring(5))?.GetValue(request, null));
+            for (int i = 0; j != null && i < j.Count; i++) list.Add(FromJson(j[i], item, request));
         }
 
         static Type ListItem(Type t)
