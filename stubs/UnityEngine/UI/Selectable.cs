@@ -303,5 +303,16 @@ namespace UnityEngine.UI
             m_OnValueChanged.Invoke(normalizedPosition);
         }
         public virtual void OnEndDrag(PointerEventData eventData) { }
+
+        // Unity: content moved by code since the last frame (a page tween) reports the new position.
+        Vector2 m_PrevPosition;
+        protected virtual void LateUpdate()
+        {
+            if (m_Content == null) return;
+            var p = m_Content.anchoredPosition;
+            if (p == m_PrevPosition) return;
+            m_PrevPosition = p;
+            m_OnValueChanged.Invoke(normalizedPosition);
+        }
     }
 }
