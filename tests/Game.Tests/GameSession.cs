@@ -17,6 +17,7 @@ namespace Game.Tests
     {
         GameServer _server;
         string _persistent;
+        StringWriter _serverLog;
 
         public static void Play(Action<GameSession> script)
         {
@@ -35,6 +36,8 @@ namespace Game.Tests
 
         void Start()
         {
+            _serverLog = new StringWriter();
+            Console.SetOut(TextWriter.Synchronized(_serverLog));
             _server = new GameServer(Path.Combine(Program.Repo, "stubs", "GameServer", "scenario.json"));
             _server.Start();
             _persistent = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
@@ -98,6 +101,19 @@ namespace Game.Tests
         public string Text(string path) { return Program.TextOf(Get(path).transform); }
 
         public bool Has(string path) { return Find(path) != null; }
+
+        /// <summary>Lets the game run the given seconds of game time.</summary>
+        public void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds; t += 1 / 30f) Frame();
+        }
+
+        /// <summary>What the server stand-in logged so far: every request and reply, one a line.</summary>
+        public string ServerLog() { return _serverLog.ToString(); }
+
+        /// <summary>Runs code in the game's domain (a lambda that captures nothing), e.g. a call
+        /// that only a test may make to a stand-in.</summary>
+        public void Run(CrossAppDomainDelegate code) { code(); }
 
         void Frame()
         {

@@ -1,0 +1,276 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    // Jobs 8-14: the starter deck, the collection, decks, upgrade, disassembly, collection rewards
+    // and the pictorial, played from the main screen against the shipped scenario.
+    public class CardTests
+    {
+        const string Page = "Pages/Flow/Page(Clone)/Cards/CardItem(Clone)";
+        const string Face = "Item/OneCardItem(Clone)/Name";
+        const string DeckName = "Item/CardGroupItem(Clone)/Group/CardGroupBaseItem(Clone)/Name";
+
+        static void UntilText(GameSession game, string path, string text)
+        {
+            for (int i = 0; i < 100 && !(game.Has(path) && game.Text(path) == text); i++) game.Wait(0.1f);
+            Assert.Equal(text, game.Text(path));
+        }
+
+        static void WaitForServer(GameSession game, string line)
+        {
+            for (int i = 0; i < 100 && !game.ServerLog().Contains(line); i++) game.Wait(0.1f);
+            Assert.Contains(line, game.ServerLog());
+        }
+
+        static void OpenCards(GameSession game, string button)
+        {
+            game.EnterMainScreen();
+            game.Click("MainBottomPanel/Decks");
+            game.Until("CardEntranceUI/Root/" + button);
+            game.Click("CardEntranceUI/Root/" + button);
+        }
+
+        // The collection (or a deck's editor) filtered to one colour and one cost.
+        static void Filter(GameSession game, string ui, string color, int cost)
+        {
+            game.Click(ui + "/Root/Colors/" + color);
+            game.Click(ui + "/Root/ScreenBtn");
+            game.Click(ui + "/Root/Screen/Cost/Cost" + cost);
+            game.Click(ui + "/Root/Screen/FinishBtn");
+        }
+
+        [Fact]
+        public void TheFirstTournamentTapOffersStarterDecksAndTheChosenOneLeadsToTheTournament()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("Entries/Tournament");
+                game.Until("CardGroupInitUI/Root/Decks/Deck2/ChoiceBtn");
+                Assert.Equal("烈焰之心", game.Text("Decks/Deck1/Name"));
+                Assert.Equal("森林之歌", game.Text("Decks/Deck2/Name"));
+                game.Click("Decks/Deck2/ChoiceBtn");
+                game.Until("CardGroupGetUI/Root/MatchBtn");
+                Assert.Equal("古树之灵", game.Text("CardGroupGetUI/Root/Cards/CardsViewPanel(Clone)/Cards/DeckCardItem(Clone)/CardItem(Clone)/" + Face + "#1"));
+                Assert.False(game.Has("CardGroupInitUI"));
+                WaitForServer(game, "MSG_ADD_GUIDE_NEW_FUN {\"_value\":10000}");
+                Assert.Contains("MSG_SELECT_INIT_CARD_GROUP {\"_value\":2}", game.ServerLog());
+                game.Click("CardGroupGetUI/Root/CloseBtn");
+                game.Click("Entries/Tournament");
+                game.Until("TournamentUI/Root/MatchingPanel/MatchBtn");
+                Assert.Equal("3", game.Text("MatchingPanel/SeasonWin"));
+                Assert.Equal("红白速攻", game.Text("MatchingPanel/Deck/CardGroupEquipItem(Clone)/" + DeckName));
+                Assert.False(game.Has("CardGroupInitUI"));
+            });
+        }
+
+        [Fact]
+        public void TheCollectionFollowsItsFiltersAndACardOpensItsDetailsRelatedCardsAndExplanation()
+        {
+            GameSession.Play(game =>
+            {
+                OpenCards(game, "LookBtn");
+                game.Until("LookCardUI/Root/" + Page + "#6");
+                Assert.Equal("1/2", game.Text("LookCardUI/Root/Pages/PageText"));
+                game.Click("LookCardUI/Root/Colors/Green");
+                UntilText(game, "LookCardUI/Root/Pages/PageText", "1/1");
+                Assert.Equal("藤蔓缠绕", game.Text(Page + "/" + Face + "#1"));
+                Assert.True(game.Has(Page + "#3"));
+                Assert.False(game.Has(Page + "#4"));
+                game.Click("LookCardUI/Root/ScreenBtn");
+                game.Click("LookCardUI/Root/Screen/Cost/Cost2");
+                game.Click("LookCardUI/Root/Screen/FinishBtn");
+                Assert.False(game.Has(Page + "#2"));
+                Assert.Equal("森林守卫", game.Text(Page + "/" + Face));
+                game.Click(Page);
+                game.Until("CardDetailUI/Root/Title");
+                Assert.Equal("森林守卫", game.Text("CardDetailUI/Root/Title"));
+                Assert.Equal("坚守：获得2点护甲。", game.Text("CardDetailUI/Root/Desc/Text"));
+                Assert.Equal("1/2", game.Text("CardDetailUI/Root/Cards/PageText"));
+                game.Click("CardDetailUI/Root/Btns/RelevanceBtn");
+                game.Until("RelatedUI/Root/Cards/Template(Clone)");
+                Assert.Equal("藤蔓缠绕", game.Text("RelatedUI/Root/Cards/Template(Clone)/Card/OneCardItem(Clone)/Name"));
+                game.Click("RelatedUI/Root/CloseBtn");
+                game.Click("CardDetailUI/Root/Btns/ExplainBtn");
+                game.Until("CardExplainUI/Root/Items/Template(Clone)/Text#1");
+                Assert.Equal("费用：使用这张卡牌需要的费点", game.Text("CardExplainUI/Root/Items/Template(Clone)/Text#1"));
+            });
+        }
+
+        [Fact]
+        public void ADeckTakesCardsUnderItsLimitsIsSavedRenamedAndAnotherDeckDeleted()
+        {
+            GameSession.Play(game =>
+            {
+                OpenCards(game, "EditBtn");
+                game.Until("DeckUI/Root/Decks/Deck(Clone)#2");
+                Assert.Equal("红白速攻", game.Text("Deck(Clone)/" + DeckName + "#1"));
+                game.Click("DeckUI/Root/Decks/Deck(Clone)#1");
+                game.Until("EditCardUI/Root/Deck/Count");
+                Assert.Equal("7/8", game.Text("EditCardUI/Root/Deck/Count"));
+                // A green card would make four colour points: the game's prompt, the deck unchanged.
+                game.Click("EditCardUI/Root/Colors/Green");
+                Assert.Equal("颜色超限", game.Text(Page + "/Limit/Text#1"));
+                game.Click(Page + "#1");
+                game.Until("CardDetailUI/Root/Btns/CardGroupBtn");
+                game.Click("CardDetailUI/Root/Btns/CardGroupBtn");
+                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "卡组最多只能有3个色点");
+                Assert.Equal("7/8", game.Text("EditCardUI/Root/Deck/Count"));
+                game.Click("CardDetailUI/Root/CloseBtn");
+                game.Click("EditCardUI/Root/Colors/Green");
+                Filter(game, "EditCardUI", "Red", 8);
+                game.Click(Page);
+                game.Until("CardDetailUI/Root/Btns/CardGroupBtn");
+                Assert.Equal("放入卡组", game.Text("CardDetailUI/Root/Btns/CardGroupBtn/Text"));
+                game.Click("CardDetailUI/Root/Btns/CardGroupBtn");
+                Assert.Equal("8/8", game.Text("EditCardUI/Root/Deck/Count"));
+                Assert.Equal("已用完", game.Text(Page + "/Limit/Text"));
+                game.Click("CardDetailUI/Root/CloseBtn");
+                game.Click("EditCardUI/Root/Deck/SaveBtn");
+                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "卡组保存成功");
+                Assert.Contains("MSG_UPDATE_CARDGROUP_REQ {\"GroupID\":1,\"CardUUID\":[112,101,103,114,107,111,105,109]", game.ServerLog());
+                game.Type("EditCardUI/Root/Deck/Name", "烈焰突击");
+                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "卡组名称修改成功");
+                Assert.Contains("MSG_CARDGROUP_NAME_REQ {\"GroupID\":1,\"GroupName\":\"\\u70C8\\u7130\\u7A81\\u51FB\"}", game.ServerLog());
+                game.Click("EditCardUI/Root/CloseBtn");
+                UntilText(game, "Deck(Clone)/" + DeckName + "#1", "烈焰突击");
+                game.Click("DeckUI/Root/Decks/Deck(Clone)/DeleteBtn#2");
+                game.Until("TooltipUI/Root/OkCancelTip/OkBtn");
+                Assert.Equal("确定删除这个卡组吗？", game.Text("OkCancelTip/Bg/Text"));
+                game.Click("TooltipUI/Root/OkCancelTip/OkBtn");
+                WaitForServer(game, "MSG_CARDGROUP_MANAGE_RES {\"errorCode\":0,\"managetype\":1,\"GroupID\":2");
+                game.Click("SecondUIPanel(Clone)/Root/CloseBtn");
+                game.Click("CardEntranceUI/Root/EditBtn");
+                game.Until("DeckUI/Root/Decks/Deck(Clone)#2");
+                Assert.Equal("1级解锁", game.Text("DeckUI/Root/Decks/Deck(Clone)/Lock/Text"));
+            });
+        }
+
+        [Fact]
+        public void AnUpgradeCostsTheTablesGoldAndShowsTheNewLevelWhileTooLittleGoldIsRefused()
+        {
+            GameSession.Play(game =>
+            {
+                OpenCards(game, "LookBtn");
+                game.Until("LookCardUI/Root/ScreenBtn");
+                Filter(game, "LookCardUI", "Red", 2);
+                game.Click(Page);
+                game.Until("CardDetailUI/Root/Btns/UpgradeBtn");
+                game.Click("CardDetailUI/Root/Btns/UpgradeBtn");
+                game.Until("CardUpgradeUI/Root/Normal/UpgradeBtn");
+                Assert.Equal("2", game.Text("Normal/Now/Lv"));
+                Assert.Equal("200", game.Text("Normal/Cost/Gold/Text"));
+                game.Click("CardUpgradeUI/Root/Normal/UpgradeBtn");
+                UntilText(game, "CardUpgradeUI/Root/Normal/Now/Lv", "3");
+                Assert.Equal("12145", game.Text("CardUpgradeUI/Root/Money/Gold"));
+                Assert.Equal("赤焰精华", game.Text("Normal/Cost/Materials/Item1/Name"));
+                Assert.Contains("MSG_UPLEVEL_CARD_REQ {\"uuid\":103}", game.ServerLog());
+                game.Click("CardUpgradeUI/Root/CloseBtn");
+                game.Click("CardDetailUI/Root/CloseBtn");
+                game.Click("LookCardUI/Root/ScreenResetBtn");
+                game.Click("LookCardUI/Root/ScreenBtn");
+                game.Click("LookCardUI/Root/Screen/Cost/Cost8");
+                game.Click("LookCardUI/Root/Screen/FinishBtn");
+                game.Click(Page);
+                game.Until("CardDetailUI/Root/Btns/UpgradeBtn");
+                game.Click("CardDetailUI/Root/Btns/UpgradeBtn");
+                UntilText(game, "Normal/Cost/Gold/Text", "15000");
+                game.Click("CardUpgradeUI/Root/Normal/UpgradeBtn");
+                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "金币不足");
+                Assert.Equal("1", game.Text("Normal/Now/Lv"));
+                Assert.DoesNotContain("MSG_UPLEVEL_CARD_REQ {\"uuid\":109}", game.ServerLog());
+            });
+        }
+
+        [Fact]
+        public void SurplusRareCopiesBreakForTheGoldAndMaterialsTheGameComputes()
+        {
+            GameSession.Play(game =>
+            {
+                OpenCards(game, "LookBtn");
+                game.Until("LookCardUI/Root/BreakBtn");
+                game.Click("LookCardUI/Root/BreakBtn");
+                game.Until("DisassembleUI/Root/Normal/BreakBtn");
+                Assert.Equal("1/1", game.Text("DisassembleUI/Root/Normal/Tip"));
+                Assert.Equal("30", game.Text("Normal/Rewards/Template(Clone)/Text#1"));
+                Assert.Equal("白羽精华", game.Text("Normal/Rewards/Template(Clone)/Name#2"));
+                Assert.Equal("3", game.Text("Normal/Rewards/Template(Clone)/Text#2"));
+                game.Click("DisassembleUI/Root/Normal/DetailsBtn");
+                game.Until("DisassembleDetailsUI/Root/Count");
+                Assert.Equal("圣光骑士", game.Text("DisassembleDetailsUI/Root/Cards/Card(Clone)/OneCardItem(Clone)/Name"));
+                game.Click("DisassembleDetailsUI/Root/ReturnBtn");
+                game.Click("DisassembleUI/Root/Normal/BreakBtn");
+                game.Until("TooltipUI/Root/OkCancelTip/OkBtn");
+                game.Click("TooltipUI/Root/OkCancelTip/OkBtn");
+                game.Until("AwardTipUI/Root/Award/1/Text");
+                Assert.Equal("30", game.Text("AwardTipUI/Root/Award/1/Text"));
+                Assert.Contains("MSG_BREAK_CARD_REQ {\"carduuid\":[119],\"breaktyep\":1}", game.ServerLog());
+                game.Click("AwardTipUI/Root/Bg");
+                // One card of a deck, from its details: level-up gold back at half, then its grade's.
+                Filter(game, "LookCardUI", "Red", 2);
+                game.Click(Page);
+                game.Until("CardDetailUI/Root/Btns/ResolveBtn");
+                game.Click("CardDetailUI/Root/Btns/ResolveBtn");
+                game.Until("ResolveUI/Root/Rewards/Item1/Text");
+                Assert.Equal("60", game.Text("ResolveUI/Root/Rewards/Item1/Text"));
+                Assert.Equal("赤焰精华", game.Text("ResolveUI/Root/Rewards/Item2/Name"));
+                game.Click("ResolveUI/Root/BreakBtn");
+                game.Until("TooltipUI/Root/OkCancelTip/Bg/Text");
+                Assert.Equal("这张卡牌在卡组“红白速攻”中，确定分解吗？", game.Text("TooltipUI/Root/OkCancelTip/Bg/Text"));
+            });
+        }
+
+        [Fact]
+        public void ACompleteThemeAndAnEditionStepGiveTheirRewards()
+        {
+            GameSession.Play(game =>
+            {
+                OpenCards(game, "TopicBtn");
+                game.Until("CardTopicUI/Root/Themes/List/Theme(Clone)#2");
+                Assert.Equal("烈焰军团", game.Text("Theme(Clone)/Name#1"));
+                Assert.Equal("4/4", game.Text("Theme(Clone)/CollectNum#1"));
+                Assert.Equal("3/4", game.Text("Theme(Clone)/CollectNum#2"));
+                Assert.Equal("1", game.Text("CardTopicUI/Root/Bar/Value"));
+                game.Click("Theme(Clone)#2");
+                game.Until("CardThemeUI/Root/Name");
+                Assert.Equal("森林守望", game.Text("CardThemeUI/Root/Name"));
+                Assert.Equal("3/4", game.Text("CardThemeUI/Root/CollectNum"));
+                game.Click("CardThemeUI/Root/CloseBtn");
+                game.Click("Theme(Clone)/ClaimBtn#1");
+                game.Until("AwardTipUI/Root/Award/1/Text");
+                Assert.Equal("200", game.Text("AwardTipUI/Root/Award/1/Text"));
+                Assert.Contains("MSG_GET_THEME_REWARD_REQ {\"theme_id\":1}", game.ServerLog());
+                game.Click("AwardTipUI/Root/Bg");
+                game.Click("Box(Clone)/Icon#1");
+                WaitForServer(game, "MSG_GET_VERSION_REWARD_RES");
+                UntilText(game, "AwardTipUI/Root/Award/1/Text", "100");
+                Assert.Contains("MSG_GET_VERSION_REWARD_REQ {\"version_id\":1,\"version_progress\":1}", game.ServerLog());
+            });
+        }
+
+        [Fact]
+        public void ThePictorialShowsEveryCardOwnedOrNotAndCanKeepToTheOwnedOnes()
+        {
+            GameSession.Play(game =>
+            {
+                OpenCards(game, "TopicBtn");
+                game.Until("CardTopicUI/Root/PictorialBtn");
+                game.Click("CardTopicUI/Root/PictorialBtn");
+                game.Until("PictorialUI/Root/" + Page + "#10");
+                Assert.Equal("10/12", game.Text("PictorialUI/Root/CardNum"));
+                Assert.Equal("1/2", game.Text("PictorialUI/Root/ThemeColNum"));
+                Assert.Equal("天使长", game.Text("PictorialUI/Root/" + Page + "/" + Face + "#5"));
+                game.Click("PictorialUI/Root/" + Page + "#5");
+                game.Until("TopicUnlockUI/Root/Name");
+                Assert.Equal("天使长", game.Text("TopicUnlockUI/Root/Name"));
+                Assert.Equal("天界军团的统领。", game.Text("TopicUnlockUI/Root/Introduce"));
+                game.Click("TopicUnlockUI/Root/CloseBtn");
+                game.Click("PictorialUI/Root/Filter/FilterTog");
+                game.Click("PictorialUI/Root/Screen/NotHave");
+                UntilText(game, "PictorialUI/Root/Pages/PageText", "1/1");
+                Assert.True(game.Has("PictorialUI/Root/" + Page + "#10"));
+                Assert.NotEqual("天使长", game.Text("PictorialUI/Root/" + Page + "/" + Face + "#5"));
+            });
+        }
+    }
+}
