@@ -81,10 +81,10 @@ namespace Game.Tests
                 game.Until("OpenCardBagUI/Root/Bag/Count");
                 Assert.Equal("X1", game.Text("OpenCardBagUI/Root/Bag/Count"));
                 game.Click("OpenCardBagUI/Root/CloseBtn");
-                game.Until("CardPackResultUI/Root/List/Viewport/Content/Item(Clone)/CardItem(Clone)/root/Item/OneCardItem(Clone)/Name#2");
-                Assert.Equal("林地斥候", game.Text("CardItem(Clone)/root/Item/OneCardItem(Clone)/Name#1"));
-                Assert.Equal("4", game.Text("CardItem(Clone)/root/Count/Text#1"));
-                Assert.Equal("河岸卫士", game.Text("CardItem(Clone)/root/Item/OneCardItem(Clone)/Name#2"));
+                game.Until("CardPackResultUI/Root/List/Viewport/Content/Item(Clone)/CardItem(Clone)/Item/OneCardItem(Clone)/Name#2");
+                Assert.Equal("林地斥候", game.Text("CardItem(Clone)/Item/OneCardItem(Clone)/Name#1"));
+                Assert.Equal("4", game.Text("CardItem(Clone)/Count/Text#1"));
+                Assert.Equal("河岸卫士", game.Text("CardItem(Clone)/Item/OneCardItem(Clone)/Name#2"));
                 Assert.DoesNotContain("MSG_BREAK_CARD_REQ", game.ServerLog());
                 game.Click("CardPackResultUI/Root/CloseBtn");
                 game.Until("AwardTipUI/Root/BackGroud/Award/1");
