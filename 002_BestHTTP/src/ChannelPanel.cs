@@ -44,10 +44,9 @@ public class ChannelPanel : UISinglePanel
     {
         ChatUI chatUI = _baseUI as ChatUI;
         chatUI.ChatPanel.OpenPanel();
-        chatUI.ChatPanel.SetData((int)chatType, null);
-        // The number passed in picks the channel type that is sent to the server after the panel
-        // switches.
+        // The number passed in picks the list (3: the GM list) that SetData loads.
         chatUI.ChatPanel.SendGM_Msg(type);
+        chatUI.ChatPanel.SetData((int)chatType, null);
     }
 
     public void Invoke_World(bool isOn)
@@ -71,7 +70,7 @@ public class ChannelPanel : UISinglePanel
     {
         if (isOn)   // GM
         {
-            OpenChatPanel(ChatType.CT_Player, 3);
+            OpenChatPanel(ChatType.CT_GM, 3);
         }
     }
 

@@ -218,7 +218,7 @@ public class ChatPanel : UISinglePanel
     #endregion
 
     /// <summary>
-    /// Only records the toggle; it takes effect on the next reload or incoming message.
+    /// Records the toggle before SetData, which picks the list from it.
     /// </summary>
     public void SendGM_Msg(int type)
     {

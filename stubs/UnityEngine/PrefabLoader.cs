@@ -20,7 +20,8 @@
 // or, for a component field, that object's component of the field's type (added if missing);
 // "null" leaves a reference empty (None in Unity's Inspector);
 // "#N" gives a list or array of objects or components N placeholders. "a.b = v" sets field b of
-// the serializable value in field a. "event += @path Type.Method [argument]" binds a persistent
+// the serializable value in field a; "a.0.b = v" sets field b of item 0 of the list a (the list
+// grows to hold it). "event += @path Type.Method [argument]" binds a persistent
 // call of a UnityEvent (Type is informative; the method is looked up on that object's component
 // of that type, or on the object's components in order).
 //
@@ -175,6 +176,14 @@ namespace UnityEngine
         // Sets target.path[i..] = value and returns the target (boxed structs come back changed).
         static object SetPath(object target, string[] path, int i, string value, List<Pending> refs, string where, Component owner)
         {
+            int at;
+            if (target is IList && i < path.Length - 1 && int.TryParse(path[i], out at))
+            {
+                var list = (IList)target;
+                while (list.Count <= at) list.Add(Cloner.New(Element(target.GetType())));
+                list[at] = SetPath(list[at], path, i + 1, value, refs, where, owner);
+                return target;
+            }
             var m = Find(target.GetType(), path[i]);
             if (m == null) { Debug.LogError(where + ": " + target.GetType().Name + " has no field " + path[i]); return target; }
             var t = MemberType(m);
