@@ -54,7 +54,8 @@ namespace GameServerStub
         {
             _http.Close();
             _tcp.Stop();
-            lock (_clients) foreach (var c in _clients.ToArray()) { c.Client.Shutdown(SocketShutdown.Both); c.Close(); }
+            // A client the game has just dropped may be no longer connected: it is only closed.
+            lock (_clients) foreach (var c in _clients.ToArray()) { if (c.Connected) c.Client.Shutdown(SocketShutdown.Both); c.Close(); }
         }
 
         void HttpLoop()
