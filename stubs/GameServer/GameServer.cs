@@ -86,7 +86,7 @@ namespace GameServerStub
                     fields.Add(part.Substring(name, part.IndexOf('"', name) - name), part.Contains("filename=") ? "(file)" : part.Substring(value + 4).TrimEnd('\r', '\n'));
                 }
             Write("HTTP <- " + req.HttpMethod + " " + path + " " + string.Join("&", fields.AllKeys.Select(k => k + "=" + fields[k])));
-            JsonData reply = Scenario.Find("http", path, k => fields[k]);
+            JsonData reply = Scenario.Sent(Scenario.Find("http", path, k => fields[k]));
             string text = reply == null ? "" : reply.ToJson();
             Write(reply == null ? "HTTP -> 404 (no reply in scenario)" : "HTTP -> " + text);
             ctx.Response.StatusCode = reply == null ? 404 : 200;
@@ -150,7 +150,7 @@ namespace GameServerStub
             }
             for (int i = 0; i < replies.Count; i++)
             {
-                JsonData r = replies[i];
+                JsonData r = Scenario.Sent(replies[i]);
                 MSG.MSG_TYPE replyType;
                 object reply;
                 try

@@ -8,7 +8,9 @@
 //                      when it is not named after its type, e.g. MSG_CLIENT_LOGIN_REQ -> ClientLoginReqMsg)
 // A request takes the reply of the key with its path (or MSG_TYPE) whose field conditions all hold,
 // the one with the most conditions first; a key without conditions is the fallback. A reply entry
-// without "class" is sent with an empty body. "$HTTP_PORT" and "$SOCKET_PORT" anywhere in the file
+// without "class" is sent with an empty body. What the client posted can be kept: a reply (an HTTP
+// reply object or a socket reply entry) with "$set": "NAME" marks NAME once it is sent (the mark
+// itself is not sent), and a condition "$NAME" holds from then on for that server. "$HTTP_PORT" and "$SOCKET_PORT" anywhere in the file
 // stand for the ports the server runs on.
 using System;
 using System.Collections;
@@ -24,6 +26,7 @@ namespace GameServerStub
     public class Scenario
     {
         readonly JsonData _root;
+        readonly HashSet<string> _marks = new HashSet<string>();
 
         public Scenario(string json, int httpPort, int socketPort)
         {
@@ -41,13 +44,26 @@ namespace GameServerStub
                 string[] parts = key.Split(new[] { '?' }, 2);
                 if (parts[0] != name) continue;
                 string[] conds = parts.Length > 1 ? parts[1].Split('&') : new string[0];
-                if (conds.Length > bestCount && conds.All(c => { string[] kv = c.Split(new[] { '=' }, 2); return field(kv[0]) == (kv.Length > 1 ? kv[1] : ""); }))
+                if (conds.Length > bestCount && conds.All(c => { string[] kv = c.Split(new[] { '=' }, 2); return c.StartsWith("$") ? Marked(c.Substring(1)) : field(kv[0]) == (kv.Length > 1 ? kv[1] : ""); }))
                 {
                     best = table[key];
                     bestCount = conds.Length;
                 }
             }
             return best;
+        }
+
+        bool Marked(string name) { lock (_marks) return _marks.Contains(name); }
+
+        /// <summary>Records the reply's "$set" mark, if it has one, as it is sent; returns the reply
+        /// as sent (without the mark).</summary>
+        public JsonData Sent(JsonData reply)
+        {
+            if (reply == null || !reply.IsObject || !reply.Keys.Contains("$set")) return reply;
+            lock (_marks) _marks.Add((string)reply["$set"]);
+            JsonData copy = JsonMapper.ToObject(reply.ToJson());
+            ((IDictionary)copy).Remove("$set");
+            return copy;
         }
 
         public Type RequestClass(string msgType)

@@ -72,6 +72,12 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Runs the frames of the given seconds of game time.</summary>
+        public void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds; t += 1 / 30f) Frame();
+        }
+
         /// <summary>The login screen's Official login with the given account.</summary>
         public void LogIn(string account, string password)
         {
@@ -110,6 +116,9 @@ namespace Game.Tests
         public string Text(string path) { return Program.TextOf(Get(path).transform); }
 
         public bool Has(string path) { return Find(path) != null; }
+
+        /// <summary>The texts of every active object at path (rows of a list share their names).</summary>
+        public string[] Texts(string path) { return Program.Matches(path).ConvertAll(t => Program.TextOf(t)).ToArray(); }
 
         void Frame()
         {
