@@ -6,7 +6,9 @@
 //   screen            the open screens and, under them, every active text (Text or TextMesh
 //                     Pro), button, toggle, input, slider and dropdown with its path and text
 //                     or state
-//   click PATH        taps the object (a path from a root, or its unique end, e.g. LoginPanel/Start)
+//   click PATH        taps the object (a path from a root, or its unique end, e.g. LoginPanel/Start;
+//                     PATH#N is the N-th of the objects at PATH, in screen order: rows of a list
+//                     share their names)
 //   type PATH TEXT    types TEXT into the input at PATH (its old text cleared first)
 //   wait SECONDS      lets the game run that long before the next command
 //   quit
@@ -136,9 +138,16 @@ public static class Program
         foreach (Transform c in t) if (c.gameObject.activeSelf) Collect(c, all);
     }
 
-    /// <summary>The object at a full path from a root, or else every object whose path ends with it.</summary>
+    /// <summary>The object at a full path from a root, or else every object whose path ends with it;
+    /// "PATH#N" is the N-th of those (from 1).</summary>
     public static List<Transform> Matches(string path)
     {
+        int hash = path.LastIndexOf('#'), nth;
+        if (hash > 0 && int.TryParse(path.Substring(hash + 1), out nth))
+        {
+            var all = Matches(path.Substring(0, hash));
+            return nth >= 1 && nth <= all.Count ? new List<Transform> { all[nth - 1] } : new List<Transform>();
+        }
         var found = new List<Transform>();
         foreach (var t in Live())
         {
