@@ -154,5 +154,28 @@ namespace Game.Tests
                 Assert.False(game.Has("ChatOtherItem"));
             });
         }
+
+        [Fact]
+        public void TheProfilesSocialCountsOpenTheFanAndFollowedLists()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("MainUpPanel/Player/HeadBtn");
+                game.Until("Social/FansBtn/Num");
+                Assert.Equal("1", game.Text("Social/FansBtn/Num"));
+                Assert.Equal("1", game.Text("Social/AttentionBtn/Num"));
+                game.Click("Social/FansBtn");
+                game.Until("FriendsListUI/Root/List/FriendItem(Clone)/Name");
+                Assert.Equal("Cato", game.Text("FriendItem(Clone)/Name"));
+                Assert.Equal("青铜", game.Text("FriendItem(Clone)/RankName"));
+                game.Click("FriendsListUI/Root/CloseBtn");
+                game.Click("Social/AttentionBtn");
+                game.UntilText("FriendItem(Clone)/Name", "Fenn");
+                game.Click("FriendItem(Clone)/CancelBtn");
+                game.Click("OkCancelTip/OkBtn");
+                game.UntilText("Social/AttentionBtn/Num", "0");
+            });
+        }
     }
 }
