@@ -59,7 +59,8 @@ namespace GameServerStub
         {
             _http.Close();
             _tcp.Stop();
-            lock (_clients) foreach (var c in _clients.ToArray()) { c.Client.Shutdown(SocketShutdown.Both); c.Close(); }
+            // A client the game has just dropped may be no longer connected: it is only closed.
+            lock (_clients) foreach (var c in _clients.ToArray()) { if (c.Connected) c.Client.Shutdown(SocketShutdown.Both); c.Close(); }
         }
 
         void HttpLoop()
@@ -101,7 +102,7 @@ namespace GameServerStub
                 ctx.Response.Close();
                 return;
             }
-            JsonData reply = Scenario.Find("http", path, k => fields[k]);
+            JsonData reply = Scenario.Sent(Scenario.Find("http", path, k => fields[k]));
             string text = reply == null ? "" : reply.ToJson();
             Write(reply == null ? "HTTP -> 404 (no reply in scenario)" : "HTTP -> " + text);
             ctx.Response.StatusCode = reply == null ? 404 : 200;
@@ -165,7 +166,7 @@ namespace GameServerStub
             }
             for (int i = 0; i < replies.Count; i++)
             {
-                JsonData r = replies[i];
+                JsonData r = Scenario.Sent(replies[i]);
                 MSG.MSG_TYPE replyType;
                 object reply;
                 try

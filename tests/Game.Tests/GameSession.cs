@@ -82,6 +82,18 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Runs frames until the active object at path shows text; fails after the given
+        /// seconds of real time, listing what is on the screen.</summary>
+        public void UntilText(string path, string text, float seconds = 20)
+        {
+            var end = DateTime.UtcNow.AddSeconds(seconds);
+            while (Find(path) == null || Program.TextOf(Find(path).transform) != text)
+            {
+                if (DateTime.UtcNow > end) throw new TimeoutException("no \"" + text + "\" at " + path + ":\n" + string.Join("\n", Screen()));
+                Frame();
+            }
+        }
+
         /// <summary>The login screen's Official login with the given account.</summary>
         public void LogIn(string account, string password)
         {
@@ -133,6 +145,9 @@ namespace Game.Tests
         /// <summary>Runs code in the game's domain (a lambda that captures nothing), e.g. a call
         /// that only a test may make to a stand-in.</summary>
         public void Run(CrossAppDomainDelegate code) { code(); }
+
+        /// <summary>The texts of every active object at path (rows of a list share their names).</summary>
+        public string[] Texts(string path) { return Program.Matches(path).ConvertAll(t => Program.TextOf(t)).ToArray(); }
 
         void Frame()
         {
