@@ -221,8 +221,15 @@ public static class Program
 
     static string Label(Transform t)
     {
-        foreach (var x in t.GetComponentsInChildren<Transform>()) { var s = TextOf(x); if (s != null) return " " + Quote(s); }
-        return "";
+        var x = LabelOf(t);
+        return x == null ? "" : " " + Quote(TextOf(x));
+    }
+
+    // The first active text on a control or under it: the control's label.
+    static Transform LabelOf(Transform t)
+    {
+        foreach (var x in t.GetComponentsInChildren<Transform>()) if (TextOf(x) != null) return x;
+        return null;
     }
 
     static string Describe(Transform t)
@@ -242,11 +249,15 @@ public static class Program
         return x == null || InsideControl(t) ? null : "text     " + p + " " + Quote(x);
     }
 
-    // Texts of buttons, toggles, inputs and dropdowns are shown on the control's line.
+    // A control's label (and an input's or dropdown's texts) shows on the control's line; any
+    // other text inside a button or toggle (a count, a badge, a state) has a line of its own.
     static bool InsideControl(Transform t)
     {
         for (var a = t; a != null; a = a.parent)
-            if (a.GetComponent<Button>() != null || a.GetComponent<Toggle>() != null || a.GetComponent<InputField>() != null || a.GetComponent<Dropdown>() != null) return true;
+        {
+            if (a.GetComponent<InputField>() != null || a.GetComponent<Dropdown>() != null) return true;
+            if (a.GetComponent<Button>() != null || a.GetComponent<Toggle>() != null) return LabelOf(a) == t;
+        }
         return false;
     }
 }

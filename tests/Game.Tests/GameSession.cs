@@ -60,6 +60,12 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Runs the given seconds of game time, as the player's "wait" does.</summary>
+        public void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds; t += 1 / 30f) Frame();
+        }
+
         /// <summary>The login screen's Official login with the given account.</summary>
         public void LogIn(string account, string password)
         {
