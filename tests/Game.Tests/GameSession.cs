@@ -60,10 +60,25 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>Runs the given seconds of game time, as the player's "wait" does.</summary>
-        public void Wait(float seconds)
+        /// <summary>Runs frames until no active object is at path (a closed screen, a spent badge);
+        /// fails after the given seconds of real time.</summary>
+        public void UntilGone(string path, float seconds = 20)
         {
-            for (float t = 0; t < seconds; t += 1 / 30f) Frame();
+            var end = DateTime.UtcNow.AddSeconds(seconds);
+            while (Find(path) != null)
+            {
+                if (DateTime.UtcNow > end) throw new TimeoutException(path + " stays on the screen");
+                Frame();
+            }
+        }
+
+        /// <summary>Runs frames until the active object at path shows the text (a reply's effect);
+        /// fails after the given seconds of real time.</summary>
+        public void UntilText(string path, string text, float seconds = 20)
+        {
+            var end = DateTime.UtcNow.AddSeconds(seconds);
+            for (GameObject go; (go = Find(path)) == null || Program.TextOf(go.transform) != text; Frame())
+                if (DateTime.UtcNow > end) throw new TimeoutException(path + " does not show \"" + text + "\":\n" + string.Join("\n", Screen()));
         }
 
         /// <summary>The login screen's Official login with the given account.</summary>

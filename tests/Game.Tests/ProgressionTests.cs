@@ -13,8 +13,7 @@ namespace Game.Tests
             GameSession.Play(game =>
             {
                 game.EnterMainScreen();
-                game.Wait(0.1f);
-                Assert.Equal("!", game.Text("MainBottomPanel/Task/Hint"));
+                game.UntilText("MainBottomPanel/Task/Hint", "!");
                 game.Click("MainBottomPanel/Task");
                 game.Until("TaskUI/Root/Tasks");
                 // The claimable task sorts first, its light on; the daily one in progress after it.
@@ -23,14 +22,13 @@ namespace Game.Tests
                 Assert.Equal("达到60可领取", game.Text("Rewards/TaskWeekItem(Clone)/Value"));
                 game.Click(Tasks);
                 game.Until("AwardTipUI/Root/Award/1");
-                game.Wait(0.1f);
                 Assert.Equal("100", game.Text("AwardTipUI/Root/Award/1/Text"));
                 Assert.Equal("金币", game.Text("AwardTipUI/Root/Award/1/Name"));
-                Assert.Equal("12445", game.Text("MainUpPanel/Currency/Gold"));
-                Assert.False(game.Has("MainBottomPanel/Task/Hint"));
+                game.UntilGone("MainBottomPanel/Task/Hint");
+                game.UntilText("MainUpPanel/Currency/Gold", "12445");
                 // Claimed, it sorts last and shows the claimed mark.
                 Assert.Equal("达到3可领取", game.Text(Tasks + "/Value"));
-                Assert.Equal("已领取", game.Text("Tasks/TaskWeekItem(Clone)/Finish"));
+                game.UntilText("Tasks/TaskWeekItem(Clone)/Finish", "已领取");
                 game.Click("AwardTipUI/Root/Bg");
                 Assert.False(game.Has("AwardTipUI/Root/Bg"));
             });
