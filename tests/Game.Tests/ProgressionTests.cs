@@ -29,8 +29,55 @@ namespace Game.Tests
                 // Claimed, it sorts last and shows the claimed mark.
                 Assert.Equal("达到3可领取", game.Text(Tasks + "/Value"));
                 game.UntilText("Tasks/TaskWeekItem(Clone)/Finish", "已领取");
+                // The claim finished an achievement: it pops up once the rewards are closed.
                 game.Click("AwardTipUI/Root/Bg");
-                Assert.False(game.Has("AwardTipUI/Root/Bg"));
+                game.Until("AchievementFinishUI/Root/Name");
+                Assert.Equal("勤勉", game.Text("AchievementFinishUI/Root/Name"));
+                Assert.Equal("领取1个任务奖励", game.Text("AchievementFinishUI/Root/DescBg/Desc"));
+                game.Click("AchievementFinishUI/Root/CloseBtn");
+                Assert.False(game.Has("AchievementFinishUI/Root/Name"));
+            });
+        }
+
+        const string Achievements = "Canvas/OpenedRoot/AchievementUI/Root/List/Viewport/Content/AchievementItem(Clone)";
+
+        [Fact]
+        public void AchievementsListTheirGroupsAndTheTotalAndClaimFromTheDetailAndTheTotal()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.UntilText("MainBottomPanel/Achievement/Hint", "!");
+                game.Click("MainBottomPanel/Achievement");
+                game.Until("AchievementUI/Root/Total/Point");
+                Assert.Equal("10/10", game.Text("AchievementUI/Root/Total/Point"));
+                Assert.Equal("30", game.Text("Total/Awards/KnapSmallItem(Clone)/Text"));
+                Assert.Equal("2", game.Text("AchievementUI/Root/Cups/Cup/Num"));
+                // A group with a reward to claim sorts first, showing its last finished step.
+                Assert.Equal("首胜", game.Text(Achievements + "/Name"));
+                Assert.Equal("!", game.Text(Achievements + "/Tip"));
+
+                game.Click(Achievements);
+                game.Until("AchievementDetailUI/Root/Items/Step2");
+                Assert.Equal("(3/10)", game.Text("Items/Step2/Progress"));
+                game.UntilText("Items/Step1/RewardBtn/ChestItem(Clone)/Light", "可领取");
+                game.Click("Items/Step1/RewardBtn");
+                game.Until("AwardTipUI/Root/Award/1");
+                Assert.Equal("50", game.Text("AwardTipUI/Root/Award/1/Text"));
+                game.UntilText("Items/Step1/RewardBtn/ChestItem(Clone)/Finish/Label", "已领取");
+                game.Click("AwardTipUI/Root/Bg");
+                game.Click("AchievementDetailUI/Root/CloseBtn");
+
+                game.Click("Total/GetReward");
+                game.Until("AwardTipUI/Root/Award/3");
+                Assert.Equal("30", game.Text("AwardTipUI/Root/Award/3/Text"));
+                game.UntilText("AchievementUI/Root/Total/Point", "15/50");
+                game.UntilGone("MainBottomPanel/Achievement/Hint");
+                game.Click("AwardTipUI/Root/Bg");
+
+                game.Click("Total/LookReward");
+                game.UntilText("AchievementAwardItem(Clone)/Finish", "已领取");
+                Assert.Equal("10", game.Text("Canvas/OpenedRoot/AchievementAwardUI/Root/List/Viewport/Content/AchievementAwardItem(Clone)/Num"));
             });
         }
     }
