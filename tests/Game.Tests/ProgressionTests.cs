@@ -80,5 +80,45 @@ namespace Game.Tests
                 Assert.Equal("10", game.Text("Canvas/OpenedRoot/AchievementAwardUI/Root/List/Viewport/Content/AchievementAwardItem(Clone)/Num"));
             });
         }
+
+        const string Rewards = "Canvas/OpenedRoot/SetUI/Root/Panels/RecommendPanel/List/Viewport/Content/RecommendItem(Clone)";
+
+        [Fact]
+        public void AnInviterIsBoundAfterABadIdItsRewardClaimedAndTheOwnCodeShown()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("Entries/Set");
+                game.Until("RecommendPanel/BindId");
+                Assert.Equal("未绑定", game.Text("RecommendPanel/BindId"));
+                Assert.Equal("1", game.Text("RecommendPanel/Count"));
+                game.UntilText(Rewards + "/NotYet", "未达成");
+
+                // The server knows no player 9999.
+                game.Click("RecommendPanel/BindBtn");
+                game.Until("RecommondUI/Root/Input");
+                game.Type("RecommondUI/Root/Input", "9999");
+                game.Click("RecommondUI/Root/OkBtn");
+                game.UntilText("TooltipUI/Root/SmallTip/Bg/Text", "绑定失败");
+                Assert.Equal("未绑定", game.Text("RecommendPanel/BindId"));
+
+                game.Click("RecommendPanel/BindBtn");
+                game.Until("RecommondUI/Root/Input");
+                game.Type("RecommondUI/Root/Input", "1002");
+                game.Click("RecommondUI/Root/OkBtn");
+                game.UntilText("RecommendPanel/BindId", "1002");
+                Assert.Equal("绑定成功", game.Text("TooltipUI/Root/SmallTip/Bg/Text"));
+
+                // Bound, the first reward can be claimed.
+                game.Click(Rewards + "/AwardBtn");
+                game.UntilText(Rewards + "/Got", "已领取");
+                game.UntilText("MainUpPanel/Currency/Diamond", "350");
+
+                game.Click("RecommendPanel/InviteBtn");
+                game.Until("RecommondPlayerUI/Root/Code");
+                Assert.Equal("1001", game.Text("RecommondPlayerUI/Root/Code"));
+            });
+        }
     }
 }
