@@ -136,16 +136,21 @@ public static class Program
         foreach (Transform c in t) if (c.gameObject.activeSelf) Collect(c, all);
     }
 
-    /// <summary>The object at a full path from a root, or else every object whose path ends with it.</summary>
+    /// <summary>The object at a full path from a root, or else every object whose path ends with it.
+    /// "PATH#N" is the N-th of them (1 the first), for rows of a list that share one path.</summary>
     public static List<Transform> Matches(string path)
     {
+        int n, hash = path.LastIndexOf('#');
+        if (hash > 0 && int.TryParse(path.Substring(hash + 1), out n) && n > 0) path = path.Substring(0, hash);
+        else n = 0;
         var found = new List<Transform>();
         foreach (var t in Live())
         {
             var p = PathOf(t);
-            if (p == path) return new List<Transform> { t };
-            if (p.EndsWith("/" + path)) found.Add(t);
+            if (p == path && n == 0) return new List<Transform> { t };
+            if (p == path || p.EndsWith("/" + path)) found.Add(t);
         }
+        if (n > 0) return found.Count < n ? new List<Transform>() : new List<Transform> { found[n - 1] };
         return found;
     }
 
@@ -157,7 +162,7 @@ public static class Program
         if (found.Count == 0) Console.WriteLine("no object " + path);
         else
         {
-            Console.WriteLine(path + " is ambiguous:");
+            Console.WriteLine(path + " is ambiguous (PATH#N picks the N-th):");
             foreach (var t in found) Console.WriteLine("  " + PathOf(t));
         }
         return null;

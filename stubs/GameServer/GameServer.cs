@@ -54,7 +54,8 @@ namespace GameServerStub
         {
             _http.Close();
             _tcp.Stop();
-            lock (_clients) foreach (var c in _clients.ToArray()) { c.Client.Shutdown(SocketShutdown.Both); c.Close(); }
+            // A client that has already gone (the game quit first) has nothing left to shut down.
+            lock (_clients) foreach (var c in _clients.ToArray()) { try { c.Client.Shutdown(SocketShutdown.Both); } catch (SocketException) { } c.Close(); }
         }
 
         void HttpLoop()

@@ -120,5 +120,102 @@ namespace Game.Tests
                 Assert.Equal("1001", game.Text("RecommondPlayerUI/Root/Code"));
             });
         }
+
+        const string Panels = "Canvas/OpenedRoot/ActivityUI/Root/ActivityPanel/Root/Panels/";
+
+        [Fact]
+        public void EventsListTheirPanelsAndClaimATaskExchangeAndTakeAnOnlineReward()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("Entries/Activity");
+                // The first event of the list shows first: its tasks, the claimable one first.
+                game.Until("List/ActivityItem(Clone)/Selected#1");
+                Assert.Equal("新手任务", game.Text("List/ActivityItem(Clone)/Title#1"));
+                Assert.Equal("本周免费卡组", game.Text("List/ActivityItem(Clone)/Title#4"));
+                Assert.Equal("累计登录", game.Text("ActivityTaskItem(Clone)/Title#1"));
+                Assert.Equal("4/10", game.Text("ActivityTaskItem(Clone)/ProgressValue#2"));
+                game.Click("ActivityTaskItem(Clone)/GetBtn");
+                game.Until("AwardTipUI/Root/Award/1");
+                Assert.Equal("300", game.Text("AwardTipUI/Root/Award/1/Text"));
+                game.UntilText("ActivityTaskItem(Clone)/Already/Label", "已领取");
+                game.Click("AwardTipUI/Root/Bg");
+
+                game.Click("List/ActivityItem(Clone)#2");
+                game.Until(Panels + "ExchangePanel(Clone)/Offers");
+                game.Click("ExchangeBtn");
+                game.Until("OkCancelTip/OkBtn");
+                Assert.Equal("确定消耗1000金币兑换10钻石吗？", game.Text("OkCancelTip/Bg/Text"));
+                game.Click("OkCancelTip/OkBtn");
+                game.Until("AwardTipUI/Root/Award/3");
+                game.UntilText("MainUpPanel/Currency/Gold", "11345");
+                game.Click("AwardTipUI/Root/Bg");
+
+                // Online rewards: the all-day slot can be taken, the midnight one is past.
+                game.Click("List/ActivityItem(Clone)#3");
+                game.Until("ActivityOnlineItem(Clone)/GetBtn");
+                game.UntilText("ActivityOnlineItem(Clone)/NotNow/Label", "未到时间");
+                game.Click("ActivityOnlineItem(Clone)/GetBtn");
+                game.Until("AwardTipUI/Root/Award/1");
+                game.UntilText("ActivityOnlineItem(Clone)/Already/Label", "已领取");
+                game.Click("AwardTipUI/Root/Bg");
+
+                game.Click("List/ActivityItem(Clone)#4");
+                game.Until(Panels + "WeeklyPanel(Clone)/Decks");
+                Assert.Equal("本周免费卡组", game.Text("ActivityWeeklyItem(Clone)/Name"));
+            });
+        }
+
+        const string Banner = "Canvas/OpenedRoot/MainUI/Root/ActivityPageView/ScrollFlow/Item(Clone)";
+
+        [Fact]
+        public void TheBannerOpensTheSignInAndTheFirstRechargeGiftAndBothAreClaimed()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.UntilText(Banner + "/TitleName", "三日签到");
+                game.Click(Banner);
+                game.Until("SignUI/Root/NoRepeat/SignBtn");
+                // Two days signed, the third is today's.
+                Assert.Equal("第3天", game.Text("Days/SignItem(Clone)/Day#3"));
+                game.UntilText("Days/SignItem(Clone)/Today/Label", "今日");
+                game.Click("SignUI/Root/NoRepeat/SignBtn");
+                game.Until("AwardTipUI/Root/Award/3");
+                Assert.Equal("20", game.Text("AwardTipUI/Root/Award/3/Text"));
+                game.UntilGone("Days/SignItem(Clone)/Today");
+                game.Click("AwardTipUI/Root/Bg");
+                game.Click("SignUI/Root/CloseBtn");
+
+                // The banner turns every three seconds.
+                game.UntilText(Banner + "/TitleName", "首充礼包", 10);
+                game.Click(Banner);
+                game.Until("FirstChangeUI/Root/RewardBtn");
+                Assert.Equal("100", game.Text("FirstChangeUI/Root/Items/KnapItem(Clone)/Text"));
+                game.Click("FirstChangeUI/Root/RewardBtn");
+                game.Until("AwardTipUI/Root/Award/3");
+                Assert.False(game.Has("FirstChangeUI/Root/RewardBtn"));
+            });
+        }
+
+        [Fact]
+        public void TheTimedChestIsClaimedThenCountsDownToTheNextWhoseRewardsShow()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.UntilText("MainUpPanel/TimeBox/TimeBoxTxt", "可领取");
+                game.Click("MainUpPanel/TimeBox");
+                game.Until("AwardTipUI/Root/Award/1");
+                Assert.Equal("100", game.Text("AwardTipUI/Root/Award/1/Text"));
+                game.UntilText("MainUpPanel/TimeBox/TimeBoxTxt", "00:30:00");
+                game.Click("AwardTipUI/Root/Bg");
+                game.Click("MainUpPanel/TimeBox");
+                game.Until("AwardDetailUI/Root/Time/List");
+                Assert.Equal("30分钟宝箱", game.Text("AwardDetailItem(Clone)/Name#2"));
+                Assert.Equal("已领取", game.Text("AwardDetailItem(Clone)/Hook/Label"));
+            });
+        }
     }
 }
