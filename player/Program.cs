@@ -255,13 +255,18 @@ public static class Program
     }
 
     // A control's label (and an input's or dropdown's texts) shows on the control's line; any
-    // other text inside a button or toggle (a count, a badge, a state) has a line of its own.
+    // other text inside a button or toggle (a count, a badge, a state) has a line of its own,
+    // unless it repeats the label (a second look of the same label).
     static bool InsideControl(Transform t)
     {
         for (var a = t; a != null; a = a.parent)
         {
             if (a.GetComponent<InputField>() != null || a.GetComponent<Dropdown>() != null) return true;
-            if (a.GetComponent<Button>() != null || a.GetComponent<Toggle>() != null) return LabelOf(a) == t;
+            if (a.GetComponent<Button>() != null || a.GetComponent<Toggle>() != null)
+            {
+                var label = LabelOf(a);
+                return label == t || TextOf(label) == TextOf(t);
+            }
         }
         return false;
     }
