@@ -154,7 +154,7 @@ public static class Program
         {
             var p = PathOf(t);
             if (p == path) return new List<Transform> { t };
-            if (p.EndsWith("/" + path)) found.Add(t);
+            if (p == path || p.EndsWith("/" + path)) found.Add(t);
         }
         return found;
     }
@@ -167,7 +167,7 @@ public static class Program
         if (found.Count == 0) Console.WriteLine("no object " + path);
         else
         {
-            Console.WriteLine(path + " is ambiguous:");
+            Console.WriteLine(path + " is ambiguous (PATH#N picks the N-th):");
             foreach (var t in found) Console.WriteLine("  " + PathOf(t));
         }
         return null;
@@ -231,8 +231,15 @@ public static class Program
 
     static string Label(Transform t)
     {
-        foreach (var x in t.GetComponentsInChildren<Transform>()) { var s = TextOf(x); if (s != null) return " " + Quote(s); }
-        return "";
+        var x = LabelOf(t);
+        return x == null ? "" : " " + Quote(TextOf(x));
+    }
+
+    // The first active text on a control or under it: the control's label.
+    static Transform LabelOf(Transform t)
+    {
+        foreach (var x in t.GetComponentsInChildren<Transform>()) if (TextOf(x) != null) return x;
+        return null;
     }
 
     static string Describe(Transform t)
@@ -252,11 +259,20 @@ public static class Program
         return x == null || InsideControl(t) ? null : "text     " + p + " " + Quote(x);
     }
 
-    // Texts of buttons, toggles, inputs and dropdowns are shown on the control's line.
+    // A control's label (and an input's or dropdown's texts) shows on the control's line; any
+    // other text inside a button or toggle (a count, a badge, a state) has a line of its own,
+    // unless it repeats the label (a second look of the same label).
     static bool InsideControl(Transform t)
     {
         for (var a = t; a != null; a = a.parent)
-            if (a.GetComponent<Button>() != null || a.GetComponent<Toggle>() != null || a.GetComponent<InputField>() != null || a.GetComponent<Dropdown>() != null) return true;
+        {
+            if (a.GetComponent<InputField>() != null || a.GetComponent<Dropdown>() != null) return true;
+            if (a.GetComponent<Button>() != null || a.GetComponent<Toggle>() != null)
+            {
+                var label = LabelOf(a);
+                return label == t || TextOf(label) == TextOf(t);
+            }
+        }
         return false;
     }
 }

@@ -59,8 +59,8 @@ namespace GameServerStub
         {
             _http.Close();
             _tcp.Stop();
-            // A client the game has just dropped may be no longer connected: it is only closed.
-            lock (_clients) foreach (var c in _clients.ToArray()) { if (c.Connected) c.Client.Shutdown(SocketShutdown.Both); c.Close(); }
+            // A client that has already gone (the game quit first) has nothing left to shut down.
+            lock (_clients) foreach (var c in _clients.ToArray()) { try { c.Client.Shutdown(SocketShutdown.Both); } catch (SocketException) { } c.Close(); }
         }
 
         void HttpLoop()

@@ -94,6 +94,18 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Runs frames until no active object is at path (a closed screen, a spent badge);
+        /// fails after the given seconds of real time.</summary>
+        public void UntilGone(string path, float seconds = 20)
+        {
+            var end = DateTime.UtcNow.AddSeconds(seconds);
+            while (Find(path) != null)
+            {
+                if (DateTime.UtcNow > end) throw new TimeoutException(path + " stays on the screen");
+                Frame();
+            }
+        }
+
         /// <summary>The login screen's Official login with the given account.</summary>
         public void LogIn(string account, string password)
         {
