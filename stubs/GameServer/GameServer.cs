@@ -2,6 +2,8 @@
 // 127.0.0.1, answering what a scenario file lists (see Scenario.cs). Socket frame, both ways:
 // int32 LE total length incl. the 8-byte header, uint32 LE MSG_TYPE, protobuf-net body.
 // MSG_HEARTBEAT is echoed as it came (the client's connect check and heartbeat expect that).
+// Console (standard input), one command a line: "drop" closes every client's socket, as a dropped
+// connection; "push {"type": ..., "class": ..., "body": {...}}" sends that message to every client.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -147,23 +149,52 @@ namespace GameServerStub
                 Write("TCP (no reply in scenario)");
                 return;
             }
-            for (int i = 0; i < replies.Count; i++)
+            for (int i = 0; i < replies.Count; i++) Reply(stream, replies[i]);
+        }
+
+        /// <summary>Sends one reply entry ({"type", "class", "body"}) of the scenario.</summary>
+        void Reply(Stream stream, JsonData r)
+        {
+            MSG.MSG_TYPE replyType;
+            object reply;
+            try
             {
-                JsonData r = replies[i];
-                MSG.MSG_TYPE replyType;
-                object reply;
-                try
-                {
-                    replyType = (MSG.MSG_TYPE)Enum.Parse(typeof(MSG.MSG_TYPE), r["type"].ToString());
-                    reply = r.Keys.Contains("class") ? Scenario.FromJson(r.Keys.Contains("body") ? r["body"] : new JsonData(), Scenario.MessageClass((string)r["class"])) : null;
-                }
-                catch (Exception e)
-                {
-                    Write("TCP scenario error, reply skipped: " + r.ToJson() + ": " + (e.InnerException ?? e).Message);
-                    continue;
-                }
-                Send(stream, replyType, Scenario.Serialize(reply), reply != null ? Scenario.ToJson(reply) : "");
+                replyType = (MSG.MSG_TYPE)Enum.Parse(typeof(MSG.MSG_TYPE), r["type"].ToString());
+                reply = r.Keys.Contains("class") ? Scenario.FromJson(r.Keys.Contains("body") ? r["body"] : new JsonData(), Scenario.MessageClass((string)r["class"])) : null;
             }
+            catch (Exception e)
+            {
+                Write("TCP scenario error, reply skipped: " + r.ToJson() + ": " + (e.InnerException ?? e).Message);
+                return;
+            }
+            Send(stream, replyType, Scenario.Serialize(reply), reply != null ? Scenario.ToJson(reply) : "");
+        }
+
+        /// <summary>Closes every client's socket, as a dropped connection.</summary>
+        public void Drop()
+        {
+            lock (_clients) foreach (var c in _clients.ToArray()) { Write("TCP drop " + c.Client.RemoteEndPoint); c.Client.Shutdown(SocketShutdown.Both); c.Close(); }
+        }
+
+        /// <summary>Sends a reply entry ({"type", "class", "body"}) to every connected client, unasked.</summary>
+        public void Push(string entry)
+        {
+            JsonData r = JsonMapper.ToObject(entry);
+            lock (_clients) foreach (var c in _clients.ToArray()) Reply(c.GetStream(), r);
+        }
+
+        /// <summary>The console: "drop" drops every client's socket; "push {reply entry}" sends a
+        /// message to every client.</summary>
+        public void Command(string line)
+        {
+            line = line.Trim();
+            try
+            {
+                if (line == "drop") Drop();
+                else if (line.StartsWith("push ")) Push(line.Substring(5));
+                else if (line.Length > 0) Write("commands: drop | push {\"type\": MSG_TYPE, \"class\": ..., \"body\": {...}}");
+            }
+            catch (Exception e) { Write("command failed: " + e.Message); }
         }
 
         void Send(Stream stream, MSG.MSG_TYPE type, byte[] body, string text)
@@ -196,7 +227,9 @@ namespace GameServerStub
                 else if (args[i] == "--scenario") scenario = args[i + 1];
                 else { Console.Error.WriteLine("usage: GameServer.exe [--http-port N] [--socket-port N] [--scenario FILE]"); return; }
             }
-            new GameServer(scenario, http, socket).Start();
+            var server = new GameServer(scenario, http, socket);
+            server.Start();
+            for (string line; (line = Console.ReadLine()) != null;) server.Command(line);
             Thread.Sleep(Timeout.Infinite);
         }
     }
