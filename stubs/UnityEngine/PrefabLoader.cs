@@ -18,7 +18,9 @@
 // "x,y" / "x,y,z" / "x,y,z,w" for vectors, colours (r,g,b[,a]) and rects; list and array items
 // separated by "|"; "@path" is the object at that path under the root ("@" alone: the root),
 // or, for a component field, that object's component of the field's type (added if missing);
-// "null" leaves a reference empty (None in Unity's Inspector);
+// "null" leaves a reference empty (None in Unity's Inspector); "new" gives an asset field (an Object
+// that is neither a GameObject nor a component, e.g. an animator controller) a blank asset of its
+// type, as art that has no file;
 // "#N" gives a list or array of objects or components N placeholders. "a.b = v" sets field b of
 // the serializable value in field a. "event += @path Type.Method [argument]" binds a persistent
 // call of a UnityEvent (Type is informative; the method is looked up on that object's component
@@ -257,6 +259,7 @@ namespace UnityEngine
                 return l;
             }
             if (v == "null") return null;
+            if (v == "new" && typeof(Object).IsAssignableFrom(t) && t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t) && !t.IsAbstract) return Activator.CreateInstance(t);
             if (!v.StartsWith("@")) { Debug.LogError(where + ": a reference is written @path, not '" + v + "'"); return null; }
             var path = v.Substring(1).Trim();
             var tr = path.Length == 0 ? root.transform : root.transform.Find(path);
