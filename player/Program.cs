@@ -71,8 +71,8 @@ public static class Program
     /// <summary>Sets the game's Resources folder and the given persistent-data folder, then opens
     /// the scene "Game" as the shipped build holds it: one root object with MessengerHelper and
     /// the bootstrap, whose Inspector values are in place before Awake: local resources (there
-    /// are no asset bundles here) and the Official login as the SDK offered; the rest at their
-    /// defaults.</summary>
+    /// are no asset bundles here) and every login the SDK offers (Official and the SDK sign-ins);
+    /// the rest at their defaults.</summary>
     public static void Start(string persistentDataPath)
     {
         EngineHost.ResourcesPath = Path.Combine(Repo, "002_BestHTTP", "Resources");
@@ -83,7 +83,7 @@ public static class Program
         root.AddComponent<MessengerHelper>();
         var bootstrap = root.AddComponent<LanteBex_Bootstrap>();
         bootstrap.UseLocalResource = true;
-        bootstrap.SDKValue = new SDKValue { SDKLoginTypes = new List<SDKType> { SDKType.Official } };
+        bootstrap.SDKValue = new SDKValue { SDKLoginTypes = new List<SDKType> { SDKType.Official, SDKType.Facebook, SDKType.GameCenter, SDKType.ZaldeVex, SDKType.GooglePlayGame } };
         root.SetActive(true);
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the Android bridge (this host is not Android, so a Java object
-// has nothing behind it and calls do nothing), the social platform (no user signs in here) and
+// has nothing behind it: a static object field gives another such object, and calls do nothing), the social platform (no user signs in here) and
 // immediate-mode GUI (nothing is drawn; a GUI button is never pressed).
 using System;
 
@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         public AndroidJavaObject(string className, params object[] args) { }
         public void Call(string methodName, params object[] args) { }
-        public T GetStatic<T>(string fieldName) { return default(T); }
+        public T GetStatic<T>(string fieldName) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(fieldName) : default(T); }
         public void Dispose() { }
     }
 
