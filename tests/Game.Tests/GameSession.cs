@@ -18,13 +18,15 @@ namespace Game.Tests
         GameServer _server;
         string _persistent;
 
-        public static void Play(Action<GameSession> script)
+        /// <summary>Plays from a new install; given a folder, from the device data a previous
+        /// Play left there (a later start), and the folder is kept.</summary>
+        public static void Play(Action<GameSession> script, string persistentDataPath = null)
         {
             var domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 var game = (GameSession)domain.CreateInstanceAndUnwrap(typeof(GameSession).Assembly.FullName, typeof(GameSession).FullName);
-                game.Start();
+                game.Start(persistentDataPath);
                 try { script(game); }
                 finally { game.Stop(); }
             }
@@ -33,20 +35,35 @@ namespace Game.Tests
 
         public override object InitializeLifetimeService() { return null; }
 
-        void Start()
+        void Start(string persistentDataPath)
         {
             _server = new GameServer(Path.Combine(Program.Repo, "stubs", "GameServer", "scenario.json"));
             _server.Start();
-            _persistent = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
+            _keep = persistentDataPath != null;
+            _persistent = persistentDataPath ?? Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
             Program.Start(_persistent);
         }
+
+        bool _keep;
 
         void Stop()
         {
             EngineHost.Reset("");
             _server.Stop();
-            Directory.Delete(_persistent, true);
+            if (!_keep) Directory.Delete(_persistent, true);
         }
+
+        /// <summary>A line of the server stand-in's console ("drop", "push {...}").</summary>
+        public void Server(string command) { _server.Command(command); }
+
+        /// <summary>Lets the game run for the given seconds of game time.</summary>
+        public void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds; t += 1 / 30f) Frame();
+        }
+
+        /// <summary>Whether the game asked to quit (Application.Quit).</summary>
+        public bool QuitRequested { get { return EngineHost.QuitRequested; } }
 
         /// <summary>Runs frames (each a 30th of a second of game time) until an active object is
         /// found at path; fails after the given seconds of real time, listing what is on the screen.</summary>
@@ -98,6 +115,9 @@ namespace Game.Tests
         public string Text(string path) { return Program.TextOf(Get(path).transform); }
 
         public bool Has(string path) { return Find(path) != null; }
+
+        /// <summary>"on" or "off", as the player's screen shows a toggle.</summary>
+        public string ToggleState(string path) { return Get(path).GetComponent<Toggle>().isOn ? "on" : "off"; }
 
         void Frame()
         {
