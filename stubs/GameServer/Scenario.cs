@@ -10,6 +10,9 @@
 // the one with the most conditions first; a key without conditions is the fallback. A reply entry
 // without "class" is sent with an empty body. "$HTTP_PORT" and "$SOCKET_PORT" anywhere in the file
 // stand for the ports the server runs on.
+// Unasked, the server's console (standard input, see GameServer.cs) sends a message in the form of
+// a reply entry to every client, "push {"type": ..., "class": ..., "body": {...}}", and drops every
+// client's socket, "drop".
 using System;
 using System.Collections;
 using System.Collections.Generic;
