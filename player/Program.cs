@@ -71,10 +71,10 @@ public static class Program
 
     /// <summary>Sets the game's Resources folder and the given persistent-data folder, then opens
     /// the scene "Game" as the shipped build holds it: one root object with MessengerHelper and
-    /// the bootstrap, whose Inspector values are in place before Awake: the Official login as the
-    /// SDK offered and the Google Play channel (the build whose store is Prime31's Google billing);
-    /// the rest at their defaults (so UseLocalResource is off and the start checks the CDN for a
-    /// hot update, as a shipped build does).</summary>
+    /// the bootstrap, whose Inspector values are in place before Awake: every login the SDK offers
+    /// (Official and the SDK sign-ins) and the Google Play channel (the build whose store is
+    /// Prime31's Google billing); the rest at their defaults (so UseLocalResource is off and the
+    /// start checks the CDN for a hot update, as a shipped build does).</summary>
     public static void Start(string persistentDataPath)
     {
         EngineHost.ResourcesPath = Path.Combine(Repo, "002_BestHTTP", "Resources");
@@ -84,7 +84,7 @@ public static class Program
         root.SetActive(false);
         root.AddComponent<MessengerHelper>();
         var bootstrap = root.AddComponent<LanteBex_Bootstrap>();
-        bootstrap.SDKValue = new SDKValue { SDKLoginTypes = new List<SDKType> { SDKType.Official } };
+        bootstrap.SDKValue = new SDKValue { SDKLoginTypes = new List<SDKType> { SDKType.Official, SDKType.Facebook, SDKType.GameCenter, SDKType.ZaldeVex, SDKType.GooglePlayGame } };
         bootstrap.ChannelType = ChannelType.GooglePlay;
         root.SetActive(true);
     }

@@ -13,6 +13,9 @@
 // field of the decoded request (a value, a list or a message). What the client posted can be kept:
 // a reply (an HTTP reply object or a socket reply entry) with "$set": "NAME" marks NAME once it is
 // sent (the mark itself is not sent), and a condition "$NAME" holds from then on for that server.
+// Unasked, the server's console (standard input, see GameServer.cs) sends a message in the form of
+// a reply entry to every client, "push {"type": ..., "class": ..., "body": {...}}", and drops every
+// client's socket, "drop".
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -19,15 +19,17 @@ namespace Game.Tests
         string _persistent;
         StringWriter _serverLog;
 
-        /// <summary>Starts the game and runs the script; with passUpdate the start's hot update is
-        /// run to its end first (see PassUpdate), so the script begins at the login screen.</summary>
-        public static void Play(Action<GameSession> script, bool passUpdate = true)
+        /// <summary>Starts the game and runs the script, from a new install; given a folder, from
+        /// the device data a previous Play left there (a later start), and the folder is kept. With
+        /// passUpdate the start's hot update is run to its end first (see PassUpdate), so the script
+        /// begins at the login screen.</summary>
+        public static void Play(Action<GameSession> script, string persistentDataPath = null, bool passUpdate = true)
         {
             var domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 var game = (GameSession)domain.CreateInstanceAndUnwrap(typeof(GameSession).Assembly.FullName, typeof(GameSession).FullName);
-                game.Start();
+                game.Start(persistentDataPath);
                 try
                 {
                     if (passUpdate) game.PassUpdate();
@@ -40,22 +42,31 @@ namespace Game.Tests
 
         public override object InitializeLifetimeService() { return null; }
 
-        void Start()
+        void Start(string persistentDataPath)
         {
             _serverLog = new StringWriter();
             Console.SetOut(TextWriter.Synchronized(_serverLog));
             _server = new GameServer(Path.Combine(Program.Repo, "stubs", "GameServer", "scenario.json"));
             _server.Start();
-            _persistent = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
+            _keep = persistentDataPath != null;
+            _persistent = persistentDataPath ?? Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
             Program.Start(_persistent);
         }
+
+        bool _keep;
 
         void Stop()
         {
             EngineHost.Reset("");
             _server.Stop();
-            Directory.Delete(_persistent, true);
+            if (!_keep) Directory.Delete(_persistent, true);
         }
+
+        /// <summary>A line of the server stand-in's console ("drop", "push {...}").</summary>
+        public void Server(string command) { _server.Command(command); }
+
+        /// <summary>Whether the game asked to quit (Application.Quit).</summary>
+        public bool QuitRequested { get { return EngineHost.QuitRequested; } }
 
         /// <summary>Runs frames (each a 30th of a second of game time) until an active object is
         /// found at path; fails after the given seconds of real time, listing what is on the screen.</summary>
@@ -160,6 +171,9 @@ namespace Game.Tests
 
         /// <summary>The texts of every active object at path (rows of a list share their names).</summary>
         public string[] Texts(string path) { return Program.Matches(path).ConvertAll(t => Program.TextOf(t)).ToArray(); }
+
+        /// <summary>"on" or "off", as the player's screen shows a toggle.</summary>
+        public string ToggleState(string path) { return Get(path).GetComponent<Toggle>().isOn ? "on" : "off"; }
 
         void Frame()
         {

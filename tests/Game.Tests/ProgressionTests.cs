@@ -89,6 +89,8 @@ namespace Game.Tests
             {
                 game.EnterMainScreen();
                 game.Click("Entries/Set");
+                game.Until("SetUI/Root/Tabs/Recommend");
+                game.Click("SetUI/Root/Tabs/Recommend");
                 game.Until("RecommendPanel/BindId");
                 Assert.Equal("未绑定", game.Text("RecommendPanel/BindId"));
                 Assert.Equal("1", game.Text("RecommendPanel/Count"));

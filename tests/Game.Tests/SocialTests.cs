@@ -21,6 +21,7 @@ namespace Game.Tests
                 game.EnterMainScreen();
                 game.Until("NoticePanel/Bg/RollContent");
                 Assert.Equal("Server maintenance tonight at 23:00", game.Text("NoticePanel/Bg/RollContent"));
+                game.Server("push {\"type\": \"MSG_GM_SEND_NOTIFY\", \"class\": \"msg_StringValue\", \"body\": {\"_value\": \"Welcome to the test server, Aria!\"}}");
                 game.Until("TooltipUI/Root/OkTip");
                 Assert.Equal("Welcome to the test server, Aria!", game.Text("OkTip/Bg/Text"));
             });
