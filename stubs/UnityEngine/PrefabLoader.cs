@@ -20,7 +20,8 @@
 // or, for a component field, that object's component of the field's type (added if missing);
 // "null" leaves a reference empty (None in Unity's Inspector);
 // "#N" gives a list or array of objects or components N placeholders. "a.b = v" sets field b of
-// the serializable value in field a. "event += @path Type.Method [argument]" binds a persistent
+// the serializable value in field a; "a.N.b = v" sets field b of item N of the list in field a
+// (items added as needed). "event += @path Type.Method [argument]" binds a persistent
 // call of a UnityEvent (Type is informative; the method is looked up on that object's component
 // of that type, or on the object's components in order).
 //
@@ -175,6 +176,15 @@ namespace UnityEngine
         // Sets target.path[i..] = value and returns the target (boxed structs come back changed).
         static object SetPath(object target, string[] path, int i, string value, List<Pending> refs, string where, Component owner)
         {
+            int index;
+            if (target is IList list && i < path.Length - 1 && int.TryParse(path[i], out index))
+            {
+                // "a.N.b": field b of item N of a list of serializable values (the list grows to N+1).
+                var e = Element(target.GetType());
+                while (list.Count <= index) list.Add(Cloner.New(e));
+                list[index] = SetPath(list[index], path, i + 1, value, refs, where, owner);
+                return target;
+            }
             var m = Find(target.GetType(), path[i]);
             if (m == null) { Debug.LogError(where + ": " + target.GetType().Name + " has no field " + path[i]); return target; }
             var t = MemberType(m);
