@@ -155,7 +155,7 @@ namespace GameServerStub
                 try
                 {
                     replyType = (MSG.MSG_TYPE)Enum.Parse(typeof(MSG.MSG_TYPE), r["type"].ToString());
-                    reply = r.Keys.Contains("class") ? Scenario.FromJson(r.Keys.Contains("body") ? r["body"] : new JsonData(), Scenario.MessageClass((string)r["class"])) : null;
+                    reply = r.Keys.Contains("class") ? Scenario.FromJson(r.Keys.Contains("body") ? Scenario.WithRequest(r["body"], msg) : new JsonData(), Scenario.MessageClass((string)r["class"])) : null;
                 }
                 catch (Exception e)
                 {

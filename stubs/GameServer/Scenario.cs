@@ -9,7 +9,8 @@
 // A request takes the reply of the key with its path (or MSG_TYPE) whose field conditions all hold,
 // the one with the most conditions first; a key without conditions is the fallback. A reply entry
 // without "class" is sent with an empty body. "$HTTP_PORT" and "$SOCKET_PORT" anywhere in the file
-// stand for the ports the server runs on.
+// stand for the ports the server runs on. In a socket reply's body, the string "$request.<field>"
+// stands for that field of the decoded request (e.g. the name a rename asked for).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -103,6 +104,30 @@ namespace GameServerStub
                 else p.SetValue(o, FromJson(j[key], p.PropertyType), null);
             }
             return o;
+        }
+
+        /// <summary>The reply body with each "$request.field" string replaced by that field of the request.</summary>
+        public static JsonData WithRequest(JsonData body, object request)
+        {
+            JsonData copy = JsonMapper.ToObject(body.ToJson());
+            Substitute(copy, request);
+            return copy;
+        }
+
+        static void Substitute(JsonData j, object request)
+        {
+            if (j == null || !(j.IsArray || j.IsObject)) return;
+            var keys = j.IsObject ? j.Keys.Cast<object>().ToList() : Enumerable.Range(0, j.Count).Cast<object>().ToList();
+            foreach (object k in keys)
+            {
+                JsonData v = k is string ? j[(string)k] : j[(int)k];
+                if (v != null && v.IsString && ((string)v).StartsWith("$request."))
+                {
+                    var x = new JsonData(Field(request, ((string)v).Substring(9)));
+                    if (k is string) j[(string)k] = x; else j[(int)k] = x;
+                }
+                else Substitute(v, request);
+            }
         }
 
         /// <summary>A message object as JSON text, for the log.</summary>
