@@ -60,6 +60,18 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Runs frames until the active object at path shows the given text; fails after
+        /// the given seconds of real time, listing what is on the screen.</summary>
+        public void UntilText(string path, string text, float seconds = 20)
+        {
+            var end = DateTime.UtcNow.AddSeconds(seconds);
+            while (Find(path) == null || Program.TextOf(Find(path).transform) != text)
+            {
+                if (DateTime.UtcNow > end) throw new TimeoutException("no \"" + text + "\" at " + path + ":\n" + string.Join("\n", Screen()));
+                Frame();
+            }
+        }
+
         /// <summary>The login screen's Official login with the given account.</summary>
         public void LogIn(string account, string password)
         {

@@ -1,0 +1,99 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Jobs 17 and 18: the profile, the season history, the leaderboards, another
+    /// player's card and renaming, from the main screen.</summary>
+    public class ProfileTests
+    {
+        [Fact]
+        public void TheHeadOpensTheOwnProfileAndItsSeasonHistory()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("MainUpPanel/Player/HeadBtn");
+                game.Until("PersonnalDataUI/Root/PersonDataPanel/Message/Name");
+                Assert.Equal("Aria", game.Text("PersonDataPanel/Message/Name"));
+                Assert.Equal("1001", game.Text("PersonDataPanel/Message/Id"));
+                Assert.Equal("12345", game.Text("PersonnalDataUI/Root/Current/Gold"));
+                Assert.Equal("12/20", game.Text("CombatGains/SeasonWin"));
+                Assert.Equal("黄金", game.Text("HistorySeason/RankName"));
+
+                game.Click("HistorySeason/HistoryBtn");
+                game.Until("HistorySeasonUI/Root/BattleData/Matches");
+                Assert.Equal("20", game.Text("BattleData/Matches"));
+                Assert.Equal("本周金币 300/800", game.Text("BattleData/WeeklyGold"));
+                Assert.Equal("红色老兵", game.Text("Honor/RedTitle"));
+                game.Click("HisSeasonBtn");
+                game.Until("SeasonRecords/Content/CompetitionItem(Clone)/Season");
+                Assert.Equal("第一赛季", game.Text("CompetitionItem(Clone)/Season"));
+                Assert.Equal("12/8", game.Text("CompetitionItem(Clone)/WinLose"));
+            });
+        }
+
+        [Fact]
+        public void TheRankButtonShowsTheBoardsAndARowOpensThatPlayersProfile()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("MainBottomPanel/Rank");
+                const string division = "Canvas/OpenedRoot/RankUI/Root/DivisionPanel/List/Item(Clone)/";
+                game.Until(division + "Name");
+                Assert.Equal("Bram", game.Text(division + "Name"));
+                Assert.Equal("白银", game.Text("DivisionPanel/Mine/Dan"));
+
+                game.Click("Tabs/Glory");
+                game.Until("GloryPanel/Mine/Honor");
+                Assert.Equal("120", game.Text("GloryPanel/Mine/Honor"));
+                Assert.Equal("Cora", game.Text("Canvas/OpenedRoot/RankUI/Root/GloryPanel/List/Item(Clone)/Name"));
+
+                game.Click("Tabs/Popularity");
+                game.Until("Canvas/OpenedRoot/RankUI/Root/PopularityPanel/List/Item(Clone)/Praise");
+                Assert.Equal("未上榜", game.Text("PopularityPanel/Mine/Rank"));
+                Assert.Equal("15", game.Text("PopularityPanel/Mine/Praise"));
+
+                game.Click("Tabs/Division");
+                game.Until(division + "Head");
+                game.Click(division + "Head");
+                game.Until("FriendInfoUI/Root/Name");
+                Assert.Equal("Bram", game.Text("FriendInfoUI/Root/Name"));
+                Assert.Equal("21", game.Text("FriendInfoUI/Root/Fans"));
+                game.Click("Buttons/Details");
+                game.Until("PersonnalDataUI/Root/PersonDataPanel/Message/Name");
+                Assert.Equal("查看详情", game.Text("PersonnalDataUI/Root/Title"));
+                Assert.Equal("Bram", game.Text("PersonDataPanel/Message/Name"));
+                Assert.Equal("40/52", game.Text("CombatGains/SeasonWin"));
+                Assert.False(game.Has("PersonnalDataUI/Root/Current"));
+            });
+        }
+
+        [Fact]
+        public void RenamingRefusesAnEmptyNameThenTakesTheNewNameForItsPrice()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("MainUpPanel/Player/HeadBtn");
+                game.Until("Message/RenameBtn");
+                game.Click("Message/RenameBtn");
+                game.Until("ModifyNameUI/Root/Name");
+                Assert.Equal("100", game.Text("ModifyNameUI/Root/Price"));
+
+                game.Type("ModifyNameUI/Root/Name", "");
+                game.Click("ModifyNameUI/Root/OkBtn");
+                game.Until("TooltipUI/Root/SmallTip");
+                Assert.Equal("名字太短", game.Text("SmallTip/Bg/Text"));
+                Assert.True(game.Has("ModifyNameUI/Root/OkBtn"));
+
+                game.Type("ModifyNameUI/Root/Name", "Nova");
+                game.Click("ModifyNameUI/Root/OkBtn");
+                game.UntilText("SmallTip/Bg/Text", "修改成功");
+                game.UntilText("MainUpPanel/Player/RoleName", "Nova");
+                Assert.Equal("200", game.Text("MainUpPanel/Currency/Diamond"));
+                Assert.False(game.Has("ModifyNameUI/Root/OkBtn"));
+            });
+        }
+    }
+}
