@@ -147,6 +147,24 @@ namespace GameServerStub
                 Write("TCP (no reply in scenario)");
                 return;
             }
+            SendReplies(stream, replies, msg);
+        }
+
+        /// <summary>Sends the replies listed under the scenario's "pushes" name to every connected
+        /// client, as the server does on its own (a level reached, a notice); returns how many
+        /// clients got them.</summary>
+        public int Push(string name)
+        {
+            JsonData replies = Scenario.Find("pushes", name, k => null);
+            if (replies == null) { Write("push " + name + ": no such push in the scenario"); return 0; }
+            TcpClient[] clients;
+            lock (_clients) clients = _clients.ToArray();
+            foreach (var c in clients) SendReplies(c.GetStream(), replies, null);
+            return clients.Length;
+        }
+
+        void SendReplies(Stream stream, JsonData replies, object request)
+        {
             for (int i = 0; i < replies.Count; i++)
             {
                 JsonData r = replies[i];
@@ -155,7 +173,7 @@ namespace GameServerStub
                 try
                 {
                     replyType = (MSG.MSG_TYPE)Enum.Parse(typeof(MSG.MSG_TYPE), r["type"].ToString());
-                    reply = r.Keys.Contains("class") ? Scenario.FromJson(r.Keys.Contains("body") ? Scenario.WithRequest(r["body"], msg) : new JsonData(), Scenario.MessageClass((string)r["class"])) : null;
+                    reply = r.Keys.Contains("class") ? Scenario.FromJson(r.Keys.Contains("body") ? Scenario.WithRequest(r["body"], request) : new JsonData(), Scenario.MessageClass((string)r["class"])) : null;
                 }
                 catch (Exception e)
                 {
@@ -196,7 +214,11 @@ namespace GameServerStub
                 else if (args[i] == "--scenario") scenario = args[i + 1];
                 else { Console.Error.WriteLine("usage: GameServer.exe [--http-port N] [--socket-port N] [--scenario FILE]"); return; }
             }
-            new GameServer(scenario, http, socket).Start();
+            var server = new GameServer(scenario, http, socket);
+            server.Start();
+            // Typed on the server's console: "push NAME" sends that push of the scenario.
+            for (string line; (line = Console.ReadLine()) != null; )
+                if (line.StartsWith("push ")) Write("pushed " + line.Substring(5).Trim() + " to " + server.Push(line.Substring(5).Trim()) + " client(s)");
             Thread.Sleep(Timeout.Infinite);
         }
     }

@@ -4,6 +4,8 @@
 // Scenario format (JSON):
 //   "http":   { "<path>[?field=value&...]": <JSON reply>, ... }
 //   "socket": { "<MSG_TYPE>[?field=value&...]": [ {"type": "<MSG_TYPE>", "class": "<MSG class>", "body": {...}}, ... ] }
+//   "pushes": { "<name>": [ {"type", "class", "body"}, ... ] }   (sent by the server on its own when
+//                      "push <name>" is typed on its console, or by GameServer.Push(name))
 //   "requestClasses": { "<MSG_TYPE>": "<MSG class>" }   (optional: the class a request is decoded with,
 //                      when it is not named after its type, e.g. MSG_CLIENT_LOGIN_REQ -> ClientLoginReqMsg)
 // A request takes the reply of the key with its path (or MSG_TYPE) whose field conditions all hold,

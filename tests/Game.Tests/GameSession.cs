@@ -93,6 +93,16 @@ namespace Game.Tests
             Until("MainUI/Root/MainUpPanel/Player/RoleName");
         }
 
+        /// <summary>Runs frames for the given seconds of game time, as the player's "wait" does.</summary>
+        public void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds; t += 1 / 30f) Frame();
+        }
+
+        /// <summary>The server stand-in sends the scenario's push of that name, as typing "push NAME"
+        /// on its console does.</summary>
+        public void Push(string name) { _server.Push(name); }
+
         public void Click(string path)
         {
             if (!EngineHost.Click(Get(path))) throw new InvalidOperationException(path + " takes no click");

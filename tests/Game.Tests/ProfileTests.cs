@@ -95,5 +95,31 @@ namespace Game.Tests
                 Assert.False(game.Has("ModifyNameUI/Root/OkBtn"));
             });
         }
+    
+        [Fact]
+        public void ALockedEntryPromptsUntilTheLevelUpPushOpensTheUpgradeAndUnlockScreens()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Wait(0.5f);
+                game.Click("Entries/Tournament");
+                game.Until("TooltipUI/Root/SmallTip");
+                Assert.Equal("6级解锁", game.Text("SmallTip/Bg/Text"));
+
+                game.Push("level_up");
+                game.Until("UpgradeUI/Root/Rows/Template(Clone)/Name");
+                Assert.Equal("等级", game.Text("Template(Clone)/Name"));
+                Assert.Equal("5", game.Text("Template(Clone)/Shake/Original"));
+                game.UntilText("Template(Clone)/Shake/Current", "6");
+                Assert.Equal("Lv.6", game.Text("SummerExpUpgradeUI/Root/Exp/Level"));
+                Assert.Equal("50/800", game.Text("SummerExpUpgradeUI/Root/Exp/Exp"));
+                Assert.Equal("6", game.Text("MainUpPanel/Player/Level"));
+
+                game.Click("UpgradeUI/Root/CloseBtn");
+                game.Until("SystemUnlockUI/Root/Name");
+                Assert.Equal("排位赛", game.Text("SystemUnlockUI/Root/Name"));
+            });
+        }
     }
 }
