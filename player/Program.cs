@@ -139,6 +139,15 @@ public static class Program
     /// <summary>The object at a full path from a root, or else every object whose path ends with it.</summary>
     public static List<Transform> Matches(string path)
     {
+        // "PATH#N": the Nth (from 1, in screen order) of the objects PATH names, e.g. a list's
+        // third row "List/Item(Clone)#3".
+        int hash = path.LastIndexOf('#'), n;
+        if (hash > 0 && int.TryParse(path.Substring(hash + 1), out n) && n >= 1)
+        {
+            var all = new List<Transform>();
+            foreach (var t in Live()) { var p = PathOf(t); if (p == path.Substring(0, hash) || p.EndsWith("/" + path.Substring(0, hash))) all.Add(t); }
+            return all.Count >= n ? new List<Transform> { all[n - 1] } : new List<Transform>();
+        }
         var found = new List<Transform>();
         foreach (var t in Live())
         {

@@ -12,7 +12,8 @@
 // the one with the most conditions first; a key without conditions is the fallback. A reply entry
 // without "class" is sent with an empty body. "$HTTP_PORT" and "$SOCKET_PORT" anywhere in the file
 // stand for the ports the server runs on. In a socket reply's body, the string "$request.<field>"
-// stands for that field of the decoded request (e.g. the name a rename asked for).
+// stands for that field of the decoded request (e.g. the name a rename asked for, or the list of
+// looks a look change asked for).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -125,7 +126,9 @@ namespace GameServerStub
                 JsonData v = k is string ? j[(string)k] : j[(int)k];
                 if (v != null && v.IsString && ((string)v).StartsWith("$request."))
                 {
-                    var x = new JsonData(Field(request, ((string)v).Substring(9)));
+                    var p = request == null ? null : request.GetType().GetProperty(((string)v).Substring(9));
+                    object field = p == null ? null : p.GetValue(request, null);
+                    var x = field is IList ? Describe(field) : new JsonData(Field(request, ((string)v).Substring(9)));
                     if (k is string) j[(string)k] = x; else j[(int)k] = x;
                 }
                 else Substitute(v, request);
