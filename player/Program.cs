@@ -139,14 +139,18 @@ public static class Program
     /// <summary>The object at a full path from a root, or else every object whose path ends with it.</summary>
     public static List<Transform> Matches(string path)
     {
-        // "PATH#N": the Nth (from 1, in screen order) of the objects PATH names, e.g. a list's
-        // third row "List/Item(Clone)#3".
-        int hash = path.LastIndexOf('#'), n;
-        if (hash > 0 && int.TryParse(path.Substring(hash + 1), out n) && n >= 1)
+        // "PATH#N[/REST]": the Nth (from 1, in screen order) of the objects PATH names, or the
+        // active object at REST under it, e.g. a list's third row "List/Item(Clone)#3" and its
+        // name "List/Item(Clone)#3/Name".
+        var m = System.Text.RegularExpressions.Regex.Match(path, "^(.+?)#([0-9]+)(?:/(.+))?$");
+        if (m.Success)
         {
+            string head = m.Groups[1].Value, rest = m.Groups[3].Value;
+            int n = int.Parse(m.Groups[2].Value);
             var all = new List<Transform>();
-            foreach (var t in Live()) { var p = PathOf(t); if (p == path.Substring(0, hash) || p.EndsWith("/" + path.Substring(0, hash))) all.Add(t); }
-            return all.Count >= n ? new List<Transform> { all[n - 1] } : new List<Transform>();
+            foreach (var t in Live()) { var p = PathOf(t); if (p == head || p.EndsWith("/" + head)) all.Add(t); }
+            var hit = n >= 1 && all.Count >= n ? (rest.Length == 0 ? all[n - 1] : all[n - 1].Find(rest)) : null;
+            return hit != null && hit.gameObject.activeInHierarchy ? new List<Transform> { hit } : new List<Transform>();
         }
         var found = new List<Transform>();
         foreach (var t in Live())

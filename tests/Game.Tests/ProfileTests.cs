@@ -121,5 +121,45 @@ namespace Game.Tests
                 Assert.Equal("排位赛", game.Text("SystemUnlockUI/Root/Name"));
             });
         }
+
+        [Fact]
+        public void AnOwnedLookIsPutOnAndOneNotOwnedIsBoughtFirst()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("MainUpPanel/Player/HeadBtn");
+                game.Until("Figure/ChangeBtn");
+                game.Click("Figure/ChangeBtn");
+                game.Until("FigureChangUI/Root/Display/Name");
+                Assert.Equal("学徒", game.Text("Display/Name"));
+
+                game.Click("Tabs/Pedestal");
+                game.Until("PedestalPanel/List/Item(Clone)#2");
+                game.Click("PedestalPanel/List/Item(Clone)#2");
+                Assert.Equal("青铜台", game.Text("Display/Name"));
+                Assert.Equal("已拥有", game.Text("Display/LookDesc/Obtain"));
+                game.Click("Display/ChangeBtn");
+                game.Until("PedestalPanel/List/Item(Clone)#2/Using");
+                Assert.False(game.Has("PedestalPanel/List/Item(Clone)#1/Using"));
+
+                game.Click("Tabs/Figure");
+                game.Until("FigurePanel/List/Item(Clone)#2");
+                game.Click("FigurePanel/List/Item(Clone)#2");
+                Assert.Equal("游侠", game.Text("Display/Name"));
+                Assert.Equal("200", game.Text("Display/LookDesc/Price/Value"));
+                game.Click("Display/ChangeBtn");
+                game.Until("FigureBuyFilterUI/Root/List/Item(Clone)/Name");
+                Assert.Equal("游侠", game.Text("FigureBuyFilterUI/Root/List/Item(Clone)/Name"));
+                Assert.Equal("200", game.Text("FigureBuyFilterUI/Root/Total/Diamond/Price"));
+                game.Click("FigureBuyFilterUI/Root/BuyBtn");
+                game.Until("FigureInfoUI/Root/ClickTips");
+                Assert.Equal("游侠", game.Text("FigureInfoUI/Root/Name"));
+                game.Click("FigureInfoUI/Root/Mask");
+                game.Until("FigurePanel/List/Item(Clone)#2/Using");
+                Assert.Equal("已拥有", game.Text("Display/LookDesc/Obtain"));
+                Assert.Equal("游侠", game.Text("FigurePanel/List/Item(Clone)#2/Cell/SummonerFigureItem(Clone)/Name"));
+            });
+        }
     }
 }
