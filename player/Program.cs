@@ -34,8 +34,11 @@ public static class Program
         return repo ?? Directory.GetCurrentDirectory();
     }
 
-    static int Main()
+    static int Main(string[] args)
     {
+        // "--android": the host plays an Android phone (its album and camera, see the engine's
+        // AndroidJavaObject) instead of this desktop.
+        if (Array.IndexOf(args, "--android") >= 0) EngineHost.Platform = RuntimePlatform.Android;
         Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PersistentData"));
 
         var commands = new BlockingCollection<string>();

@@ -56,7 +56,8 @@ public class HeadAndFrameItem : MonoBehaviour
     {
         _avatarborder = AvatarBorderConfig.FindavatarborderById(frame);
         _avatar = AvatarConfig.FindavatarById(head);
-        _head.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Picture/Face/" + _avatar.draw);
+        // An uploaded head (id 0 or below) has no avatar row; its picture is fetched below.
+        _head.sprite = _avatar != null ? NorlaLix.UIPathDefines.GetSpriteByPath("Picture/Face/" + _avatar.draw) : null;
 
         _playerId = playerId;
         // A head id of 0 or below asks HeadManager to fetch this player's icon, which later

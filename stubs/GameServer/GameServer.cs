@@ -2,6 +2,8 @@
 // 127.0.0.1, answering what a scenario file lists (see Scenario.cs). Socket frame, both ways:
 // int32 LE total length incl. the 8-byte header, uint32 LE MSG_TYPE, protobuf-net body.
 // MSG_HEARTBEAT is echoed as it came (the client's connect check and heartbeat expect that).
+// A head picture posted to upload_head_icon.php is kept (in memory, while the server runs) and
+// served back at <path field><player_id>.png, where the game fetches a player's head from.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -69,28 +71,46 @@ namespace GameServerStub
             }
         }
 
+        // Files players uploaded (their head pictures), by the path they are fetched back from.
+        readonly Dictionary<string, byte[]> _files = new Dictionary<string, byte[]>();
+
         void Answer(HttpListenerContext ctx)
         {
             var req = ctx.Request;
             string path = req.Url.AbsolutePath.TrimStart('/');
             var fields = new NameValueCollection(req.QueryString);
-            string type = req.ContentType ?? "", body = req.HasEntityBody ? new StreamReader(req.InputStream, Encoding.UTF8).ReadToEnd() : "";
-            if (type.StartsWith("application/x-www-form-urlencoded")) fields.Add(HttpUtility.ParseQueryString(body));
+            var latin1 = Encoding.GetEncoding(28591);   // one char a byte, so a file part keeps its bytes
+            byte[] upload = null;
+            string type = req.ContentType ?? "", body = "";
+            if (req.HasEntityBody) { var ms = new MemoryStream(); req.InputStream.CopyTo(ms); body = latin1.GetString(ms.ToArray()); }
+            if (type.StartsWith("application/x-www-form-urlencoded")) fields.Add(HttpUtility.ParseQueryString(Encoding.UTF8.GetString(latin1.GetBytes(body))));
             else if (type.StartsWith("multipart/form-data"))
                 foreach (string part in body.Split(new[] { "--" + type.Substring(type.IndexOf("boundary=") + 9).Trim('"') }, StringSplitOptions.None))
                 {
                     int name = part.IndexOf("name=\""), value = part.IndexOf("\r\n\r\n");
                     if (name < 0 || value < 0) continue;
                     name += 6;
-                    fields.Add(part.Substring(name, part.IndexOf('"', name) - name), part.Contains("filename=") ? "(file)" : part.Substring(value + 4).TrimEnd('\r', '\n'));
+                    string content = part.Substring(value + 4);
+                    content = content.EndsWith("\r\n") ? content.Substring(0, content.Length - 2) : content;
+                    if (part.Substring(0, value).Contains("filename=")) upload = latin1.GetBytes(content);
+                    fields.Add(part.Substring(name, part.IndexOf('"', name) - name), upload != null && part.Substring(0, value).Contains("filename=") ? "(file, " + upload.Length + " bytes)" : Encoding.UTF8.GetString(latin1.GetBytes(content)).TrimEnd('\r', '\n'));
                 }
             Write("HTTP <- " + req.HttpMethod + " " + path + " " + string.Join("&", fields.AllKeys.Select(k => k + "=" + fields[k])));
-            JsonData reply = Scenario.Find("http", path, k => fields[k]);
+            // A head picture is kept where the game fetches a player's head from: <path>/<player id>.png.
+            if (path == "upload_head_icon.php" && upload != null)
+            {
+                string stored = (fields["path"] ?? "") + fields["player_id"] + ".png";
+                lock (_files) _files[stored] = upload;
+                Write("HTTP stored " + stored + " (" + upload.Length + " bytes)");
+            }
+            byte[] file;
+            lock (_files) _files.TryGetValue(path, out file);
+            JsonData reply = file != null ? null : Scenario.Find("http", path, k => fields[k]);
             string text = reply == null ? "" : reply.ToJson();
-            Write(reply == null ? "HTTP -> 404 (no reply in scenario)" : "HTTP -> " + text);
-            ctx.Response.StatusCode = reply == null ? 404 : 200;
-            ctx.Response.ContentType = "application/json; charset=utf-8";
-            byte[] data = Encoding.UTF8.GetBytes(text);
+            Write(file != null ? "HTTP -> " + file.Length + " bytes" : reply == null ? "HTTP -> 404 (no reply in scenario)" : "HTTP -> " + text);
+            ctx.Response.StatusCode = reply == null && file == null ? 404 : 200;
+            ctx.Response.ContentType = file != null ? "image/png" : "application/json; charset=utf-8";
+            byte[] data = file ?? Encoding.UTF8.GetBytes(text);
             ctx.Response.ContentLength64 = data.Length;
             ctx.Response.OutputStream.Write(data, 0, data.Length);
             ctx.Response.Close();

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: the running player (never the editor) on this desktop host,
+// Stand-in for the Unity engine: the running player (never the editor) on this desktop host (or
+// on the Android phone the host plays, EngineHost.Platform),
 // with Time, Screen, PlayerPrefs (kept in a file under the persistent-data folder) and SystemInfo.
 using System;
 using System.Collections.Generic;
@@ -17,7 +18,7 @@ namespace UnityEngine
 
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static RuntimePlatform platform { get { return EngineHost.Platform; } }
         public static string identifier { get { return "com.DefaultCompany.Game"; } }
         public static string persistentDataPath { get { return EngineHost.PersistentDataPath; } }
         public static string dataPath { get { return Path.GetDirectoryName(EngineHost.ResourcesPath.TrimEnd('/', '\\')); } }

@@ -17,6 +17,9 @@ namespace UnityEngine
             set { s_Persistent = Path.GetFullPath(value); Directory.CreateDirectory(s_Persistent); PlayerPrefs.Reload(); }
         }
         static string s_Persistent = Path.Combine(Path.GetTempPath(), "PersistentData");
+        /// <summary>Application.platform: this desktop (LinuxPlayer) unless the host plays an
+        /// Android phone, whose activity (AndroidJavaObject) answers the album and the camera.</summary>
+        public static RuntimePlatform Platform { get; set; } = RuntimePlatform.LinuxPlayer;
         /// <summary>True once the game called Application.Quit.</summary>
         public static bool QuitRequested { get { return Application.s_QuitRequested; } }
 

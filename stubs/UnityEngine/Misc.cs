@@ -1,16 +1,60 @@
-// Stand-in for the Unity engine: the Android bridge (this host is not Android, so a Java object
-// has nothing behind it and calls do nothing), the social platform (no user signs in here) and
-// immediate-mode GUI (nothing is drawn; a GUI button is never pressed).
+// Stand-in for the Unity engine: the Android bridge, the social platform (no user signs in here)
+// and immediate-mode GUI (nothing is drawn; a GUI button is never pressed). On this desktop host
+// a Java object has nothing behind it and calls do nothing. When the host plays an Android phone
+// (EngineHost.Platform), UnityPlayer.currentActivity is the phone: its album and camera hand
+// back a picture (a blank PNG) saved in the persistent-data folder, and tell the game its file
+// name as the native side does, by UnitySendMessage("PlatformView", "OnGetPhoto", name);
+// restartApplication ends the app (the host does not start it again).
 using System;
+using System.IO;
+using System.Reflection;
 
 namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
-        public void Call(string methodName, params object[] args) { }
-        public T GetStatic<T>(string fieldName) { return default(T); }
+        readonly string m_Class;
+        public AndroidJavaObject(string className, params object[] args) { m_Class = className; }
+
+        public void Call(string methodName, params object[] args)
+        {
+            if (Application.platform != RuntimePlatform.Android || m_Class != "currentActivity") return;
+            if (methodName == "openAlbum") Picked("album.png");
+            else if (methodName == "openCamera") Picked("camera.png");
+            else if (methodName == "restartApplication") Application.Quit();
+        }
+
+        public T GetStatic<T>(string fieldName)
+        {
+            if (Application.platform == RuntimePlatform.Android && m_Class == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity" && typeof(T) == typeof(AndroidJavaObject))
+                return (T)(object)new AndroidJavaObject("currentActivity");
+            return default(T);
+        }
+
         public void Dispose() { }
+
+        // An 8x8 white PNG: the picture the user chose or took.
+        static readonly byte[] s_Picture = Convert.FromBase64String(
+            "iVBORw0KGgoAAAANSUhEUgAAAAgAAAAICAAAAADhZOFXAAAADklEQVR4nGP4DwUMlDEA98A/wbI0QbsAAAAASUVORK5CYII=");
+
+        static void Picked(string fileName)
+        {
+            File.WriteAllBytes(Path.Combine(Application.persistentDataPath, fileName), s_Picture);
+            UnitySendMessage("PlatformView", "OnGetPhoto", fileName);
+        }
+
+        // The native side's message to a game object: the named public or private method of its
+        // components, with one string argument.
+        static void UnitySendMessage(string objectName, string methodName, string message)
+        {
+            var go = GameObject.Find(objectName);
+            if (go == null) { Debug.LogError("UnitySendMessage: no object " + objectName); return; }
+            foreach (var c in go.m_Components.ToArray())
+            {
+                var m = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(string) }, null);
+                if (m != null) m.Invoke(c, new object[] { message });
+            }
+        }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -18,13 +18,17 @@ namespace Game.Tests
         GameServer _server;
         string _persistent;
 
-        public static void Play(Action<GameSession> script)
+        public static void Play(Action<GameSession> script) { Play(script, false); }
+
+        /// <summary>As Play, on the Android phone the player stands in for when android is set
+        /// (its album and camera hand back a picture).</summary>
+        public static void Play(Action<GameSession> script, bool android)
         {
             var domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 var game = (GameSession)domain.CreateInstanceAndUnwrap(typeof(GameSession).Assembly.FullName, typeof(GameSession).FullName);
-                game.Start();
+                game.Start(android);
                 try { script(game); }
                 finally { game.Stop(); }
             }
@@ -33,8 +37,9 @@ namespace Game.Tests
 
         public override object InitializeLifetimeService() { return null; }
 
-        void Start()
+        void Start(bool android)
         {
+            if (android) EngineHost.Platform = RuntimePlatform.Android;
             _server = new GameServer(Path.Combine(Program.Repo, "stubs", "GameServer", "scenario.json"));
             _server.Start();
             _persistent = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));

@@ -161,5 +161,22 @@ namespace Game.Tests
                 Assert.Equal("游侠", game.Text("FigurePanel/List/Item(Clone)#2/Cell/SummonerFigureItem(Clone)/Name"));
             });
         }
+
+        [Fact]
+        public void OnAPhoneThePictureFromTheAlbumIsUploadedAsTheHead()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("MainUpPanel/Player/HeadBtn");
+                game.Until("Message/Head");
+                game.Click("Message/Head");
+                game.Until("ReviseHeadUI/Root/Info/Name");
+                Assert.Equal("学徒", game.Text("ReviseHeadUI/Root/Info/Name"));
+                game.Click("Upload/Album");
+                game.Until("TooltipUI/Root/SmallTip");
+                Assert.Equal("头像上传成功", game.Text("SmallTip/Bg/Text"));
+            }, true);
+        }
     }
 }
