@@ -8,12 +8,13 @@
 //                      "push <name>" is typed on its console, or by GameServer.Push(name))
 //   "requestClasses": { "<MSG_TYPE>": "<MSG class>" }   (optional: the class a request is decoded with,
 //                      when it is not named after its type, e.g. MSG_CLIENT_LOGIN_REQ -> ClientLoginReqMsg)
-// A request takes the reply of the key with its path (or MSG_TYPE) whose field conditions all hold,
+// A request takes the reply of the key with its path (or MSG_TYPE) whose field conditions all hold
+// (a condition's field may be a dotted path into the request, e.g. change_list.0.look_type),
 // the one with the most conditions first; a key without conditions is the fallback. A reply entry
 // without "class" is sent with an empty body. "$HTTP_PORT" and "$SOCKET_PORT" anywhere in the file
 // stand for the ports the server runs on. In a socket reply's body, the string "$request.<field>"
-// stands for that field of the decoded request (e.g. the name a rename asked for, or the list of
-// looks a look change asked for).
+// (or "$request.<dotted.path>") stands for that field of the decoded request (e.g. the name a
+// rename asked for, or the list of looks a look change asked for).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -126,8 +127,7 @@ namespace GameServerStub
                 JsonData v = k is string ? j[(string)k] : j[(int)k];
                 if (v != null && v.IsString && ((string)v).StartsWith("$request."))
                 {
-                    var p = request == null ? null : request.GetType().GetProperty(((string)v).Substring(9));
-                    object field = p == null ? null : p.GetValue(request, null);
+                    object field = Value(request, ((string)v).Substring(9));
                     var x = field is IList ? Describe(field) : new JsonData(Field(request, ((string)v).Substring(9)));
                     if (k is string) j[(string)k] = x; else j[(int)k] = x;
                 }
@@ -165,9 +165,20 @@ namespace GameServerStub
         /// <summary>A field of a decoded request as text (lists joined by commas), for matching scenario keys.</summary>
         public static string Field(object o, string name)
         {
-            var p = o == null ? null : o.GetType().GetProperty(name);
-            object v = p == null ? null : p.GetValue(o, null);
+            object v = Value(o, name);
             return v is IList ? string.Join(",", ((IList)v).Cast<object>()) : v == null ? null : Convert.ToString(v, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>A field of a message, or a dotted path into it ("change_list.0.look_type").</summary>
+        static object Value(object o, string path)
+        {
+            foreach (string part in path.Split('.'))
+            {
+                int i;
+                if (o is IList && int.TryParse(part, out i)) o = i < ((IList)o).Count ? ((IList)o)[i] : null;
+                else { var p = o == null ? null : o.GetType().GetProperty(part); o = p == null ? null : p.GetValue(o, null); }
+            }
+            return o;
         }
 
         static void Fill(IList list, JsonData j, Type item)
