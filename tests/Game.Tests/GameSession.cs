@@ -98,6 +98,11 @@ namespace Game.Tests
             Until("MainUI/Root/MainUpPanel/Player/RoleName");
         }
 
+        /// <summary>Runs f in the game (its own AppDomain) between frames and hands back its result:
+        /// for the rule tests that call the game's own rules on the running game's state. f must
+        /// capture nothing and return something serializable.</summary>
+        public T Run<T>(Func<T> f) { return f(); }
+
         /// <summary>Runs frames for the given seconds of game time, as the player's "wait" does.</summary>
         public void Wait(float seconds)
         {
