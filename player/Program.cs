@@ -6,10 +6,13 @@
 //   screen            the open screens and, under them, every active text (Text or TextMesh
 //                     Pro), button, toggle, input, slider and dropdown with its path and text
 //                     or state
-//   click PATH        taps the object (a path from a root, or its unique end, e.g. LoginPanel/Start)
+//   click PATH        taps the object (a path from a root, or its unique end, e.g. LoginPanel/Start;
+//                     PATH#N[/REST] is the Nth of the objects PATH names, e.g. List/Item(Clone)#2)
 //   type PATH TEXT    types TEXT into the input at PATH (its old text cleared first)
 //   wait SECONDS      lets the game run that long before the next command
 //   quit
+// Started with --android it plays an Android phone instead of this desktop (the album and the
+// camera of the engine's AndroidJavaObject hand back a picture).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
