@@ -248,7 +248,7 @@ public static class Program
     {
         var p = PathOf(t);
         var b = t.GetComponent<Button>();
-        if (b != null && b.isActiveAndEnabled) return "button   " + p + Label(t) + (b.IsInteractable() ? "" : " (disabled)");
+        if (b != null && (b.isActiveAndEnabled || TakesClick(t))) return "button   " + p + Label(t) + (b.IsInteractable() ? "" : " (disabled)");
         var tg = t.GetComponent<Toggle>();
         if (tg != null && tg.isActiveAndEnabled) return "toggle   " + p + (tg.isOn ? " on" : " off") + Label(t);
         var i = t.GetComponent<InputField>();
@@ -259,6 +259,16 @@ public static class Program
         if (d != null && d.isActiveAndEnabled) return "dropdown " + p + " " + d.value + Label(t);
         var x = TextOf(t);
         return x == null || InsideControl(t) ? null : "text     " + p + " " + Quote(x);
+    }
+
+    // A button switched off whose object still takes the tap through another handler (a feature's
+    // entrance that checks the unlock first, then raises the button's onClick).
+    static bool TakesClick(Transform t)
+    {
+        if (!t.gameObject.activeInHierarchy) return false;
+        foreach (var c in t.GetComponents<MonoBehaviour>())
+            if (c is UnityEngine.EventSystems.IPointerClickHandler && !(c is Button) && c.isActiveAndEnabled) return true;
+        return false;
     }
 
     // Texts of buttons, toggles, inputs and dropdowns are shown on the control's line.
