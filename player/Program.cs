@@ -7,10 +7,13 @@
 //                     Pro), button, toggle, input, slider and dropdown with its path and text
 //                     or state
 //   click PATH        taps the object (a path from a root, or its unique end, e.g. LoginPanel/Start;
-//                     PATH#N: the N-th object at PATH, e.g. Content/Item(Clone)#2)
+//                     PATH#N[/REST]: the N-th of the objects at PATH, in screen order, e.g.
+//                     Content/Item(Clone)#2, and REST an object under it)
 //   type PATH TEXT    types TEXT into the input at PATH (its old text cleared first)
 //   wait SECONDS      lets the game run that long before the next command
 //   quit
+// Started with --android it plays an Android phone instead of this desktop (the album and the
+// camera of the engine's AndroidJavaObject hand back a picture).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -35,8 +38,11 @@ public static class Program
         return repo ?? Directory.GetCurrentDirectory();
     }
 
-    static int Main()
+    static int Main(string[] args)
     {
+        // "--android": the host plays an Android phone (its album and camera, see the engine's
+        // AndroidJavaObject) instead of this desktop.
+        if (Array.IndexOf(args, "--android") >= 0) EngineHost.Platform = RuntimePlatform.Android;
         Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PersistentData"));
 
         var commands = new BlockingCollection<string>();
@@ -142,12 +148,18 @@ public static class Program
     /// "PATH#N" is the N-th of them in the screen's order (list items of one name).</summary>
     public static List<Transform> Matches(string path)
     {
-        int hash = path.LastIndexOf('#'), nth;
-        if (hash > 0 && int.TryParse(path.Substring(hash + 1), out nth))
+        // "PATH#N[/REST]": the Nth (from 1, in screen order) of the objects PATH names, or the
+        // active object at REST under it, e.g. a list's third row "List/Item(Clone)#3" and its
+        // name "List/Item(Clone)#3/Name".
+        var m = System.Text.RegularExpressions.Regex.Match(path, "^(.+?)#([0-9]+)(?:/(.+))?$");
+        if (m.Success)
         {
-            var all = Matches(path.Substring(0, hash));
-            if (all.Count == 1 && PathOf(all[0]) == path.Substring(0, hash)) all = Live().FindAll(t => PathOf(t) == path.Substring(0, hash));
-            return nth >= 1 && nth <= all.Count ? new List<Transform> { all[nth - 1] } : new List<Transform>();
+            string head = m.Groups[1].Value, rest = m.Groups[3].Value;
+            int n = int.Parse(m.Groups[2].Value);
+            var all = new List<Transform>();
+            foreach (var t in Live()) { var p = PathOf(t); if (p == head || p.EndsWith("/" + head)) all.Add(t); }
+            var hit = n >= 1 && all.Count >= n ? (rest.Length == 0 ? all[n - 1] : all[n - 1].Find(rest)) : null;
+            return hit != null && hit.gameObject.activeInHierarchy ? new List<Transform> { hit } : new List<Transform>();
         }
         var found = new List<Transform>();
         foreach (var t in Live())
@@ -246,7 +258,7 @@ public static class Program
     {
         var p = PathOf(t);
         var b = t.GetComponent<Button>();
-        if (b != null && b.isActiveAndEnabled) return "button   " + p + Label(t) + (b.IsInteractable() ? "" : " (disabled)");
+        if (b != null && (b.isActiveAndEnabled || TakesClick(t))) return "button   " + p + Label(t) + (b.IsInteractable() ? "" : " (disabled)");
         var tg = t.GetComponent<Toggle>();
         if (tg != null && tg.isActiveAndEnabled) return "toggle   " + p + (tg.isOn ? " on" : " off") + Label(t);
         var i = t.GetComponent<InputField>();
@@ -257,6 +269,16 @@ public static class Program
         if (d != null && d.isActiveAndEnabled) return "dropdown " + p + " " + d.value + Label(t);
         var x = TextOf(t);
         return x == null || InsideControl(t) ? null : "text     " + p + " " + Quote(x);
+    }
+
+    // A button switched off whose object still takes the tap through another handler (a feature's
+    // entrance that checks the unlock first, then raises the button's onClick).
+    static bool TakesClick(Transform t)
+    {
+        if (!t.gameObject.activeInHierarchy) return false;
+        foreach (var c in t.GetComponents<MonoBehaviour>())
+            if (c is UnityEngine.EventSystems.IPointerClickHandler && !(c is Button) && c.isActiveAndEnabled) return true;
+        return false;
     }
 
     // A control's label (and an input's or dropdown's texts) shows on the control's line; any

@@ -4,8 +4,11 @@
 // MSG_HEARTBEAT is echoed as it came (the client's connect check and heartbeat expect that).
 // The HTTP port is also the CDN (GameConfigInfo's CDNIp): a path naming a file in the folder "cdn"
 // beside the scenario file (e.g. cdn/Bundles/Android/md5.txt) is answered with that file as it is.
+// A head picture posted to upload_head_icon.php is kept (in memory, while the server runs) and
+// served back at <path field><player_id>.png, where the game fetches a player's head from.
 // Console (standard input), one command a line: "drop" closes every client's socket, as a dropped
-// connection; "push {"type": ..., "class": ..., "body": {...}}" sends that message to every client.
+// connection; "push NAME" sends the scenario's push of that name to every client, and
+// "push {"type": ..., "class": ..., "body": {...}}" that one message.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -77,26 +80,35 @@ namespace GameServerStub
             }
         }
 
+        // Files players uploaded (their head pictures), by the path they are fetched back from.
+        readonly Dictionary<string, byte[]> _files = new Dictionary<string, byte[]>();
+
         void Answer(HttpListenerContext ctx)
         {
             var req = ctx.Request;
             string path = req.Url.AbsolutePath.TrimStart('/');
             var fields = new NameValueCollection(req.QueryString);
-            string type = req.ContentType ?? "", body = req.HasEntityBody ? new StreamReader(req.InputStream, Encoding.UTF8).ReadToEnd() : "";
-            if (type.StartsWith("application/x-www-form-urlencoded")) fields.Add(HttpUtility.ParseQueryString(body));
+            var latin1 = Encoding.GetEncoding(28591);   // one char a byte, so a file part keeps its bytes
+            byte[] upload = null;
+            string type = req.ContentType ?? "", body = "";
+            if (req.HasEntityBody) { var ms = new MemoryStream(); req.InputStream.CopyTo(ms); body = latin1.GetString(ms.ToArray()); }
+            if (type.StartsWith("application/x-www-form-urlencoded")) fields.Add(HttpUtility.ParseQueryString(Encoding.UTF8.GetString(latin1.GetBytes(body))));
             else if (type.StartsWith("multipart/form-data"))
                 foreach (string part in body.Split(new[] { "--" + type.Substring(type.IndexOf("boundary=") + 9).Trim('"') }, StringSplitOptions.None))
                 {
                     int name = part.IndexOf("name=\""), value = part.IndexOf("\r\n\r\n");
                     if (name < 0 || value < 0) continue;
                     name += 6;
-                    fields.Add(part.Substring(name, part.IndexOf('"', name) - name), part.Contains("filename=") ? "(file)" : part.Substring(value + 4).TrimEnd('\r', '\n'));
+                    string content = part.Substring(value + 4);
+                    content = content.EndsWith("\r\n") ? content.Substring(0, content.Length - 2) : content;
+                    if (part.Substring(0, value).Contains("filename=")) upload = latin1.GetBytes(content);
+                    fields.Add(part.Substring(name, part.IndexOf('"', name) - name), upload != null && part.Substring(0, value).Contains("filename=") ? "(file, " + upload.Length + " bytes)" : Encoding.UTF8.GetString(latin1.GetBytes(content)).TrimEnd('\r', '\n'));
                 }
             Write("HTTP <- " + req.HttpMethod + " " + path + " " + string.Join("&", fields.AllKeys.Select(k => k + "=" + fields[k])));
-            string file = Path.Combine(CdnPath, path);
-            if (path.Length > 0 && File.Exists(file))
+            string cdnFile = Path.Combine(CdnPath, path);
+            if (path.Length > 0 && File.Exists(cdnFile))
             {
-                byte[] content = File.ReadAllBytes(file);
+                byte[] content = File.ReadAllBytes(cdnFile);
                 Write("HTTP -> file " + content.Length + " bytes");
                 ctx.Response.ContentType = "application/octet-stream";
                 ctx.Response.ContentLength64 = content.Length;
@@ -104,12 +116,21 @@ namespace GameServerStub
                 ctx.Response.Close();
                 return;
             }
-            JsonData reply = Scenario.Sent(Scenario.Find("http", path, k => fields[k]));
+            // A head picture is kept where the game fetches a player's head from: <path>/<player id>.png.
+            if (path == "upload_head_icon.php" && upload != null)
+            {
+                string stored = (fields["path"] ?? "") + fields["player_id"] + ".png";
+                lock (_files) _files[stored] = upload;
+                Write("HTTP stored " + stored + " (" + upload.Length + " bytes)");
+            }
+            byte[] file;
+            lock (_files) _files.TryGetValue(path, out file);
+            JsonData reply = file != null ? null : Scenario.Sent(Scenario.Find("http", path, k => fields[k]));
             string text = reply == null ? "" : reply.ToJson();
-            Write(reply == null ? "HTTP -> 404 (no reply in scenario)" : "HTTP -> " + text);
-            ctx.Response.StatusCode = reply == null ? 404 : 200;
-            ctx.Response.ContentType = "application/json; charset=utf-8";
-            byte[] data = Encoding.UTF8.GetBytes(text);
+            Write(file != null ? "HTTP -> " + file.Length + " bytes" : reply == null ? "HTTP -> 404 (no reply in scenario)" : "HTTP -> " + text);
+            ctx.Response.StatusCode = reply == null && file == null ? 404 : 200;
+            ctx.Response.ContentType = file != null ? "image/png" : "application/json; charset=utf-8";
+            byte[] data = file ?? Encoding.UTF8.GetBytes(text);
             ctx.Response.ContentLength64 = data.Length;
             ctx.Response.OutputStream.Write(data, 0, data.Length);
             ctx.Response.Close();
@@ -194,15 +215,19 @@ namespace GameServerStub
             lock (_clients) foreach (var c in _clients.ToArray()) { Write("TCP drop " + c.Client.RemoteEndPoint); c.Client.Shutdown(SocketShutdown.Both); c.Close(); }
         }
 
-        /// <summary>Sends a reply entry ({"type", "class", "body"}) to every connected client, unasked.</summary>
-        public void Push(string entry)
+        /// <summary>Sends, unasked, to every connected client the replies of the scenario's "pushes"
+        /// entry of that name (a level reached), or the one reply entry given as JSON
+        /// ({"type", "class", "body"}: a notice).</summary>
+        public void Push(string nameOrEntry)
         {
-            JsonData r = JsonMapper.ToObject(entry);
-            lock (_clients) foreach (var c in _clients.ToArray()) Reply(c.GetStream(), r);
+            nameOrEntry = nameOrEntry.Trim();
+            JsonData replies = nameOrEntry.StartsWith("{") ? JsonMapper.ToObject("[" + nameOrEntry + "]") : Scenario.Find("pushes", nameOrEntry, k => null);
+            if (replies == null) { Write("push " + nameOrEntry + ": no such push in the scenario"); return; }
+            lock (_clients) foreach (var c in _clients.ToArray()) for (int i = 0; i < replies.Count; i++) Reply(c.GetStream(), Scenario.Sent(replies[i]));
         }
 
-        /// <summary>The console: "drop" drops every client's socket; "push {reply entry}" sends a
-        /// message to every client.</summary>
+        /// <summary>The console: "drop" drops every client's socket; "push NAME" or
+        /// "push {reply entry}" sends messages to every client.</summary>
         public void Command(string line)
         {
             line = line.Trim();
@@ -210,7 +235,7 @@ namespace GameServerStub
             {
                 if (line == "drop") Drop();
                 else if (line.StartsWith("push ")) Push(line.Substring(5));
-                else if (line.Length > 0) Write("commands: drop | push {\"type\": MSG_TYPE, \"class\": ..., \"body\": {...}}");
+                else if (line.Length > 0) Write("commands: drop | push NAME | push {\"type\": MSG_TYPE, \"class\": ..., \"body\": {...}}");
             }
             catch (Exception e) { Write("command failed: " + e.Message); }
         }

@@ -4,18 +4,22 @@
 // Scenario format (JSON):
 //   "http":   { "<path>[?field=value&...]": <JSON reply>, ... }
 //   "socket": { "<MSG_TYPE>[?field=value&...]": [ {"type": "<MSG_TYPE>", "class": "<MSG class>", "body": {...}}, ... ] }
+//   "pushes": { "<name>": [ {"type", "class", "body"}, ... ] }   (sent by the server on its own when
+//                      "push <name>" is typed on its console, or by GameServer.Push(name))
 //   "requestClasses": { "<MSG_TYPE>": "<MSG class>" }   (optional: the class a request is decoded with,
 //                      when it is not named after its type, e.g. MSG_CLIENT_LOGIN_REQ -> ClientLoginReqMsg)
-// A request takes the reply of the key with its path (or MSG_TYPE) whose field conditions all hold,
+// A request takes the reply of the key with its path (or MSG_TYPE) whose field conditions all hold
+// (a condition's field may be a dotted path into the request, e.g. change_list.0.look_type),
 // the one with the most conditions first; a key without conditions is the fallback. A reply entry
 // without "class" is sent with an empty body. "$HTTP_PORT" and "$SOCKET_PORT" anywhere in the file
-// stand for the ports the server runs on. A socket reply's body value "$req.FIELD" stands for that
-// field of the decoded request (a value, a list or a message). What the client posted can be kept:
+// stand for the ports the server runs on. A socket reply's body value "$req.FIELD" (or
+// "$req.<dotted.path>") stands for that field of the decoded request (a value, a list or a
+// message: the name a rename asked for, the looks a look change asked for). What the client posted can be kept:
 // a reply (an HTTP reply object or a socket reply entry) with "$set": "NAME" marks NAME once it is
 // sent (the mark itself is not sent), and a condition "$NAME" holds from then on for that server.
-// Unasked, the server's console (standard input, see GameServer.cs) sends a message in the form of
-// a reply entry to every client, "push {"type": ..., "class": ..., "body": {...}}", and drops every
-// client's socket, "drop".
+// Unasked, the server's console (standard input, see GameServer.cs) sends a push of the scenario,
+// "push NAME", or one message in the form of a reply entry, "push {"type": ..., "class": ...,
+// "body": {...}}", to every client, and drops every client's socket, "drop".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -102,8 +106,7 @@ namespace GameServerStub
         /// <summary>Builds a message object from JSON onto the class's properties (nested messages and lists too).</summary>
         public static object FromJson(JsonData j, Type t, object request = null)
         {
-            if (request != null && j != null && j.IsString && ((string)j).StartsWith("$req."))
-                j = Describe(request.GetType().GetProperty(((string)j).Substring(5))?.GetValue(request, null));
+            j = OfRequest(j, request);
             if (j == null) return null;
             if (t.IsEnum) return j.IsString ? Enum.Parse(t, (string)j) : Enum.ToObject(t, Convert.ToInt64(Scalar(j)));
             if (t == typeof(string)) return j.IsString ? (string)j : j.ToJson();
@@ -125,6 +128,12 @@ namespace GameServerStub
                 else p.SetValue(o, FromJson(j[key], p.PropertyType, request), null);
             }
             return o;
+        }
+
+        // "$req.<field or dotted.path>" in a reply body: that field of the decoded request.
+        static JsonData OfRequest(JsonData j, object request)
+        {
+            return request != null && j != null && j.IsString && ((string)j).StartsWith("$req.") ? Describe(Value(request, ((string)j).Substring(5))) : j;
         }
 
         /// <summary>A message object as JSON text, for the log.</summary>
@@ -157,15 +166,25 @@ namespace GameServerStub
         /// <summary>A field of a decoded request as text (lists joined by commas), for matching scenario keys.</summary>
         public static string Field(object o, string name)
         {
-            var p = o == null ? null : o.GetType().GetProperty(name);
-            object v = p == null ? null : p.GetValue(o, null);
+            object v = Value(o, name);
             return v is IList ? string.Join(",", ((IList)v).Cast<object>()) : v == null ? null : Convert.ToString(v, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>A field of a message, or a dotted path into it ("change_list.0.look_type").</summary>
+        static object Value(object o, string path)
+        {
+            foreach (string part in path.Split('.'))
+            {
+                int i;
+                if (o is IList && int.TryParse(part, out i)) o = i < ((IList)o).Count ? ((IList)o)[i] : null;
+                else { var p = o == null ? null : o.GetType().GetProperty(part); o = p == null ? null : p.GetValue(o, null); }
+            }
+            return o;
         }
 
         static void Fill(IList list, JsonData j, Type item, object request = null)
         {
-            if (request != null && j.IsString && ((string)j).StartsWith("$req."))
-                j = Describe(request.GetType().GetProperty(((string)j).Substring(5))?.GetValue(request, null));
+            j = OfRequest(j, request);
             for (int i = 0; j != null && i < j.Count; i++) list.Add(FromJson(j[i], item, request));
         }
 

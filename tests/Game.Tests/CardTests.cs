@@ -58,7 +58,7 @@ namespace Game.Tests
                 game.Click("CardGroupGetUI/Root/CloseBtn");
                 game.Click("Entries/Tournament");
                 game.Until("TournamentUI/Root/MatchingPanel/MatchBtn");
-                Assert.Equal("3", game.Text("MatchingPanel/SeasonWin"));
+                Assert.Equal("12", game.Text("MatchingPanel/SeasonWin"));
                 Assert.Equal("红白速攻", game.Text("MatchingPanel/Deck/CardGroupEquipItem(Clone)/" + DeckName));
                 Assert.False(game.Has("CardGroupInitUI"));
             });

@@ -22,14 +22,15 @@ namespace Game.Tests
         /// <summary>Starts the game and runs the script, from a new install; given a folder, from
         /// the device data a previous Play left there (a later start), and the folder is kept. With
         /// passUpdate the start's hot update is run to its end first (see PassUpdate), so the script
-        /// begins at the login screen.</summary>
-        public static void Play(Action<GameSession> script, string persistentDataPath = null, bool passUpdate = true)
+        /// begins at the login screen. With android the player stands in for an Android phone (its
+        /// album and camera hand back a picture).</summary>
+        public static void Play(Action<GameSession> script, string persistentDataPath = null, bool passUpdate = true, bool android = false)
         {
             var domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 var game = (GameSession)domain.CreateInstanceAndUnwrap(typeof(GameSession).Assembly.FullName, typeof(GameSession).FullName);
-                game.Start(persistentDataPath);
+                game.Start(persistentDataPath, android);
                 try
                 {
                     if (passUpdate) game.PassUpdate();
@@ -42,8 +43,9 @@ namespace Game.Tests
 
         public override object InitializeLifetimeService() { return null; }
 
-        void Start(string persistentDataPath)
+        void Start(string persistentDataPath, bool android)
         {
+            if (android) EngineHost.Platform = RuntimePlatform.Android;
             _serverLog = new StringWriter();
             Console.SetOut(TextWriter.Synchronized(_serverLog));
             _server = new GameServer(Path.Combine(Program.Repo, "stubs", "GameServer", "scenario.json"));
@@ -62,7 +64,7 @@ namespace Game.Tests
             if (!_keep) Directory.Delete(_persistent, true);
         }
 
-        /// <summary>A line of the server stand-in's console ("drop", "push {...}").</summary>
+        /// <summary>A line of the server stand-in's console ("drop", "push NAME", "push {...}").</summary>
         public void Server(string command) { _server.Command(command); }
 
         /// <summary>Whether the game asked to quit (Application.Quit).</summary>
@@ -138,6 +140,17 @@ namespace Game.Tests
             Until("MainUI/Root/MainUpPanel/Player/RoleName");
         }
 
+        /// <summary>Runs f in the game (its own AppDomain) between frames and hands back its result:
+        /// for the rule tests that call the game's own rules on the running game's state. f must
+        /// capture nothing and return something serializable.</summary>
+        public T Run<T>(Func<T> f) { return f(); }
+
+        /// <summary>Runs frames for the given seconds of game time, as the player's "wait" does.</summary>
+        public void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds; t += 1 / 30f) Frame();
+        }
+
         public void Click(string path)
         {
             if (!EngineHost.Click(Get(path))) throw new InvalidOperationException(path + " takes no click");
@@ -155,12 +168,6 @@ namespace Game.Tests
         public string Text(string path) { return Program.TextOf(Get(path).transform); }
 
         public bool Has(string path) { return Find(path) != null; }
-
-        /// <summary>Lets the game run the given seconds of game time.</summary>
-        public void Wait(float seconds)
-        {
-            for (float t = 0; t < seconds; t += 1 / 30f) Frame();
-        }
 
         /// <summary>What the server stand-in logged so far: every request and reply, one a line.</summary>
         public string ServerLog() { return _serverLog.ToString(); }

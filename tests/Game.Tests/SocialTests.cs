@@ -163,9 +163,9 @@ namespace Game.Tests
             {
                 game.EnterMainScreen();
                 game.Click("MainUpPanel/Player/HeadBtn");
-                game.Until("Social/FansBtn/Num");
-                Assert.Equal("1", game.Text("Social/FansBtn/Num"));
-                Assert.Equal("1", game.Text("Social/AttentionBtn/Num"));
+                game.Until("PersonDataPanel/Social/Fans");
+                Assert.Equal("1", game.Text("PersonDataPanel/Social/Fans"));
+                Assert.Equal("1", game.Text("PersonDataPanel/Social/Attention"));
                 game.Click("Social/FansBtn");
                 game.Until("FriendsListUI/Root/List/FriendItem(Clone)/Name");
                 Assert.Equal("Cato", game.Text("FriendItem(Clone)/Name"));
@@ -175,7 +175,7 @@ namespace Game.Tests
                 game.UntilText("FriendItem(Clone)/Name", "Fenn");
                 game.Click("FriendItem(Clone)/CancelBtn");
                 game.Click("OkCancelTip/OkBtn");
-                game.UntilText("Social/AttentionBtn/Num", "0");
+                game.UntilText("PersonDataPanel/Social/Attention", "0");
             });
         }
     }

@@ -88,12 +88,12 @@ namespace Game.Tests
                 Assert.Equal("请输入战队名", game.Text("SmallTip/Bg/Text"));
                 game.Type("Create/Input", "damn squad");
                 game.Click("Create/CreateBtn");
-                Assert.Equal("战队名不合法", game.Text("SmallTip/Bg/Text"));
+                Assert.Equal("名字含有非法字符", game.Text("SmallTip/Bg/Text"));
                 game.Type("Create/Input", "Dawn Riders");
                 game.Click("Create/CreateBtn");
                 game.Click("OkCancelTip/OkBtn");
                 // The server's MSG_TEAM_ERROR_CODE 1: the name is taken.
-                game.UntilText("SmallTip/Bg/Text", "战队名已被使用");
+                game.UntilText("SmallTip/Bg/Text", "名字已被使用");
 
                 CreateSquad(game);
                 Assert.Equal(new[] { "Aria" }, game.Texts("MemberItem(Clone)/Name"));
