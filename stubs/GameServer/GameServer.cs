@@ -1,7 +1,11 @@
-// Stand-in for the game's servers: the HTTP endpoints (*.php) and the TCP socket server, on
-// 127.0.0.1, answering what a scenario file lists (see Scenario.cs). Socket frame, both ways:
-// int32 LE total length incl. the 8-byte header, uint32 LE MSG_TYPE, protobuf-net body.
-// MSG_HEARTBEAT is echoed as it came (the client's connect check and heartbeat expect that).
+// Stand-in for the game's servers: the HTTP endpoints (*.php), the TCP socket server (the lobby)
+// and the battle server's TCP socket, on 127.0.0.1, answering what a scenario file lists (see
+// Scenario.cs): the lobby socket from its "socket" section, the battle socket (the address a
+// scenario reply such as NotifyStartBattleMsg hands the client) from its "battle" section.
+// Socket frame, both ways: int32 LE total length incl. the 8-byte header, uint32 LE MSG_TYPE,
+// protobuf-net body. MSG_HEARTBEAT is echoed as it came (the client's connect check and heartbeat
+// expect that). A battle server numbers what it sends: on the battle socket each reply whose
+// message has a msg_idx field that the scenario leaves unset gets the connection's next number.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -18,21 +22,23 @@ namespace GameServerStub
 {
     public class GameServer
     {
-        public const int DefaultHttpPort = 10081, DefaultSocketPort = 8101;
+        public const int DefaultHttpPort = 10081, DefaultSocketPort = 8101, DefaultBattlePort = 8102;
 
         public int HttpPort { get; private set; }
         public int SocketPort { get; private set; }
+        public int BattlePort { get; private set; }
         public Scenario Scenario { get; private set; }
 
         readonly List<TcpClient> _clients = new List<TcpClient>();
         HttpListener _http;
-        TcpListener _tcp;
+        TcpListener _tcp, _battle;
 
-        public GameServer(string scenarioPath, int httpPort = DefaultHttpPort, int socketPort = DefaultSocketPort)
+        public GameServer(string scenarioPath, int httpPort = DefaultHttpPort, int socketPort = DefaultSocketPort, int battlePort = DefaultBattlePort)
         {
             HttpPort = httpPort;
             SocketPort = socketPort;
-            Scenario = new Scenario(File.ReadAllText(scenarioPath), httpPort, socketPort);
+            BattlePort = battlePort;
+            Scenario = new Scenario(File.ReadAllText(scenarioPath), httpPort, socketPort, battlePort);
         }
 
         /// <summary>The log: each request received and each reply sent, in order.</summary>
@@ -45,15 +51,19 @@ namespace GameServerStub
             _http.Start();
             _tcp = new TcpListener(IPAddress.Loopback, SocketPort);
             _tcp.Start();
+            _battle = new TcpListener(IPAddress.Loopback, BattlePort);
+            _battle.Start();
             new Thread(HttpLoop) { IsBackground = true }.Start();
-            new Thread(TcpLoop) { IsBackground = true }.Start();
-            Write("listening: http 127.0.0.1:" + HttpPort + ", socket 127.0.0.1:" + SocketPort);
+            new Thread(() => TcpLoop(_tcp, "socket")) { IsBackground = true }.Start();
+            new Thread(() => TcpLoop(_battle, "battle")) { IsBackground = true }.Start();
+            Write("listening: http 127.0.0.1:" + HttpPort + ", socket 127.0.0.1:" + SocketPort + ", battle 127.0.0.1:" + BattlePort);
         }
 
         public void Stop()
         {
             _http.Close();
             _tcp.Stop();
+            _battle.Stop();
             lock (_clients) foreach (var c in _clients.ToArray()) { c.Client.Shutdown(SocketShutdown.Both); c.Close(); }
         }
 
@@ -96,21 +106,22 @@ namespace GameServerStub
             ctx.Response.Close();
         }
 
-        void TcpLoop()
+        void TcpLoop(TcpListener listener, string section)
         {
             while (true)
             {
                 TcpClient client;
-                try { client = _tcp.AcceptTcpClient(); }
+                try { client = listener.AcceptTcpClient(); }
                 catch (Exception) { return; }
                 lock (_clients) _clients.Add(client);
-                Write("TCP connected " + client.Client.RemoteEndPoint);
-                new Thread(() => Serve(client)) { IsBackground = true }.Start();
+                Write("TCP connected " + client.Client.RemoteEndPoint + (section == "battle" ? " (battle)" : ""));
+                new Thread(() => Serve(client, section)) { IsBackground = true }.Start();
             }
         }
 
-        void Serve(TcpClient client)
+        void Serve(TcpClient client, string section)
         {
+            int msgIdx = 0;
             var stream = client.GetStream();
             try
             {
@@ -121,7 +132,7 @@ namespace GameServerStub
                     var type = (MSG.MSG_TYPE)BitConverter.ToUInt32(head, 4);
                     byte[] body = new byte[length - 8];
                     if (!ReadAll(stream, body)) break;
-                    Handle(stream, type, body);
+                    Handle(stream, type, body, section, ref msgIdx);
                 }
             }
             catch (Exception e) { Write("TCP error: " + e.Message); }
@@ -130,7 +141,7 @@ namespace GameServerStub
             Write("TCP closed");
         }
 
-        void Handle(Stream stream, MSG.MSG_TYPE type, byte[] body)
+        void Handle(Stream stream, MSG.MSG_TYPE type, byte[] body, string section, ref int msgIdx)
         {
             string name = type.ToString();
             Type cls = type == MSG.MSG_TYPE.MSG_HEARTBEAT ? Scenario.MessageClass("msg_IntValues", false) : Scenario.RequestClass(name);
@@ -141,7 +152,7 @@ namespace GameServerStub
                 Send(stream, type, body, "(echo)");
                 return;
             }
-            JsonData replies = Scenario.Find("socket", name, k => Scenario.Field(msg, k));
+            JsonData replies = Scenario.Find(section, name, k => Scenario.Field(msg, k));
             if (replies == null)
             {
                 Write("TCP (no reply in scenario)");
@@ -156,6 +167,8 @@ namespace GameServerStub
                 {
                     replyType = (MSG.MSG_TYPE)Enum.Parse(typeof(MSG.MSG_TYPE), r["type"].ToString());
                     reply = r.Keys.Contains("class") ? Scenario.FromJson(r.Keys.Contains("body") ? r["body"] : new JsonData(), Scenario.MessageClass((string)r["class"])) : null;
+                    var idx = section == "battle" && reply != null ? reply.GetType().GetProperty("msg_idx") : null;
+                    if (idx != null && !(r.Keys.Contains("body") && r["body"].Keys.Contains("msg_idx"))) idx.SetValue(reply, Convert.ChangeType(++msgIdx, idx.PropertyType), null);
                 }
                 catch (Exception e)
                 {
@@ -183,20 +196,21 @@ namespace GameServerStub
             return true;
         }
 
-        /// <summary>GameServer.exe [--http-port N] [--socket-port N] [--scenario FILE]</summary>
+        /// <summary>GameServer.exe [--http-port N] [--socket-port N] [--battle-port N] [--scenario FILE]</summary>
         public static void Main(string[] args)
         {
             // By default the scenario shipped beside the program.
             string scenario = Path.Combine(Path.GetDirectoryName(typeof(GameServer).Assembly.Location), "scenario.json");
-            int http = DefaultHttpPort, socket = DefaultSocketPort;
+            int http = DefaultHttpPort, socket = DefaultSocketPort, battle = DefaultBattlePort;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--http-port") http = int.Parse(args[i + 1]);
                 else if (args[i] == "--socket-port") socket = int.Parse(args[i + 1]);
+                else if (args[i] == "--battle-port") battle = int.Parse(args[i + 1]);
                 else if (args[i] == "--scenario") scenario = args[i + 1];
-                else { Console.Error.WriteLine("usage: GameServer.exe [--http-port N] [--socket-port N] [--scenario FILE]"); return; }
+                else { Console.Error.WriteLine("usage: GameServer.exe [--http-port N] [--socket-port N] [--battle-port N] [--scenario FILE]"); return; }
             }
-            new GameServer(scenario, http, socket).Start();
+            new GameServer(scenario, http, socket, battle).Start();
             Thread.Sleep(Timeout.Infinite);
         }
     }

@@ -4,12 +4,14 @@
 // Scenario format (JSON):
 //   "http":   { "<path>[?field=value&...]": <JSON reply>, ... }
 //   "socket": { "<MSG_TYPE>[?field=value&...]": [ {"type": "<MSG_TYPE>", "class": "<MSG class>", "body": {...}}, ... ] }
+//   "battle": { same as "socket", for the battle server's socket }
 //   "requestClasses": { "<MSG_TYPE>": "<MSG class>" }   (optional: the class a request is decoded with,
 //                      when it is not named after its type, e.g. MSG_CLIENT_LOGIN_REQ -> ClientLoginReqMsg)
 // A request takes the reply of the key with its path (or MSG_TYPE) whose field conditions all hold,
 // the one with the most conditions first; a key without conditions is the fallback. A reply entry
-// without "class" is sent with an empty body. "$HTTP_PORT" and "$SOCKET_PORT" anywhere in the file
-// stand for the ports the server runs on.
+// without "class" is sent with an empty body. "$HTTP_PORT", "$SOCKET_PORT" and "$BATTLE_PORT"
+// anywhere in the file stand for the ports the server runs on. A condition's field may name a
+// field of a nested message ("callpos.row=2").
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -25,9 +27,9 @@ namespace GameServerStub
     {
         readonly JsonData _root;
 
-        public Scenario(string json, int httpPort, int socketPort)
+        public Scenario(string json, int httpPort, int socketPort, int battlePort)
         {
-            _root = JsonMapper.ToObject(json.Replace("$HTTP_PORT", httpPort.ToString()).Replace("$SOCKET_PORT", socketPort.ToString()));
+            _root = JsonMapper.ToObject(json.Replace("$HTTP_PORT", httpPort.ToString()).Replace("$SOCKET_PORT", socketPort.ToString()).Replace("$BATTLE_PORT", battlePort.ToString()));
         }
 
         /// <summary>The reply listed for a request, or null when the scenario lists none.</summary>
@@ -135,8 +137,10 @@ namespace GameServerStub
         /// <summary>A field of a decoded request as text (lists joined by commas), for matching scenario keys.</summary>
         public static string Field(object o, string name)
         {
-            var p = o == null ? null : o.GetType().GetProperty(name);
+            int dot = name.IndexOf('.');
+            var p = o == null ? null : o.GetType().GetProperty(dot < 0 ? name : name.Substring(0, dot));
             object v = p == null ? null : p.GetValue(o, null);
+            if (dot >= 0) return Field(v, name.Substring(dot + 1));
             return v is IList ? string.Join(",", ((IList)v).Cast<object>()) : v == null ? null : Convert.ToString(v, CultureInfo.InvariantCulture);
         }
 
