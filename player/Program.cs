@@ -85,6 +85,26 @@ public static class Program
         bootstrap.UseLocalResource = true;
         bootstrap.SDKValue = new SDKValue { SDKLoginTypes = new List<SDKType> { SDKType.Official } };
         root.SetActive(true);
+
+        // A battle scene holds the camera rig the battle looks through: CameraMono is scene content
+        // that no code creates (it finds "MainCameraRoot" by name and needs its camera set before
+        // Awake), and the battle scenes BattleSceneConfig names load as empty placeholders here.
+        UnityEngine.SceneManagement.SceneManager.activeSceneChanged += (from, to) =>
+        {
+            foreach (var scene in BattleSceneConfig.GetDict().Values)
+                if (scene.scene_model == to.name) { AddCameraRig(); break; }
+        };
+    }
+
+    static void AddCameraRig()
+    {
+        var cameraRoot = new GameObject("MainCameraRoot");
+        var main = new GameObject("Main Camera") { tag = "MainCamera" };
+        main.transform.SetParent(cameraRoot.transform);
+        main.SetActive(false);
+        var cameraMono = main.AddComponent<CameraMono>();
+        cameraMono.MainCamera = main.AddComponent<Camera>();
+        main.SetActive(true);
     }
 
     static bool Run(string cmd, ref float waitUntil)

@@ -85,7 +85,8 @@ namespace UnityEngine
         string m_StateName;
         float m_StartTime;
 
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        // The controller is an asset of the model's art, which has no file here: a blank one, no clips.
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; } = new RuntimeAnimatorController();
         public float speed { get; set; } = 1;
 
         public static int StringToHash(string name) { return name == null ? 0 : name.GetHashCode(); }
