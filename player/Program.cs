@@ -9,7 +9,15 @@
 //   click PATH        taps the object (a path from a root, or its unique end, e.g. LoginPanel/Start)
 //   type PATH TEXT    types TEXT into the input at PATH (its old text cleared first)
 //   wait SECONDS      lets the game run that long before the next command
+//   drag PATH [to PATH2]
+//                     a touch where PATH is on the screen (a battle grid, unit or card: through
+//                     the battle camera for the field, the UI camera for the UI): the pointer
+//                     presses there, moves over a few frames to PATH2 and lifts; without "to",
+//                     it presses and lifts in place (a tap). Dragging a hand card up onto a grid
+//                     summons it, dragging a unit to a grid moves it, a unit onto an enemy
+//                     attacks; tapping picks a card in the mulligan or a target
 //   quit
+// Where several objects share a path, PATH#N is the N-th of them in the order `screen` lists.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -52,7 +60,8 @@ public static class Program
         while (!EngineHost.QuitRequested)
         {
             EngineHost.Frame(FrameTime);
-            if (Time.unscaledTime >= waitUntil)
+            if (s_Steps.Count > 0) s_Steps.Dequeue()();
+            else if (Time.unscaledTime >= waitUntil)
             {
                 string cmd;
                 if (commands.TryTake(out cmd)) { if (!Run(cmd.Trim(), ref waitUntil)) break; }
@@ -135,9 +144,47 @@ public static class Program
                     if (go != null) Type(go, sp < 0 ? "" : arg.Substring(sp + 1));
                     break;
                 }
-            default: Console.WriteLine("unknown command: " + parts[0] + " (screen, click PATH, type PATH TEXT, wait SECONDS, quit)"); break;
+            case "drag":
+                {
+                    int to = arg.IndexOf(" to ");
+                    var from = Find(to < 0 ? arg : arg.Substring(0, to));
+                    var target = to < 0 ? from : Find(arg.Substring(to + 4).Trim());
+                    if (from != null && target != null)
+                    {
+                        foreach (var step in Drag(from, target)) s_Steps.Enqueue(step);
+                        Console.WriteLine((to < 0 ? "tapped " : "dragged ") + PathOf(from.transform) + (to < 0 ? "" : " to " + PathOf(target.transform)));
+                    }
+                    break;
+                }
+            default: Console.WriteLine("unknown command: " + parts[0] + " (screen, click PATH, type PATH TEXT, drag PATH [to PATH], wait SECONDS, quit)"); break;
         }
         return true;
+    }
+
+    static readonly Queue<Action> s_Steps = new Queue<Action>();
+
+    /// <summary>A touch from one object to another (the same one for a tap), one step a frame: the
+    /// press, a short hold, the move in even steps, a short hold, the lift.</summary>
+    public static List<Action> Drag(GameObject from, GameObject to)
+    {
+        Vector3 a = ScreenPoint(from), b = ScreenPoint(to);
+        var steps = new List<Action> { () => EngineHost.Press(from, a), () => { }, () => { } };
+        if (from != to)
+            for (int i = 1; i <= 12; i++) { var p = Vector3.Lerp(a, b, i / 12f); steps.Add(() => EngineHost.MovePointer(p)); }
+        steps.Add(() => { });
+        steps.Add(() => { });
+        steps.Add(EngineHost.Release);
+        return steps;
+    }
+
+    /// <summary>Where an object is on the screen: a UI object through the UI camera, anything else
+    /// (its box's centre, if it has one) through the battle camera.</summary>
+    static Vector3 ScreenPoint(GameObject go)
+    {
+        var box = go.GetComponent<BoxCollider>();
+        var world = box != null ? go.transform.TransformPoint(box.center) : go.transform.position;
+        var camera = go.transform is RectTransform ? UnitySingleton<UIRoot>.Instance.UICamera : Camera.main;
+        return camera != null ? camera.WorldToScreenPoint(world) : Vector3.zero;
     }
 
     public static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
@@ -156,9 +203,17 @@ public static class Program
         foreach (Transform c in t) if (c.gameObject.activeSelf) Collect(c, all);
     }
 
-    /// <summary>The object at a full path from a root, or else every object whose path ends with it.</summary>
+    /// <summary>The object at a full path from a root, or else every object whose path ends with it;
+    /// PATH#N is the N-th of the objects at or ending with PATH.</summary>
     public static List<Transform> Matches(string path)
     {
+        int hash = path.LastIndexOf('#'), n;
+        if (hash > 0 && int.TryParse(path.Substring(hash + 1), out n))
+        {
+            var all = new List<Transform>();
+            foreach (var t in Live()) { var p = PathOf(t); if (p == path.Substring(0, hash) || p.EndsWith("/" + path.Substring(0, hash))) all.Add(t); }
+            return n >= 1 && n <= all.Count ? new List<Transform> { all[n - 1] } : new List<Transform>();
+        }
         var found = new List<Transform>();
         foreach (var t in Live())
         {

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Animator and Animation. Nothing moves; they keep the state they
 // are told to play, and an Animator's state info answers for that state (normalizedTime runs
 // with the frames, so code that waits for a state to finish sees it finish after its length).
+// An Animation's clip, when a prefab gives it one, runs its length and calls its events.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,6 +25,8 @@ namespace UnityEngine
         public float length { get; set; } = 1;
         public float frameRate { get; set; } = 60;
         public WrapMode wrapMode { get; set; }
+        // The events the clip calls as it plays (time, method); a prefab writes them (PrefabLoader).
+        internal readonly List<KeyValuePair<float, string>> m_Events = new List<KeyValuePair<float, string>>();
     }
 
     public enum WrapMode { Loop = 2 }
@@ -130,12 +133,36 @@ namespace UnityEngine
         public float speed { get; set; } = 1;
     }
 
-    // Its states would come from the clips set in the Inspector, which are art: it has none.
+    // Its states would come from the clips set in the Inspector, which are art: it has none. Its
+    // clip plays its length over the frames while the object is active, calling the clip's events
+    // on the object's components (the methods by name, as Unity's animation events do).
     public sealed class Animation : Behaviour, IEnumerable
     {
+        int m_Play;
         public AnimationClip clip { get; set; }
-        public bool Play() { return clip != null; }
-        public void Stop() { }
+        public bool Play()
+        {
+            if (clip == null) return false;
+            var c = clip;
+            int play = ++m_Play;
+            float t = 0;
+            int next = 0;
+            PlayerLoop.s_FrameTasks.Add(() =>
+            {
+                if (play != m_Play || m_Destroyed || gameObject == null) return false;
+                if (!isActiveAndEnabled) return true;
+                t += Time.deltaTime;
+                for (; next < c.m_Events.Count && c.m_Events[next].Key <= t; next++)
+                    foreach (var comp in gameObject.GetComponents<MonoBehaviour>())
+                    {
+                        var m = comp.GetType().GetMethod(c.m_Events[next].Value, Type.EmptyTypes);
+                        if (m != null) { try { m.Invoke(comp, null); } catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException); } }
+                    }
+                return t < c.length || next < c.m_Events.Count;
+            });
+            return true;
+        }
+        public void Stop() { m_Play++; }
         public IEnumerator GetEnumerator() { return new AnimationState[0].GetEnumerator(); }
     }
 }

@@ -35,6 +35,47 @@ namespace UnityEngine
             return PointerEvents.Send<IPointerClickHandler>(go, h => h.OnPointerClick(e)) != null;
         }
 
+        static GameObject s_Pressed;
+        static bool s_Dragged;
+
+        /// <summary>A touch that goes down on go at a screen point: the pointer moves there, mouse
+        /// button 0 goes down (Input reports it from the next frame) and go and its parents get the
+        /// pointer-down as in a tap.</summary>
+        public static void Press(GameObject go, Vector3 screenPoint)
+        {
+            Input.mousePosition = screenPoint;
+            Input.Feed(KeyCode.Mouse0, true);
+            s_Pressed = go;
+            s_Dragged = false;
+            PointerEvents.Send<IPointerDownHandler>(go, h => h.OnPointerDown(Event()));
+        }
+
+        /// <summary>Moves the held touch to a screen point: the pressed object gets begin-drag the
+        /// first time, then drag.</summary>
+        public static void MovePointer(Vector3 screenPoint)
+        {
+            Input.mousePosition = screenPoint;
+            if (s_Pressed == null) return;
+            if (!s_Dragged) PointerEvents.Send<IBeginDragHandler>(s_Pressed, h => h.OnBeginDrag(Event()));
+            s_Dragged = true;
+            PointerEvents.Send<IDragHandler>(s_Pressed, h => h.OnDrag(Event()));
+        }
+
+        /// <summary>Lifts the touch: the button goes up and the pressed object gets pointer-up, then
+        /// end-drag after a drag or the click after a tap.</summary>
+        public static void Release()
+        {
+            Input.Feed(KeyCode.Mouse0, false);
+            var go = s_Pressed;
+            s_Pressed = null;
+            if (go == null) return;
+            PointerEvents.Send<IPointerUpHandler>(go, h => h.OnPointerUp(Event()));
+            if (s_Dragged) PointerEvents.Send<IEndDragHandler>(go, h => h.OnEndDrag(Event()));
+            else PointerEvents.Send<IPointerClickHandler>(go, h => h.OnPointerClick(Event()));
+        }
+
+        static PointerEventData Event() { return new PointerEventData(EventSystem.current) { position = Input.mousePosition, pressPosition = Input.mousePosition }; }
+
         /// <summary>Types into an input field as the on-screen keyboard would: it takes focus, each
         /// character goes through its validator (onValueChanged each time), then editing ends
         /// (onEndEdit). Typing replaces nothing: clear the field's text first to start empty.</summary>
@@ -59,6 +100,7 @@ namespace UnityEngine
             Resources.Clear();
             Time.Reset();
             Input.Reset();
+            s_Pressed = null;
             PlayerPrefs.Reload();
             Application.s_QuitRequested = false;
             SceneData.Active = new SceneData(sceneName);

@@ -19,7 +19,9 @@
 // separated by "|"; "@path" is the object at that path under the root ("@" alone: the root),
 // or, for a component field, that object's component of the field's type (added if missing);
 // "null" leaves a reference empty (None in Unity's Inspector);
-// "#N" gives a list or array of objects or components N placeholders. "a.b = v" sets field b of
+// "#N" gives a list or array of objects or components N placeholders. An animation clip (its art
+// has no file) is written "NAME LENGTH [Method@seconds ...]": it plays LENGTH seconds and calls
+// each Method at its time on the components of the object that plays it (Unity's animation events). "a.b = v" sets field b of
 // the serializable value in field a. "event += @path Type.Method [argument]" binds a persistent
 // call of a UnityEvent (Type is informative; the method is looked up on that object's component
 // of that type, or on the object's components in order).
@@ -184,9 +186,22 @@ namespace UnityEngine
                 Assign(target, m, SetPath(inner, path, i + 1, value, refs, where, owner));
                 return target;
             }
-            if (IsRef(t)) refs.Add(new Pending { target = target, member = m, value = value, where = where, owner = owner });
+            if (t == typeof(AnimationClip)) Assign(target, m, Clip(value));
+            else if (IsRef(t)) refs.Add(new Pending { target = target, member = m, value = value, where = where, owner = owner });
             else Assign(target, m, Parse(value, t, where));
             return target;
+        }
+
+        static AnimationClip Clip(string v)
+        {
+            var parts = v.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            var clip = new AnimationClip { name = parts[0], length = float.Parse(parts[1], CultureInfo.InvariantCulture) };
+            for (int i = 2; i < parts.Length; i++)
+            {
+                var e = parts[i].Split('@');
+                clip.m_Events.Add(new KeyValuePair<float, string>(float.Parse(e[1], CultureInfo.InvariantCulture), e[0]));
+            }
+            return clip;
         }
 
         static bool IsRef(Type t)
