@@ -143,15 +143,15 @@ public class SocketBase : ISocketBase
 
 	public void DisConnect(string log = "")
 	{
-		if (clientSocket != null)
-		{
-			clientSocket.Close();
-		}
 		if (receiveThread != null)
 		{
 			// Thread.Abort throws ThreadAbortException inside the blocking Receive loop, which is
-			// how that loop is stopped.
+			// how that loop is stopped; before the socket closes, or its Receive throws first.
 			receiveThread.Abort();
+		}
+		if (clientSocket != null)
+		{
+			clientSocket.Close();
 		}
 		clientSocket = null;
 		receiveThread = null;
