@@ -60,6 +60,12 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Runs the frames of the given seconds of game time.</summary>
+        public void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds; t += 1 / 30f) Frame();
+        }
+
         /// <summary>The login screen's Official login with the given account.</summary>
         public void LogIn(string account, string password)
         {
@@ -93,6 +99,14 @@ namespace Game.Tests
             input.text = "";
             EngineHost.Type(input, text);
             Frame();
+        }
+
+        /// <summary>The player's drag: a touch pressed where one object is on the screen, moved to
+        /// another and lifted, a step a frame (to the same object: a tap).</summary>
+        public void Drag(string from, string to = null)
+        {
+            var a = Get(from);
+            foreach (var step in Program.Drag(a, to == null ? a : Get(to))) { step(); Frame(); }
         }
 
         public string Text(string path) { return Program.TextOf(Get(path).transform); }
