@@ -4,6 +4,26 @@ namespace Game.Tests
 {
     public class BattleTests
     {
+        /// <summary>From the main screen to one's first round of the scripted stage battle: the stage
+        /// screens, the mulligan kept as dealt, the win conditions closed.</summary>
+        internal static void IntoTheFirstRound(GameSession game)
+        {
+            game.EnterMainScreen();
+            game.Click("Entries/Stage/StageBtn");
+            game.Click("StageUI/Root/FuBen");
+            game.Until("Stage(Clone)/Select");
+            game.Click("Stage(Clone)/Select");
+            Assert.Equal("1-2 溪边营地", game.Text("StageChapterUI2/Root/Name"));
+            game.Click("StageChapterUI2/Root/BattleBtn");
+            game.Until("Change/First", 30);
+            game.Click("Change/Confirm");
+            game.Until("WinConditionsUI/Root/CloseBtn", 30);
+            game.Wait(0.1f);
+            Assert.Equal("击毁敌方神像", game.Text("WinConditionsUI/Root/Content"));
+            game.Click("WinConditionsUI/Root/CloseBtn");
+            game.Until("RoundOperate/EndTurn/Btn", 30);
+        }
+
         // The stage screen to the scripted stage battle and back: the mulligan, a summon dragged
         // from the hand onto the grid, the end of the turn (the other side's round), an attack that
         // wins, the result screens and the stage screen with the progress the server sent.
@@ -12,21 +32,7 @@ namespace Game.Tests
         {
             GameSession.Play(game =>
             {
-                game.EnterMainScreen();
-                game.Click("Entries/Stage/StageBtn");
-                game.Click("StageUI/Root/FuBen");
-                game.Until("Stage(Clone)/Select");
-                game.Click("Stage(Clone)/Select");
-                Assert.Equal("1-2 溪边营地", game.Text("StageChapterUI2/Root/Name"));
-                game.Click("StageChapterUI2/Root/BattleBtn");
-
-                game.Until("Change/First", 30);
-                game.Click("Change/Confirm");
-                game.Until("WinConditionsUI/Root/CloseBtn", 30);
-                game.Wait(0.1f);
-                Assert.Equal("击毁敌方神像", game.Text("WinConditionsUI/Root/Content"));
-                game.Click("WinConditionsUI/Root/CloseBtn");
-                game.Until("RoundOperate/EndTurn/Btn", 30);
+                IntoTheFirstRound(game);
                 Assert.Equal("3/3", game.Text("MyInfo/Cost"));
                 Assert.Equal("林地弓手", game.Text("Hand/BattleCardItem/Root/OneCardItem(Clone)/Name#1"));
 

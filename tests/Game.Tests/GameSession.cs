@@ -60,6 +60,10 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Answers a question in the game's domain: a lambda that captures nothing, run
+        /// against the game's live state between frames.</summary>
+        public T Ask<T>(Func<T> question) { return question(); }
+
         /// <summary>Runs the frames of the given seconds of game time.</summary>
         public void Wait(float seconds)
         {
