@@ -5,7 +5,8 @@ namespace Game.Tests
     public class BattleTests
     {
         /// <summary>From the main screen to one's first round of the scripted stage battle: the stage
-        /// screens, the mulligan kept as dealt, the win conditions closed.</summary>
+        /// screens, the story before the battle read through, the mulligan kept as dealt, the win
+        /// conditions closed.</summary>
         internal static void IntoTheFirstRound(GameSession game)
         {
             game.EnterMainScreen();
@@ -15,6 +16,10 @@ namespace Game.Tests
             game.Click("Stage(Clone)/Select");
             Assert.Equal("1-2 溪边营地", game.Text("StageChapterUI2/Root/Name"));
             game.Click("StageChapterUI2/Root/BattleBtn");
+            game.Until("PoltTalkPanel/NextBtn", 30);
+            Assert.Equal("站住！这片营地归我们了。", game.Text("PoltTalkPanel/Content"));
+            game.Click("PoltTalkPanel/NextBtn");
+            game.Click("PoltTalkPanel/NextBtn");
             game.Until("Change/First", 30);
             game.Click("Change/Confirm");
             game.Until("WinConditionsUI/Root/CloseBtn", 30);
@@ -26,7 +31,8 @@ namespace Game.Tests
 
         // The stage screen to the scripted stage battle and back: the mulligan, a summon dragged
         // from the hand onto the grid, the end of the turn (the other side's round), an attack that
-        // wins, the result screens and the stage screen with the progress the server sent.
+        // wins, the story after the win, the result screens and the stage screen with the progress
+        // the server sent.
         [Fact]
         public void AStageBattleFromTheStageScreenToItsResult()
         {
@@ -47,6 +53,9 @@ namespace Game.Tests
                 Assert.Equal("打得好！", game.Text("BattleFaceDisplayPanel_Oppo/OneFaceItemParent/BattleFaceItem(Clone)/Text"));
 
                 game.Drag("hero_archer", "ancient_oppo");
+                game.Until("PoltTalkPanel/NextBtn", 30);
+                Assert.Equal("可恶……我们还会回来的！", game.Text("PoltTalkPanel/Content"));
+                game.Click("PoltTalkPanel/NextBtn");
                 game.Until("BattleResultUI/Root/Win", 30);
                 game.Wait(0.1f);
                 Assert.Equal("胜利", game.Text("BattleResultUI/Root/Win"));
