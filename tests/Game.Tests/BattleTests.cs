@@ -64,8 +64,45 @@ namespace Game.Tests
                 Assert.Equal("100", game.Text("Awards/AwardItem(Clone)/Text#1"));
                 Assert.Equal("金币", game.Text("Awards/AwardItem(Clone)/Name#1"));
                 game.Click("CounterpartResultUI/Root/ReturnBtn");
-                game.Until("Stages/Stage(Clone)/Select");
+                game.Until("StageUnlockUI/Root/Name");
+                Assert.Equal("第2章 第二章", game.Text("StageUnlockUI/Root/Name"));
+                game.Click("StageUnlockUI/Root/CloseBtn");
+                game.Click("StageUI2/Root/Left");
+                game.Wait(1);
                 Assert.Equal("1-2", game.Text("Stages/Stage(Clone)/Normal/Open/Name#2"));
+                Assert.Equal("挑战", game.Text("Stages/Stage(Clone)/Select"));
+            });
+        }
+
+        // The stage hub's other screens: a chapter's star chest claimed (the reward pop-up) and one
+        // not yet earned (its rewards shown); the riddles with their open and locked levels.
+        [Fact]
+        public void StageChestsAndRiddles()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("Entries/Stage/StageBtn");
+                game.Click("StageUI/Root/FuBen");
+                game.Until("Chests/Chest1");
+                Assert.Equal("可领取", game.Text("Chests/Chest1/Light"));
+                game.Click("Chests/Chest1");
+                game.Until("AwardTipUI/Root/BackGroud/Award/1/Name");
+                Assert.Equal("200", game.Text("AwardTipUI/Root/BackGroud/Award/1/Text"));
+                Assert.Equal("金币", game.Text("AwardTipUI/Root/BackGroud/Award/1/Name"));
+                game.Click("AwardTipUI/Root/BackGroud/CloseBtn");
+                game.Click("Chests/Chest2");
+                game.Until("RewardDetailUI/Root/Content");
+                Assert.Equal("集齐6星可领取", game.Text("RewardDetailUI/Root/Content"));
+                Assert.Equal("300", game.Text("RewardDetailUI/Root/Items/KnapItem(Clone)/Text"));
+                game.Click("RewardDetailUI/Root/CloseBtn");
+                game.Click("StageUI2/Root/CloseBtn");
+
+                game.Click("StageUI/Root/Riddle");
+                game.Until("RiddleUI/Root/Name");
+                Assert.Equal("一击制胜", game.Text("RiddleUI/Root/Name"));
+                Assert.Equal("用手中的牌击毁敌方神像", game.Text("RiddleUI/Root/Desc"));
+                Assert.Equal("未开启", game.Text("Levels1/LevelTemplate(Clone)/Lock"));
             });
         }
     }

@@ -289,6 +289,19 @@ namespace UnityEngine.UI
             var p = m_Content.anchoredPosition;
             if (p[axis] == pos) return;
             p[axis] = pos; m_Content.anchoredPosition = p;
+            m_PrevPosition = p;
+            m_OnValueChanged.Invoke(normalizedPosition);
+        }
+
+        // As in Unity, a content moved since the last frame in any other way (a script setting its
+        // position) reports the change once, after the frame's updates.
+        [NonSerialized] Vector2 m_PrevPosition;
+        void LateUpdate()
+        {
+            if (m_Content == null) return;
+            var p = m_Content.anchoredPosition;
+            if (p == m_PrevPosition) return;
+            m_PrevPosition = p;
             m_OnValueChanged.Invoke(normalizedPosition);
         }
         public virtual void OnBeginDrag(PointerEventData eventData) { }
@@ -300,6 +313,7 @@ namespace UnityEngine.UI
             if (m_Horizontal) p.x += d.x;
             if (m_Vertical) p.y += d.y;
             m_Content.anchoredPosition = p;
+            m_PrevPosition = p;
             m_OnValueChanged.Invoke(normalizedPosition);
         }
         public virtual void OnEndDrag(PointerEventData eventData) { }
