@@ -11,7 +11,8 @@
 // the one with the most conditions first; a key without conditions is the fallback. A reply entry
 // without "class" is sent with an empty body. "$HTTP_PORT", "$SOCKET_PORT" and "$BATTLE_PORT"
 // anywhere in the file stand for the ports the server runs on. A condition's field may name a
-// field of a nested message ("callpos.row=2").
+// field of a nested message ("callpos.row=2"); a bool field reads True or False, a list its items
+// joined by commas ("_value=1001,1").
 using System;
 using System.Collections;
 using System.Collections.Generic;
