@@ -11,6 +11,13 @@
 //                     Content/Item(Clone)#2, and REST an object under it)
 //   type PATH TEXT    types TEXT into the input at PATH (its old text cleared first)
 //   wait SECONDS      lets the game run that long before the next command
+//   drag PATH [to PATH2]
+//                     a touch where PATH is on the screen (a battle grid, unit or card: through
+//                     the battle camera for the field, the UI camera for the UI): the pointer
+//                     presses there, moves over a few frames to PATH2 and lifts; without "to",
+//                     it presses and lifts in place (a tap). Dragging a hand card up onto a grid
+//                     summons it, dragging a unit to a grid moves it, a unit onto an enemy
+//                     attacks; tapping picks a card in the mulligan or a target
 //   quit
 // Started with --android it plays an Android phone instead of this desktop (the album and the
 // camera of the engine's AndroidJavaObject hand back a picture).
@@ -59,7 +66,8 @@ public static class Program
         while (!EngineHost.QuitRequested)
         {
             EngineHost.Frame(FrameTime);
-            if (Time.unscaledTime >= waitUntil)
+            if (s_Steps.Count > 0) s_Steps.Dequeue()();
+            else if (Time.unscaledTime >= waitUntil)
             {
                 string cmd;
                 if (commands.TryTake(out cmd)) { if (!Run(cmd.Trim(), ref waitUntil)) break; }
@@ -93,6 +101,26 @@ public static class Program
         bootstrap.SDKValue = new SDKValue { SDKLoginTypes = new List<SDKType> { SDKType.Official, SDKType.Facebook, SDKType.GameCenter, SDKType.ZaldeVex, SDKType.GooglePlayGame } };
         bootstrap.ChannelType = ChannelType.GooglePlay;
         root.SetActive(true);
+
+        // A battle scene holds the camera rig the battle looks through: CameraMono is scene content
+        // that no code creates (it finds "MainCameraRoot" by name and needs its camera set before
+        // Awake), and the battle scenes BattleSceneConfig names load as empty placeholders here.
+        UnityEngine.SceneManagement.SceneManager.activeSceneChanged += (from, to) =>
+        {
+            foreach (var scene in BattleSceneConfig.GetDict().Values)
+                if (scene.scene_model == to.name) { AddCameraRig(); break; }
+        };
+    }
+
+    static void AddCameraRig()
+    {
+        var cameraRoot = new GameObject("MainCameraRoot");
+        var main = new GameObject("Main Camera") { tag = "MainCamera" };
+        main.transform.SetParent(cameraRoot.transform);
+        main.SetActive(false);
+        var cameraMono = main.AddComponent<CameraMono>();
+        cameraMono.MainCamera = main.AddComponent<Camera>();
+        main.SetActive(true);
     }
 
     static bool Run(string cmd, ref float waitUntil)
@@ -123,9 +151,47 @@ public static class Program
                     if (go != null) Type(go, sp < 0 ? "" : arg.Substring(sp + 1));
                     break;
                 }
-            default: Console.WriteLine("unknown command: " + parts[0] + " (screen, click PATH, type PATH TEXT, wait SECONDS, quit)"); break;
+            case "drag":
+                {
+                    int to = arg.IndexOf(" to ");
+                    var from = Find(to < 0 ? arg : arg.Substring(0, to));
+                    var target = to < 0 ? from : Find(arg.Substring(to + 4).Trim());
+                    if (from != null && target != null)
+                    {
+                        foreach (var step in Drag(from, target)) s_Steps.Enqueue(step);
+                        Console.WriteLine((to < 0 ? "tapped " : "dragged ") + PathOf(from.transform) + (to < 0 ? "" : " to " + PathOf(target.transform)));
+                    }
+                    break;
+                }
+            default: Console.WriteLine("unknown command: " + parts[0] + " (screen, click PATH, type PATH TEXT, drag PATH [to PATH], wait SECONDS, quit)"); break;
         }
         return true;
+    }
+
+    static readonly Queue<Action> s_Steps = new Queue<Action>();
+
+    /// <summary>A touch from one object to another (the same one for a tap), one step a frame: the
+    /// press, a short hold, the move in even steps, a short hold, the lift.</summary>
+    public static List<Action> Drag(GameObject from, GameObject to)
+    {
+        Vector3 a = ScreenPoint(from), b = ScreenPoint(to);
+        var steps = new List<Action> { () => EngineHost.Press(from, a), () => { }, () => { } };
+        if (from != to)
+            for (int i = 1; i <= 12; i++) { var p = Vector3.Lerp(a, b, i / 12f); steps.Add(() => EngineHost.MovePointer(p)); }
+        steps.Add(() => { });
+        steps.Add(() => { });
+        steps.Add(EngineHost.Release);
+        return steps;
+    }
+
+    /// <summary>Where an object is on the screen: a UI object through the UI camera, anything else
+    /// (its box's centre, if it has one) through the battle camera.</summary>
+    static Vector3 ScreenPoint(GameObject go)
+    {
+        var box = go.GetComponent<BoxCollider>();
+        var world = box != null ? go.transform.TransformPoint(box.center) : go.transform.position;
+        var camera = go.transform is RectTransform ? UnitySingleton<UIRoot>.Instance.UICamera : Camera.main;
+        return camera != null ? camera.WorldToScreenPoint(world) : Vector3.zero;
     }
 
     public static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }

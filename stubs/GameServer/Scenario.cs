@@ -4,6 +4,7 @@
 // Scenario format (JSON):
 //   "http":   { "<path>[?field=value&...]": <JSON reply>, ... }
 //   "socket": { "<MSG_TYPE>[?field=value&...]": [ {"type": "<MSG_TYPE>", "class": "<MSG class>", "body": {...}}, ... ] }
+//   "battle": { same as "socket", for the battle server's socket }
 //   "pushes": { "<name>": [ {"type", "class", "body"}, ... ] }   (sent by the server on its own when
 //                      "push <name>" is typed on its console, or by GameServer.Push(name))
 //   "requestClasses": { "<MSG_TYPE>": "<MSG class>" }   (optional: the class a request is decoded with,
@@ -11,8 +12,9 @@
 // A request takes the reply of the key with its path (or MSG_TYPE) whose field conditions all hold
 // (a condition's field may be a dotted path into the request, e.g. change_list.0.look_type),
 // the one with the most conditions first; a key without conditions is the fallback. A reply entry
-// without "class" is sent with an empty body. "$HTTP_PORT" and "$SOCKET_PORT" anywhere in the file
-// stand for the ports the server runs on. A socket reply's body value "$req.FIELD" (or
+// without "class" is sent with an empty body. "$HTTP_PORT", "$SOCKET_PORT" and "$BATTLE_PORT"
+// anywhere in the file stand for the ports the server runs on. A bool field reads True or False
+// in a condition, a list its items joined by commas ("_value=1001,1"). A socket reply's body value "$req.FIELD" (or
 // "$req.<dotted.path>") stands for that field of the decoded request (a value, a list or a
 // message: the name a rename asked for, the looks a look change asked for). What the client posted can be kept:
 // a reply (an HTTP reply object or a socket reply entry) with "$set": "NAME" marks NAME once it is
@@ -36,9 +38,9 @@ namespace GameServerStub
         readonly JsonData _root;
         readonly HashSet<string> _marks = new HashSet<string>();
 
-        public Scenario(string json, int httpPort, int socketPort)
+        public Scenario(string json, int httpPort, int socketPort, int battlePort)
         {
-            _root = JsonMapper.ToObject(json.Replace("$HTTP_PORT", httpPort.ToString()).Replace("$SOCKET_PORT", socketPort.ToString()));
+            _root = JsonMapper.ToObject(json.Replace("$HTTP_PORT", httpPort.ToString()).Replace("$SOCKET_PORT", socketPort.ToString()).Replace("$BATTLE_PORT", battlePort.ToString()));
         }
 
         /// <summary>The reply listed for a request, or null when the scenario lists none.</summary>

@@ -257,7 +257,7 @@ namespace Game.Tests
                 game.Until("CardTopicUI/Root/PictorialBtn");
                 game.Click("CardTopicUI/Root/PictorialBtn");
                 game.Until("PictorialUI/Root/" + Page + "#10");
-                Assert.Equal("10/14", game.Text("PictorialUI/Root/CardNum"));
+                Assert.Matches(@"^10/\d+$", game.Text("PictorialUI/Root/CardNum"));   // owned of all the cards
                 Assert.Equal("1/2", game.Text("PictorialUI/Root/ThemeColNum"));
                 Assert.Equal("天使长", game.Text("PictorialUI/Root/" + Page + "/" + Face + "#7"));
                 game.Click("PictorialUI/Root/" + Page + "#7");

@@ -165,6 +165,14 @@ namespace Game.Tests
             Frame();
         }
 
+        /// <summary>The player's drag: a touch pressed where one object is on the screen, moved to
+        /// another and lifted, a step a frame (to the same object: a tap).</summary>
+        public void Drag(string from, string to = null)
+        {
+            var a = Get(from);
+            foreach (var step in Program.Drag(a, to == null ? a : Get(to))) { step(); Frame(); }
+        }
+
         public string Text(string path) { return Program.TextOf(Get(path).transform); }
 
         public bool Has(string path) { return Find(path) != null; }
