@@ -7,7 +7,11 @@
 //                     Pro), button, toggle, input, slider and dropdown with its path and text
 //                     or state
 //   click PATH        taps the object (a path from a root, or its unique end, e.g. LoginPanel/Start;
-//                     PATH#N: the N-th object at PATH, e.g. Content/Item(Clone)#2)
+//                     PATH#N: the N-th object at PATH, e.g. Content/Item(Clone)#2); a 3D object
+//                     with a collider is tapped where a camera sees it (mouse button 0 at that
+//                     screen point, so the game's raycast from there hits it)
+//   press PATH SECONDS  holds the pointer down on the object for SECONDS of game time, the
+//                     next commands running meanwhile (a long press), then lifts it
 //   type PATH TEXT    types TEXT into the input at PATH (its old text cleared first)
 //   wait SECONDS      lets the game run that long before the next command
 //   quit
@@ -110,6 +114,15 @@ public static class Program
                     if (go != null) Console.WriteLine(EngineHost.Click(go) ? "clicked " + PathOf(go.transform) : "nothing at " + arg + " takes a click");
                     break;
                 }
+            case "press":
+                {
+                    int sp = arg.LastIndexOf(' ');
+                    float held;
+                    if (sp < 0 || !float.TryParse(arg.Substring(sp + 1), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out held)) { Console.WriteLine("press takes a path and a number of seconds"); break; }
+                    var go = Find(arg.Substring(0, sp).Trim());
+                    if (go != null) Console.WriteLine(EngineHost.Press(go, held) ? "pressed " + PathOf(go.transform) : "nothing at " + arg.Substring(0, sp).Trim() + " takes a press");
+                    break;
+                }
             case "type":
                 {
                     int sp = arg.IndexOf(' ');
@@ -117,7 +130,7 @@ public static class Program
                     if (go != null) Type(go, sp < 0 ? "" : arg.Substring(sp + 1));
                     break;
                 }
-            default: Console.WriteLine("unknown command: " + parts[0] + " (screen, click PATH, type PATH TEXT, wait SECONDS, quit)"); break;
+            default: Console.WriteLine("unknown command: " + parts[0] + " (screen, click PATH, press PATH SECONDS, type PATH TEXT, wait SECONDS, quit)"); break;
         }
         return true;
     }

@@ -25,14 +25,64 @@ namespace UnityEngine
 
         /// <summary>A tap on go: pointer down and up along its parents, then the click to the first
         /// object up the hierarchy that handles clicks (Button.onClick, Toggle, every
-        /// IPointerClickHandler on it). False when go is not active or nothing takes the click.</summary>
+        /// IPointerClickHandler on it). False when go is not active or nothing takes the click.
+        /// A 3D object with a collider that takes none of these is tapped as Press does it.</summary>
         public static bool Click(GameObject go)
         {
             if (go == null || !go.activeInHierarchy) return false;
+            if (PointerEvents.HandlerOf<IPointerClickHandler>(go) == null && PointerEvents.HandlerOf<IPointerDownHandler>(go) == null) return Press(go, 0);
             var e = new PointerEventData(EventSystem.current) { position = Input.mousePosition, pressPosition = Input.mousePosition };
             var down = PointerEvents.Send<IPointerDownHandler>(go, h => h.OnPointerDown(e));
             PointerEvents.Send<IPointerUpHandler>(down ?? go, h => h.OnPointerUp(e));
             return PointerEvents.Send<IPointerClickHandler>(go, h => h.OnPointerClick(e)) != null;
+        }
+
+        /// <summary>Holds the pointer down on go for the given seconds of game time, then lifts it
+        /// (frames run in between): pointer down along its parents now, pointer up and the click
+        /// as Click sends them when the time is up. A 3D object with an enabled collider that takes
+        /// none of these is pressed where a camera sees it: the mouse moves to the screen point
+        /// whose ray from that camera hits the collider first, and mouse button 0 is held (down in
+        /// the next frame, up after the time, at least one frame later). False when go is not
+        /// active or nothing takes the press.</summary>
+        public static bool Press(GameObject go, float seconds)
+        {
+            if (go == null || !go.activeInHierarchy) return false;
+            float end = Time.unscaledTime + seconds;
+            var e = new PointerEventData(EventSystem.current) { position = Input.mousePosition, pressPosition = Input.mousePosition };
+            var down = PointerEvents.Send<IPointerDownHandler>(go, h => h.OnPointerDown(e));
+            if (down != null || PointerEvents.HandlerOf<IPointerClickHandler>(go) != null)
+            {
+                PlayerLoop.s_FrameTasks.Add(() =>
+                {
+                    if (Time.unscaledTime < end) return true;
+                    PointerEvents.Send<IPointerUpHandler>(down ?? go, h => h.OnPointerUp(e));
+                    if (go.activeInHierarchy) PointerEvents.Send<IPointerClickHandler>(go, h => h.OnPointerClick(e));
+                    return false;
+                });
+                return true;
+            }
+            var col = go.GetComponent<Collider>();
+            if (col == null || !col.enabled) return false;
+            var box = col as BoxCollider;
+            var centre = box != null ? go.transform.TransformPoint(box.center) : go.transform.position;
+            foreach (var o in PlayerLoop.LiveObjects())
+            {
+                var cam = o.activeInHierarchy ? o.GetComponent<Camera>() : null;
+                if (cam == null || !cam.enabled) continue;
+                var point = cam.WorldToScreenPoint(centre);
+                RaycastHit hit;
+                if (!Physics.Raycast(cam.ScreenPointToRay(point), out hit) || hit.collider != col) continue;
+                Input.mousePosition = point;
+                Input.Feed(KeyCode.Mouse0, true);
+                PlayerLoop.s_FrameTasks.Add(() =>
+                {
+                    if (Time.unscaledTime < end) return true;
+                    Input.Feed(KeyCode.Mouse0, false);
+                    return false;
+                });
+                return true;
+            }
+            return false;
         }
 
         /// <summary>Types into an input field as the on-screen keyboard would: it takes focus, each
