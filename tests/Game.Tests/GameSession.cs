@@ -109,6 +109,14 @@ namespace Game.Tests
             Frame();
         }
 
+        /// <summary>Holds the pointer down on the object for the given seconds of game time (the
+        /// player's press); the game runs on meanwhile, through later calls.</summary>
+        public void Press(string path, float seconds)
+        {
+            if (!EngineHost.Press(Get(path), seconds)) throw new InvalidOperationException(path + " takes no press");
+            Frame();
+        }
+
         public void Type(string path, string text)
         {
             var input = Get(path).GetComponent<InputField>();
