@@ -51,19 +51,19 @@ namespace Game.Tests
                 Assert.Equal("星辉术士", game.Text("CardGroundingUI/Root/Show/OneCardItem(Clone)/Name"));
                 game.Click("CardGroundingUI/Root/Show/ShelfBtn");
                 game.Until("CardPriceUI/Root/SaveBtn");
-                Assert.Equal("50", game.Text("CardPriceUI/Root/Min/Value"));
-                game.Type("CardPriceUI/Root/Price", "120");
+                Assert.Equal("300", game.Text("CardPriceUI/Root/Min/Value"));
+                game.Type("CardPriceUI/Root/Price", "400");
                 game.Click("CardPriceUI/Root/SaveBtn");
-                UntilText(game, "StoreCardGridItem(Clone)/Price/Text", "120");
-                Assert.Contains("MSG_SALE_CARD_REQ {\"player_id\":1001,\"sell_idx\":1,\"item_id\":17006,\"item_price\":120", game.ServerLog());
+                UntilText(game, "StoreCardGridItem(Clone)/Price/Text", "400");
+                Assert.Contains("MSG_SALE_CARD_REQ {\"player_id\":1001,\"sell_idx\":1,\"item_id\":17006,\"item_price\":400", game.ServerLog());
 
                 game.Click("StoreCardGridItem(Clone)/Price/Text");
                 game.Until("CardModelDisplayUI/Root/Buttons/PriceBtn");
                 game.Click("CardModelDisplayUI/Root/Buttons/PriceBtn");
                 game.Until("CardPriceUI/Root/SaveBtn");
-                game.Type("CardPriceUI/Root/Price", "150");
+                game.Type("CardPriceUI/Root/Price", "450");
                 game.Click("CardPriceUI/Root/SaveBtn");
-                UntilText(game, "CardModelDisplayUI/Root/Card/Price/Text", "150");
+                UntilText(game, "CardModelDisplayUI/Root/Card/Price/Text", "450");
                 game.Click("CardModelDisplayUI/Root/Buttons/PublicBtn");
                 game.Until("CardModelDisplayUI/Root/Card/Featured/Text");
                 Assert.False(game.Has("CardModelDisplayUI/Root/Buttons/PublicBtn"));
@@ -71,7 +71,7 @@ namespace Game.Tests
                 UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "下架成功");
                 Assert.False(game.Has("CardModelDisplayUI"));
                 Assert.False(game.Has("StoreCardGridItem(Clone)/Price/Text"));
-                Assert.Contains("MSG_CHANGE_CARD_PRICE_REQ {\"player_id\":1001,\"sell_idx\":1,\"new_price\":150}", game.ServerLog());
+                Assert.Contains("MSG_CHANGE_CARD_PRICE_REQ {\"player_id\":1001,\"sell_idx\":1,\"new_price\":450}", game.ServerLog());
                 Assert.Contains("MSG_SPECIAL_CARD_REQ {\"player_id\":1001,\"sell_idx\":1}", game.ServerLog());
                 Assert.Contains("MSG_REMOVE_CARD_REQ {\"player_id\":1001,\"sell_idx\":1}", game.ServerLog());
             });
@@ -87,7 +87,7 @@ namespace Game.Tests
                 game.Click("Chamber/List/Viewport/Content/Cell(Clone)/ShopName");
                 game.Until("OtherStoresUI/Root/Pages/Page(Clone)/StoreOtherCardItem(Clone)/Sale/Price");
                 Assert.Equal("Bram", game.Text("OtherStoresUI/Root/Info/Owner"));
-                Assert.Equal("80", game.Text("StoreOtherCardItem(Clone)/Sale/Price"));
+                Assert.Equal("350", game.Text("StoreOtherCardItem(Clone)/Sale/Price"));
                 game.Click("StoreOtherCardItem(Clone)/Sale/Price");
                 game.Until("CardModelDisplayUI/Root/BuyBtn");
                 Assert.Equal("星辉术士", game.Text("CardModelDisplayUI/Root/Right/Name"));
@@ -96,7 +96,7 @@ namespace Game.Tests
                 game.Click("OkCancelTip/OkBtn");
                 UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "购买成功");
                 Assert.False(game.Has("CardModelDisplayUI"));
-                Assert.Equal("12265", game.Text("MainUpPanel/Currency/Gold"));
+                Assert.Equal("11995", game.Text("MainUpPanel/Currency/Gold"));
                 Assert.Contains("MSG_BUY_CARD_REQ {\"player_id\":1701,\"sell_idx\":1", game.ServerLog());
             });
         }
@@ -109,7 +109,7 @@ namespace Game.Tests
                 OpenMarket(game);
                 game.Click("PersonalStoreUI/Root/Search");
                 game.Until("RechristenUI/Root/Search/SearchBtn");
-                game.Type("RechristenUI/Root/Search/Id", "4242");
+                game.Type("RechristenUI/Root/Search/Input", "4242");
                 game.Click("RechristenUI/Root/Search/SearchBtn");
                 UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "未找到该卡店");
                 Assert.False(game.Has("RechristenUI"));
@@ -166,8 +166,8 @@ namespace Game.Tests
                 game.Wait(1);
                 Assert.Equal("河岸卫士", game.Text("CardBack_10001(Clone)/CardItem/root/Item/OneCardItem(Clone)/Name#5"));
                 game.Click("OpenCardBagUI/Root/NextBtn");
-                game.Until("AwardTipUI/Root/BackGroud/Award/4/Text");
-                Assert.Equal("5", game.Text("Award/4/Text"));
+                game.Until("AwardTipUI/Root/BackGroud/Award/1/Text");
+                Assert.Equal("5", game.Text("Award/1/Text"));
                 Assert.Contains("MSG_BREAK_CARD_REQ {\"carduuid\":[17004],\"breaktyep\":1}", game.ServerLog());
             });
         }
