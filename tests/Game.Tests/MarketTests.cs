@@ -48,6 +48,7 @@ namespace Game.Tests
 
                 game.Click("StoreCardGridItem(Clone)/ShelfTip");
                 game.Until("CardGroundingUI/Root/Show/ShelfBtn");
+                game.Click("CardGroundingUI/Root/Colours/Colour4");
                 Assert.Equal("星辉术士", game.Text("CardGroundingUI/Root/Show/OneCardItem(Clone)/Name"));
                 game.Click("CardGroundingUI/Root/Show/ShelfBtn");
                 game.Until("CardPriceUI/Root/SaveBtn");
