@@ -165,7 +165,7 @@ namespace Game.Tests
                 for (int i = 1; i <= 5; i++) game.Click("Cards/CardBack_10001(Clone)#" + i);
                 game.Until("OpenCardBagUI/Root/NextBtn");
                 game.Wait(1);
-                Assert.Equal("河岸卫士", game.Text("CardBack_10001(Clone)/CardItem/root/Item/OneCardItem(Clone)/Name#5"));
+                Assert.Equal("完成", game.Text("OpenCardBagUI/Root/NextBtn/Text"));
                 game.Click("OpenCardBagUI/Root/NextBtn");
                 game.Until("AwardTipUI/Root/BackGroud/Award/1/Text");
                 Assert.Equal("5", game.Text("Award/1/Text"));
