@@ -8,7 +8,11 @@
 //                     or state
 //   click PATH        taps the object (a path from a root, or its unique end, e.g. LoginPanel/Start;
 //                     PATH#N[/REST]: the N-th of the objects at PATH, in screen order, e.g.
-//                     Content/Item(Clone)#2, and REST an object under it)
+//                     Content/Item(Clone)#2, and REST an object under it); a 3D object with a
+//                     collider is tapped where a camera sees it (mouse button 0 at that screen
+//                     point, so the game's raycast from there hits it)
+//   press PATH SECONDS  holds the pointer down on the object for SECONDS of game time, the
+//                     next commands running meanwhile (a long press), then lifts it
 //   type PATH TEXT    types TEXT into the input at PATH (its old text cleared first)
 //   wait SECONDS      lets the game run that long before the next command
 //   drag PATH [to PATH2]
@@ -144,6 +148,15 @@ public static class Program
                     if (go != null) Console.WriteLine(EngineHost.Click(go) ? "clicked " + PathOf(go.transform) : "nothing at " + arg + " takes a click");
                     break;
                 }
+            case "press":
+                {
+                    int sp = arg.LastIndexOf(' ');
+                    float held;
+                    if (sp < 0 || !float.TryParse(arg.Substring(sp + 1), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out held)) { Console.WriteLine("press takes a path and a number of seconds"); break; }
+                    var go = Find(arg.Substring(0, sp).Trim());
+                    if (go != null) Console.WriteLine(EngineHost.Press(go, held) ? "pressed " + PathOf(go.transform) : "nothing at " + arg.Substring(0, sp).Trim() + " takes a press");
+                    break;
+                }
             case "type":
                 {
                     int sp = arg.IndexOf(' ');
@@ -163,7 +176,7 @@ public static class Program
                     }
                     break;
                 }
-            default: Console.WriteLine("unknown command: " + parts[0] + " (screen, click PATH, type PATH TEXT, drag PATH [to PATH], wait SECONDS, quit)"); break;
+            default: Console.WriteLine("unknown command: " + parts[0] + " (screen, click PATH, press PATH SECONDS, type PATH TEXT, drag PATH [to PATH], wait SECONDS, quit)"); break;
         }
         return true;
     }

@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine: physics. There is no simulation, only what the game asks of it:
 // a raycast against the box colliders of the active objects in the loaded scenes, which finds the
-// nearest box the ray enters (a touch on the battle field finds the grid or unit under it).
+// nearest box the ray enters (a touch on the battle field finds the grid or unit under it), as
+// Unity's does: a box the ray starts inside is not hit, and the default mask leaves out the layer
+// "Ignore Raycast".
 namespace UnityEngine
 {
     public class Collider : Component
@@ -15,7 +17,7 @@ namespace UnityEngine
         public Vector3 size { get; set; } = Vector3.one;
 
         // The distance along the ray to where it enters this box (in the box's own space, scaled
-        // and turned with its object), or -1 when it misses.
+        // and turned with its object), or -1 when it misses or starts inside.
         internal float Enter(Ray ray)
         {
             var t = transform;
@@ -31,7 +33,7 @@ namespace UnityEngine
                 far = Mathf.Min(far, Mathf.Max(a, b));
             }
             // e is one world unit along the ray, so the parameter is the world distance.
-            return near <= far && far >= 0 ? Mathf.Max(near, 0) : -1;
+            return near <= far && near > 0 ? near : -1;
         }
     }
 
@@ -55,8 +57,10 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, ~0); }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, ~0); }
+        const int DefaultRaycastLayers = ~(1 << 2);
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = default(RaycastHit);

@@ -101,9 +101,9 @@ namespace Game.Tests
                 game.Run(() => InGame(() =>
                 {
                     var filter = new CardFilter();
-                    Assert.Equal(10, filter.GetByCustomList().Count);   // owned cards, one a config id
+                    Assert.Equal(11, filter.GetByCustomList().Count);   // owned cards, one a config id
                     filter.ChangeHasCrads(true, false);
-                    Assert.Equal(14, filter.GetByCustomList().Count);
+                    Assert.Equal(15, filter.GetByCustomList().Count);
                     filter.ChangeColor(new List<int> { 2 }, false);
                     Assert.Equal(Sorted("圣光骑士", "治愈之光", "白羽射手", "天使长"), Names(filter.GetByCustomList()));
                     filter.ChangeColor(new List<int> { 0 }, false);

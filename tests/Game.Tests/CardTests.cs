@@ -257,7 +257,7 @@ namespace Game.Tests
                 game.Until("CardTopicUI/Root/PictorialBtn");
                 game.Click("CardTopicUI/Root/PictorialBtn");
                 game.Until("PictorialUI/Root/" + Page + "#10");
-                Assert.Matches(@"^10/\d+$", game.Text("PictorialUI/Root/CardNum"));   // owned of all the cards
+                Assert.Matches(@"^11/\d+$", game.Text("PictorialUI/Root/CardNum"));   // owned of all the cards
                 Assert.Equal("1/2", game.Text("PictorialUI/Root/ThemeColNum"));
                 Assert.Equal("天使长", game.Text("PictorialUI/Root/" + Page + "/" + Face + "#7"));
                 game.Click("PictorialUI/Root/" + Page + "#7");
@@ -267,7 +267,7 @@ namespace Game.Tests
                 game.Click("TopicUnlockUI/Root/CloseBtn");
                 game.Click("PictorialUI/Root/Filter/FilterTog");
                 game.Click("PictorialUI/Root/Screen/NotHave");
-                UntilText(game, "PictorialUI/Root/Pages/PageText", "1/1");
+                UntilText(game, "PictorialUI/Root/Pages/PageText", "1/2");   // the owned cards, ten a page
                 Assert.True(game.Has("PictorialUI/Root/" + Page + "#10"));
                 Assert.NotEqual("天使长", game.Text("PictorialUI/Root/" + Page + "/" + Face + "#7"));
             });
