@@ -17,6 +17,7 @@ namespace Game.Tests
     {
         GameServer _server;
         string _persistent;
+        readonly StringWriter _log = new StringWriter();
 
         /// <summary>Starts the game and runs the script; with passUpdate the start's hot update is
         /// run to its end first (see PassUpdate), so the script begins at the login screen.</summary>
@@ -41,6 +42,7 @@ namespace Game.Tests
 
         void Start()
         {
+            Console.SetOut(TextWriter.Synchronized(_log));   // the server stand-in's log and the game's
             _server = new GameServer(Path.Combine(Program.Repo, "stubs", "GameServer", "scenario.json"));
             _server.Start();
             _persistent = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
@@ -58,10 +60,33 @@ namespace Game.Tests
         /// found at path; fails after the given seconds of real time, listing what is on the screen.</summary>
         public void Until(string path, float seconds = 20)
         {
+            Until(() => Find(path) != null, "no " + path, seconds);
+        }
+
+        /// <summary>Runs frames until the object at path shows the text (e.g. a text typed out).</summary>
+        public void UntilText(string path, string text, float seconds = 20)
+        {
+            Until(() => Find(path) != null && Program.TextOf(Find(path).transform) == text, "no \"" + text + "\" at " + path, seconds);
+        }
+
+        /// <summary>Runs frames until a log line (the server stand-in's or the game's) holds the text.</summary>
+        public void UntilLogged(string text, float seconds = 20)
+        {
+            Until(() => _log.ToString().Contains(text), "no log line with " + text, seconds);
+        }
+
+        /// <summary>Runs frames for the given seconds of game time.</summary>
+        public void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds; t += 1 / 30f) Frame();
+        }
+
+        void Until(Func<bool> done, string what, float seconds)
+        {
             var end = DateTime.UtcNow.AddSeconds(seconds);
-            while (Find(path) == null)
+            while (!done())
             {
-                if (DateTime.UtcNow > end) throw new TimeoutException("no " + path + " on the screen:\n" + string.Join("\n", Screen()));
+                if (DateTime.UtcNow > end) throw new TimeoutException(what + " on the screen:\n" + string.Join("\n", Screen()));
                 Frame();
             }
         }
