@@ -5,8 +5,9 @@
 // (a piped file works the same; its end quits):
 //   screen            the open screens and, under them, every active text (Text or TextMesh
 //                     Pro), button, toggle, input, slider and dropdown with its path and text
-//                     or state
-//   click PATH        taps the object (a path from a root, or its unique end, e.g. LoginPanel/Start)
+//                     or state; then, under [GUI], the buttons and labels OnGUI drew
+//   click PATH        taps the object (a path from a root, or its unique end, e.g. LoginPanel/Start),
+//                     or else the GUI button with that label
 //   type PATH TEXT    types TEXT into the input at PATH (its old text cleared first)
 //   wait SECONDS      lets the game run that long before the next command
 //   quit
@@ -103,6 +104,7 @@ public static class Program
                 break;
             case "click":
                 {
+                    if (Matches(arg).Count == 0 && EngineHost.ClickGui(arg)) { Console.WriteLine("clicked GUI button " + arg); break; }
                     var go = Find(arg);
                     if (go != null) Console.WriteLine(EngineHost.Click(go) ? "clicked " + PathOf(go.transform) : "nothing at " + arg + " takes a click");
                     break;
@@ -201,12 +203,14 @@ public static class Program
             if (!lines.ContainsKey(s)) { screens.Add(s); lines[s] = new List<string>(); }
             lines[s].Add(line);
         }
-        if (screens.Count == 0) Console.WriteLine("(nothing on the screen)");
+        if (screens.Count == 0 && EngineHost.GuiControls.Count == 0) Console.WriteLine("(nothing on the screen)");
         foreach (var s in screens)
         {
             Console.WriteLine("[" + PathOf(s) + "]");
             foreach (var l in lines[s]) Console.WriteLine("  " + l);
         }
+        if (EngineHost.GuiControls.Count > 0) Console.WriteLine("[GUI]");
+        foreach (var c in EngineHost.GuiControls) Console.WriteLine("  " + c);
     }
 
     /// <summary>The text an active Text or TextMesh Pro text on t shows (null: none, or empty).</summary>

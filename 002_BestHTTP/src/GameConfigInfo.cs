@@ -57,6 +57,9 @@ public class GameConfigInfo
     [Header("渠道数据")]
     public ChannelData ChannelData = new ChannelData();
 
+    [Header("截图上传地址")]
+    public string UploadFileUrl = "http://203.0.113.10:10090/upload_file.php";
+
     /// <summary>
     /// Init overwrites the web, CDN, rank, record and head-upload addresses. The game server IP,
     /// port and charge IP keep these values until their setters run.

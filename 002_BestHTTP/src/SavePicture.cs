@@ -5,7 +5,6 @@ using UnityEngine;
 public class SavePicture : MonoBehaviour
 {
     string path;
-    string url = "http://203.0.113.10:10090/upload_file.php";
 
     void Start()
     {
@@ -46,7 +45,7 @@ public class SavePicture : MonoBehaviour
 
         form.AddBinaryData("file", bytes, "xx.png", "image/png");
 
-        WWW www = new WWW(url, form);
+        WWW www = new WWW(GameConfigInfo.Instance.UploadFileUrl, form);
 
         StartCoroutine(PostData(www));
 

@@ -4,6 +4,8 @@
 // MSG_HEARTBEAT is echoed as it came (the client's connect check and heartbeat expect that).
 // The HTTP port is also the CDN (GameConfigInfo's CDNIp): a path naming a file in the folder "cdn"
 // beside the scenario file (e.g. cdn/Bundles/Android/md5.txt) is answered with that file as it is.
+// A file sent in a multipart form (an upload, e.g. upload_file.php's "file" with its "path" field)
+// is saved under UploadPath (the folder "uploads" beside the scenario file), at path/filename.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -27,6 +29,8 @@ namespace GameServerStub
         public Scenario Scenario { get; private set; }
         /// <summary>The CDN's folder: "cdn" beside the scenario file.</summary>
         public string CdnPath { get; private set; }
+        /// <summary>Where uploaded files are saved: "uploads" beside the scenario file, unless set.</summary>
+        public string UploadPath { get; set; }
 
         readonly List<TcpClient> _clients = new List<TcpClient>();
         HttpListener _http;
@@ -38,6 +42,7 @@ namespace GameServerStub
             SocketPort = socketPort;
             Scenario = new Scenario(File.ReadAllText(scenarioPath), httpPort, socketPort);
             CdnPath = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(scenarioPath)), "cdn");
+            UploadPath = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(scenarioPath)), "uploads");
         }
 
         /// <summary>The log: each request received and each reply sent, in order.</summary>
@@ -79,17 +84,33 @@ namespace GameServerStub
             var req = ctx.Request;
             string path = req.Url.AbsolutePath.TrimStart('/');
             var fields = new NameValueCollection(req.QueryString);
-            string type = req.ContentType ?? "", body = req.HasEntityBody ? new StreamReader(req.InputStream, Encoding.UTF8).ReadToEnd() : "";
-            if (type.StartsWith("application/x-www-form-urlencoded")) fields.Add(HttpUtility.ParseQueryString(body));
+            string type = req.ContentType ?? "";
+            var raw = new MemoryStream();
+            if (req.HasEntityBody) req.InputStream.CopyTo(raw);
+            byte[] body = raw.ToArray();
+            var files = new List<KeyValuePair<string, byte[]>>();
+            if (type.StartsWith("application/x-www-form-urlencoded")) fields.Add(HttpUtility.ParseQueryString(Encoding.UTF8.GetString(body)));
             else if (type.StartsWith("multipart/form-data"))
-                foreach (string part in body.Split(new[] { "--" + type.Substring(type.IndexOf("boundary=") + 9).Trim('"') }, StringSplitOptions.None))
+                foreach (byte[] part in Split(body, Encoding.ASCII.GetBytes("--" + type.Substring(type.IndexOf("boundary=") + 9).Trim('"'))))
                 {
-                    int name = part.IndexOf("name=\""), value = part.IndexOf("\r\n\r\n");
-                    if (name < 0 || value < 0) continue;
-                    name += 6;
-                    fields.Add(part.Substring(name, part.IndexOf('"', name) - name), part.Contains("filename=") ? "(file)" : part.Substring(value + 4).TrimEnd('\r', '\n'));
+                    int end = IndexOf(part, Encoding.ASCII.GetBytes("\r\n\r\n"), 0);
+                    if (end < 0) continue;
+                    string head = Encoding.UTF8.GetString(part, 0, end);
+                    byte[] value = part.Skip(end + 4).Take(Math.Max(0, part.Length - end - 6)).ToArray();   // less the CRLF before the next boundary
+                    string name = Header(head, "name"), fileName = Header(head, "filename");
+                    if (name == null) continue;
+                    fields.Add(name, fileName != null ? "(file " + value.Length + " bytes)" : Encoding.UTF8.GetString(value));
+                    if (fileName != null) files.Add(new KeyValuePair<string, byte[]>(fileName, value));
                 }
             Write("HTTP <- " + req.HttpMethod + " " + path + " " + string.Join("&", fields.AllKeys.Select(k => k + "=" + fields[k])));
+            foreach (var f in files)
+            {
+                string saved = Path.GetFullPath(Path.Combine(UploadPath, fields["path"] ?? "", Path.GetFileName(f.Key)));
+                if (!saved.StartsWith(Path.GetFullPath(UploadPath))) { Write("HTTP upload outside the upload folder refused: " + saved); continue; }
+                Directory.CreateDirectory(Path.GetDirectoryName(saved));
+                File.WriteAllBytes(saved, f.Value);
+                Write("HTTP saved " + saved + " (" + f.Value.Length + " bytes)");
+            }
             string file = Path.Combine(CdnPath, path);
             if (path.Length > 0 && File.Exists(file))
             {
@@ -190,6 +211,42 @@ namespace GameServerStub
             body.CopyTo(frame, 8);
             Write("TCP -> " + type + " " + text);
             lock (stream) stream.Write(frame, 0, frame.Length);
+        }
+
+        // A multipart body's parts, between the boundary lines.
+        static List<byte[]> Split(byte[] body, byte[] boundary)
+        {
+            var parts = new List<byte[]>();
+            int at = IndexOf(body, boundary, 0);
+            while (at >= 0)
+            {
+                int start = at + boundary.Length, next = IndexOf(body, boundary, start);
+                if (next < 0) break;
+                parts.Add(body.Skip(start).Take(next - start).ToArray());
+                at = next;
+            }
+            return parts;
+        }
+
+        static int IndexOf(byte[] data, byte[] what, int from)
+        {
+            for (int i = from; i <= data.Length - what.Length; i++)
+            {
+                int k = 0;
+                while (k < what.Length && data[i + k] == what[k]) k++;
+                if (k == what.Length) return i;
+            }
+            return -1;
+        }
+
+        // A parameter of a part's Content-Disposition header, e.g. name="file".
+        static string Header(string head, string key)
+        {
+            int i = head.IndexOf(" " + key + "=\"");
+            if (i < 0) i = head.IndexOf(";" + key + "=\"");
+            if (i < 0) return null;
+            i += key.Length + 3;
+            return head.Substring(i, head.IndexOf('"', i) - i);
         }
 
         static bool ReadAll(Stream s, byte[] buf)

@@ -1,6 +1,7 @@
 // Stand-in only (no Unity counterpart): the host's side of the engine. The host sets the
 // folders, runs the player loop one frame a call, and stands in for the screen's touch and the
 // keyboard. Reset tears everything down, so a test can start clean.
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine.EventSystems;
 
@@ -20,7 +21,7 @@ namespace UnityEngine
         /// <summary>True once the game called Application.Quit.</summary>
         public static bool QuitRequested { get { return Application.s_QuitRequested; } }
 
-        /// <summary>One player-loop frame: time, Start, Update, coroutines, Invoke, LateUpdate, end of frame, destroys.</summary>
+        /// <summary>One player-loop frame: time, Start, Update, coroutines, Invoke, LateUpdate, OnGUI, end of frame, destroys.</summary>
         public static void Frame(float deltaTime = 1 / 30f) { PlayerLoop.Frame(deltaTime); }
 
         /// <summary>A tap on go: pointer down and up along its parents, then the click to the first
@@ -35,6 +36,19 @@ namespace UnityEngine
             return PointerEvents.Send<IPointerClickHandler>(go, h => h.OnPointerClick(e)) != null;
         }
 
+        /// <summary>The controls the last frame's OnGUI calls drew, one a line ("button   SavePic",
+        /// "label    FPS: 30.00").</summary>
+        public static IList<string> GuiControls { get { return GUI.s_Drawn.AsReadOnly(); } }
+
+        /// <summary>A tap on the GUI button the last frame drew with this label: its GUI.Button call
+        /// answers true in the next frame. False when no such button was drawn.</summary>
+        public static bool ClickGui(string label)
+        {
+            if (!GUI.s_Drawn.Contains("button   " + label)) return false;
+            GUI.s_Pressed = label;
+            return true;
+        }
+
         /// <summary>Types into an input field as the on-screen keyboard would: it takes focus, each
         /// character goes through its validator (onValueChanged each time), then editing ends
         /// (onEndEdit). Typing replaces nothing: clear the field's text first to start empty.</summary>
@@ -45,6 +59,11 @@ namespace UnityEngine
         /// <summary>Holds or releases mouse button 0..2.</summary>
         public static void SetMouseButton(int button, bool pressed) { Input.Feed(KeyCode.Mouse0 + button, pressed); }
         public static Vector3 MousePosition { get { return Input.mousePosition; } set { Input.mousePosition = value; } }
+        /// <summary>Presses mouse button 0 on go, as a press on its collider would (there is no physics
+        /// world to find it, so the host names it): go's scripts get OnMouseDown in the next frame,
+        /// OnMouseDrag in each frame after while the button is held, and OnMouseUp in the frame after
+        /// SetMouseButton(0, false) releases it.</summary>
+        public static void PressOn(GameObject go) { PlayerLoop.s_MouseTarget = go; Input.Feed(KeyCode.Mouse0, true); }
 
         /// <summary>Sends OnApplicationQuit, destroys every object and scene, clears time, input and
         /// loaded resources, and starts again with one active, empty scene of the given name.</summary>
@@ -59,6 +78,7 @@ namespace UnityEngine
             Resources.Clear();
             Time.Reset();
             Input.Reset();
+            GUI.Clear();
             PlayerPrefs.Reload();
             Application.s_QuitRequested = false;
             SceneData.Active = new SceneData(sceneName);

@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine: the Android bridge (this host is not Android, so a Java object
 // has nothing behind it and calls do nothing), the social platform (no user signs in here) and
-// immediate-mode GUI (nothing is drawn; a GUI button is never pressed).
+// immediate-mode GUI (nothing is drawn: each frame's OnGUI calls record the controls they draw,
+// and a button the host pressed by its label answers true in the next frame's OnGUI).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -45,8 +47,23 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static void Label(Rect position, string text, GUIStyle style) { }
-        public static bool Button(Rect position, string text) { return false; }
+        static List<string> s_Drawing = new List<string>();
+        internal static List<string> s_Drawn = new List<string>();
+        internal static string s_Pressed;
+
+        internal static void BeginFrame() { s_Drawing = new List<string>(); }
+        internal static void EndFrame() { s_Drawn = s_Drawing; s_Pressed = null; }
+        internal static void Clear() { s_Drawing = new List<string>(); EndFrame(); }
+
+        public static void Label(Rect position, string text, GUIStyle style) { s_Drawing.Add("label    " + text); }
+
+        public static bool Button(Rect position, string text)
+        {
+            s_Drawing.Add("button   " + text);
+            if (s_Pressed != text) return false;
+            s_Pressed = null;
+            return true;
+        }
     }
 }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the player loop. It keeps every GameObject and MonoBehaviour,
-// sends the life-cycle messages (found by name, any access level, as Unity does), runs
+// sends the life-cycle, OnGUI and mouse messages (found by name, any access level, as Unity does), runs
 // coroutines, Invoke timers and deferred Destroy. EngineHost drives it one frame a call.
 using System;
 using System.Collections;
@@ -40,6 +40,7 @@ namespace UnityEngine
         static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<Object, float>> s_DestroyQueue = new List<KeyValuePair<Object, float>>();
         internal static readonly List<Func<bool>> s_FrameTasks = new List<Func<bool>>();
+        internal static GameObject s_MouseTarget;   // the object the host pressed the mouse on
 
         sealed class InvokeEntry { public MonoBehaviour owner; public string method; public float time, rate; public bool cancelled; }
 
@@ -55,7 +56,7 @@ namespace UnityEngine
         }
 
         // ---- messages ----
-        enum Msg { Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, OnApplicationQuit }
+        enum Msg { Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, OnApplicationQuit, OnGUI, OnMouseDown, OnMouseDrag, OnMouseUp }
         static readonly string[] s_MsgNames = Enum.GetNames(typeof(Msg));
         static readonly Dictionary<Type, MethodInfo[]> s_MsgCache = new Dictionary<Type, MethodInfo[]>();
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -286,6 +287,7 @@ namespace UnityEngine
         {
             Time.Advance(deltaTime);
             Input.NextFrame();
+            MouseEvents();
             foreach (var mb in s_Behaviours.ToArray())
                 if (!mb.m_Destroyed && mb.m_OnEnableCalled && !mb.m_Started)
                 {
@@ -299,11 +301,27 @@ namespace UnityEngine
             RunInvokes();
             foreach (var task in s_FrameTasks.ToArray()) if (!task()) s_FrameTasks.Remove(task);
             Each(Msg.LateUpdate);
+            GUI.BeginFrame();
+            Each(Msg.OnGUI);
+            GUI.EndFrame();
             RunCoroutines(true);
             foreach (var d in s_DestroyQueue.ToArray())
                 if (d.Value <= Time.time) { s_DestroyQueue.Remove(d); DestroyNow(d.Key); }
             s_Objects.RemoveAll(go => go.m_Destroyed);
             s_Behaviours.RemoveAll(mb => mb.m_Destroyed);
+        }
+
+        // As Unity's mouse events before Update: OnMouseDown in the frame of the press, OnMouseDrag in
+        // each later frame the button is held, OnMouseUp in the frame of the release.
+        static void MouseEvents()
+        {
+            var go = s_MouseTarget;
+            if (go == null) return;
+            var msg = Input.GetMouseButtonDown(0) ? Msg.OnMouseDown : Input.GetMouseButtonUp(0) ? Msg.OnMouseUp : Input.GetMouseButton(0) ? Msg.OnMouseDrag : (Msg?)null;
+            if (msg == Msg.OnMouseUp || !Input.GetMouseButton(0)) s_MouseTarget = null;
+            if (msg == null || go.m_Destroyed || !go.activeInHierarchy) return;
+            foreach (var c in go.m_Components.ToArray())
+                if (c is MonoBehaviour mb && !mb.m_Destroyed && mb.m_OnEnableCalled) Call(mb, msg.Value);
         }
 
         static void Each(Msg msg)
@@ -323,7 +341,7 @@ namespace UnityEngine
             foreach (var go in s_Objects.ToArray())
                 if (!go.m_Destroyed && go.m_Transform.m_Parent == null) DestroyNow(go);
             s_Objects.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_Invokes.Clear();
-            s_DestroyQueue.Clear(); s_FrameTasks.Clear();
+            s_DestroyQueue.Clear(); s_FrameTasks.Clear(); s_MouseTarget = null;
         }
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the Unity engine: cameras, renderers, materials, textures, sprites, fonts and the
-// scene lighting settings. Nothing is drawn: these are plain objects that keep their values.
+// scene lighting settings. Nothing is drawn: these are plain objects that keep their values (a
+// texture's pixels are all black, so a screenshot encodes as a black PNG of the screen's size).
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 
 namespace UnityEngine
 {
@@ -125,7 +128,40 @@ namespace UnityEngine
         }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
         public void Apply() { }
-        public byte[] EncodeToPNG() { return new byte[0]; }
+        // A PNG of width x height black RGB pixels: signature, IHDR, one zlib IDAT, IEND.
+        public byte[] EncodeToPNG()
+        {
+            var raw = new byte[height * (1 + 3 * width)];   // each row: filter byte 0, then the pixels
+            var idat = new MemoryStream();
+            idat.WriteByte(0x78); idat.WriteByte(0x01);
+            using (var z = new DeflateStream(idat, CompressionMode.Compress, true)) z.Write(raw, 0, raw.Length);
+            uint a = 1, b = 0;
+            foreach (var x in raw) { a = (a + x) % 65521; b = (b + a) % 65521; }
+            Big(idat, b << 16 | a);
+            var png = new MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+            var ihdr = new MemoryStream();
+            Big(ihdr, (uint)width); Big(ihdr, (uint)height);
+            ihdr.Write(new byte[] { 8, 2, 0, 0, 0 }, 0, 5);   // 8 bits, RGB, deflate, no filter, no interlace
+            Chunk(png, "IHDR", ihdr.ToArray());
+            Chunk(png, "IDAT", idat.ToArray());
+            Chunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+
+        static void Big(Stream s, uint v) { s.WriteByte((byte)(v >> 24)); s.WriteByte((byte)(v >> 16)); s.WriteByte((byte)(v >> 8)); s.WriteByte((byte)v); }
+
+        static void Chunk(Stream s, string type, byte[] data)
+        {
+            var td = new byte[4 + data.Length];
+            for (int i = 0; i < 4; i++) td[i] = (byte)type[i];
+            data.CopyTo(td, 4);
+            uint crc = 0xFFFFFFFF;
+            foreach (var x in td) { crc ^= x; for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1; }
+            Big(s, (uint)data.Length);
+            s.Write(td, 0, td.Length);
+            Big(s, ~crc);
+        }
     }
 
     public sealed class RenderTexture : Texture
@@ -152,6 +188,7 @@ namespace UnityEngine
         public Material material { get; set; }
     }
 
+    [RequireComponent(typeof(MeshRenderer))]
     public sealed class TextMesh : Component
     {
         public Font font { get; set; }

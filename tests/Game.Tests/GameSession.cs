@@ -46,6 +46,7 @@ namespace Game.Tests
             _server = new GameServer(Path.Combine(Program.Repo, "stubs", "GameServer", "scenario.json"));
             _server.Start();
             _persistent = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
+            _server.UploadPath = Path.Combine(_persistent, "uploads");
             Program.Start(_persistent);
         }
 
@@ -130,6 +131,16 @@ namespace Game.Tests
             if (!EngineHost.Click(Get(path))) throw new InvalidOperationException(path + " takes no click");
             Frame();
         }
+
+        /// <summary>Presses the GUI button (drawn by an OnGUI) with this label, as the player's click does.</summary>
+        public void ClickGui(string label)
+        {
+            if (!EngineHost.ClickGui(label)) throw new InvalidOperationException("no GUI button " + label + ": " + string.Join(", ", Gui()));
+            Frame();
+        }
+
+        /// <summary>The GUI controls the last frame's OnGUI calls drew, as the player's screen lists them.</summary>
+        public string[] Gui() { return new List<string>(EngineHost.GuiControls).ToArray(); }
 
         public void Type(string path, string text)
         {
