@@ -37,6 +37,10 @@ public class GuideUtil
         {
             behaviour = new GuideBehaviour_CloseUI();
         }
+        else if (type == GuideBehaviourType.SelectGrid)
+        {
+            behaviour = new GuideBehaviour_SelectGrid();
+        }
 
         return behaviour;
     }

@@ -44,6 +44,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheSkipButtonSavesTheGuideAndEndsItsSteps()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen("rookie", "123456");
+                game.Click("AnnouncementUI/Root/Panel/CloseBtn");
+                game.Until("PoltUI/Root/SkipBtn");
+                game.Click("PoltUI/Root/SkipBtn");
+                game.Until("GuideDescPanel/Root/Bg/Txt");
+                game.UntilText("GuideUI/Root/JumpBtn/Text", "跳过");   // shown 3.5 s into the step
+                game.Click("GuideUI/Root/JumpBtn");
+                game.UntilLogged("TCP <- MSG_UPDATE_GUIDE_REQ {\"guide_id\":2001,");
+                game.Wait(1);
+                Assert.False(game.Has("GuideUI"));
+                Assert.True(game.Has("MainUI/Root/Entries/Stage/StageBtn"));
+            });
+        }
+
+        [Fact]
         public void AGuideTheServerListsAsDoneDoesNotStart()
         {
             GameSession.Play(game =>
