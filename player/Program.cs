@@ -5,12 +5,13 @@
 // (a piped file works the same; its end quits):
 //   screen            the open screens and, under them, every active text (Text or TextMesh
 //                     Pro), button, toggle, input, slider and dropdown with its path and text
-//                     or state
+//                     or state; then, under [GUI], the buttons and labels OnGUI drew
 //   click PATH        taps the object (a path from a root, or its unique end, e.g. LoginPanel/Start;
 //                     PATH#N[/REST]: the N-th of the objects at PATH, in screen order, e.g.
 //                     Content/Item(Clone)#2, and REST an object under it); a 3D object with a
 //                     collider is tapped where a camera sees it (mouse button 0 at that screen
-//                     point, so the game's raycast from there hits it)
+//                     point, so the game's raycast from there hits it); or else the GUI button
+//                     with that label
 //   press PATH SECONDS  holds the pointer down on the object for SECONDS of game time, the
 //                     next commands running meanwhile (a long press), then lifts it
 //   type PATH TEXT    types TEXT into the input at PATH (its old text cleared first)
@@ -144,6 +145,7 @@ public static class Program
                 break;
             case "click":
                 {
+                    if (Matches(arg).Count == 0 && EngineHost.ClickGui(arg)) { Console.WriteLine("clicked GUI button " + arg); break; }
                     var go = Find(arg);
                     if (go != null) Console.WriteLine(EngineHost.Click(go) ? "clicked " + PathOf(go.transform) : "nothing at " + arg + " takes a click");
                     break;
@@ -303,12 +305,14 @@ public static class Program
             if (!lines.ContainsKey(s)) { screens.Add(s); lines[s] = new List<string>(); }
             lines[s].Add(line);
         }
-        if (screens.Count == 0) Console.WriteLine("(nothing on the screen)");
+        if (screens.Count == 0 && EngineHost.GuiControls.Count == 0) Console.WriteLine("(nothing on the screen)");
         foreach (var s in screens)
         {
             Console.WriteLine("[" + PathOf(s) + "]");
             foreach (var l in lines[s]) Console.WriteLine("  " + l);
         }
+        if (EngineHost.GuiControls.Count > 0) Console.WriteLine("[GUI]");
+        foreach (var c in EngineHost.GuiControls) Console.WriteLine("  " + c);
     }
 
     /// <summary>The text an active Text or TextMesh Pro text on t shows (null: none, or empty).</summary>

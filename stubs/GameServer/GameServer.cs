@@ -8,8 +8,10 @@
 // message has a msg_idx field that the scenario leaves unset gets the connection's next number.
 // The HTTP port is also the CDN (GameConfigInfo's CDNIp): a path naming a file in the folder "cdn"
 // beside the scenario file (e.g. cdn/Bundles/Android/md5.txt) is answered with that file as it is.
-// A head picture posted to upload_head_icon.php is kept (in memory, while the server runs) and
-// served back at <path field><player_id>.png, where the game fetches a player's head from.
+// A file sent in a multipart form (an upload, e.g. upload_file.php's "file" with its "path" field)
+// is saved under UploadPath (the folder "uploads" beside the scenario file), at path/filename, and
+// served back from there like the CDN's files; a head picture posted to upload_head_icon.php is
+// saved as path/<player_id>.png, where the game fetches a player's head from.
 // Console (standard input), one command a line: "drop" closes every client's socket, as a dropped
 // connection; "push NAME" sends the scenario's push of that name to every client, and
 // "push {"type": ..., "class": ..., "body": {...}}" that one message.
@@ -37,6 +39,8 @@ namespace GameServerStub
         public Scenario Scenario { get; private set; }
         /// <summary>The CDN's folder: "cdn" beside the scenario file.</summary>
         public string CdnPath { get; private set; }
+        /// <summary>Where uploaded files are saved: "uploads" beside the scenario file, unless set.</summary>
+        public string UploadPath { get; set; }
 
         readonly List<TcpClient> _clients = new List<TcpClient>();
         HttpListener _http;
@@ -49,6 +53,7 @@ namespace GameServerStub
             BattlePort = battlePort;
             Scenario = new Scenario(File.ReadAllText(scenarioPath), httpPort, socketPort, battlePort);
             CdnPath = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(scenarioPath)), "cdn");
+            UploadPath = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(scenarioPath)), "uploads");
         }
 
         /// <summary>The log: each request received and each reply sent, in order.</summary>
@@ -90,35 +95,44 @@ namespace GameServerStub
             }
         }
 
-        // Files players uploaded (their head pictures), by the path they are fetched back from.
-        readonly Dictionary<string, byte[]> _files = new Dictionary<string, byte[]>();
-
         void Answer(HttpListenerContext ctx)
         {
             var req = ctx.Request;
             string path = req.Url.AbsolutePath.TrimStart('/');
             var fields = new NameValueCollection(req.QueryString);
-            var latin1 = Encoding.GetEncoding(28591);   // one char a byte, so a file part keeps its bytes
-            byte[] upload = null;
-            string type = req.ContentType ?? "", body = "";
-            if (req.HasEntityBody) { var ms = new MemoryStream(); req.InputStream.CopyTo(ms); body = latin1.GetString(ms.ToArray()); }
-            if (type.StartsWith("application/x-www-form-urlencoded")) fields.Add(HttpUtility.ParseQueryString(Encoding.UTF8.GetString(latin1.GetBytes(body))));
+            string type = req.ContentType ?? "";
+            var raw = new MemoryStream();
+            if (req.HasEntityBody) req.InputStream.CopyTo(raw);
+            byte[] body = raw.ToArray();
+            var files = new List<KeyValuePair<string, byte[]>>();
+            if (type.StartsWith("application/x-www-form-urlencoded")) fields.Add(HttpUtility.ParseQueryString(Encoding.UTF8.GetString(body)));
             else if (type.StartsWith("multipart/form-data"))
-                foreach (string part in body.Split(new[] { "--" + type.Substring(type.IndexOf("boundary=") + 9).Trim('"') }, StringSplitOptions.None))
+                foreach (byte[] part in Split(body, Encoding.ASCII.GetBytes("--" + type.Substring(type.IndexOf("boundary=") + 9).Trim('"'))))
                 {
-                    int name = part.IndexOf("name=\""), value = part.IndexOf("\r\n\r\n");
-                    if (name < 0 || value < 0) continue;
-                    name += 6;
-                    string content = part.Substring(value + 4);
-                    content = content.EndsWith("\r\n") ? content.Substring(0, content.Length - 2) : content;
-                    if (part.Substring(0, value).Contains("filename=")) upload = latin1.GetBytes(content);
-                    fields.Add(part.Substring(name, part.IndexOf('"', name) - name), upload != null && part.Substring(0, value).Contains("filename=") ? "(file, " + upload.Length + " bytes)" : Encoding.UTF8.GetString(latin1.GetBytes(content)).TrimEnd('\r', '\n'));
+                    int end = IndexOf(part, Encoding.ASCII.GetBytes("\r\n\r\n"), 0);
+                    if (end < 0) continue;
+                    string head = Encoding.UTF8.GetString(part, 0, end);
+                    byte[] value = part.Skip(end + 4).Take(Math.Max(0, part.Length - end - 6)).ToArray();   // less the CRLF before the next boundary
+                    string name = Header(head, "name"), fileName = Header(head, "filename");
+                    if (name == null) continue;
+                    fields.Add(name, fileName != null ? "(file " + value.Length + " bytes)" : Encoding.UTF8.GetString(value));
+                    if (fileName != null) files.Add(new KeyValuePair<string, byte[]>(fileName, value));
                 }
             Write("HTTP <- " + req.HttpMethod + " " + path + " " + string.Join("&", fields.AllKeys.Select(k => k + "=" + fields[k])));
-            string cdnFile = Path.Combine(CdnPath, path);
-            if (path.Length > 0 && File.Exists(cdnFile))
+            foreach (var f in files)
             {
-                byte[] content = File.ReadAllBytes(cdnFile);
+                // A head picture is kept where the game fetches a player's head from: <path>/<player id>.png.
+                string name = path == "upload_head_icon.php" ? fields["player_id"] + ".png" : Path.GetFileName(f.Key);
+                string saved = Path.GetFullPath(Path.Combine(UploadPath, fields["path"] ?? "", name));
+                if (!saved.StartsWith(Path.GetFullPath(UploadPath))) { Write("HTTP upload outside the upload folder refused: " + saved); continue; }
+                Directory.CreateDirectory(Path.GetDirectoryName(saved));
+                File.WriteAllBytes(saved, f.Value);
+                Write("HTTP saved " + saved + " (" + f.Value.Length + " bytes)");
+            }
+            string file = path.Length == 0 ? null : new[] { CdnPath, UploadPath }.Select(d => Path.Combine(d, path)).FirstOrDefault(File.Exists);
+            if (file != null)
+            {
+                byte[] content = File.ReadAllBytes(file);
                 Write("HTTP -> file " + content.Length + " bytes");
                 ctx.Response.ContentType = "application/octet-stream";
                 ctx.Response.ContentLength64 = content.Length;
@@ -126,21 +140,12 @@ namespace GameServerStub
                 ctx.Response.Close();
                 return;
             }
-            // A head picture is kept where the game fetches a player's head from: <path>/<player id>.png.
-            if (path == "upload_head_icon.php" && upload != null)
-            {
-                string stored = (fields["path"] ?? "") + fields["player_id"] + ".png";
-                lock (_files) _files[stored] = upload;
-                Write("HTTP stored " + stored + " (" + upload.Length + " bytes)");
-            }
-            byte[] file;
-            lock (_files) _files.TryGetValue(path, out file);
-            JsonData reply = file != null ? null : Scenario.Sent(Scenario.Find("http", path, k => fields[k]));
+            JsonData reply = Scenario.Sent(Scenario.Find("http", path, k => fields[k]));
             string text = reply == null ? "" : reply.ToJson();
-            Write(file != null ? "HTTP -> " + file.Length + " bytes" : reply == null ? "HTTP -> 404 (no reply in scenario)" : "HTTP -> " + text);
-            ctx.Response.StatusCode = reply == null && file == null ? 404 : 200;
-            ctx.Response.ContentType = file != null ? "image/png" : "application/json; charset=utf-8";
-            byte[] data = file ?? Encoding.UTF8.GetBytes(text);
+            Write(reply == null ? "HTTP -> 404 (no reply in scenario)" : "HTTP -> " + text);
+            ctx.Response.StatusCode = reply == null ? 404 : 200;
+            ctx.Response.ContentType = "application/json; charset=utf-8";
+            byte[] data = Encoding.UTF8.GetBytes(text);
             ctx.Response.ContentLength64 = data.Length;
             ctx.Response.OutputStream.Write(data, 0, data.Length);
             ctx.Response.Close();
@@ -263,6 +268,42 @@ namespace GameServerStub
             body.CopyTo(frame, 8);
             Write("TCP -> " + type + " " + text);
             lock (stream) stream.Write(frame, 0, frame.Length);
+        }
+
+        // A multipart body's parts, between the boundary lines.
+        static List<byte[]> Split(byte[] body, byte[] boundary)
+        {
+            var parts = new List<byte[]>();
+            int at = IndexOf(body, boundary, 0);
+            while (at >= 0)
+            {
+                int start = at + boundary.Length, next = IndexOf(body, boundary, start);
+                if (next < 0) break;
+                parts.Add(body.Skip(start).Take(next - start).ToArray());
+                at = next;
+            }
+            return parts;
+        }
+
+        static int IndexOf(byte[] data, byte[] what, int from)
+        {
+            for (int i = from; i <= data.Length - what.Length; i++)
+            {
+                int k = 0;
+                while (k < what.Length && data[i + k] == what[k]) k++;
+                if (k == what.Length) return i;
+            }
+            return -1;
+        }
+
+        // A parameter of a part's Content-Disposition header, e.g. name="file".
+        static string Header(string head, string key)
+        {
+            int i = head.IndexOf(" " + key + "=\"");
+            if (i < 0) i = head.IndexOf(";" + key + "=\"");
+            if (i < 0) return null;
+            i += key.Length + 3;
+            return head.Substring(i, head.IndexOf('"', i) - i);
         }
 
         static bool ReadAll(Stream s, byte[] buf)

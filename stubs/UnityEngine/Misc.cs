@@ -1,12 +1,14 @@
 // Stand-in for the Unity engine: the Android bridge, the social platform (no user signs in here)
-// and immediate-mode GUI (nothing is drawn; a GUI button is never pressed). On this desktop host
-// a Java object has nothing behind it (a static object field gives another such object) and calls
-// do nothing. When the host plays an Android phone (EngineHost.Platform),
+// and immediate-mode GUI (nothing is drawn: each frame's OnGUI calls record the controls they
+// draw, and a button the host pressed by its label answers true in the next frame's OnGUI). On
+// this desktop host a Java object has nothing behind it (a static object field gives another such
+// object) and calls do nothing. When the host plays an Android phone (EngineHost.Platform),
 // UnityPlayer.currentActivity is the phone: its album and camera hand back a picture (a blank
 // PNG) saved in the persistent-data folder, and tell the game its file name as the native side
 // does, by UnitySendMessage("PlatformView", "OnGetPhoto", name); restartApplication ends the app
 // (the host does not start it again).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 
@@ -85,8 +87,23 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static void Label(Rect position, string text, GUIStyle style) { }
-        public static bool Button(Rect position, string text) { return false; }
+        static List<string> s_Drawing = new List<string>();
+        internal static List<string> s_Drawn = new List<string>();
+        internal static string s_Pressed;
+
+        internal static void BeginFrame() { s_Drawing = new List<string>(); }
+        internal static void EndFrame() { s_Drawn = s_Drawing; s_Pressed = null; }
+        internal static void Clear() { s_Drawing = new List<string>(); EndFrame(); }
+
+        public static void Label(Rect position, string text, GUIStyle style) { s_Drawing.Add("label    " + text); }
+
+        public static bool Button(Rect position, string text)
+        {
+            s_Drawing.Add("button   " + text);
+            if (s_Pressed != text) return false;
+            s_Pressed = null;
+            return true;
+        }
     }
 }
 

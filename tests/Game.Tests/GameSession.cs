@@ -47,11 +47,12 @@ namespace Game.Tests
         {
             if (android) EngineHost.Platform = RuntimePlatform.Android;
             _serverLog = new StringWriter();
-            Console.SetOut(TextWriter.Synchronized(_serverLog));
+            Console.SetOut(TextWriter.Synchronized(_serverLog));   // the server stand-in's log and the game's
             _server = new GameServer(Path.Combine(Program.Repo, "stubs", "GameServer", "scenario.json"));
             _server.Start();
             _keep = persistentDataPath != null;
             _persistent = persistentDataPath ?? Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
+            _server.UploadPath = Path.Combine(_persistent, "uploads");
             Program.Start(_persistent);
         }
 
@@ -74,10 +75,33 @@ namespace Game.Tests
         /// found at path; fails after the given seconds of real time, listing what is on the screen.</summary>
         public void Until(string path, float seconds = 20)
         {
+            Until(() => Find(path) != null, "no " + path, seconds);
+        }
+
+        /// <summary>Runs frames until the object at path shows the text (e.g. a text typed out).</summary>
+        public void UntilText(string path, string text, float seconds = 20)
+        {
+            Until(() => Find(path) != null && Program.TextOf(Find(path).transform) == text, "no \"" + text + "\" at " + path, seconds);
+        }
+
+        /// <summary>Runs frames until a log line (the server stand-in's or the game's) holds the text.</summary>
+        public void UntilLogged(string text, float seconds = 20)
+        {
+            Until(() => _serverLog.ToString().Contains(text), "no log line with " + text, seconds);
+        }
+
+        /// <summary>Runs frames for the given seconds of game time.</summary>
+        public void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds; t += 1 / 30f) Frame();
+        }
+
+        void Until(Func<bool> done, string what, float seconds)
+        {
             var end = DateTime.UtcNow.AddSeconds(seconds);
-            while (Find(path) == null)
+            while (!done())
             {
-                if (DateTime.UtcNow > end) throw new TimeoutException("no " + path + " on the screen:\n" + string.Join("\n", Screen()));
+                if (DateTime.UtcNow > end) throw new TimeoutException(what + " on the screen:\n" + string.Join("\n", Screen()));
                 Frame();
             }
         }
@@ -95,28 +119,11 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>Runs frames until the active object at path shows text; fails after the given
-        /// seconds of real time, listing what is on the screen.</summary>
-        public void UntilText(string path, string text, float seconds = 20)
-        {
-            var end = DateTime.UtcNow.AddSeconds(seconds);
-            while (Find(path) == null || Program.TextOf(Find(path).transform) != text)
-            {
-                if (DateTime.UtcNow > end) throw new TimeoutException("no \"" + text + "\" at " + path + ":\n" + string.Join("\n", Screen()));
-                Frame();
-            }
-        }
-
         /// <summary>Runs frames until no active object is at path (a closed screen, a spent badge);
         /// fails after the given seconds of real time.</summary>
         public void UntilGone(string path, float seconds = 20)
         {
-            var end = DateTime.UtcNow.AddSeconds(seconds);
-            while (Find(path) != null)
-            {
-                if (DateTime.UtcNow > end) throw new TimeoutException(path + " stays on the screen");
-                Frame();
-            }
+            Until(() => Find(path) == null, path + " stays", seconds);
         }
 
         /// <summary>The login screen's Official login with the given account.</summary>
@@ -145,12 +152,6 @@ namespace Game.Tests
         /// capture nothing and return something serializable.</summary>
         public T Run<T>(Func<T> f) { return f(); }
 
-        /// <summary>Runs frames for the given seconds of game time, as the player's "wait" does.</summary>
-        public void Wait(float seconds)
-        {
-            for (float t = 0; t < seconds; t += 1 / 30f) Frame();
-        }
-
         public void Click(string path)
         {
             if (!EngineHost.Click(Get(path))) throw new InvalidOperationException(path + " takes no click");
@@ -164,6 +165,16 @@ namespace Game.Tests
             if (!EngineHost.Press(Get(path), seconds)) throw new InvalidOperationException(path + " takes no press");
             Frame();
         }
+
+        /// <summary>Presses the GUI button (drawn by an OnGUI) with this label, as the player's click does.</summary>
+        public void ClickGui(string label)
+        {
+            if (!EngineHost.ClickGui(label)) throw new InvalidOperationException("no GUI button " + label + ": " + string.Join(", ", Gui()));
+            Frame();
+        }
+
+        /// <summary>The GUI controls the last frame's OnGUI calls drew, as the player's screen lists them.</summary>
+        public string[] Gui() { return new List<string>(EngineHost.GuiControls).ToArray(); }
 
         public void Type(string path, string text)
         {
