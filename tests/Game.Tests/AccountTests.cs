@@ -8,23 +8,6 @@ namespace Game.Tests
     /// connected, logging out, switching account and the SDK logins.</summary>
     public class AccountTests
     {
-        /// <summary>Runs the game until the condition holds; fails after the given seconds of real time.</summary>
-        internal static void WaitFor(GameSession game, Func<bool> condition, string what, float seconds = 30)
-        {
-            var end = DateTime.UtcNow.AddSeconds(seconds);
-            while (!condition())
-            {
-                if (DateTime.UtcNow > end) throw new TimeoutException(what);
-                game.Wait(0.1f);
-            }
-        }
-
-        /// <summary>Whether the object at path is on the screen showing the text.</summary>
-        internal static bool Shows(GameSession game, string path, string text)
-        {
-            return game.Has(path) && game.Text(path) == text;
-        }
-
         [Fact]
         public void RegisterRefusesShortInputShowsTheTakenNamePromptAndLogsTheNewAccountIn()
         {
@@ -41,7 +24,7 @@ namespace Game.Tests
                 game.Type("RegisterUI/Root/Account", "tester");
                 game.Type("RegisterUI/Root/Password", "123456");
                 game.Click("RegisterUI/Root/RegisterBtn");
-                WaitFor(game, () => Shows(game, "SmallTip/Bg/Text", "该名字已被使用"), "the taken-name prompt");
+                game.UntilText("SmallTip/Bg/Text", "该名字已被使用");
                 Assert.True(game.Has("RegisterUI/Root/RegisterBtn"));
 
                 game.Type("RegisterUI/Root/Account", "newbie");
@@ -61,9 +44,9 @@ namespace Game.Tests
                 game.Until("LoginnedBtns/StartBtn");
                 game.Click("LoginnedBtns/StartBtn");
                 game.Until("PoltTalkPanel/Content");
-                WaitFor(game, () => Shows(game, "PoltTalkPanel/Content", "迷雾笼罩大陆已有百年，召唤师们的契约之力正在苏醒。"), "the first line");
+                game.UntilText("PoltTalkPanel/Content", "迷雾笼罩大陆已有百年，召唤师们的契约之力正在苏醒。");
                 game.Click("PoltTalkPanel/NextBtn");
-                WaitFor(game, () => Shows(game, "PoltTalkPanel/Content", "欢迎你，年轻的召唤师。"), "the second line");
+                game.UntilText("PoltTalkPanel/Content", "欢迎你，年轻的召唤师。");
                 while (!game.Has("RoleChoicesUI/Root/CreateBtn")) { game.Click("PoltTalkPanel/NextBtn"); game.Wait(1.5f); }
                 Assert.False(game.Has("PoltUI"));
                 Assert.Equal(3, game.Text("NameInput/m_TextComponent").Length);
@@ -79,7 +62,7 @@ namespace Game.Tests
 
                 game.Type("RoleChoicesUI/Root/NameInput", "Aria");
                 game.Click("RoleChoicesUI/Root/CreateBtn");
-                WaitFor(game, () => Shows(game, "SmallTip/Bg/Text", "该名字已被使用"), "the taken-name prompt");
+                game.UntilText("SmallTip/Bg/Text", "该名字已被使用");
                 Assert.NotEqual("Aria", game.Text("NameInput/m_TextComponent"));
 
                 game.Type("RoleChoicesUI/Root/NameInput", "Nova");
@@ -127,10 +110,10 @@ namespace Game.Tests
                 game.EnterMainScreen();
                 game.Server("drop");
                 game.Until("ReconnectPanel/Reconnecting");
-                WaitFor(game, () => !game.Has("ReconnectPanel/Reconnecting"), "the reconnect to end");
+                game.UntilGone("ReconnectPanel/Reconnecting");
                 // the new connection carries the server's messages again
                 game.Server("push {\"type\": \"MSG_UPDATE_CHAR_DATA\", \"class\": \"UpdateCharMsg\", \"body\": {\"_list\": [{\"_type\": \"GOLD\", \"_value\": 777}]}}");
-                WaitFor(game, () => Shows(game, "MainUpPanel/Currency/Gold", "777"), "the gold pushed on the new connection");
+                game.UntilText("MainUpPanel/Currency/Gold", "777");
                 Assert.Equal("Aria", game.Text("MainUpPanel/Player/RoleName"));
             });
         }
@@ -142,10 +125,10 @@ namespace Game.Tests
             {
                 game.EnterMainScreen();
                 game.Server("push {\"type\": \"MSG_NOTIFY_CLIENT_UPDATE\"}");
-                WaitFor(game, () => game.Has("OkTip/Bg/Text"), "the client update prompt");
+                game.Until("OkTip/Bg/Text");
                 Assert.Equal("客户端有新版本，请重启游戏", game.Text("OkTip/Bg/Text"));
                 game.Server("push {\"type\": \"MSG_NOTIFY_SERVER_CLOSE\"}");
-                WaitFor(game, () => Shows(game, "OkTip/Bg/Text", "服务器维护中"), "the server close prompt");
+                game.UntilText("OkTip/Bg/Text", "服务器维护中");
                 Assert.Equal("退出", game.Text("OkTip/OkBtn/Text"));
                 game.Click("OkTip/OkBtn");
                 Assert.True(game.QuitRequested);
@@ -181,7 +164,8 @@ namespace Game.Tests
                 game.Type("LoginInputPanel/Account", "newbie");
                 game.Type("LoginInputPanel/Password", "123456");
                 game.Click("LoginInputPanel/LoginBtn");
-                WaitFor(game, () => game.Has("LoginPanel/CutBtn") && Shows(game, "LoginPanel/Account", "newbie"), "the other account");
+                game.Until("LoginPanel/CutBtn");
+                game.UntilText("LoginPanel/Account", "newbie");
             });
         }
 
@@ -198,7 +182,7 @@ namespace Game.Tests
                 }
                 game.Click("LoginBtns/ZaldeVex");
                 Assert.True(game.Has("WaitingUI/Root/Panel"));
-                WaitFor(game, () => !game.Has("WaitingUI/Root/Panel"), "the waiting overlay to time out");
+                game.UntilGone("WaitingUI/Root/Panel");
                 game.Wait(1);
                 Assert.True(game.Has("LoginBtns/Official"));
                 Assert.False(game.Has("LoginnedBtns"));

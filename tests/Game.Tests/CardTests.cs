@@ -10,18 +10,6 @@ namespace Game.Tests
         const string Face = "Item/OneCardItem(Clone)/Name";
         const string DeckName = "Item/CardGroupItem(Clone)/Group/CardGroupBaseItem(Clone)/Name";
 
-        static void UntilText(GameSession game, string path, string text)
-        {
-            for (int i = 0; i < 100 && !(game.Has(path) && game.Text(path) == text); i++) game.Wait(0.1f);
-            Assert.Equal(text, game.Text(path));
-        }
-
-        static void WaitForServer(GameSession game, string line)
-        {
-            for (int i = 0; i < 100 && !game.ServerLog().Contains(line); i++) game.Wait(0.1f);
-            Assert.Contains(line, game.ServerLog());
-        }
-
         static void OpenCards(GameSession game, string button)
         {
             game.EnterMainScreen();
@@ -53,7 +41,7 @@ namespace Game.Tests
                 game.Until("CardGroupGetUI/Root/MatchBtn");
                 Assert.Equal("古树之灵", game.Text("CardGroupGetUI/Root/Cards/CardsViewPanel(Clone)/Cards/DeckCardItem(Clone)/CardItem(Clone)/" + Face + "#1"));
                 Assert.False(game.Has("CardGroupInitUI"));
-                WaitForServer(game, "MSG_ADD_GUIDE_NEW_FUN {\"_value\":10000}");
+                game.UntilLogged("MSG_ADD_GUIDE_NEW_FUN {\"_value\":10000}");
                 Assert.Contains("MSG_SELECT_INIT_CARD_GROUP {\"_value\":2}", game.ServerLog());
                 game.Click("CardGroupGetUI/Root/CloseBtn");
                 game.Click("Entries/Tournament");
@@ -73,7 +61,7 @@ namespace Game.Tests
                 game.Until("LookCardUI/Root/" + Page + "#6");
                 Assert.Equal("1/2", game.Text("LookCardUI/Root/Pages/PageText"));
                 game.Click("LookCardUI/Root/Colors/Green");
-                UntilText(game, "LookCardUI/Root/Pages/PageText", "1/1");
+                game.UntilText("LookCardUI/Root/Pages/PageText", "1/1");
                 Assert.Equal("藤蔓缠绕", game.Text(Page + "/" + Face + "#1"));
                 Assert.True(game.Has(Page + "#3"));
                 Assert.False(game.Has(Page + "#4"));
@@ -114,7 +102,7 @@ namespace Game.Tests
                 game.Click(Page + "#1");
                 game.Until("CardDetailUI/Root/Btns/CardGroupBtn");
                 game.Click("CardDetailUI/Root/Btns/CardGroupBtn");
-                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "卡组最多只能有3个色点");
+                game.UntilText("TooltipUI/Root/SmallTip/Bg/Text", "卡组最多只能有3个色点");
                 Assert.Equal("7/8", game.Text("EditCardUI/Root/Deck/Count"));
                 game.Click("CardDetailUI/Root/CloseBtn");
                 game.Click("EditCardUI/Root/Colors/Green");
@@ -127,18 +115,18 @@ namespace Game.Tests
                 Assert.Equal("已用完", game.Text(Page + "/Limit/Text"));
                 game.Click("CardDetailUI/Root/CloseBtn");
                 game.Click("EditCardUI/Root/Deck/SaveBtn");
-                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "卡组保存成功");
+                game.UntilText("TooltipUI/Root/SmallTip/Bg/Text", "卡组保存成功");
                 Assert.Contains("MSG_UPDATE_CARDGROUP_REQ {\"GroupID\":1,\"CardUUID\":[112,101,103,114,107,111,105,109]", game.ServerLog());
                 game.Type("EditCardUI/Root/Deck/Name", "烈焰突击");
-                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "卡组名称修改成功");
+                game.UntilText("TooltipUI/Root/SmallTip/Bg/Text", "卡组名称修改成功");
                 Assert.Contains("MSG_CARDGROUP_NAME_REQ {\"GroupID\":1,\"GroupName\":\"\\u70C8\\u7130\\u7A81\\u51FB\"}", game.ServerLog());
                 game.Click("EditCardUI/Root/CloseBtn");
-                UntilText(game, "Deck(Clone)/" + DeckName + "#1", "烈焰突击");
+                game.UntilText("Deck(Clone)/" + DeckName + "#1", "烈焰突击");
                 game.Click("DeckUI/Root/Decks/Deck(Clone)/DeleteBtn#2");
                 game.Until("TooltipUI/Root/OkCancelTip/OkBtn");
                 Assert.Equal("确定删除这个卡组吗？", game.Text("OkCancelTip/Bg/Text"));
                 game.Click("TooltipUI/Root/OkCancelTip/OkBtn");
-                WaitForServer(game, "MSG_CARDGROUP_MANAGE_RES {\"errorCode\":0,\"managetype\":1,\"GroupID\":2");
+                game.UntilLogged("MSG_CARDGROUP_MANAGE_RES {\"errorCode\":0,\"managetype\":1,\"GroupID\":2");
                 game.Click("SecondUIPanel(Clone)/Root/CloseBtn");
                 game.Click("CardEntranceUI/Root/EditBtn");
                 game.Until("DeckUI/Root/Decks/Deck(Clone)#2");
@@ -161,7 +149,7 @@ namespace Game.Tests
                 Assert.Equal("2", game.Text("Normal/Now/Lv"));
                 Assert.Equal("200", game.Text("Normal/Cost/Gold/Text"));
                 game.Click("CardUpgradeUI/Root/Normal/UpgradeBtn");
-                UntilText(game, "CardUpgradeUI/Root/Normal/Now/Lv", "3");
+                game.UntilText("CardUpgradeUI/Root/Normal/Now/Lv", "3");
                 Assert.Equal("12145", game.Text("CardUpgradeUI/Root/Money/Gold"));
                 Assert.Equal("赤焰精华", game.Text("Normal/Cost/Materials/Item1/Name"));
                 Assert.Contains("MSG_UPLEVEL_CARD_REQ {\"uuid\":103}", game.ServerLog());
@@ -174,9 +162,9 @@ namespace Game.Tests
                 game.Click(Page);
                 game.Until("CardDetailUI/Root/Btns/UpgradeBtn");
                 game.Click("CardDetailUI/Root/Btns/UpgradeBtn");
-                UntilText(game, "Normal/Cost/Gold/Text", "15000");
+                game.UntilText("Normal/Cost/Gold/Text", "15000");
                 game.Click("CardUpgradeUI/Root/Normal/UpgradeBtn");
-                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "金币不足");
+                game.UntilText("TooltipUI/Root/SmallTip/Bg/Text", "金币不足");
                 Assert.Equal("1", game.Text("Normal/Now/Lv"));
                 Assert.DoesNotContain("MSG_UPLEVEL_CARD_REQ {\"uuid\":109}", game.ServerLog());
             });
@@ -242,8 +230,8 @@ namespace Game.Tests
                 Assert.Contains("MSG_GET_THEME_REWARD_REQ {\"theme_id\":1}", game.ServerLog());
                 game.Click("AwardTipUI/Root/BackGroud/CloseBtn");
                 game.Click("Box(Clone)/Icon#1");
-                WaitForServer(game, "MSG_GET_VERSION_REWARD_RES");
-                UntilText(game, "AwardTipUI/Root/BackGroud/Award/1/Text", "100");
+                game.UntilLogged("MSG_GET_VERSION_REWARD_RES");
+                game.UntilText("AwardTipUI/Root/BackGroud/Award/1/Text", "100");
                 Assert.Contains("MSG_GET_VERSION_REWARD_REQ {\"version_id\":1,\"version_progress\":1}", game.ServerLog());
             });
         }
@@ -267,7 +255,7 @@ namespace Game.Tests
                 game.Click("TopicUnlockUI/Root/CloseBtn");
                 game.Click("PictorialUI/Root/Filter/FilterTog");
                 game.Click("PictorialUI/Root/Screen/NotHave");
-                UntilText(game, "PictorialUI/Root/Pages/PageText", "1/2");   // the owned cards, ten a page
+                game.UntilText("PictorialUI/Root/Pages/PageText", "1/2");   // the owned cards, ten a page
                 Assert.True(game.Has("PictorialUI/Root/" + Page + "#10"));
                 Assert.NotEqual("天使长", game.Text("PictorialUI/Root/" + Page + "/" + Face + "#7"));
             });

@@ -10,12 +10,6 @@ namespace Game.Tests
     // a tap: the tap on the 3D pack and the long press.
     public class MarketTests
     {
-        static void UntilText(GameSession game, string path, string text)
-        {
-            for (int i = 0; i < 100 && !(game.Has(path) && game.Text(path) == text); i++) game.Wait(0.1f);
-            Assert.Equal(text, game.Text(path));
-        }
-
         static void OpenMarket(GameSession game)
         {
             game.EnterMainScreen();
@@ -42,7 +36,7 @@ namespace Game.Tests
                 game.Until("BuyGoodUI/Root/BuyBtn");
                 Assert.Equal("100", game.Text("BuyGoodUI/Root/Cost/Text"));
                 game.Click("BuyGoodUI/Root/BuyBtn");
-                UntilText(game, "MyStore/Business/Info/Name", "Aria的卡店");
+                game.UntilText("MyStore/Business/Info/Name", "Aria的卡店");
                 Assert.Contains("MSG_MARKET_BUY_REQ {\"buy_id\":40001,\"buy_num\":1,\"buy_moneytype\":3", game.ServerLog());
                 Assert.Contains("MSG_CREATE_CARD_SHOP_REQ {\"s_name\":\"Aria\\u7684\\u5361\\u5E97\",\"shop_type\":1}", game.ServerLog());
 
@@ -55,7 +49,7 @@ namespace Game.Tests
                 Assert.Equal("300", game.Text("CardPriceUI/Root/Min/Value"));
                 game.Type("CardPriceUI/Root/Price", "400");
                 game.Click("CardPriceUI/Root/SaveBtn");
-                UntilText(game, "StoreCardGridItem(Clone)/Price/Text", "400");
+                game.UntilText("StoreCardGridItem(Clone)/Price/Text", "400");
                 Assert.Contains("MSG_SALE_CARD_REQ {\"player_id\":1001,\"sell_idx\":1,\"item_id\":17006,\"item_price\":400", game.ServerLog());
 
                 game.Click("StoreCardGridItem(Clone)/Price/Text");
@@ -64,12 +58,12 @@ namespace Game.Tests
                 game.Until("CardPriceUI/Root/SaveBtn");
                 game.Type("CardPriceUI/Root/Price", "450");
                 game.Click("CardPriceUI/Root/SaveBtn");
-                UntilText(game, "CardModelDisplayUI/Root/Card/Price/Text", "450");
+                game.UntilText("CardModelDisplayUI/Root/Card/Price/Text", "450");
                 game.Click("CardModelDisplayUI/Root/Buttons/PublicBtn");
                 game.Until("CardModelDisplayUI/Root/Card/Featured/Text");
                 Assert.False(game.Has("CardModelDisplayUI/Root/Buttons/PublicBtn"));
                 game.Click("CardModelDisplayUI/Root/Buttons/DownBtn");
-                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "下架成功");
+                game.UntilText("TooltipUI/Root/SmallTip/Bg/Text", "下架成功");
                 Assert.False(game.Has("CardModelDisplayUI"));
                 Assert.False(game.Has("StoreCardGridItem(Clone)/Price/Text"));
                 Assert.Contains("MSG_CHANGE_CARD_PRICE_REQ {\"player_id\":1001,\"sell_idx\":1,\"new_price\":450}", game.ServerLog());
@@ -95,7 +89,7 @@ namespace Game.Tests
                 game.Click("CardModelDisplayUI/Root/BuyBtn");
                 game.Until("OkCancelTip/OkBtn");
                 game.Click("OkCancelTip/OkBtn");
-                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "购买成功");
+                game.UntilText("TooltipUI/Root/SmallTip/Bg/Text", "购买成功");
                 Assert.False(game.Has("CardModelDisplayUI"));
                 Assert.Equal("11995", game.Text("MainUpPanel/Currency/Gold"));
                 Assert.Contains("MSG_BUY_CARD_REQ {\"player_id\":1701,\"sell_idx\":1", game.ServerLog());
@@ -112,7 +106,7 @@ namespace Game.Tests
                 game.Until("RechristenUI/Root/Search/SearchBtn");
                 game.Type("RechristenUI/Root/Search/Input", "4242");
                 game.Click("RechristenUI/Root/Search/SearchBtn");
-                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "未找到该卡店");
+                game.UntilText("TooltipUI/Root/SmallTip/Bg/Text", "未找到该卡店");
                 Assert.False(game.Has("RechristenUI"));
                 Assert.Contains("MSG_OPEN_CARD_SHOP_REQ {\"player_id\":4242}", game.ServerLog());
             });
@@ -129,7 +123,7 @@ namespace Game.Tests
                 game.Click("SystemCardGridItem(Clone)/Price#1");
                 game.Until("SystemCardModelUI/Root/BuyBtn");
                 game.Click("SystemCardModelUI/Root/BuyBtn");
-                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "点券不足");
+                game.UntilText("TooltipUI/Root/SmallTip/Bg/Text", "点券不足");
                 Assert.DoesNotContain("MSG_SYSTEM_SHOP_BUY_REQ", game.ServerLog());
                 game.Click("SystemCardModelUI/Root/CloseBtn");
                 game.Click("SystemCardGridItem(Clone)/Price#3");

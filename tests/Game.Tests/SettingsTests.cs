@@ -85,7 +85,7 @@ namespace Game.Tests
                 GameSession.Play(game =>
                 {
                     game.Until("LoginBtns/Official");
-                    AccountTests.WaitFor(game, () => AccountTests.Shows(game, "LoginBtns/Official/Text", "登入"), "the traditional Chinese label");
+                    game.UntilText("LoginBtns/Official/Text", "登入");
                     Assert.Equal("修復用戶端", game.Text("LoginUI/Root/RepairBtn/Text"));
                 }, device);
             });
@@ -100,7 +100,7 @@ namespace Game.Tests
                 game.Click("SetUI/Root/Tabs/Account");
                 game.Type("AccoutSetPanel/Code", "NOSUCHCODE");
                 game.Click("AccoutSetPanel/CashPrizeBtn");
-                AccountTests.WaitFor(game, () => AccountTests.Shows(game, "SmallTip/Bg/Text", "兑换码错误"), "the bad-code prompt");
+                game.UntilText("SmallTip/Bg/Text", "兑换码错误");
                 Assert.False(game.Has("AwardTipUI"));
 
                 game.Type("AccoutSetPanel/Code", "WELCOME2024");

@@ -16,18 +16,6 @@ namespace Game.Tests
             game.Until("ShopUI/Root/CommonPanel(Clone)/List/Viewport/Content/Item(Clone)/Buy#1");
         }
 
-        static void UntilText(GameSession game, string path, string text)
-        {
-            for (int i = 0; i < 100 && !(game.Has(path) && game.Text(path) == text); i++) game.Wait(0.1f);
-            Assert.Equal(text, game.Text(path));
-        }
-
-        static void WaitForServer(GameSession game, string line)
-        {
-            for (int i = 0; i < 100 && !game.ServerLog().Contains(line); i++) game.Wait(0.1f);
-            Assert.Contains(line, game.ServerLog());
-        }
-
         [Fact]
         public void BuyingAPotionForGoldSendsTheBuyAndShowsTheReward()
         {
@@ -60,7 +48,7 @@ namespace Game.Tests
                 game.Until("ChoicesNumberUI/Root/Buttons/Buy2");
                 Assert.Equal("购买5个", game.Text("ChoicesNumberUI/Root/Buttons/Buy2/Normal/BuyText"));
                 game.Click("ChoicesNumberUI/Root/Buttons/Buy2");
-                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "钻石不足");
+                game.UntilText("TooltipUI/Root/SmallTip/Bg/Text", "钻石不足");
                 game.Until("CouponPanel(Clone)/List/Viewport/Content/Item(Clone)/Title#1");
                 Assert.False(game.Has("ChoicesNumberUI"));
                 Assert.DoesNotContain("MSG_MARKET_BUY_REQ", game.ServerLog());
@@ -140,7 +128,7 @@ namespace Game.Tests
             GameSession.Play(game =>
             {
                 TapFirstCouponOffer(game);
-                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "充值失败");
+                game.UntilText("TooltipUI/Root/SmallTip/Bg/Text", "充值失败");
                 Assert.Contains("game_order_id.php player_id=1001&product_id=1701", game.ServerLog());
                 Assert.DoesNotContain("recharge.php", game.ServerLog());
                 Assert.Equal("20", game.Text("MainUpPanel/Currency/Stamps"));
@@ -154,7 +142,7 @@ namespace Game.Tests
             {
                 game.Run(() => Prime31.GoogleIAB.PayNextPurchase());
                 TapFirstCouponOffer(game);
-                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "充值成功");
+                game.UntilText("TooltipUI/Root/SmallTip/Bg/Text", "充值成功");
                 Assert.Contains("game_google_recharge.php player_id=1001", game.ServerLog());
             });
         }
@@ -171,7 +159,7 @@ namespace Game.Tests
                     IAPManager.Instance.Start();
                     IAPManager.Instance.CheckProduct();
                 });
-                WaitForServer(game, "game_recharge.php player_id=1001&order_id=o-1001-1701");
+                game.UntilLogged("game_recharge.php player_id=1001&order_id=o-1001-1701");
                 game.Wait(1);
                 game.Run(() => { if (ProductUtil.Get() != null) throw new InvalidOperationException("the purchase is still kept"); });
             });
@@ -194,7 +182,7 @@ namespace Game.Tests
                 game.Until("TooltipUI/Root/OkCancelTip/OkBtn");
                 Assert.Equal("刷新需要10点券（今日已刷新0次），是否刷新？", game.Text("OkCancelTip/Bg/Text"));
                 game.Click("OkCancelTip/OkBtn");
-                UntilText(game, "SystemCardGridItem(Clone)/Price#1", "110");
+                game.UntilText("SystemCardGridItem(Clone)/Price#1", "110");
                 Assert.Contains("MSG_FLUSH_SYSTEM_SHOP_REQ", game.ServerLog());
             });
         }
@@ -211,7 +199,7 @@ namespace Game.Tests
                 Assert.Equal("金币", game.Text("LuckDrawUI/Root/Items/Item1/Name"));
                 Assert.Equal("新手卡包", game.Text("LuckDrawUI/Root/Items/Item4/Name"));
                 game.Click("LuckDrawUI/Root/Buttons/Draw5");
-                UntilText(game, "TooltipUI/Root/SmallTip/Bg/Text", "钻石不足");
+                game.UntilText("TooltipUI/Root/SmallTip/Bg/Text", "钻石不足");
                 Assert.DoesNotContain("MSG_LUCK_LOTTERY_REQ", game.ServerLog());
 
                 game.Click("LuckDrawUI/Root/Buttons/Draw1");
