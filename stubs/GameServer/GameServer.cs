@@ -167,6 +167,7 @@ namespace GameServerStub
         void Serve(TcpClient client, string section)
         {
             int msgIdx = 0;
+            object login = null;
             var stream = client.GetStream();
             try
             {
@@ -177,7 +178,7 @@ namespace GameServerStub
                     var type = (MSG.MSG_TYPE)BitConverter.ToUInt32(head, 4);
                     byte[] body = new byte[length - 8];
                     if (!ReadAll(stream, body)) break;
-                    Handle(stream, type, body, section, ref msgIdx);
+                    Handle(stream, type, body, section, ref msgIdx, ref login);
                 }
             }
             catch (Exception e) { Write("TCP error: " + e.Message); }
@@ -186,7 +187,10 @@ namespace GameServerStub
             Write("TCP closed");
         }
 
-        void Handle(Stream stream, MSG.MSG_TYPE type, byte[] body, string section, ref int msgIdx)
+        /// <summary>Answers one request. login is the connection's login, kept from its
+        /// MSG_CLIENT_LOGIN_REQ (lobby) or MSG_CONNET_BATTLE_REQ (battle): a condition
+        /// "login.FIELD" reads that field of it (the player the connection is for).</summary>
+        void Handle(Stream stream, MSG.MSG_TYPE type, byte[] body, string section, ref int msgIdx, ref object login)
         {
             string name = type.ToString();
             Type cls = type == MSG.MSG_TYPE.MSG_HEARTBEAT ? Scenario.MessageClass("msg_IntValues", false) : Scenario.RequestClass(name);
@@ -197,7 +201,9 @@ namespace GameServerStub
                 Send(stream, type, body, "(echo)");
                 return;
             }
-            JsonData replies = Scenario.Find(section, name, k => Scenario.Field(msg, k));
+            if (type == MSG.MSG_TYPE.MSG_CLIENT_LOGIN_REQ || type == MSG.MSG_TYPE.MSG_CONNET_BATTLE_REQ) login = msg;
+            object of = login;
+            JsonData replies = Scenario.Find(section, name, k => k.StartsWith("login.") ? Scenario.Field(of, k.Substring(6)) : Scenario.Field(msg, k));
             if (replies == null)
             {
                 Write("TCP (no reply in scenario)");

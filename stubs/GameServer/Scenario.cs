@@ -10,7 +10,9 @@
 //   "requestClasses": { "<MSG_TYPE>": "<MSG class>" }   (optional: the class a request is decoded with,
 //                      when it is not named after its type, e.g. MSG_CLIENT_LOGIN_REQ -> ClientLoginReqMsg)
 // A request takes the reply of the key with its path (or MSG_TYPE) whose field conditions all hold
-// (a condition's field may be a dotted path into the request, e.g. change_list.0.look_type),
+// (a condition's field may be a dotted path into the request, e.g. change_list.0.look_type; a
+// field "login.FIELD" is that field of the connection's login, its MSG_CLIENT_LOGIN_REQ on the
+// lobby socket or MSG_CONNET_BATTLE_REQ on the battle socket, e.g. login.player_id=2002),
 // the one with the most conditions first; a key without conditions is the fallback. A reply entry
 // without "class" is sent with an empty body. "$HTTP_PORT", "$SOCKET_PORT" and "$BATTLE_PORT"
 // anywhere in the file stand for the ports the server runs on. A bool field reads True or False

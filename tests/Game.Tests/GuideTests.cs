@@ -43,6 +43,44 @@ namespace Game.Tests
             });
         }
 
+        // The tutorial inside the scripted battle (GuideLstConfig 2002 on stage 1000101, GuideConfig
+        // 200201..200205), for the scenario's novice, whose battle list has not passed that stage:
+        // the login goes straight into the battle, a hint on the hand card, the summon, the move, a
+        // hint on the unit, the attack; each step lets only its own action through.
+        [Fact]
+        public void ANewPlayersFirstBattleIsATutorialWhoseStepsWaitForTheirActions()
+        {
+            GameSession.Play(game =>
+            {
+                game.LogIn("novice", "123456");
+                game.Until("LoginnedBtns/StartBtn");
+                game.Click("LoginnedBtns/StartBtn");
+                game.UntilText("GuideDescPanel/Root/Bg/Txt", "把「林地弓手」拖到发光的格子上，召唤你的第一个单位。", 30);
+                Assert.Contains("TCP <- MSG_CHALLENGE_BATTLE_REQ {\"stage_id\":1000101,", game.ServerLog());
+                Assert.False(game.Has("MainUI"));
+                game.Until("WinConditionsUI/Root/CloseBtn");
+                game.Click("WinConditionsUI/Root/CloseBtn");
+                game.Click("GuideDescPanel/ClickTrans");
+
+                // The hand pointer shows on the card once the hand has settled.
+                game.Until("Hand/BattleCardItem/fx_UI_icon_hand_onoff", 30);
+                game.Wait(1);
+                game.Drag("Hand/BattleCardItem#1", "Grid:(1, 1)");
+                game.Until("hero_archer/CharacterUICtrl(Clone)/Property/Health");
+                game.Wait(1);
+                game.Drag("hero_archer", "Grid:(1, 0)");     // a move the step does not ask for
+                game.Wait(1);
+                Assert.DoesNotContain("MSG_ACTION_MOVE_REQ", game.ServerLog());
+                game.Drag("hero_archer", "Grid:(2, 1)");
+                game.UntilText("GuideDescPanel/Root/Bg/Txt", "弓手能攻击两格之内的敌人，去击毁敌方神像吧！");
+                game.Click("GuideDescPanel/ClickTrans");
+                game.Wait(1);
+                game.Drag("hero_archer", "ancient_oppo");
+                game.UntilLogged("TCP <- MSG_UPDATE_GUIDE_REQ {\"guide_id\":2002,");
+                game.UntilText("BattleResultUI/Root/Win", "胜利", 30);
+            });
+        }
+
         [Fact]
         public void TheSkipButtonSavesTheGuideAndEndsItsSteps()
         {
