@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     // Job 46: the tutorial on the main screen (GuideLstConfig 2001, GuideConfig 200101..200103,
-    // the story PoltConfig_cn 2001..2017), for the scenario's rookie, whose SyncGuideMsg lists no
+    // the story PoltConfig_cn 2001..2019), for the scenario's rookie, whose SyncGuideMsg lists no
     // guide.
     public class GuideTests
     {
@@ -26,7 +26,10 @@ namespace Game.Tests
                 Assert.False(game.Has("PoltTextPanel/Item"));
                 game.Click("PoltTalkPanel/NextBtn");
                 game.UntilText("PoltTalkPanel/Content", "欢迎你，召唤师！我是你的向导。先去闯关，熟悉一下战斗吧。");
+                Assert.True(game.Has("PoltCharacterPanel/Models/hero_archer"));   // Character: the archer's model
                 game.Click("PoltTalkPanel/NextBtn");
+                game.UntilGone("PoltCharacterPanel/Models/hero_archer");          // CharacterOff, while the story goes on
+                Assert.True(game.Has("PoltUI/Root"));
 
                 // Step 2, the hint: a tap on it goes on.
                 game.UntilText("GuideDescPanel/Root/Bg/Txt", "冒险从这里开始，点击「闯关」挑战第一章。");
