@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -29,6 +30,28 @@ namespace Game.Tests
                 Assert.Equal(1080, png[20] << 24 | png[21] << 16 | png[22] << 8 | png[23]);
             }
             finally { File.Delete(copy); }
+        }
+
+        // CameraTestUI, opened over a battle when the GameConfig prefab's CameraTestUI is set: its
+        // sliders start from the main camera (clamped to their ranges) and drive it; the button
+        // hides them.
+        [Fact]
+        public void TheCameraPanelOpensOverABattleAndItsSlidersDriveTheMainCamera()
+        {
+            GameSession.Play(game =>
+            {
+                game.Run(() => { GameConfig.Instance.CameraTestUI = true; });
+                BattleTests.IntoTheFirstRound(game);
+                Assert.Equal("FieldOfView(1~179)", game.Text("CameraTestUI/Root/Sliders/Item1/Title"));
+                Assert.Equal("关闭调节面板", game.Text("CameraTestUI/Root/Btn/Text"));
+                Assert.Equal(80f, game.Run(() => Camera.main.transform.localPosition.y));   // the Y slider's least
+                game.Run(() => { ((CameraTestUI)Singleton<UIManager>.Instance.GetCurUI(UIType.CameraTestUI)).item1.Slider.value = 45; });
+                game.Wait(0.1f);
+                Assert.Equal(45f, game.Run(() => Camera.main.fieldOfView));
+                game.Click("CameraTestUI/Root/Btn");
+                Assert.Equal("打开调节面板", game.Text("CameraTestUI/Root/Btn/Text"));
+                Assert.False(game.Has("CameraTestUI/Root/Sliders"));
+            });
         }
     }
 }
