@@ -85,7 +85,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheSkipButtonSavesTheGuideAndEndsItsSteps()
+        public void TheSkipButtonSavesTheGuideAndEndsItsStepsAndALockedEntryShowsItsPrompt()
         {
             GameSession.Play(game =>
             {
@@ -100,6 +100,14 @@ namespace Game.Tests
                 game.Wait(1);
                 Assert.False(game.Has("GuideUI"));
                 Assert.True(game.Has("MainUI/Root/Entries/Stage/StageBtn"));
+
+                // Job 20: ranked matches (SystemConfig 51) open at level 5; the level-1 rookie's tap
+                // on their entry shows the prompt and opens nothing.
+                game.Click("Entries/Tournament");
+                game.UntilText("SmallTip/Bg/Text", "5级解锁");
+                game.Wait(0.5f);
+                Assert.False(game.Has("CardGroupInitUI"));
+                Assert.False(game.Has("TournamentUI"));
             });
         }
 
