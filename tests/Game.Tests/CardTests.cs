@@ -206,6 +206,12 @@ namespace Game.Tests
                 Assert.Equal("30", game.Text("AwardTipUI/Root/BackGroud/Award/1/Text"));
                 Assert.Contains("MSG_BREAK_CARD_REQ {\"carduuid\":[119],\"breaktyep\":1}", game.ServerLog());
                 game.Click("AwardTipUI/Root/BackGroud/CloseBtn");
+                // The materials (an item reward) go on to the card deal, which shows the reward's
+                // cards: none here; its close ends the chain.
+                game.Until("OpenCardAwardUI/Root/CloseBtn");
+                Assert.False(game.Has("OpenCardAwardUI/Root/Single/Cards/Card(Clone)"));
+                game.Click("OpenCardAwardUI/Root/CloseBtn");
+                game.UntilGone("OpenCardAwardUI/Root/CloseBtn");
                 // One card of a deck, from its details: level-up gold back at half, then its grade's.
                 Filter(game, "LookCardUI", "Red", 2);
                 game.Click(Page);
