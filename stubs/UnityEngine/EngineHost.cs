@@ -42,6 +42,7 @@ namespace UnityEngine
 
         static GameObject s_Pressed;
         static bool s_Dragged;
+        static Vector3 s_PressPoint;
 
         /// <summary>A touch that goes down on go at a screen point: the pointer moves there, mouse
         /// button 0 goes down (Input reports it from the next frame) and go and its parents get the
@@ -50,6 +51,7 @@ namespace UnityEngine
         {
             Input.mousePosition = screenPoint;
             Input.Feed(KeyCode.Mouse0, true);
+            s_PressPoint = screenPoint;
             s_Pressed = go;
             s_Dragged = false;
             PointerEvents.Send<IPointerDownHandler>(go, h => h.OnPointerDown(Event()));
@@ -79,7 +81,8 @@ namespace UnityEngine
             else PointerEvents.Send<IPointerClickHandler>(go, h => h.OnPointerClick(Event()));
         }
 
-        static PointerEventData Event() { return new PointerEventData(EventSystem.current) { position = Input.mousePosition, pressPosition = Input.mousePosition }; }
+        // The held touch's event: where the pointer is now and where it went down.
+        static PointerEventData Event() { return new PointerEventData(EventSystem.current) { position = Input.mousePosition, pressPosition = s_PressPoint }; }
 
         /// <summary>Holds the pointer down on go for the given seconds of game time, then lifts it
         /// (frames run in between): pointer down along its parents now, pointer up and the click

@@ -146,6 +146,54 @@ namespace Game.Tests
             });
         }
 
+        static void EditFirstDeck(GameSession game)
+        {
+            OpenCards(game, "EditBtn");
+            game.Until("DeckUI/Root/Decks/Deck(Clone)#1");
+            game.Click("DeckUI/Root/Decks/Deck(Clone)#1");
+            game.Until("EditCardUI/Root/Deck/Count");
+        }
+
+        [Fact]
+        public void ACardDraggedIntoAFullDeckOpensTheReplaceScreenWithTheDeck()
+        {
+            GameSession.Play(game =>
+            {
+                EditFirstDeck(game);
+                game.Drag(Page + "#4", "EditCardUI/Root/Deck");
+                UntilText(game, "EditCardUI/Root/Deck/Count", "8/8");
+                Assert.False(game.Has("CardReplaceUI"));
+                game.Drag(Page + "#1", "EditCardUI/Root/Deck");
+                UntilText(game, "CardReplaceUI/Root/Title", "卡组已满，选择一张替换");
+                Assert.Equal("8/8", game.Text("CardReplaceUI/Root/Info/CardsInfoPanel(Clone)/Count"));
+                Assert.Equal("炎龙", game.Text("CardReplaceUI/Root/Cards/CardsViewPanel(Clone)/Cards/DeckCardItem(Clone)/CardItem(Clone)/" + Face + "#8"));
+                Assert.Equal("8/8", game.Text("EditCardUI/Root/Deck/Count"));
+            });
+        }
+
+        [Fact]
+        public void ACardPastTheColourPointsShowsTheRuleOnceThenTheShortTip()
+        {
+            GameSession.Play(game =>
+            {
+                EditFirstDeck(game);
+                game.Click("EditCardUI/Root/Colors/Green");
+                game.Drag(Page + "#1", "EditCardUI/Root/Deck");
+                game.Until("ColorPointRuleUI/Root/MoreBtn");
+                Assert.Equal("一个卡组中所有卡牌的色点合计不能超过3点。", game.Text("ColorPointRuleUI/Root/Text"));
+                game.Click("ColorPointRuleUI/Root/MoreBtn");
+                game.Until("ColorPointDescUI/Root/CloseBtn");
+                Assert.False(game.Has("ColorPointRuleUI"));
+                game.Click("ColorPointDescUI/Root/CloseBtn");
+                game.Drag(Page + "#1", "EditCardUI/Root/Deck");
+                game.Until("ColorPointTipUI/Root/Text");
+                Assert.Equal("色点已满", game.Text("ColorPointTipUI/Root/Text"));
+                Assert.False(game.Has("ColorPointRuleUI"));
+                Assert.Equal("7/8", game.Text("EditCardUI/Root/Deck/Count"));
+                game.UntilGone("ColorPointTipUI/Root/Text");   // it closes itself
+            });
+        }
+
         [Fact]
         public void AnUpgradeCostsTheTablesGoldAndShowsTheNewLevelWhileTooLittleGoldIsRefused()
         {
