@@ -111,7 +111,7 @@ public class CardGroupSelectUI : BaseUI, ICardGroupHandle, IClick<uint>
 
     public void Invoke_WeeklyExempt(bool isChange)
     {
-        if (NormalTog.isOn) UpdateUI();
+        if (WeeklyTog.isOn) UpdateUI();
     }
     public void Invoke_DailyNormal(bool isChange)
     {

@@ -343,15 +343,15 @@ public class ProxyCard : Singleton<ProxyCard>, IProxy
                     foreach (int current in list2)
                     {
                         Card cardClone = null;
-                        // Decks with ids below 10000 and decks at or above 10000 build their cards
-                        // with different second constructor arguments.
+                        // Decks with ids below 10000 and decks at or above 10000 mark their level 1
+                        // cards with different uids (9999: not counted in a deck, drawn grey).
                         if (groupId < 10000)
                         {    // 5-8 周推荐卡组
-                            cardClone = new Card(current, 9999, 0u, false, false);
+                            cardClone = new Card(current, 1, 9999u, false, false);
                         }
                         else
                         {    // 特殊活动推荐
-                            cardClone = new Card(current, 9998, 0u, false, false);
+                            cardClone = new Card(current, 1, 9998u, false, false);
                         }
                         if (cardClone != null)
                         {

@@ -142,7 +142,7 @@ namespace Game.Tests
                 game.Click("SecondUIPanel(Clone)/Root/CloseBtn");
                 game.Click("CardEntranceUI/Root/EditBtn");
                 game.Until("DeckUI/Root/Decks/Deck(Clone)#2");
-                Assert.Equal("4级解锁", game.Text("DeckUI/Root/Decks/Deck(Clone)/Lock/Text"));
+                Assert.Equal("1级解锁", game.Text("DeckUI/Root/Decks/Deck(Clone)/Lock/Text"));
             });
         }
 

@@ -168,6 +168,31 @@ namespace Game.Tests
             });
         }
 
+        [Fact]
+        public void TheWeeklyFreeDeckIsOnTheDeckChoicesWeeklyTabWithItsCards()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("Entries/Tournament");
+                game.Until("CardGroupInitUI/Root/Decks/Deck1/ChoiceBtn");
+                game.Click("Decks/Deck1/ChoiceBtn");
+                game.Until("CardGroupGetUI/Root/CloseBtn");
+                game.Click("CardGroupGetUI/Root/CloseBtn");
+                game.Click("Entries/Tournament");
+                game.Until("MatchingPanel/Deck/CardGroupEquipItem(Clone)");
+                game.Click("MatchingPanel/Deck/CardGroupEquipItem(Clone)");
+                game.Until("CardGroupSelectUI/Root/Tabs/Weekly");
+                Assert.True(game.Has("CardGroupSelectUI/Root/Decks/Deck(Clone)#3"));
+                game.Click("CardGroupSelectUI/Root/Tabs/Weekly");
+                Assert.False(game.Has("CardGroupSelectUI/Root/Decks/Deck(Clone)#2"));
+                game.Click("CardGroupSelectUI/Root/Decks/Deck(Clone)#1");
+                game.UntilText("EditCardUI/Root/Deck/Count", "8/8");
+                Assert.Equal("1500", game.Text("EditCardUI/Root/Deck/Fight"));
+                Assert.Contains("天使长", game.Texts("EditCardUI/Root/Deck/Cards/DeckCardItem(Clone)/CardItem(Clone)/Item/OneCardItem(Clone)/Name"));
+            });
+        }
+
         const string Banner = "Canvas/OpenedRoot/MainUI/Root/ActivityPageView/ScrollFlow/Item(Clone)";
 
         [Fact]
