@@ -43,6 +43,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ADeckSharedInChatGoesOutAsItsDeckCodeAndTheLineOpensItsCards()
+        {
+            GameSession.Play(game =>
+            {
+                OpenChat(game);
+                game.Click("Chat/ShareBtn");
+                game.UntilText("CardGroupModule/Root/List/GroupItem(Clone)#1/Name", "红白速攻");
+                game.Click("CardGroupModule/Root/List/GroupItem(Clone)#1");
+                game.UntilText("ChatMyCardItem/Share/DynamicCardItem(Clone)/Title", "红白速攻");
+                Assert.Contains("MSG_CHAT_REQ {\"player_id\":1001,\"player_name\":\"Aria\",\"_type\":1,\"_centent\":\"AhEAEQAhADEAUQBhAHEA~1~1~2~", game.ServerLog());
+                game.Click("ChatMyCardItem/Share/DynamicCardItem(Clone)");
+                game.Until("CardsShowUI/Root/Info/StageCardsInfoPanel(Clone)/Count");
+                Assert.Equal("7/8", game.Text("CardsShowUI/Root/Info/StageCardsInfoPanel(Clone)/Count"));
+                Assert.Contains("圣光骑士", game.Texts("CardsShowUI/Root/Cards/CardsViewPanel(Clone)/Cards/DeckCardItem(Clone)/CardItem(Clone)/Item/OneCardItem(Clone)/Name"));
+            });
+        }
+
+        [Fact]
         public void ABannedWordIsMaskedInAChatLineAndInGmFeedbackBeforeItIsSent()
         {
             GameSession.Play(game =>
