@@ -65,5 +65,101 @@ namespace Game.Tests
                 Assert.Equal(new[] { "My first post" }, game.Texts("DynamicItem1/Msg/Info"));
             });
         }
+
+        // The own posts of the feed, reached from the main screen's chat over whatever is open.
+        static void OpenOwnPosts(GameSession game)
+        {
+            game.Click("MainBottomPanel/Chat/ChatBtn");
+            game.Until("ChatUI/Root/Tabs/DongTai");
+            game.Click("ChatUI/Root/Tabs/DongTai");
+            game.Wait(0.3f);   // the tabs are locked for 0.2 s after each switch
+            game.Click("Dynamic/Tabs/Myself");
+        }
+
+        [Fact]
+        public void AFullDeckIsPostedFromItsEditorAndItsPostOpensTheCards()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                // The tester's own decks are short of 20 cards: the game's prompt.
+                game.Click("MainBottomPanel/Decks");
+                game.Until("CardEntranceUI/Root/EditBtn");
+                game.Click("CardEntranceUI/Root/EditBtn");
+                game.Until("DeckUI/Root/Decks/Deck(Clone)#1");
+                game.Click("DeckUI/Root/Decks/Deck(Clone)#1");
+                game.Until("EditCardUI/Root/Deck/ShareBtn");
+                game.Click("EditCardUI/Root/Deck/ShareBtn");
+                game.UntilText("SmallTip/Bg/Text", "卡组满20张才能分享");
+                Assert.False(game.Has("ShareCardsUI"));
+                game.Click("EditCardUI/Root/CloseBtn");
+                game.Click("SecondUIPanel(Clone)/Root/CloseBtn");
+                // The weekly free deck holds 20: from the tournament's deck choice into its editor.
+                game.Click("Entries/Tournament");
+                game.Until("CardGroupInitUI/Root/Decks/Deck1/ChoiceBtn");
+                game.Click("Decks/Deck1/ChoiceBtn");
+                game.Until("CardGroupGetUI/Root/CloseBtn");
+                game.Click("CardGroupGetUI/Root/CloseBtn");
+                game.Click("Entries/Tournament");
+                game.Until("MatchingPanel/Deck/CardGroupEquipItem(Clone)");
+                game.Click("MatchingPanel/Deck/CardGroupEquipItem(Clone)");
+                game.Until("CardGroupSelectUI/Root/Tabs/Weekly");
+                game.Click("CardGroupSelectUI/Root/Tabs/Weekly");
+                game.Click("CardGroupSelectUI/Root/Decks/Deck(Clone)#1");
+                game.UntilText("EditCardUI/Root/Deck/Count", "20/8");
+                game.Click("EditCardUI/Root/Deck/ShareBtn");
+                game.UntilText("ShareCardsUI/Root/Title", "分享卡组");
+                game.Type("ShareCardsUI/Root/Input", "My weekly deck");
+                game.Click("ShareCardsUI/Root/SendBtn");
+                game.UntilGone("ShareCardsUI/Root/Title");
+                Assert.Contains("publish_dynamic.php player_id=1001&d_content=My weekly deck&d_type=1&link=新卡组18001~AmEAYQBhAJEAkQCRAHEAcQBxAIEAgQCBAFEAUQBRALEAsQDBAMEAwQA=~2~2~3~", game.ServerLog());
+                OpenOwnPosts(game);
+                game.UntilText("DynamicItem2/Msg/Frame", "My weekly deck");
+                game.Click("DynamicItem2/Msg/Cards/DynamicCardItem(Clone)");
+                game.UntilText("CardsShowUI/Root/Info/StageCardsInfoPanel(Clone)/Count", "20/8");
+            });
+        }
+
+        [Fact]
+        public void AStallWithACardIsPostedFromTheOwnStall()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("Entries/PersonalStore");
+                game.Until("Tabs/TabTemplate(Clone)#2");
+                game.Click("Tabs/TabTemplate(Clone)#2");
+                game.Until("MyStore/Rest/CreateBtn");
+                game.Click("MyStore/Rest/CreateBtn");
+                game.Until("CreatePersonShopUI/Root/CreateBtn");
+                game.Type("CreatePersonShopUI/Root/Name", "Aria的卡店");
+                game.Click("CreatePersonShopUI/Root/CreateBtn");
+                game.Until("OkCancelTip/OkBtn");
+                game.Click("OkCancelTip/OkBtn");
+                game.Until("BuyGoodUI/Root/BuyBtn");
+                game.Click("BuyGoodUI/Root/BuyBtn");
+                game.UntilText("MyStore/Business/Info/Name", "Aria的卡店");
+                game.Click("MyStore/Business/ShareBtn");
+                game.UntilText("SmallTip/Bg/Text", "卡店里还没有卡牌");
+                game.Click("StoreCardGridItem(Clone)/ShelfTip");
+                game.Until("CardGroundingUI/Root/Show/ShelfBtn");
+                game.Click("CardGroundingUI/Root/Colours/Colour4");
+                game.Click("CardGroundingUI/Root/Show/ShelfBtn");
+                game.Until("CardPriceUI/Root/SaveBtn");
+                game.Type("CardPriceUI/Root/Price", "400");
+                game.Click("CardPriceUI/Root/SaveBtn");
+                game.UntilText("StoreCardGridItem(Clone)/Price/Text", "400");
+                game.Click("MyStore/Business/ShareBtn");
+                game.UntilText("ShareCardsUI/Root/Title", "分享卡店");
+                Assert.Equal("Aria的卡店", game.Text("ShareCardsUI/Root/Shared/StoreGroupItem/Name"));
+                game.Type("ShareCardsUI/Root/Input", "Cards for sale");
+                game.Click("ShareCardsUI/Root/SendBtn");
+                game.UntilGone("ShareCardsUI/Root/Title");
+                Assert.Contains("publish_dynamic.php player_id=1001&d_content=Cards for sale&d_type=2&link=Aria的卡店~AnFq", game.ServerLog());
+                OpenOwnPosts(game);
+                game.UntilText("DynamicItem2/Msg/Title", "Aria的卡店");
+                Assert.Equal("Cards for sale", game.Text("DynamicItem2/Msg/Frame"));
+            });
+        }
     }
 }

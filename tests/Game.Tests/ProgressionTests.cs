@@ -187,9 +187,9 @@ namespace Game.Tests
                 game.Click("CardGroupSelectUI/Root/Tabs/Weekly");
                 Assert.False(game.Has("CardGroupSelectUI/Root/Decks/Deck(Clone)#2"));
                 game.Click("CardGroupSelectUI/Root/Decks/Deck(Clone)#1");
-                game.UntilText("EditCardUI/Root/Deck/Count", "8/8");
-                Assert.Equal("1500", game.Text("EditCardUI/Root/Deck/Fight"));
-                Assert.Contains("天使长", game.Texts("EditCardUI/Root/Deck/Cards/DeckCardItem(Clone)/CardItem(Clone)/Item/OneCardItem(Clone)/Name"));
+                game.UntilText("EditCardUI/Root/Deck/Count", "20/8");
+                Assert.Equal("3650", game.Text("EditCardUI/Root/Deck/Fight"));
+                Assert.Contains("藤蔓缠绕", game.Texts("EditCardUI/Root/Deck/Cards/DeckCardItem(Clone)/CardItem(Clone)/Item/OneCardItem(Clone)/Name"));
             });
         }
 
