@@ -5,7 +5,9 @@
 // Socket frame, both ways: int32 LE total length incl. the 8-byte header, uint32 LE MSG_TYPE,
 // protobuf-net body. MSG_HEARTBEAT is echoed as it came (the client's connect check and heartbeat
 // expect that). A battle server numbers what it sends: on the battle socket each reply whose
-// message has a msg_idx field that the scenario leaves unset gets the connection's next number.
+// message has a msg_idx field that the scenario leaves unset gets the connection's next number;
+// and it keeps the room a connection joined (MSG_CONNET_BATTLE_REQ's room_id) for the scenario's
+// room_id conditions.
 // The HTTP port is also the CDN (GameConfigInfo's CDNIp): a path naming a file in the folder "cdn"
 // beside the scenario file (e.g. cdn/Bundles/Android/md5.txt) is answered with that file as it is.
 // A head picture posted to upload_head_icon.php is kept (in memory, while the server runs) and
@@ -162,6 +164,7 @@ namespace GameServerStub
         void Serve(TcpClient client, string section)
         {
             int msgIdx = 0;
+            object joined = null;
             var stream = client.GetStream();
             try
             {
@@ -172,7 +175,7 @@ namespace GameServerStub
                     var type = (MSG.MSG_TYPE)BitConverter.ToUInt32(head, 4);
                     byte[] body = new byte[length - 8];
                     if (!ReadAll(stream, body)) break;
-                    Handle(stream, type, body, section, ref msgIdx);
+                    Handle(stream, type, body, section, ref msgIdx, ref joined);
                 }
             }
             catch (Exception e) { Write("TCP error: " + e.Message); }
@@ -181,7 +184,7 @@ namespace GameServerStub
             Write("TCP closed");
         }
 
-        void Handle(Stream stream, MSG.MSG_TYPE type, byte[] body, string section, ref int msgIdx)
+        void Handle(Stream stream, MSG.MSG_TYPE type, byte[] body, string section, ref int msgIdx, ref object joined)
         {
             string name = type.ToString();
             Type cls = type == MSG.MSG_TYPE.MSG_HEARTBEAT ? Scenario.MessageClass("msg_IntValues", false) : Scenario.RequestClass(name);
@@ -192,7 +195,11 @@ namespace GameServerStub
                 Send(stream, type, body, "(echo)");
                 return;
             }
-            JsonData replies = Scenario.Find(section, name, k => Scenario.Field(msg, k));
+            // A battle connection joins its room with MSG_CONNET_BATTLE_REQ; a condition on room_id
+            // then holds for every later request of that connection (which battle it is).
+            if (type == MSG.MSG_TYPE.MSG_CONNET_BATTLE_REQ) joined = msg;
+            object room = joined;
+            JsonData replies = Scenario.Find(section, name, k => Scenario.Field(msg, k) ?? (k == "room_id" && room != null ? Scenario.Field(room, k) : null));
             if (replies == null)
             {
                 Write("TCP (no reply in scenario)");

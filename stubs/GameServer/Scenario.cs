@@ -11,7 +11,10 @@
 //                      when it is not named after its type, e.g. MSG_CLIENT_LOGIN_REQ -> ClientLoginReqMsg)
 // A request takes the reply of the key with its path (or MSG_TYPE) whose field conditions all hold
 // (a condition's field may be a dotted path into the request, e.g. change_list.0.look_type),
-// the one with the most conditions first; a key without conditions is the fallback. A reply entry
+// the one with the most conditions first; a key without conditions is the fallback. On the battle
+// socket a condition may also name room_id: the room the connection joined with its
+// MSG_CONNET_BATTLE_REQ, so one battle's replies can differ by mode (a ranked win ends otherwise
+// than a stage's). A reply entry
 // without "class" is sent with an empty body. "$HTTP_PORT", "$SOCKET_PORT" and "$BATTLE_PORT"
 // anywhere in the file stand for the ports the server runs on. A bool field reads True or False
 // in a condition, a list its items joined by commas ("_value=1001,1"). A socket reply's body value "$req.FIELD" (or

@@ -205,7 +205,7 @@ namespace UnityEngine
             return target;
         }
 
-        static AnimationClip Clip(string v)
+        internal static AnimationClip Clip(string v)
         {
             var parts = v.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             var clip = new AnimationClip { name = parts[0], length = float.Parse(parts[1], CultureInfo.InvariantCulture) };

@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine: Resources (files under EngineHost.ResourcesPath: text files give
-// a TextAsset, .prefab files a GameObject via PrefabLoader, art has no file and gives null),
+// a TextAsset, .prefab files a GameObject via PrefabLoader, .anim files an AnimationClip (one line
+// in the clip syntax of PrefabLoader.cs: "NAME LENGTH [Method@seconds ...]"), art has no file and
+// gives null),
 // AssetBundle (below), AsyncOperation and WWW (file:// and http with System.Net, finished on a
 // worker thread, read on the main thread).
 //
@@ -59,6 +61,7 @@ namespace UnityEngine
             {
                 var ext = Path.GetExtension(file).ToLowerInvariant();
                 if (ext == ".prefab") o = PrefabLoader.Load(file);
+                else if (ext == ".anim") o = PrefabLoader.Clip(File.ReadAllText(file).Trim());
                 else if (Array.IndexOf(s_TextExt, ext) >= 0) o = new TextAsset(File.ReadAllBytes(file), Path.GetFileNameWithoutExtension(file));
                 else return null;
                 s_Cache[file] = o;

@@ -1,0 +1,113 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The battle modes besides the stage (jobs 21, 22, 25-29): each mode's screens and
+    /// messages up to the scripted battle of the stage issue, and back.</summary>
+    public class ModesTests
+    {
+        /// <summary>The tournament screen with the full starter deck in use (the tester's own ranked
+        /// deck holds 7 of the 8 cards a match needs).</summary>
+        static void OpenTournamentWithTheStarterDeck(GameSession game)
+        {
+            game.EnterMainScreen();
+            game.Click("Entries/Tournament");
+            game.Until("Deck1/ChoiceBtn");
+            game.Click("Deck1/ChoiceBtn");
+            game.Until("CardGroupGetUI/Root/CloseBtn");
+            game.Click("CardGroupGetUI/Root/CloseBtn");
+            game.Click("Entries/Tournament");
+            game.Until("TournamentUI/Root/MatchingPanel/MatchBtn");
+        }
+
+        static void UseTheStarterDeck(GameSession game, string panel)
+        {
+            game.Click(panel + "/Deck/CardGroupEquipItem(Clone)");
+            game.Until("Decks/Deck(Clone)#3");
+            game.Click("Decks/Deck(Clone)#3");
+            game.UntilText(panel + "/Deck/CardGroupEquipItem(Clone)/Item/CardGroupItem(Clone)/Group/CardGroupBaseItem(Clone)/Name", "烈焰之心");
+        }
+
+        /// <summary>From the VS screen through the scripted battle to its won result screen: the
+        /// mulligan kept, a summon, the end of the turn, the attack that wins.</summary>
+        internal static void WinTheScriptedBattle(GameSession game)
+        {
+            game.Until("Change/First", 30);
+            game.Click("Change/Confirm");
+            game.Until("RoundOperate/EndTurn/Btn", 30);
+            game.Drag("Hand/BattleCardItem#1", "Grid:(1, 1)");
+            game.Until("hero_archer/CharacterUICtrl(Clone)/Property/Health", 30);
+            game.Click("RoundOperate/EndTurn/Btn");
+            game.Until("hero_guard/CharacterUICtrl(Clone)/Property/Health", 30);
+            game.Until("RoundOperate/EndTurn/Btn", 30);
+            game.Drag("hero_archer", "ancient_oppo");
+            game.Until("BattleResultUI/Root/Win", 30);
+            game.Wait(0.1f);
+            Assert.Equal("胜利", game.Text("BattleResultUI/Root/Win"));
+            game.Click("BattleResultUI/Root/ContinueBtn");
+        }
+
+        // Job 21: a ranked match from the tournament screen: matching, cancelled and started again,
+        // the opponent found (the server's push), the VS screen, the battle won, the rank's points
+        // going from 40 to 90 with the win streak's bonus, the rewards, and back to the tournament.
+        [Fact]
+        public void ARankedMatchIsFoundFoughtAndRaisesTheRanksPoints()
+        {
+            GameSession.Play(game =>
+            {
+                OpenTournamentWithTheStarterDeck(game);
+                game.Click("MatchingPanel/MatchBtn");
+                game.UntilText("SmallTip/Bg/Text", "卡组需要8张卡牌才能开始");
+                UseTheStarterDeck(game, "MatchingPanel");
+                game.Click("MatchingPanel/MatchBtn");
+                game.UntilText("MatchUI/Root/MatchBtn", "取消匹配");
+                game.UntilText("MatchUI/Root/Matching", "匹配中");
+                game.Click("MatchUI/Root/MatchBtn");
+                game.UntilGone("MatchUI/Root/MatchBtn");
+                Assert.Contains("MSG_CANCEL_MATCH_REQ", game.ServerLog());
+
+                game.Click("MatchingPanel/MatchBtn");
+                game.UntilText("MatchUI/Root/MatchBtn", "取消匹配");
+                Assert.Contains("MSG_START_MATCH_REQ {\"groupid\":3,\"battle_type\":1", game.ServerLog());
+                game.Server("push match_found");
+                game.UntilText("VSUI/Root/Rival/Name", "Cora");
+                Assert.Equal("黄金", game.Text("VSUI/Root/Rival/Rank"));
+                WinTheScriptedBattle(game);
+
+                game.UntilText("ResultUI/Root/Value", "90/150", 30);
+                Assert.Equal("白银", game.Text("ResultUI/Root/LevelName"));
+                Assert.Equal("2连胜+10", game.Text("ResultUI/Root/Streak"));
+                game.Until("ResultUI/Root/Btn/Hint", 30);
+                game.Click("ResultUI/Root/Btn");
+                game.Until("AwardUI/Root/Next");
+                Assert.Equal("经验+25", game.Text("AwardUI/Root/Player/Exp"));
+                game.Click("AwardUI/Root/Next");
+                Assert.Equal("金币+60", game.Text("AwardUI/Root/Gold/Text"));
+                game.Click("AwardUI/Root/Next");
+                game.Click("AwardUI/Root/Next");
+                game.Click("Buttons/BackBtn");
+                game.UntilText("MatchingPanel/SeasonWin", "13", 30);
+                Assert.Equal("90/150", game.Text("MatchingPanel/ValueText"));
+            });
+        }
+
+        // Job 22: a practice battle against the training opponent starts at once and returns to
+        // the tournament screen.
+        [Fact]
+        public void APracticeBattleStartsAtOnceAndReturnsToTheTournament()
+        {
+            GameSession.Play(game =>
+            {
+                OpenTournamentWithTheStarterDeck(game);
+                game.Click("TournamentUI/Root/ExerciseTab");
+                UseTheStarterDeck(game, "ExercisePanel");
+                game.Click("ExercisePanel/ExerciseBtn");
+                game.UntilText("VSUI/Root/Rival/Name", "训练师");
+                Assert.Contains("MSG_START_MATCH_REQ {\"groupid\":3,\"battle_type\":2", game.ServerLog());
+                WinTheScriptedBattle(game);
+                game.Until("TournamentUI/Root/MatchingPanel/MatchBtn", 30);
+                Assert.False(game.Has("ResultUI"));
+            });
+        }
+    }
+}
