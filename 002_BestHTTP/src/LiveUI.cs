@@ -65,7 +65,7 @@ public class LiveUI : BaseUI
         battleRecords.Clear();
         InfinityScrollView.ResetUI();
         // A rank of 0 requests the unfiltered list; the rank tab passes the player's current rank.
-        Singleton<ProxyBattleRecord>.Instance.GetChoicenessBattleList(rank, 0);
+        Singleton<ProxyBattleRecord>.Instance.GetChoicenessBattleList(0, rank);
     }
 
     #region Invoke

@@ -109,5 +109,70 @@ namespace Game.Tests
                 Assert.False(game.Has("ResultUI"));
             });
         }
+
+        // Job 29 (and L9): a featured match's replay from the main screen's Live: the list (the rank
+        // tab asks for the player's own rank's matches), the record's file fetched by the address
+        // the server names into BattleRecord/, played through the battle code from the file alone
+        // (nothing goes to a battle server) to its win, and back to the list.
+        [Fact]
+        public void AFeaturedMatchsReplayIsDownloadedPlayedFromItsFileAndReturnsToTheList()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("Entries/Live");
+                game.UntilText("Record(Clone)/Enemy/Name", "Cora");
+                Assert.Equal("Aria", game.Text("Record(Clone)/First/Name"));
+                Assert.Equal("胜", game.Text("Record(Clone)/First/Win"));
+                game.Click("LiveUI/Root/Tabs/Rank");
+                game.UntilGone("Record(Clone)/Enemy/Name");
+                Assert.Contains("battle_record.php uid=10001&player_id=1001&number=0&battle_type=1&is_choiceness=1&season_dan=2", game.ServerLog());
+                game.Click("LiveUI/Root/Tabs/All");
+                game.Until("Record(Clone)/PlayBtn");
+                game.Click("Record(Clone)/PlayBtn");
+                game.UntilText("OkCancelTip/Bg/Text", "是否观看该录像？");
+                Assert.Contains("GET BattleRecord/r1601", game.ServerLog());
+                game.Click("OkCancelTip/OkBtn");
+                game.UntilText("BattleVsNamePanel/RightNameTxt", "Cora", 30);
+                Assert.True(game.Has("LeftUp/PlaySpeed"));
+                game.Until("hero_guard/CharacterUICtrl(Clone)/Property/Health", 30);
+                game.Until("BattleResultUI/Root/Win", 30);
+                game.Click("BattleResultUI/Root/ContinueBtn");
+                game.Until("LiveUI/Root/Records/Record(Clone)/PlayBtn", 30);
+                Assert.DoesNotContain("MSG_CONNET_BATTLE_REQ", game.ServerLog());
+            });
+        }
+
+        // Job 29: one's own records from the tournament: a report (FeedbackUI) refused while empty
+        // and sent with the record's key and sides; the row's first tap downloads the replay, the
+        // second plays it, and the replay ends back at the tournament screen.
+        [Fact]
+        public void OnesOwnRecordIsReportedDownloadedAndPlayedBackToTheTournament()
+        {
+            GameSession.Play(game =>
+            {
+                OpenTournamentWithTheStarterDeck(game);
+                game.Click("TournamentUI/Root/RecordBtn");
+                game.UntilText("Record(Clone)/State", "未下载");
+                Assert.Equal("Cora", game.Text("Record(Clone)/Rival/Name"));
+                Assert.Equal("11-14 21:40", game.Text("Record(Clone)/Time"));
+                game.Click("Record(Clone)/FeedbackBtn");
+                game.Until("FeedbackUI/Root/SendBtn");
+                game.Click("FeedbackUI/Root/SendBtn");
+                game.UntilText("SmallTip/Bg/Text", "请输入反馈内容");
+                game.Type("FeedbackUI/Root/Input", "He used a cheat");
+                game.Click("FeedbackUI/Root/SendBtn");
+                game.UntilText("OkTip/Bg/Text", "反馈已发送");
+                game.Click("OkTip/OkBtn");
+
+                game.Click("RankRecordUI/Root/Records/Record(Clone)");
+                game.UntilText("Record(Clone)/State", "已下载");
+                game.Click("RankRecordUI/Root/Records/Record(Clone)");
+                game.Until("BattleResultUI/Root/Win", 40);
+                game.Click("BattleResultUI/Root/ContinueBtn");
+                game.Until("TournamentUI/Root/MatchingPanel/MatchBtn", 30);
+                Assert.False(game.Has("ResultUI"));
+            });
+        }
     }
 }
