@@ -31,7 +31,7 @@ public class TournamentUI : BaseUI
         base.AddListener();
         Messenger.AddListener(MSG_UI.MSG_UI_START_MATCH_SUCCESS.ToString(), OnStartMatchSuccess);
         Messenger.AddListener(MSG_SYNCRANK.MSG_SYNCRANK_UPDATE.ToString(), MSG_SYNCRANK_UPDATE);
-        Messenger.AddListener(MSG.MSG_TYPE.MSG_SYNC_RANK.ToString(), RefreshState);
+        Messenger.AddListener(MSG_SYNCRANK.MSG_SYNCRANK_UPDATE.ToString(), RefreshState);
         MatchingPanel.AddListener();
         ExercisePanel.AddListener();
 
@@ -46,7 +46,7 @@ public class TournamentUI : BaseUI
         ExercisePanel.ReleaseListener();
         Messenger.RemoveListener(MSG_UI.MSG_UI_START_MATCH_SUCCESS.ToString(), OnStartMatchSuccess);
         Messenger.RemoveListener(MSG_SYNCRANK.MSG_SYNCRANK_UPDATE.ToString(), MSG_SYNCRANK_UPDATE);
-        Messenger.RemoveListener(MSG.MSG_TYPE.MSG_SYNC_RANK.ToString(), RefreshState);
+        Messenger.RemoveListener(MSG_SYNCRANK.MSG_SYNCRANK_UPDATE.ToString(), RefreshState);
     }
     /// <summary>
     /// 初始化

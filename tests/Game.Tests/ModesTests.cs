@@ -174,5 +174,48 @@ namespace Game.Tests
                 Assert.False(game.Has("ResultUI"));
             });
         }
+
+        // Job 21's side screens: the season's reward and the career reward claimed (each reply's
+        // reward shown, the career reward moving on to the next rank), the rank preview paged,
+        // the rules; a new season (the server's push) carries the rank over (GradeInheritanceUI),
+        // whose button leads to the mail.
+        [Fact]
+        public void TheTournamentsRewardsPreviewRulesAndANewSeason()
+        {
+            GameSession.Play(game =>
+            {
+                OpenTournamentWithTheStarterDeck(game);
+                game.Click("TournamentUI/Root/SeasonReward");
+                game.UntilText("AwardTipUI/Root/BackGroud/Award/1/Text", "500");
+                Assert.Contains("MSG_GET_RANK_REWARD_REQ {\"_value\":2}", game.ServerLog());
+                game.Click("AwardTipUI/Root/BackGroud/CloseBtn");
+                Assert.Equal("段位奖励：青铜", game.Text("CareerReward/Text"));
+                game.Click("TournamentUI/Root/CareerReward");
+                game.UntilText("AwardTipUI/Root/BackGroud/Award/1/Text", "100");
+                game.UntilText("CareerReward/Text", "段位奖励：白银");
+                game.Click("AwardTipUI/Root/BackGroud/CloseBtn");
+
+                game.Click("TournamentUI/Root/PreviewBtn");
+                game.Until("Page(Clone)/PreviewRankGridItem(Clone)/Current");
+                Assert.Equal(new[] { "青铜", "白银", "黄金" }, game.Texts("Page(Clone)/PreviewRankGridItem(Clone)/Name"));
+                game.Click("RankPreviewUI/Root/Right");
+                game.Wait(1);
+                Assert.Equal(new[] { "大师" }, game.Texts("Page(Clone)/PreviewRankGridItem(Clone)/Name"));
+                game.Click("RankPreviewUI/Root/CloseBtn");
+                game.Click("TournamentUI/Root/RuleBtn");
+                game.Until("Template(Clone)/Title#5");
+                Assert.Equal("连胜时额外获得积分。", game.Text("Template(Clone)/Content#4"));
+                game.Click("RankRulesUI/Root/CloseBtn");
+                game.Click("TournamentUI/Root/CloseBtn");
+
+                game.Server("push new_season");
+                game.Wait(0.5f);
+                game.Click("Entries/Tournament");
+                game.UntilText("GradeInheritanceUI/Root/Tip", "第一赛季已经结束，您在第一赛季的最高段位为白银，请领取您的奖励");
+                Assert.Equal("第二赛季", game.Text("GradeInheritanceUI/Root/Right/Name"));
+                game.Click("GradeInheritanceUI/Root/RewardBtn");
+                game.Until("EmailUI/Root/AllRecieve");
+            });
+        }
     }
 }
