@@ -217,5 +217,54 @@ namespace Game.Tests
                 game.Until("EmailUI/Root/AllRecieve");
             });
         }
+
+        // Job 28: sparring with a friend: the invitation sent from the friend's card with a chosen
+        // deck, waited on and cancelled; a friend's invitation (the server's push) refused, and the
+        // next one accepted with a deck, which starts the sparring battle; after its result the
+        // main screen again.
+        [Fact]
+        public void ASparringInvitationIsSentAndCancelledAndAFriendsIsRefusedOrAcceptedIntoABattle()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("MainBottomPanel/Chat/ChatBtn");
+                game.Until("ChatOtherItem/Head");
+                game.Click("ChatOtherItem/Head");
+                game.Until("FriendInfoUI/Root/Btns/CompareBtn");
+                game.Click("FriendInfoUI/Root/Btns/CompareBtn");
+                game.Until("Decks/Deck(Clone)#1");
+                game.Click("Decks/Deck(Clone)#1");
+                game.UntilText("OkCancelTip/Bg/Text", "是否使用卡组【红白速攻】切磋？");
+                game.Click("OkCancelTip/OkBtn");
+                game.UntilText("CompareNotesUI/Root/Content", "已发出切磋邀请，等待对方回应");
+                Assert.Contains("MSG_APPLY_STUDY_REQ {\"study_id\":1901,\"group_id\":1}", game.ServerLog());
+                game.Click("CompareNotesUI/Root/CancelBtn");
+                game.UntilGone("CompareNotesUI/Root/Content");
+                Assert.Contains("MSG_CANCEL_STUDY_REQ", game.ServerLog());
+                game.Click("FriendInfoUI/Root/CloseBtn");
+                game.Click("ChatUI/Root/CloseBtn");
+
+                game.Server("push study_invite");
+                game.UntilText("CompareTipUI/Root/Content", "Bryn邀请你切磋");
+                game.Click("CompareTipUI/Root/RejectBtn");
+                game.UntilGone("CompareTipUI/Root/Content");
+                Assert.Contains("MSG_REJECT_STUDY_REQ", game.ServerLog());
+                game.Server("push study_invite");
+                game.Until("CompareTipUI/Root/AgreeBtn");
+                game.Click("CompareTipUI/Root/AgreeBtn");
+                game.Until("Decks/Deck(Clone)#1");
+                game.Click("Decks/Deck(Clone)#1");
+                game.Until("OkCancelTip/OkBtn");
+                game.Click("OkCancelTip/OkBtn");
+                game.UntilText("BattleVsNamePanel/RightNameTxt", "Bryn", 30);
+                Assert.Contains("MSG_CONNET_BATTLE_REQ {\"player_id\":1001,\"room_id\":1604", game.ServerLog());
+                WinTheScriptedBattle(game);
+                game.Until("CounterpartResultUI/Root/ReturnBtn", 30);
+                game.Click("CounterpartResultUI/Root/ReturnBtn");
+                game.Until("MainUI/Root/Entries/Arena", 30);
+                Assert.False(game.Has("BattleUI/Root/LeftUp/Set"));
+            });
+        }
     }
 }
