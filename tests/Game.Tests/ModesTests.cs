@@ -266,5 +266,26 @@ namespace Game.Tests
                 Assert.False(game.Has("BattleUI/Root/LeftUp/Set"));
             });
         }
+
+        // ReconnectBattleUI: the server's notice that one's battle still runs (after a drop, the
+        // client out of it) opens it, and it rejoins the battle at once: the battle server's state
+        // (the archer already on the field, one's own round) and the win from there.
+        [Fact]
+        public void ABattleStillRunningIsRejoinedFromTheMainScreen()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Server("push reconnect_battle");
+                game.Until("hero_archer/CharacterUICtrl(Clone)/Property/Health", 30);
+                Assert.Contains("MSG_CONNET_BATTLE_REQ {\"player_id\":1001,\"room_id\":1605", game.ServerLog());
+                Assert.False(game.Has("ReconnectBattleUI/Root/Content"));
+                game.Until("RoundOperate/EndTurn/Btn", 30);
+                game.Drag("hero_archer", "ancient_oppo");
+                game.Until("BattleResultUI/Root/Win", 30);
+                game.Click("BattleResultUI/Root/ContinueBtn");
+                game.Until("TournamentUI/Root/MatchingPanel/MatchBtn", 30);
+            });
+        }
     }
 }
