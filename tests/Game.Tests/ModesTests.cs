@@ -287,5 +287,64 @@ namespace Game.Tests
                 game.Until("TournamentUI/Root/MatchingPanel/MatchBtn", 30);
             });
         }
+
+        // Job 27: the arena, locked below the master rank (the game's prompt) and open once the
+        // tester reaches it (the server's push): the free first entry, the draft of two picks
+        // (left, then left again), the match and its battle won, a card swapped after the win
+        // (CardChoiceUI), the run given up and its reward claimed by wins; the rules and the
+        // rewards by wins (ArenaAwardUI).
+        [Fact]
+        public void TheArenaOpensAtTheMasterRankAndRunsFromEntryAndDraftToTheRewardByWins()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Wait(0.5f);
+                game.Click("Entries/Arena");
+                game.UntilText("SmallTip/Bg/Text", "达到大师段位解锁");
+                Assert.False(game.Has("ArenaUI"));
+                game.Server("push master_rank");
+                game.Wait(0.5f);
+                game.Click("Entries/Arena");
+                game.Until("Out/EntryBtn");
+                Assert.Equal("1小时后结束", game.Text("Out/Time"));
+                game.Click("Out/EntryBtn");
+                game.Until("Wait/ChoiceCardsBtn");
+                game.Click("Wait/ChoiceCardsBtn");
+                game.UntilText("ArenaChoiceCardsUI/Root/CountText", "请选择一组卡牌（决定卡组颜色）");
+                Assert.Equal("火焰剑士", game.Text("ArenaChoiceCardsUI/Root/Left/Card1/Name"));
+                game.Click("ArenaChoiceCardsUI/Root/LeftBtn");
+                game.UntilText("ArenaChoiceCardsUI/Root/Count", "2/2");
+                game.Click("ArenaChoiceCardsUI/Root/LeftBtn");
+                game.Until("Wait/MatchBtn");
+                game.Click("Wait/MatchBtn");
+                game.UntilText("BattleVsNamePanel/RightNameTxt", "Dax", 30);
+                WinTheScriptedBattle(game);
+                game.UntilText("CounterpartResultUI/Root/ReturnBtn/Text", "返回竞技场", 30);
+                game.Click("CounterpartResultUI/Root/ReturnBtn");
+
+                game.UntilText("Change/Tos/To1/OneCardItem(Clone)/Name", "藤蔓缠绕", 30);
+                game.Click("Change/Sources/Source1");
+                game.Until("CardChoiceUI/Root/Cards/CardItem(Clone)#1");
+                game.Click("CardChoiceUI/Root/Cards/CardItem(Clone)#1");
+                game.Click("Change/ReplaceBtn");
+                game.UntilText("SmallTip/Bg/Text", "替换成功");
+                Assert.Contains("MSG_ARENA_CHANGE_CARD_REQ {\"src_list\":[0],\"change_one_card\":1309}", game.ServerLog());
+                game.UntilText("Wait/Award/Text", "1胜奖励");
+                game.Click("Wait/GiveUpBtn");
+                game.Until("OkCancelTip/OkBtn");
+                game.Click("OkCancelTip/OkBtn");
+                game.Until("Wait/RewardBtn");
+                game.Click("Wait/RewardBtn");
+                game.UntilText("AwardTipUI/Root/BackGroud/Award/1/Text", "150");
+                game.Click("AwardTipUI/Root/BackGroud/CloseBtn");
+                game.Until("Out/EntryBtn");
+
+                game.Click("ArenaUI/Root/DescBtn");
+                game.Until("AwardTemplate(Clone)/Desc#2");
+                Assert.Equal(new[] { "0胜奖励", "1胜奖励", "2胜奖励", "3胜奖励" }, game.Texts("AwardTemplate(Clone)/Desc"));
+                Assert.Equal("入场", game.Text("RuleTemplate(Clone)/Title#1"));
+            });
+        }
     }
 }
