@@ -346,5 +346,60 @@ namespace Game.Tests
                 Assert.Equal("入场", game.Text("RuleTemplate(Clone)/Title#1"));
             });
         }
+
+        // Job 26: the expedition from the stage screen: a deck the server refuses (its error's
+        // prompt), the start with the default deck, the opponent changed, the challenge without
+        // filling the deck, the battle won, the stage's reward claimed (a card among it), that card
+        // added to the deck (ReplaceCardUI), and the run given up.
+        [Fact]
+        public void AnExpeditionStartsChangesItsOpponentWinsClaimsAddsACardAndIsGivenUp()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("Entries/Stage/StageBtn");
+                game.Click("StageUI/Root/JieMi");
+                game.UntilText("ExpeditionUI/Root/LeftCount", "剩余次数：3");
+                game.Click("ExpeditionUI/Root/CardBtn");
+                game.Until("Decks/Deck(Clone)#2");
+                game.Click("Decks/Deck(Clone)#2");
+                game.Click("ExpeditionUI/Root/ChallengeBtn");
+                game.UntilText("OkCancelTip/Bg/Text", "是否使用卡组2开始远征？");
+                game.Click("OkCancelTip/OkBtn");
+                game.UntilText("SmallTip/Bg/Text", "卡牌等级不足，无法开始远征");
+                game.Click("ExpeditionUI/Root/CardBtn");
+                game.Until("Decks/Deck(Clone)#1");
+                game.Click("Decks/Deck(Clone)#1");
+                game.Click("ExpeditionUI/Root/ChallengeBtn");
+                game.Until("OkCancelTip/OkBtn");
+                game.Click("OkCancelTip/OkBtn");
+                game.UntilText("ExpeditionUI/Root/Oppo/Name", "岩石守卫");
+                game.Click("ExpeditionUI/Root/ChangeBtn");
+                game.UntilText("OkCancelTip/Bg/Text", "还可免费更换3次，是否更换对手？");
+                game.Click("OkCancelTip/OkBtn");
+                game.UntilText("ExpeditionUI/Root/Oppo/Name", "林间游侠");
+                game.Click("ExpeditionUI/Root/ChallengeBtn");
+                game.UntilText("OkCancelTip/Bg/Text", "卡组不足8张，是否补充卡牌？");
+                game.Click("OkCancelTip/CancelBtn");
+                game.UntilText("BattleVsNamePanel/RightNameTxt", "林间游侠", 30);
+                WinTheScriptedBattle(game);
+
+                game.UntilText("Stages/Stage1/Passed", "已通过", 30);
+                game.Click("ExpeditionUI/Root/AwardBtn");
+                game.UntilText("AwardTipUI/Root/BackGroud/Award/1/Text", "100");
+                game.Click("AwardTipUI/Root/BackGroud/CloseBtn");
+                game.UntilText("ExpeditionUI/Root/Oppo/Name", "山岭巨人");
+                game.Click("ExpeditionUI/Root/CardBtn");
+                game.Until("ReplaceCardUI/Root/Cards/Card1/OneCardItem(Clone)/Name");
+                Assert.Equal("烈焰法师", game.Text("ReplaceCardUI/Root/Cards/Card1/OneCardItem(Clone)/Name"));
+                game.Click("ReplaceCardUI/Root/Cards/Card1");
+                game.UntilText("ExpeditionUI/Root/Mine/CardNum", "8/8");
+                Assert.Contains("MSG_EXPEDITION_SELECT_CARD_REQ {\"_value\":16001}", game.ServerLog());
+                game.Click("ExpeditionUI/Root/GiveUpBtn");
+                game.Until("OkCancelTip/OkBtn");
+                game.Click("OkCancelTip/OkBtn");
+                game.UntilText("ExpeditionUI/Root/ChallengeBtn/Text", "开始远征");
+            });
+        }
     }
 }
