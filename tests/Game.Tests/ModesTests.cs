@@ -401,5 +401,51 @@ namespace Game.Tests
                 game.UntilText("ExpeditionUI/Root/ChallengeBtn/Text", "开始远征");
             });
         }
+
+        // Job 25: the trial from the stage screen: today's boss with its ranking (trial_rank.php)
+        // and reward chests (one claimed, one not yet earned shows its rewards), the book of
+        // bosses and a boss's rewards (TrialBookUI, TrialAwardUI), the boss fought with a deck
+        // and the trial's result (TrialResultUI) back to the trial, whose next chest is now open.
+        [Fact]
+        public void TheTrialsBossIsRankedRewardedFoughtAndItsResultShown()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("Entries/Stage/StageBtn");
+                game.Click("StageUI/Root/XinShou");
+                game.UntilText("Boss(Clone)/Ranking/TrialRankItem(Clone)/Have/Name#1", "Cora");
+                Assert.Equal("山岭卫士首领", game.Text("TrialUI/Root/Pages/Boss(Clone)/Title"));
+                Assert.Equal("最高伤害：1", game.Text("Boss(Clone)/Result"));
+                Assert.Equal("可领取", game.Text("Chest(Clone)/Light"));
+                game.Click("Chest(Clone)/Icon#1");
+                game.UntilText("AwardTipUI/Root/BackGroud/Award/1/Text", "100");
+                Assert.Contains("MSG_TRIAL_REWAED_REQ {\"_value\":[160001,1]}", game.ServerLog());
+                game.Click("AwardTipUI/Root/BackGroud/CloseBtn");
+                Assert.Equal("已领取", game.Text("Chest(Clone)/Finish"));
+                game.Click("Chest(Clone)/Icon#1");
+                game.UntilText("RewardDetailUI/Root/Content", "造成2点伤害的奖励");
+                game.Click("RewardDetailUI/Root/CloseBtn");
+                game.Click("TrialUI/Root/BookBtn");
+                game.Until("TrialBookUI/Root/Pages/Boss(Clone)/Chest");
+                game.Click("TrialBookUI/Root/Pages/Boss(Clone)/Chest");
+                game.Until("Reward(Clone)/Value#4");
+                Assert.Equal("造成10点伤害", game.Text("Reward(Clone)/Value#4"));
+                game.Click("TrialAwardUI/Root/CloseBtn");
+                game.Click("TrialBookUI/Root/CloseBtn");
+
+                game.Click("TrialUI/Root/Pages/Boss(Clone)/BattleBtn");
+                game.Until("Decks/Deck(Clone)#1");
+                game.Click("Decks/Deck(Clone)#1");
+                game.UntilText("BattleVsNamePanel/RightNameTxt", "山岭卫士首领", 30);
+                WinTheScriptedBattle(game);
+                game.UntilText("TrialResultUI/Root/Current/Value", "2", 30);
+                Assert.Equal("2", game.Text("TrialResultUI/Root/Max/Value"));
+                game.Click("TrialResultUI/Root/ReturnBtn");
+                game.UntilText("Boss(Clone)/Result", "最高伤害：2", 30);
+                Assert.Equal(new[] { "已领取" }, game.Texts("Chest(Clone)/Finish"));
+                Assert.Equal(new[] { "可领取" }, game.Texts("Chest(Clone)/Light"));
+            });
+        }
     }
 }
