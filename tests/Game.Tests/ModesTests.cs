@@ -447,5 +447,33 @@ namespace Game.Tests
                 Assert.Equal(new[] { "可领取" }, game.Texts("Chest(Clone)/Light"));
             });
         }
+
+        // L9: a replay is watched from the viewer's own side when the viewer fought in it, else
+        // from its first player's; a record already downloaded is played without asking the
+        // server for it again.
+        [Fact]
+        public void AReplayIsWatchedFromTheViewersSideAndADownloadedRecordIsNotFetchedAgain()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                var sides = game.Run(() =>
+                {
+                    System.Func<uint[], uint> home = ids => Singleton<BattlePlaybackManager>.Instance.GetDefaultHomePlayerId(
+                        new System.Collections.Generic.List<MSG.PlayerBattleData>(System.Array.ConvertAll(ids, id => new MSG.PlayerBattleData { player_id = id })));
+                    return home(new uint[] { 1502, 1001 }) + "," + home(new uint[] { 1502, 1003 });
+                });
+                Assert.Equal("1001,1502", sides);
+
+                game.Click("Entries/Live");
+                game.Until("Record(Clone)/PlayBtn");
+                game.Click("Record(Clone)/PlayBtn");
+                game.Until("OkCancelTip/CancelBtn");
+                game.Click("OkCancelTip/CancelBtn");
+                game.Click("Record(Clone)/PlayBtn");
+                game.UntilText("OkCancelTip/Bg/Text", "是否观看该录像？");
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(game.ServerLog(), "battle_msg_address.php"));
+            });
+        }
     }
 }
