@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -51,6 +52,32 @@ namespace Game.Tests
                 game.Click("CameraTestUI/Root/Btn");
                 Assert.Equal("打开调节面板", game.Text("CameraTestUI/Root/Btn/Text"));
                 Assert.False(game.Has("CameraTestUI/Root/Sliders"));
+            });
+        }
+
+        // AutoTest, as the GameConfig prefab joins it once its AutoTest_Fight is set (here after the
+        // start, so its Awake is run again): from the main screen it opens the tournament; in the
+        // battle a match starts, it keeps the hand, turns auto-fight on (the battle server plays
+        // the turn) and goes from the result to the rewards.
+        [Fact]
+        public void TheAutoTestLoopPlaysARankedBattleThroughToItsRewards()
+        {
+            GameSession.Play(game =>
+            {
+                game.Run(() =>
+                {
+                    GameConfig.Instance.AutoTest_Fight = true;
+                    typeof(AutoTest).GetMethod("Awake", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(GameConfig.Instance.GetComponent<AutoTest>(), null);
+                });
+                game.EnterMainScreen();
+                game.Until("CardGroupInitUI/Root/Decks/Deck1/ChoiceBtn");   // the tournament's first tap
+                game.Click("Deck1/ChoiceBtn");
+                game.Server("push match_found");
+                game.UntilLogged("MSG_CHANGE_HANDCARD_REQ", 30);
+                game.UntilLogged("MSG_SET_AUTO_FIGHT_REQ", 30);
+                game.Until("AwardUI/Root/Next", 40);
+                Assert.Equal("经验+25", game.Text("AwardUI/Root/Player/Exp"));
             });
         }
     }
