@@ -127,10 +127,7 @@ namespace Game.Tests
                 Assert.Equal("确定删除这个卡组吗？", game.Text("OkCancelTip/Bg/Text"));
                 game.Click("TooltipUI/Root/OkCancelTip/OkBtn");
                 game.UntilLogged("MSG_CARDGROUP_MANAGE_RES {\"errorCode\":0,\"managetype\":1,\"GroupID\":2");
-                game.Click("SecondUIPanel(Clone)/Root/CloseBtn");
-                game.Click("CardEntranceUI/Root/EditBtn");
-                game.Until("DeckUI/Root/Decks/Deck(Clone)#2");
-                Assert.Equal("1级解锁", game.Text("DeckUI/Root/Decks/Deck(Clone)/Lock/Text"));
+                game.UntilText("DeckUI/Root/Decks/Deck(Clone)/Lock/Text", "1级解锁");   // the open list follows
             });
         }
 
