@@ -30,6 +30,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using TMPro;
@@ -270,6 +271,8 @@ public static class Program
     {
         var input = go.GetComponentInChildren<InputField>();
         var drop = go.GetComponentInChildren<Dropdown>();
+        var slider = go.GetComponentInChildren<Slider>();
+        float value;
         if (input != null)
         {
             input.text = "";
@@ -282,6 +285,11 @@ public static class Program
             if (i < 0 && !int.TryParse(text, out i)) { Console.WriteLine("no option " + text); return; }
             drop.value = i;
             Console.WriteLine(PathOf(drop.transform) + " = " + drop.value);
+        }
+        else if (slider != null && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+        {
+            slider.value = value;
+            Console.WriteLine(PathOf(slider.transform) + " = " + slider.value.ToString(CultureInfo.InvariantCulture));
         }
         else Console.WriteLine("no input at " + PathOf(go.transform));
     }

@@ -61,7 +61,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ABannedWordIsMaskedInAChatLineAndInGmFeedbackBeforeItIsSent()
+        public void ABannedWordIsMaskedInAShownChatLineAndInGmFeedbackBeforeItIsSent()
         {
             GameSession.Play(game =>
             {

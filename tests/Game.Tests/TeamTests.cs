@@ -198,6 +198,7 @@ namespace Game.Tests
                 game.Click("TeamLogoUI/Root/CloseBtn");
                 game.Click("Set/SaveBtn");
                 game.UntilText("SmallTip/Bg/Text", "修改成功");
+                Assert.Equal("Aria Legends", game.Text("Set/Name"));
             });
         }
     }
