@@ -23,11 +23,10 @@ public class KnascakSmallItem : UIItemBase<ItemModel>
             Icon = transform.Find("Icon").GetComponent<Image>();
         }
 
-        // Num is looked up but never assigned here, so it has to be set from outside before
-        // SetItemNum is called.
         if (Num == null)
         {
             Transform trans = transform.Find("Text");
+            Num = trans.GetComponent<Text>();
         }
     }
 

@@ -82,6 +82,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheExchangePageTradesTwoPotionsForAnEssence()
+        {
+            GameSession.Play(game =>
+            {
+                OpenShop(game);
+                game.Click("Tabs/TabTemplate(Clone)#3");
+                game.Until("ExChangePanel(Clone)/List/Viewport/Content/Item(Clone)/Buy");
+                game.Click("ExChangePanel(Clone)/List/Viewport/Content/Item(Clone)/Buy");
+                game.Until("ExChangeNumberUI/Root/Buy");
+                Assert.Equal("赤焰精华", game.Text("ExChangeNumberUI/Root/Name"));
+                Assert.Equal("2", game.Text("ExChangeNumberUI/Root/Buy/Normal/Cost/Text"));
+                game.Click("ExChangeNumberUI/Root/Buy");
+                game.Until("AwardTipUI/Root/BackGroud/Award/1301");
+                Assert.Equal("赤焰精华", game.Text("Award/1301/Name"));
+                Assert.Equal("1", game.Text("ShopUI/Root/Header/Prop/Trial/Text"));
+                Assert.Contains("MSG_MARKET_BUY_REQ {\"buy_id\":1705,\"buy_num\":1,\"buy_moneytype\":0", game.ServerLog());
+            });
+        }
+
+        [Fact]
         public void TheBackpackUsesTheChestAndSellsAPotion()
         {
             GameSession.Play(game =>
