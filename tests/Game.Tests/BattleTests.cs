@@ -74,6 +74,26 @@ namespace Game.Tests
             });
         }
 
+        // A mulligan confirmed as soon as its button shows (the riddle battle, no story first):
+        // the round begins with the hand played from, its cards showing their properties.
+        [Fact]
+        public void AMulliganConfirmedAtOnceLeavesAPlayableHand()
+        {
+            GameSession.Play(game =>
+            {
+                game.EnterMainScreen();
+                game.Click("Entries/Stage/StageBtn");
+                game.Click("StageUI/Root/Riddle");
+                game.Until("RiddleUI/Root/BattleBtn");
+                game.Click("RiddleUI/Root/BattleBtn");
+                game.Until("Change/Confirm", 30);
+                game.Click("Change/Confirm");
+                game.Until("RoundOperate/EndTurn/Btn", 30);
+                game.Wait(1f);
+                Assert.Equal("3", game.Text("Hand/BattleCardItem/Root/OneCardItem(Clone)/Property/HpRoot/Hp#1"));
+            });
+        }
+
         // The stage hub's other screens: a chapter's star chest claimed (the reward pop-up) and one
         // not yet earned (its rewards shown); the riddles with their open and locked levels.
         [Fact]
