@@ -95,12 +95,7 @@ namespace Game.Tests
                 game.Click("EditCardUI/Root/CloseBtn");
                 game.Click("SecondUIPanel(Clone)/Root/CloseBtn");
                 // The weekly free deck holds 20: from the tournament's deck choice into its editor.
-                game.Click("Entries/Tournament");
-                game.Until("CardGroupInitUI/Root/Decks/Deck1/ChoiceBtn");
-                game.Click("Decks/Deck1/ChoiceBtn");
-                game.Until("CardGroupGetUI/Root/CloseBtn");
-                game.Click("CardGroupGetUI/Root/CloseBtn");
-                game.Click("Entries/Tournament");
+                ModesTests.ChooseTheStarterDeckAndOpenTheTournament(game);
                 game.Until("MatchingPanel/Deck/CardGroupEquipItem(Clone)");
                 game.Click("MatchingPanel/Deck/CardGroupEquipItem(Clone)");
                 game.Until("CardGroupSelectUI/Root/Tabs/Weekly");

@@ -11,6 +11,13 @@ namespace Game.Tests
         static void OpenTournamentWithTheStarterDeck(GameSession game)
         {
             game.EnterMainScreen();
+            ChooseTheStarterDeckAndOpenTheTournament(game);
+        }
+
+        /// <summary>From the main screen: the tournament's first tap, the starter deck, the second
+        /// tap that opens the tournament.</summary>
+        internal static void ChooseTheStarterDeckAndOpenTheTournament(GameSession game)
+        {
             game.Click("Entries/Tournament");
             game.Until("Deck1/ChoiceBtn");
             game.Click("Deck1/ChoiceBtn");

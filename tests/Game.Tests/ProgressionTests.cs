@@ -174,12 +174,7 @@ namespace Game.Tests
             GameSession.Play(game =>
             {
                 game.EnterMainScreen();
-                game.Click("Entries/Tournament");
-                game.Until("CardGroupInitUI/Root/Decks/Deck1/ChoiceBtn");
-                game.Click("Decks/Deck1/ChoiceBtn");
-                game.Until("CardGroupGetUI/Root/CloseBtn");
-                game.Click("CardGroupGetUI/Root/CloseBtn");
-                game.Click("Entries/Tournament");
+                ModesTests.ChooseTheStarterDeckAndOpenTheTournament(game);
                 game.Until("MatchingPanel/Deck/CardGroupEquipItem(Clone)");
                 game.Click("MatchingPanel/Deck/CardGroupEquipItem(Clone)");
                 game.Until("CardGroupSelectUI/Root/Tabs/Weekly");
