@@ -87,6 +87,9 @@ namespace Game.Tests
                     game.Until("LoginBtns/Official");
                     game.UntilText("LoginBtns/Official/Text", "登入");
                     Assert.Equal("修復用戶端", game.Text("LoginUI/Root/RepairBtn/Text"));
+                    OpenSettings(game, true);
+                    Assert.Equal("可領取", game.Text("MainUpPanel/TimeBox/TimeBoxTxt"));
+                    Assert.Equal("推薦", game.Text("SetUI/Root/Tabs/Recommend/Label"));
                 }, device);
             });
         }
