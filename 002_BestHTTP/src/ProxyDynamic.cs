@@ -298,6 +298,7 @@ public class ProxyDynamic : Singleton<ProxyDynamic>, IProxy
             {
                 _dynamiclist[index].dynamicdata.comment_num = commentNum.ToString();
             }
+            Messenger.Broadcast<DynamicInfos, int>(MSG_UI.MSG_UI_SET_DYNAMIC_LIKENUM.ToString(), index >= 0 ? _dynamiclist[index] : null, index);
             TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.SuccesCommont);
             Messenger.Broadcast<CommentData, int>(MSG_UI.MSG_UI_COMMENT_COMMENT_ITEM.ToString(), commentData, commentNum);
         });
@@ -364,7 +365,8 @@ public class ProxyDynamic : Singleton<ProxyDynamic>, IProxy
     }
 
     /// <summary>
-    /// Marks a post's comments as read, here and on the server.
+    /// Marks a post's comments as read, here and on the server; the feed's tip recounts (with 0, no
+    /// post's id, since a row named by the broadcast shows its comments unread).
     /// </summary>
     public void UnHandleRedPoint(int dynamicId)
     {
@@ -373,6 +375,7 @@ public class ProxyDynamic : Singleton<ProxyDynamic>, IProxy
             return;
         }
         Singleton<ReadStateManager>.Instance.UnreadStateInfo.RemoveNewInfo(dynamicId);
+        Messenger.Broadcast<int>(MSG_UI.MSG_UI_RED_COMMENT_HUD.ToString(), 0);
         HTTPRequest request = _Request("read_dynamic_red.php", _httpSendback);
         request.AddField("dynamic_id", dynamicId.ToString());
         request.Send();

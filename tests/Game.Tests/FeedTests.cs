@@ -16,7 +16,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheFeedListsPostsAndALikeAndACommentShowTheNewCounts()
+        public void TheFeedListsPostsALikeAndACommentShowTheNewCountsAndReadCommentsDropTheTip()
         {
             GameSession.Play(game =>
             {
@@ -32,9 +32,18 @@ namespace Game.Tests
                 Assert.Equal("Congrats!", game.Text("Discuss/Comment"));
                 game.Type("CommentUI/Root/Review/Input", "Well played");
                 game.Click("CommentUI/Root/Review/SendBtn");
-                game.UntilText("CommentUI/Root/List/Viewport/Content/DynamicItem1/Comment/Num", "2");
+                game.UntilText("Discuss/Comment#1", "Well played");
                 Assert.Equal(new[] { "Well played", "Congrats!" }, game.Texts("Discuss/Comment"));
                 Assert.Equal("评论成功", game.Text("SmallTip/Bg/Text"));
+                // the feed's row and the comment window's post
+                Assert.Equal(new[] { "2", "2" }, game.Texts("DynamicItem1/Comment/Num"));
+
+                game.Click("CommentUI/Root/CloseBtn");
+                game.Click("Dynamic/Tabs/Myself");
+                game.UntilText("DynamicItem1/Msg/Info", "Looking for a team");
+                game.Click("DynamicItem1/Comment");
+                game.UntilText("Discuss/Comment", "Join us!");
+                Assert.False(game.Has("Dynamic/Child/RedTips"));
             });
         }
 
