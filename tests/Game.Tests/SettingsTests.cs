@@ -87,6 +87,15 @@ namespace Game.Tests
                     game.Until("LoginBtns/Official");
                     game.UntilText("LoginBtns/Official/Text", "登入");
                     Assert.Equal("修復用戶端", game.Text("LoginUI/Root/RepairBtn/Text"));
+                    OpenSettings(game, true);
+                    game.Click("Language/English");
+                    game.Click("SystemSetPanel/OkBtn");
+                    game.Click("OkCancelTip/OkBtn");
+                }, device);
+                GameSession.Play(game =>
+                {
+                    OpenSettings(game, true);
+                    Assert.Equal(new[] { "Claim", "Referral" }, new[] { game.Text("MainUpPanel/TimeBox/TimeBoxTxt"), game.Text("Tabs/Recommend/Label") });
                 }, device);
             });
         }
