@@ -90,6 +90,14 @@ namespace Game.Tests
                     OpenSettings(game, true);
                     Assert.Equal("可領取", game.Text("MainUpPanel/TimeBox/TimeBoxTxt"));
                     Assert.Equal("推薦", game.Text("SetUI/Root/Tabs/Recommend/Label"));
+                    game.Click("Language/English");
+                    game.Click("SystemSetPanel/OkBtn");
+                    game.Click("OkCancelTip/OkBtn");
+                }, device);
+                GameSession.Play(game =>
+                {
+                    OpenSettings(game, true);
+                    Assert.Equal(new[] { "Claim", "Referral" }, new[] { game.Text("MainUpPanel/TimeBox/TimeBoxTxt"), game.Text("Tabs/Recommend/Label") });
                 }, device);
             });
         }
