@@ -861,7 +861,6 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
 
         if (_curChoiceDatas.Count != 0) {
             foreach (KeyValuePair<int, MSG.ImageData> pairs in _curChoiceDatas) {
-                ableNeedBuyFilters.Add(pairs.Value);
                 if (IsOwnLookId((LookDataType)pairs.Value.look_type, (int)pairs.Value.look_id)) {
                     ableNeedBuyFilters.Add(pairs.Value);
                 }

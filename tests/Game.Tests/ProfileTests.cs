@@ -144,17 +144,26 @@ namespace Game.Tests
                 game.Click("FigurePanel/List/Item(Clone)#2");
                 Assert.Equal("游侠", game.Text("Display/Name"));
                 Assert.Equal("200", game.Text("Display/LookDesc/Price/Value"));
+                game.Click("Tabs/Magic");
+                game.Until("MagicPanel/List/Item(Clone)#2");
+                game.Click("MagicPanel/List/Item(Clone)#2");
                 game.Click("Display/ChangeBtn");
-                game.Until("FigureBuyFilterUI/Root/List/Item(Clone)/Name");
-                Assert.Equal("游侠", game.Text("FigureBuyFilterUI/Root/List/Item(Clone)/Name"));
+                game.Until("FigureBuyFilterUI/Root/List/Item(Clone)#2/Name");
+                Assert.Equal(new[] { "游侠", "铜铃" }, game.Texts("FigureBuyFilterUI/Root/List/Item(Clone)/Name"));
+                game.Click("FigureBuyFilterUI/Root/List/Item(Clone)#2");
                 Assert.Equal("200", game.Text("FigureBuyFilterUI/Root/Total/Diamond/Price"));
                 game.Click("FigureBuyFilterUI/Root/BuyBtn");
                 game.Until("FigureInfoUI/Root/ClickTips");
                 Assert.Equal("游侠", game.Text("FigureInfoUI/Root/Name"));
                 game.Click("FigureInfoUI/Root/Mask");
+                game.Click("Tabs/Figure");
                 game.Until("FigurePanel/List/Item(Clone)#2/Using");
+                Assert.Contains("MSG_CHANGE_CHAR_LOOK_REQ {\"change_list\":[{\"look_type\":3,\"look_id\":1401},{\"look_type\":6,\"look_id\":1401}]}", game.ServerLog());
                 Assert.Equal("已拥有", game.Text("Display/LookDesc/Obtain"));
                 Assert.Equal("游侠", game.Text("FigurePanel/List/Item(Clone)#2/Cell/SummonerFigureItem(Clone)/Name"));
+                game.Click("Tabs/Magic");
+                game.Until("MagicPanel/List/Item(Clone)#1/Using");
+                Assert.False(game.Has("MagicPanel/List/Item(Clone)#2/Using"));
             });
         }
 
