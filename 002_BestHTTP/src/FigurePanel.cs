@@ -11,6 +11,7 @@ public class FigurePanel : UISinglePanel
     public Text FigureName;
     public Text CardBackName;
     public Text PedestalName;
+    public Button ChangeBtn;
 
     public void SetData(PersonDataType perType, msg_LookPlayerData friendData)
     {
@@ -25,5 +26,7 @@ public class FigurePanel : UISinglePanel
         FigureName.text = LanguageConfig.Get(TextUtil.GetNameByItemId(TableType.SummonerFigureConfig, skin));
         CardBackName.text = LanguageConfig.Get(TextUtil.GetNameByItemId(TableType.CardBackConfig, self ? syncChar.card_background : friendData.card_back));
         PedestalName.text = LanguageConfig.Get(TextUtil.GetNameByItemId(TableType.PedestalConfig, self ? syncChar.pedestal : friendData.pedestal));
+        // Only one's own looks can be changed.
+        ChangeBtn.gameObject.SetActive(self);
     }
 }

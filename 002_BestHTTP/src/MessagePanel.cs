@@ -12,6 +12,8 @@ public class MessagePanel : UISinglePanel
     public Text PlayerId;
     public Text Level;
     public Text CreateTime;
+    public Button HeadBtn;
+    public Button RenameBtn;
 
     private HeadAndFrameItem _headFrame;
 
@@ -30,6 +32,9 @@ public class MessagePanel : UISinglePanel
         PlayerId.text = playerId;
         Level.text = (self ? syncChar.level : friendData.player_lv).ToString();
         CreateTime.text = ToolUtils.GetDataTime(self ? syncChar.create_time : friendData.create_time).ToString("yyyy-MM-dd");
+        // The head and rename buttons change one's own character, so another player's profile has none.
+        HeadBtn.enabled = self;
+        RenameBtn.gameObject.SetActive(self);
         if (_headFrame != null)
         {
             _headFrame.SetData(self ? syncChar.icon : friendData.head_icon, self ? syncChar.head_frame : friendData.head_frame, playerId);

@@ -66,6 +66,9 @@ namespace Game.Tests
                 Assert.Equal("Bram", game.Text("PersonDataPanel/Message/Name"));
                 Assert.Equal("40/52", game.Text("CombatGains/SeasonWin"));
                 Assert.False(game.Has("PersonnalDataUI/Root/Current"));
+                Assert.False(game.Has("Message/RenameBtn"));
+                Assert.False(game.Has("Figure/ChangeBtn"));
+                Assert.Throws<System.InvalidOperationException>(() => game.Click("Message/Head"));
             });
         }
 
