@@ -185,7 +185,7 @@ namespace Game.Tests
         // Job 21's side screens: the season's reward and the career reward claimed (each reply's
         // reward shown, the career reward moving on to the next rank), the rank preview paged,
         // the rules; a new season (the server's push) carries the rank over (GradeInheritanceUI),
-        // whose button leads to the mail.
+        // whose button leads to the mail, and titles the tournament with its name.
         [Fact]
         public void TheTournamentsRewardsPreviewRulesAndANewSeason()
         {
@@ -220,6 +220,7 @@ namespace Game.Tests
                 game.Click("Entries/Tournament");
                 game.UntilText("GradeInheritanceUI/Root/Tip", "第一赛季已经结束，您在第一赛季的最高段位为白银，请领取您的奖励");
                 Assert.Equal("第二赛季", game.Text("GradeInheritanceUI/Root/Right/Name"));
+                Assert.Equal("第二赛季", game.Text("MatchingPanel/SeasonTitle"));
                 game.Click("GradeInheritanceUI/Root/RewardBtn");
                 game.Until("EmailUI/Root/AllRecieve");
             });
