@@ -165,6 +165,9 @@ namespace Game.Tests
                 game.Click("List/ActivityItem(Clone)#4");
                 game.Until(Panels + "WeeklyPanel(Clone)/Decks");
                 Assert.Equal("本周免费卡组", game.Text("ActivityWeeklyItem(Clone)/Name"));
+                Assert.True(game.Has("ActivityWeeklyItem(Clone)/Colors/Point3"));   // white 2, green 1
+                game.Click("ActivityWeeklyItem(Clone)");
+                game.UntilText("CardsShowUI/Root/Info/StageCardsInfoPanel(Clone)/Count", "20/8");
             });
         }
 
