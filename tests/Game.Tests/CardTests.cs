@@ -140,7 +140,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ACardDraggedIntoAFullDeckOpensTheReplaceScreenWithTheDeck()
+        public void ACardDraggedIntoAFullDeckOpensTheReplaceScreenAndOneDraggedOutLeavesTheDeck()
         {
             GameSession.Play(game =>
             {
@@ -153,6 +153,11 @@ namespace Game.Tests
                 Assert.Equal("8/8", game.Text("CardReplaceUI/Root/Info/CardsInfoPanel(Clone)/Count"));
                 Assert.Equal("炎龙", game.Text("CardReplaceUI/Root/Cards/CardsViewPanel(Clone)/Cards/DeckCardItem(Clone)/CardItem(Clone)/" + Face + "#8"));
                 Assert.Equal("8/8", game.Text("EditCardUI/Root/Deck/Count"));
+                game.Click("CardReplaceUI/Root/CloseBtn");
+                game.Drag("EditCardUI/Root/Deck/Cards/DeckCardItem(Clone)#1", "EditCardUI/Root/Pages");
+                game.UntilText("EditCardUI/Root/Deck/Count", "7/8");
+                game.Click("EditCardUI/Root/Deck/SaveBtn");
+                game.UntilLogged("MSG_UPDATE_CARDGROUP_REQ {\"GroupID\":1,\"CardUUID\":[101,103,114,107,111,105,109]");
             });
         }
 
