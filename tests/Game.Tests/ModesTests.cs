@@ -320,8 +320,10 @@ namespace Game.Tests
                 game.Click("Wait/ChoiceCardsBtn");
                 game.UntilText("ArenaChoiceCardsUI/Root/CountText", "请选择一组卡牌（决定卡组颜色）");
                 Assert.Equal("火焰剑士", game.Text("ArenaChoiceCardsUI/Root/Left/Card1/Name"));
+                Assert.Equal("火球术", game.Text("ArenaChoiceCardsUI/Root/Left/Card3/Name"));   // a spell, no hp or attack
                 game.Click("ArenaChoiceCardsUI/Root/LeftBtn");
                 game.UntilText("ArenaChoiceCardsUI/Root/Count", "2/2");
+                Assert.Equal("藤蔓缠绕", game.Text("ArenaChoiceCardsUI/Root/Left/Card1/Name"));
                 game.Click("ArenaChoiceCardsUI/Root/LeftBtn");
                 game.Until("Wait/MatchBtn");
                 game.Click("Wait/MatchBtn");
