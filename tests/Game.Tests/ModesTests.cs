@@ -165,6 +165,7 @@ namespace Game.Tests
                 Assert.Equal("11-14 21:40", game.Text("Record(Clone)/Time"));
                 game.Click("Record(Clone)/FeedbackBtn");
                 game.Until("FeedbackUI/Root/SendBtn");
+                Assert.DoesNotContain("FeedbackUI.prefab", game.ServerLog());
                 game.Click("FeedbackUI/Root/SendBtn");
                 game.UntilText("SmallTip/Bg/Text", "请输入反馈内容");
                 game.Type("FeedbackUI/Root/Input", "He used a cheat");
