@@ -165,6 +165,7 @@ namespace Game.Tests
                 Assert.Equal("11-14 21:40", game.Text("Record(Clone)/Time"));
                 game.Click("Record(Clone)/FeedbackBtn");
                 game.Until("FeedbackUI/Root/SendBtn");
+                Assert.DoesNotContain("FeedbackUI.prefab", game.ServerLog());
                 game.Click("FeedbackUI/Root/SendBtn");
                 game.UntilText("SmallTip/Bg/Text", "请输入反馈内容");
                 game.Type("FeedbackUI/Root/Input", "He used a cheat");
@@ -321,8 +322,10 @@ namespace Game.Tests
                 game.Click("Wait/ChoiceCardsBtn");
                 game.UntilText("ArenaChoiceCardsUI/Root/CountText", "请选择一组卡牌（决定卡组颜色）");
                 Assert.Equal("火焰剑士", game.Text("ArenaChoiceCardsUI/Root/Left/Card1/Name"));
+                Assert.Equal("火球术", game.Text("ArenaChoiceCardsUI/Root/Left/Card3/Name"));   // a spell, no hp or attack
                 game.Click("ArenaChoiceCardsUI/Root/LeftBtn");
                 game.UntilText("ArenaChoiceCardsUI/Root/Count", "2/2");
+                Assert.Equal("藤蔓缠绕", game.Text("ArenaChoiceCardsUI/Root/Left/Card1/Name"));
                 game.Click("ArenaChoiceCardsUI/Root/LeftBtn");
                 game.Until("Wait/MatchBtn");
                 game.Click("Wait/MatchBtn");
