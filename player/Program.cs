@@ -5,7 +5,8 @@
 // (a piped file works the same; its end quits):
 //   screen            the open screens and, under them, every active text (Text or TextMesh
 //                     Pro), button, toggle, input, slider and dropdown with its path and text
-//                     or state; then, under [GUI], the buttons and labels OnGUI drew
+//                     or state (but none moved a screen or more away off the screen); then,
+//                     under [GUI], the buttons and labels OnGUI drew
 //   click PATH        taps the object (a path from a root, or its unique end, e.g. LoginPanel/Start;
 //                     PATH#N[/REST]: the N-th of the objects at PATH, in screen order, e.g.
 //                     Content/Item(Clone)#2, and REST an object under it); a 3D object with a
@@ -301,6 +302,17 @@ public static class Program
         return t.root;
     }
 
+    /// <summary>Whether a UI object lies a whole screen or more off the screen, seen through the UI
+    /// camera: the game moved it away to hide it (the battle log's ClosePanel), so the screen does not
+    /// show it; content that the stand-in's layouts let spill a little past an edge still shows.</summary>
+    public static bool MovedAway(Transform t)
+    {
+        var ui = t is RectTransform ? UnityEngine.Object.FindObjectOfType(typeof(UIRoot)) as UIRoot : null;
+        if (ui == null || ui.UICamera == null) return false;
+        var p = ui.UICamera.WorldToScreenPoint(t.position);
+        return p.x < -Screen.width || p.x > 2 * Screen.width || p.y < -Screen.height || p.y > 2 * Screen.height;
+    }
+
     static void Show()
     {
         var screens = new List<Transform>();
@@ -308,7 +320,7 @@ public static class Program
         foreach (var t in Live())
         {
             var line = Describe(t);
-            if (line == null) continue;
+            if (line == null || MovedAway(t)) continue;
             var s = ScreenOf(t);
             if (!lines.ContainsKey(s)) { screens.Add(s); lines[s] = new List<string>(); }
             lines[s].Add(line);

@@ -29,6 +29,25 @@ namespace Game.Tests
             game.Until("RoundOperate/EndTurn/Btn", 30);
         }
 
+        /// <summary>On from the first round to one's second: the archer summoned from the hand onto the
+        /// grid, the turn ended, the other side's round (its guard, its emote).</summary>
+        internal static void IntoTheSecondRound(GameSession game)
+        {
+            IntoTheFirstRound(game);
+            Assert.Equal("3/3", game.Text("MyInfo/Cost"));
+            Assert.Equal("林地弓手", game.Text("Hand/BattleCardItem/Root/OneCardItem(Clone)/Name#1"));
+
+            game.Drag("Hand/BattleCardItem#1", "Grid:(1, 1)");
+            game.Until("hero_archer/CharacterUICtrl(Clone)/Property/Health");
+            Assert.Equal("3", game.Text("hero_archer/CharacterUICtrl(Clone)/Property/Health"));
+            Assert.Equal("2/3", game.Text("MyInfo/Cost"));
+
+            game.Click("RoundOperate/EndTurn/Btn");
+            game.Until("hero_guard/CharacterUICtrl(Clone)/Property/Health", 30);
+            game.Until("RoundOperate/EndTurn/Btn", 30);
+            Assert.Equal("打得好！", game.Text("BattleFaceDisplayPanel_Oppo/OneFaceItemParent/BattleFaceItem(Clone)/Text"));
+        }
+
         // The stage screen to the scripted stage battle and back: the mulligan, a summon dragged
         // from the hand onto the grid, the end of the turn (the other side's round), an attack that
         // wins, the story after the win, the result screens and the stage screen with the progress
@@ -38,20 +57,7 @@ namespace Game.Tests
         {
             GameSession.Play(game =>
             {
-                IntoTheFirstRound(game);
-                Assert.Equal("3/3", game.Text("MyInfo/Cost"));
-                Assert.Equal("林地弓手", game.Text("Hand/BattleCardItem/Root/OneCardItem(Clone)/Name#1"));
-
-                game.Drag("Hand/BattleCardItem#1", "Grid:(1, 1)");
-                game.Until("hero_archer/CharacterUICtrl(Clone)/Property/Health");
-                Assert.Equal("3", game.Text("hero_archer/CharacterUICtrl(Clone)/Property/Health"));
-                Assert.Equal("2/3", game.Text("MyInfo/Cost"));
-
-                game.Click("RoundOperate/EndTurn/Btn");
-                game.Until("hero_guard/CharacterUICtrl(Clone)/Property/Health", 30);
-                game.Until("RoundOperate/EndTurn/Btn", 30);
-                Assert.Equal("打得好！", game.Text("BattleFaceDisplayPanel_Oppo/OneFaceItemParent/BattleFaceItem(Clone)/Text"));
-
+                IntoTheSecondRound(game);
                 game.Drag("hero_archer", "ancient_oppo");
                 game.Until("PoltTalkPanel/NextBtn", 30);
                 Assert.Equal("可恶……我们还会回来的！", game.Text("PoltTalkPanel/Content"));
@@ -71,6 +77,34 @@ namespace Game.Tests
                 game.Wait(1);
                 Assert.Equal("1-2", game.Text("Stages/Stage(Clone)/Normal/Open/Name#2"));
                 Assert.Equal("挑战", game.Text("Stages/Stage(Clone)/Select"));
+            });
+        }
+
+        // The battle log after the summon and the fireball: the record button opens it with the
+        // cards' names and the effect texts BattleRecordUtil makes for them; its close button takes
+        // it off the screen again.
+        [Fact]
+        public void TheBattleLogListsTheSummonAndTheFireball()
+        {
+            GameSession.Play(game =>
+            {
+                IntoTheSecondRound(game);
+                game.Drag("Hand/BattleCardItem#2", "hero_guard");
+                game.Wait(1);
+                game.Drag("hero_guard");
+                game.UntilText("hero_guard/CharacterUICtrl(Clone)/Property/Health", "2");
+                Assert.False(game.Shows("BattleRecordTargetItem/Desc"));
+
+                game.Click("LeftUp/Record");
+                Assert.True(game.Shows("BattleRecordTargetItem/Desc"));
+                Assert.Contains("林地弓手", game.Texts("Entries/BattleRecordTriggerItem/Title"));
+                Assert.Contains("召唤到(1, 1)", game.Texts("Entries/BattleRecordTriggerItem/Desc"));
+                Assert.Contains("火球术", game.Texts("Entries/BattleRecordTriggerItem/Title"));
+                Assert.Equal("山岭卫士", game.Text("BattleRecordTargetItem/Title"));
+                Assert.Equal("<color=#ff0000>-3</color>", game.Text("BattleRecordTargetItem/Desc"));
+
+                game.Click("Record/Panel/CloseBtn");
+                Assert.False(game.Shows("BattleRecordTargetItem/Desc"));
             });
         }
 

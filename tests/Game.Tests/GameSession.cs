@@ -196,6 +196,10 @@ namespace Game.Tests
 
         public bool Has(string path) { return Find(path) != null; }
 
+        /// <summary>Whether the player's screen shows the object at path: active and not moved away
+        /// off the screen (a closed battle log).</summary>
+        public bool Shows(string path) { var go = Find(path); return go != null && !Program.MovedAway(go.transform); }
+
         /// <summary>What the server stand-in logged so far: every request and reply, one a line.</summary>
         public string ServerLog() { return _serverLog.ToString(); }
 
