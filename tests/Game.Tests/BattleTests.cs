@@ -74,6 +74,70 @@ namespace Game.Tests
             });
         }
 
+        /// <summary>From one's first round of the scripted battle to the win's result screens left:
+        /// the archer summoned, the other side's round, the attack that wins (and the story after it,
+        /// where the stage has one).</summary>
+        static void WinFromTheFirstRound(GameSession game, bool storyAfter = false)
+        {
+            game.Drag("Hand/BattleCardItem#1", "Grid:(1, 1)");
+            game.Until("hero_archer/CharacterUICtrl(Clone)/Property/Health");
+            game.Click("RoundOperate/EndTurn/Btn");
+            game.Until("hero_guard/CharacterUICtrl(Clone)/Property/Health", 30);
+            game.Until("RoundOperate/EndTurn/Btn", 30);
+            game.Drag("hero_archer", "ancient_oppo");
+            if (storyAfter)
+            {
+                game.Until("PoltTalkPanel/NextBtn", 30);
+                game.Click("PoltTalkPanel/NextBtn");
+            }
+            game.Until("BattleResultUI/Root/ContinueBtn", 30);
+            game.Click("BattleResultUI/Root/ContinueBtn");
+            game.Until("CounterpartResultUI/Root/ReturnBtn");
+            game.Click("CounterpartResultUI/Root/ReturnBtn");
+        }
+
+        /// <summary>A stage battle with no story first, from its start button to one's first round.</summary>
+        static void IntoTheFirstRoundFrom(GameSession game, string startButton)
+        {
+            game.Click(startButton);
+            game.Until("Change/Confirm", 30);
+            game.Click("Change/Confirm");
+            game.Until("WinConditionsUI/Root/CloseBtn", 30);
+            game.Click("WinConditionsUI/Root/CloseBtn");
+            game.Until("RoundOperate/EndTurn/Btn", 30);
+        }
+
+        // Stage 2-1 and the riddle end with their own progress, not 1-2's: after its win 2-1 reads
+        // passed (its name, no 挑战), and the riddle's level 1 passed opens its level 2.
+        [Fact]
+        public void StageTwoOneAndTheRiddleWinTheirOwnProgress()
+        {
+            GameSession.Play(game =>
+            {
+                IntoTheFirstRound(game);
+                WinFromTheFirstRound(game, true);
+                game.Until("StageUnlockUI/Root/CloseBtn");
+                game.Click("StageUnlockUI/Root/CloseBtn");
+                game.Click("Stage(Clone)/Select");
+                IntoTheFirstRoundFrom(game, "StageChapterUI2/Root/BattleBtn");
+                WinFromTheFirstRound(game);
+                game.Until("StageUI2/Root/CloseBtn");
+                game.Wait(1);
+                Assert.Equal(new[] { "2-1" }, game.Texts("Stages/Stage(Clone)/Normal/Open/Name"));
+                Assert.False(game.Has("Stages/Stage(Clone)/Select"));
+
+                game.Click("StageUI2/Root/CloseBtn");
+                game.Click("Entries/Stage/StageBtn");
+                game.Click("StageUI/Root/Riddle");
+                IntoTheFirstRoundFrom(game, "RiddleUI/Root/BattleBtn");
+                WinFromTheFirstRound(game);
+                game.Until("Levels1/LevelTemplate(Clone)/Pass");
+                Assert.Equal("已通关", game.Text("Levels1/LevelTemplate(Clone)/Pass"));
+                Assert.Equal("2", game.Text("Levels1/LevelTemplate(Clone)#2/Normal/Lv"));
+                Assert.False(game.Has("Levels1/LevelTemplate(Clone)#2/Lock"));
+            });
+        }
+
         // A mulligan confirmed as soon as its button shows (the riddle battle, no story first):
         // the round begins with the hand played from, its cards showing their properties.
         [Fact]
