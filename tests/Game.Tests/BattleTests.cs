@@ -32,7 +32,7 @@ namespace Game.Tests
         // The stage screen to the scripted stage battle and back: the mulligan, a summon dragged
         // from the hand onto the grid, the end of the turn (the other side's round), an attack that
         // wins, the story after the win, the result screens and the stage screen with the progress
-        // the server sent: the new chapter's stage with its name and description.
+        // the server sent: the new chapter's stage with its name, description and recommended power.
         [Fact]
         public void AStageBattleFromTheStageScreenToItsResult()
         {
@@ -70,6 +70,7 @@ namespace Game.Tests
                 game.Click("Stage(Clone)/Select");
                 Assert.Equal("2-1 荒原哨站", game.Text("StageChapterUI2/Root/Name"));
                 Assert.Equal("走出森林便是荒原，夺下山贼设在荒原上的哨站。", game.Text("StageChapterUI2/Root/StageDesc"));
+                Assert.Equal("推荐战斗力：2000", game.Text("StageChapterUI2/Root/FightVal"));
                 game.Click("StageChapterUI2/Root/CloseBtn");
                 game.Click("StageUI2/Root/Left");
                 game.Wait(1);
