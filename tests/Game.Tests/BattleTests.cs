@@ -51,7 +51,7 @@ namespace Game.Tests
         // The stage screen to the scripted stage battle and back: the mulligan, a summon dragged
         // from the hand onto the grid, the end of the turn (the other side's round), an attack that
         // wins, the story after the win, the result screens and the stage screen with the progress
-        // the server sent: the new chapter's stage with its name and description.
+        // the server sent: the new chapter's stage with its name, description and recommended power.
         [Fact]
         public void AStageBattleFromTheStageScreenToItsResult()
         {
@@ -76,6 +76,7 @@ namespace Game.Tests
                 game.Click("Stage(Clone)/Select");
                 Assert.Equal("2-1 荒原哨站", game.Text("StageChapterUI2/Root/Name"));
                 Assert.Equal("走出森林便是荒原，夺下山贼设在荒原上的哨站。", game.Text("StageChapterUI2/Root/StageDesc"));
+                Assert.Equal("推荐战斗力：2000", game.Text("StageChapterUI2/Root/FightVal"));
                 game.Click("StageChapterUI2/Root/CloseBtn");
                 game.Click("StageUI2/Root/Left");
                 game.Wait(1);
@@ -83,16 +84,20 @@ namespace Game.Tests
                 Assert.Equal("挑战", game.Text("Stages/Stage(Clone)/Select"));
 
                 // Stage 2-1 and the riddle end with their own progress, not 1-2's: after its win 2-1
-                // reads passed (its name, no 挑战), and the riddle's level 1 passed opens its level 2.
+                // reads passed (its name and three stars, no 挑战), and the riddle's level 1 passed
+                // opens its level 2. 2-1 is fought with one's own deck, below its recommended power.
                 game.Click("StageUI2/Root/Right");
                 game.Wait(1);
                 game.Click("Stage(Clone)/Select");
-                IntoTheFirstRoundFrom(game, "StageChapterUI2/Root/BattleBtn");
+                game.Click("StageChapterUI2/Root/BattleBtn");
+                Assert.Equal("卡组战斗力低于推荐战斗力，是否继续挑战？", game.Text("OkCancelTip/Bg/Text"));
+                IntoTheFirstRoundFrom(game, "OkCancelTip/OkBtn");
                 WinFromTheFirstRound(game);
                 game.Until("StageUI2/Root/CloseBtn");
                 game.Wait(1);
                 Assert.Equal(new[] { "2-1" }, game.Texts("Stages/Stage(Clone)/Normal/Open/Name"));
                 Assert.False(game.Has("Stages/Stage(Clone)/Select"));
+                Assert.Equal("★", game.Text("Stages/Stage(Clone)/Stars/Star3"));
 
                 game.Click("StageUI2/Root/CloseBtn");
                 game.Click("Entries/Stage/StageBtn");
