@@ -185,7 +185,8 @@ namespace Game.Tests
 
         // Job 21's side screens: the season's reward and the career reward claimed (each reply's
         // reward shown, the career reward moving on to the next rank), the rank preview paged,
-        // the rules; a new season (the server's push) carries the rank over (GradeInheritanceUI),
+        // the rules; the master's badge once the tester reaches it (the server's push); a new
+        // season (the server's push) carries the rank over (GradeInheritanceUI),
         // whose button leads to the mail, and titles the tournament with its name.
         [Fact]
         public void TheTournamentsRewardsPreviewRulesAndANewSeason()
@@ -214,6 +215,13 @@ namespace Game.Tests
                 game.Until("Template(Clone)/Title#5");
                 Assert.Equal("连胜时额外获得积分。", game.Text("Template(Clone)/Content#4"));
                 game.Click("RankRulesUI/Root/CloseBtn");
+                game.Click("TournamentUI/Root/CloseBtn");
+
+                game.Server("push master_rank");
+                game.Wait(0.5f);
+                game.Click("Entries/Tournament");
+                game.UntilText("MatchingPanel/Grade/Icon_Lv6/RankName", "大师");   // the master's badge: a star count
+                Assert.Equal("1", game.Text("MatchingPanel/Grade/Icon_Lv6/Lv/Text"));
                 game.Click("TournamentUI/Root/CloseBtn");
 
                 game.Server("push new_season");
