@@ -34,6 +34,12 @@ namespace Game.Tests
         internal static void IntoTheSecondRound(GameSession game)
         {
             IntoTheFirstRound(game);
+            OnToTheSecondRound(game);
+            Assert.Equal("打得好！", game.Text("BattleFaceDisplayPanel_Oppo/OneFaceItemParent/BattleFaceItem(Clone)/Text"));
+        }
+
+        static void OnToTheSecondRound(GameSession game)
+        {
             Assert.Equal("3/3", game.Text("MyInfo/Cost"));
             Assert.Equal("林地弓手", game.Text("Hand/BattleCardItem/Root/OneCardItem(Clone)/Name#1"));
 
@@ -45,7 +51,6 @@ namespace Game.Tests
             game.Click("RoundOperate/EndTurn/Btn");
             game.Until("hero_guard/CharacterUICtrl(Clone)/Property/Health", 30);
             game.Until("RoundOperate/EndTurn/Btn", 30);
-            Assert.Equal("打得好！", game.Text("BattleFaceDisplayPanel_Oppo/OneFaceItemParent/BattleFaceItem(Clone)/Text"));
         }
 
         // The stage screen to the scripted stage battle and back: the mulligan, a summon dragged
@@ -143,11 +148,7 @@ namespace Game.Tests
         /// the archer summoned, the other side's round, the attack that wins.</summary>
         static void WinFromTheFirstRound(GameSession game)
         {
-            game.Drag("Hand/BattleCardItem#1", "Grid:(1, 1)");
-            game.Until("hero_archer/CharacterUICtrl(Clone)/Property/Health");
-            game.Click("RoundOperate/EndTurn/Btn");
-            game.Until("hero_guard/CharacterUICtrl(Clone)/Property/Health", 30);
-            game.Until("RoundOperate/EndTurn/Btn", 30);
+            OnToTheSecondRound(game);
             game.Drag("hero_archer", "ancient_oppo");
             game.Until("BattleResultUI/Root/ContinueBtn", 30);
             game.Click("BattleResultUI/Root/ContinueBtn");
