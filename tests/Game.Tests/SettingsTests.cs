@@ -90,6 +90,8 @@ namespace Game.Tests
                     OpenSettings(game, true);
                     Assert.Equal("可領取", game.Text("MainUpPanel/TimeBox/TimeBoxTxt"));
                     Assert.Equal("推薦", game.Text("SetUI/Root/Tabs/Recommend/Label"));
+                    // The stories follow the language too: stage 1-2's and the rookie guide's first lines.
+                    Assert.Equal("站住！這片營地歸我們了。 黎明之城，一位新的召喚師來到了這裡。", game.Run(() => PoltConfig.FindpoltById(1501)?.text + " " + PoltConfig.FindpoltById(2005)?.text));
                     game.Click("Language/English");
                     game.Click("SystemSetPanel/OkBtn");
                     game.Click("OkCancelTip/OkBtn");
@@ -98,6 +100,7 @@ namespace Game.Tests
                 {
                     OpenSettings(game, true);
                     Assert.Equal(new[] { "Claim", "Referral" }, new[] { game.Text("MainUpPanel/TimeBox/TimeBoxTxt"), game.Text("Tabs/Recommend/Label") });
+                    Assert.Equal("Halt! This camp belongs to us now. A new summoner has come to the City of Dawn.", game.Run(() => PoltConfig.FindpoltById(1501)?.text + " " + PoltConfig.FindpoltById(2005)?.text));
                 }, device);
             });
         }
