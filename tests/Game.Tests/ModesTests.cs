@@ -185,7 +185,7 @@ namespace Game.Tests
 
         // Job 21's side screens: the season's reward and the career reward claimed (each reply's
         // reward shown, the career reward moving on to the next rank), the rank preview paged,
-        // the rules; the master's badge once the tester reaches it (the server's push); a new
+        // the rules; the master's badge and points once the tester reaches it (the server's push); a new
         // season (the server's push) carries the rank over (GradeInheritanceUI),
         // whose button leads to the mail, and titles the tournament with its name.
         [Fact]
@@ -222,6 +222,9 @@ namespace Game.Tests
                 game.Click("Entries/Tournament");
                 game.UntilText("MatchingPanel/Grade/Icon_Lv6/RankName", "大师");   // the master's badge: a star count
                 Assert.Equal("1", game.Text("MatchingPanel/Grade/Icon_Lv6/Lv/Text"));
+                Assert.Equal("0/250", game.Text("MatchingPanel/ValueText"));   // the master row's points to the next star and its protect points
+                Assert.Equal("满250分可升星", game.Text("MatchingPanel/IntegralText"));
+                Assert.Equal("40", game.Text("MatchingPanel/IconMaskText"));
                 game.Click("TournamentUI/Root/CloseBtn");
 
                 game.Server("push new_season");
