@@ -76,8 +76,10 @@ namespace Game.Tests
                 Assert.Equal("金币", game.Text("Awards/AwardItem(Clone)/Name#1"));
                 game.Click("CounterpartResultUI/Root/ReturnBtn");
                 game.Until("StageUnlockUI/Root/Name");
-                Assert.Equal("第2章 第二章", game.Text("StageUnlockUI/Root/Name"));
+                Assert.Equal("第2章 荒原", game.Text("StageUnlockUI/Root/Name"));   // the chapter's number, then its own title
                 game.Click("StageUnlockUI/Root/CloseBtn");
+                Assert.Contains("古树森林", game.Texts("Chapter(Clone)/StageName"));   // StageUI2's chapter pages
+                Assert.Contains("荒原", game.Texts("Chapter(Clone)/StageName"));
                 game.Click("Stage(Clone)/Select");
                 Assert.Equal("2-1 荒原哨站", game.Text("StageChapterUI2/Root/Name"));
                 Assert.Equal("走出森林便是荒原，夺下山贼设在荒原上的哨站。", game.Text("StageChapterUI2/Root/StageDesc"));
