@@ -140,8 +140,8 @@ namespace GameServerStub
                 ctx.Response.Close();
                 return;
             }
-            JsonData reply = Scenario.Sent(Scenario.Find("http", path, k => fields[k]));
-            string text = reply == null ? "" : reply.ToJson();
+            JsonData reply = Scenario.Sent(Scenario.Find("http", path, k => fields[k]), k => fields[k]);
+            string text = reply == null ? "" : Scenario.OfFields(reply.ToJson(), k => fields[k]);
             Write(reply == null ? "HTTP -> 404 (no reply in scenario)" : "HTTP -> " + text);
             ctx.Response.StatusCode = reply == null ? 404 : 200;
             ctx.Response.ContentType = "application/json; charset=utf-8";

@@ -19,9 +19,12 @@
 // anywhere in the file stand for the ports the server runs on. A bool field reads True or False
 // in a condition, a list its items joined by commas ("_value=1001,1"). A socket reply's body value "$req.FIELD" (or
 // "$req.<dotted.path>") stands for that field of the decoded request (a value, a list or a
-// message: the name a rename asked for, the looks a look change asked for). What the client posted can be kept:
+// message: the name a rename asked for, the looks a look change asked for); in an HTTP reply, "$req.FIELD"
+// stands for that posted field (the text a feedback or a comment sent). What the client posted can be kept:
 // a reply (an HTTP reply object or a socket reply entry) with "$set": "NAME" marks NAME once it is
-// sent (the mark itself is not sent), and a condition "$NAME" holds from then on for that server.
+// sent (the mark itself is not sent), and a condition "$NAME" holds from then on for that server;
+// a later HTTP reply's "$NAME.FIELD" stands for that field of the HTTP request that set the mark
+// (a comment listed after it was sent).
 // Unasked, the server's console (standard input, see GameServer.cs) sends a push of the scenario,
 // "push NAME", or one message in the form of a reply entry, "push {"type": ..., "class": ...,
 // "body": {...}}", to every client, and drops every client's socket, "drop".
@@ -31,6 +34,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Web;
 using LitJson;
 using ProtoBuf;
 
@@ -39,7 +44,7 @@ namespace GameServerStub
     public class Scenario
     {
         readonly JsonData _root;
-        readonly HashSet<string> _marks = new HashSet<string>();
+        readonly Dictionary<string, Func<string, string>> _marks = new Dictionary<string, Func<string, string>>();
 
         public Scenario(string json, int httpPort, int socketPort, int battlePort)
         {
@@ -66,17 +71,29 @@ namespace GameServerStub
             return best;
         }
 
-        bool Marked(string name) { lock (_marks) return _marks.Contains(name); }
+        bool Marked(string name) { lock (_marks) return _marks.ContainsKey(name); }
 
-        /// <summary>Records the reply's "$set" mark, if it has one, as it is sent; returns the reply
-        /// as sent (without the mark).</summary>
-        public JsonData Sent(JsonData reply)
+        /// <summary>Records the reply's "$set" mark, if it has one, as it is sent, with the fields of
+        /// the HTTP request it answers; returns the reply as sent (without the mark).</summary>
+        public JsonData Sent(JsonData reply, Func<string, string> field = null)
         {
             if (reply == null || !reply.IsObject || !reply.Keys.Contains("$set")) return reply;
-            lock (_marks) _marks.Add((string)reply["$set"]);
+            lock (_marks) _marks[(string)reply["$set"]] = field;
             JsonData copy = JsonMapper.ToObject(reply.ToJson());
             ((IDictionary)copy).Remove("$set");
             return copy;
+        }
+
+        /// <summary>An HTTP reply's text with "$req.FIELD" as that field of the request and
+        /// "$NAME.FIELD" as that field of the request that set mark NAME.</summary>
+        public string OfFields(string text, Func<string, string> field)
+        {
+            return Regex.Replace(text, "\"\\$(\\w+)\\.(\\w+)\"", m =>
+            {
+                Func<string, string> of = field;
+                if (m.Groups[1].Value != "req") lock (_marks) _marks.TryGetValue(m.Groups[1].Value, out of);
+                return of == null ? m.Value : HttpUtility.JavaScriptStringEncode(of(m.Groups[2].Value), true);
+            });
         }
 
         public Type RequestClass(string msgType)
