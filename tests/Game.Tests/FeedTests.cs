@@ -30,10 +30,10 @@ namespace Game.Tests
                 game.Click("DynamicItem1/Comment");
                 game.Until("CommentUI/Root/List/Viewport/Content/Discuss/Comment");
                 Assert.Equal("Congrats!", game.Text("Discuss/Comment"));
-                game.Type("CommentUI/Root/Review/Input", "Well played");
+                game.Type("CommentUI/Root/Review/Input", "Nice climb");
                 game.Click("CommentUI/Root/Review/SendBtn");
-                game.UntilText("Discuss/Comment#1", "Well played");
-                Assert.Equal(new[] { "Well played", "Congrats!" }, game.Texts("Discuss/Comment"));
+                game.UntilText("Discuss/Comment#1", "Nice climb");
+                Assert.Equal(new[] { "Nice climb", "Congrats!" }, game.Texts("Discuss/Comment"));
                 Assert.Equal("评论成功", game.Text("SmallTip/Bg/Text"));
                 // the feed's row and the comment window's post
                 Assert.Equal(new[] { "2", "2" }, game.Texts("DynamicItem1/Comment/Num"));

@@ -168,7 +168,7 @@ namespace Game.Tests
                 Assert.DoesNotContain("FeedbackUI.prefab", game.ServerLog());
                 game.Click("FeedbackUI/Root/SendBtn");
                 game.UntilText("SmallTip/Bg/Text", "请输入反馈内容");
-                game.Type("FeedbackUI/Root/Input", "He used a cheat");
+                game.Type("FeedbackUI/Root/Input", "Cora cheated");
                 game.Click("FeedbackUI/Root/SendBtn");
                 game.UntilText("OkTip/Bg/Text", "反馈已发送");
                 game.Click("OkTip/OkBtn");

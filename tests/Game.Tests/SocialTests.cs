@@ -75,10 +75,10 @@ namespace Game.Tests
                 game.Until("ChatOtherItem/Name");
                 Assert.Equal("GM Iris", game.Text("ChatOtherItem/Name"));
                 Assert.Equal("Thanks, it is fixed now.", game.Text("ChatOtherItem/Content"));
-                game.Type("Chat/Input", "The shop is damn slow");
+                game.Type("Chat/Input", "The queue is damn long");
                 game.Click("Chat/GMBtn");
-                // Only the masked text has an answer in the scenario.
-                game.UntilText("ChatMyselfItem/Content", "The shop is **** slow");
+                // The server echoes the text it was sent: masked.
+                game.UntilText("ChatMyselfItem/Content", "The queue is **** long");
                 Assert.Equal("反馈已发送", game.Text("OkTip/Bg/Text"));
             });
         }
