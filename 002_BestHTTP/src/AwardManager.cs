@@ -330,6 +330,7 @@ using UnityEngine;
                         }
                     }
                     else if (item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_SKIN ||  // 人物
+                            item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_ARTIFACT ||  // 神器
                             item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_ARENA_PRESTIGE ||  // 声望
                             item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_VIP_EXP ||        //  vip 经验
                             item.rewardtype == (uint)MSG.RewardConTent.REWARDMARK.REWARD_SKINSIGN ||       //  评分

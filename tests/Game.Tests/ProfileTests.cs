@@ -167,6 +167,18 @@ namespace Game.Tests
                 game.Click("Tabs/Magic");
                 game.Until("MagicPanel/List/Item(Clone)#1/Using");
                 Assert.False(game.Has("MagicPanel/List/Item(Clone)#2/Using"));
+
+                game.Click("MagicPanel/List/Item(Clone)#2");
+                game.Click("Display/ChangeBtn");
+                game.Until("FigureBuyFilterUI/Root/List/Item(Clone)/Name");
+                Assert.Equal(new[] { "铜铃" }, game.Texts("FigureBuyFilterUI/Root/List/Item(Clone)/Name"));
+                game.Click("FigureBuyFilterUI/Root/BuyBtn");
+                game.Until("FigureInfoUI/Root/ClickTips");
+                Assert.Equal("铜铃", game.Text("FigureInfoUI/Root/Name"));
+                Assert.Equal("9345", game.Text("SecondUIPanel(Clone)/Root/Gold"));
+                game.Click("FigureInfoUI/Root/Mask");
+                game.Until("MagicPanel/List/Item(Clone)#2/Using");
+                Assert.Contains("{\"look_type\":13,\"look_id\":1403}]}", game.ServerLog());
             });
         }
 
