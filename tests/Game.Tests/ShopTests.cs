@@ -17,7 +17,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BuyingAPotionForGoldSendsTheBuyAndShowsTheReward()
+        public void BuyingAPotionForGoldSendsTheBuyAndShowsTheRewardAndAChestBuyCountsToItsDailyLimit()
         {
             GameSession.Play(game =>
             {
@@ -33,6 +33,13 @@ namespace Game.Tests
                 Assert.Equal("1", game.Text("Award/1701/Text"));
                 Assert.Equal("12245", game.Text("ShopUI/Root/Header/Current/Gold"));
                 Assert.Contains("MSG_MARKET_BUY_REQ {\"buy_id\":1701,\"buy_num\":1,\"buy_moneytype\":1", game.ServerLog());
+
+                game.Click("AwardTipUI/Root/BackGroud/CloseBtn");
+                Assert.Equal("每日限购0/3", game.Text("ShopIconItem(Clone)/BuyLimit"));
+                game.Click("Content/Item(Clone)/Buy#2");
+                game.Until("LimitedNumberUI/Root/Buttons/Buy1");
+                game.Click("LimitedNumberUI/Root/Buttons/Buy1");
+                game.UntilText("ShopIconItem(Clone)/BuyLimit", "每日限购1/3");
             });
         }
 
