@@ -74,6 +74,7 @@ namespace Game.Tests
                 game.Until("Awards/AwardItem(Clone)/Name#2");
                 Assert.Equal("100", game.Text("Awards/AwardItem(Clone)/Text#1"));
                 Assert.Equal("金币", game.Text("Awards/AwardItem(Clone)/Name#1"));
+                Assert.Equal("+50", game.Text("SummerExpUpgradeUI/Root/Exp/AddExp"));
                 game.Click("CounterpartResultUI/Root/ReturnBtn");
                 game.Until("StageUnlockUI/Root/Name");
                 Assert.Equal("第2章 第二章", game.Text("StageUnlockUI/Root/Name"));
