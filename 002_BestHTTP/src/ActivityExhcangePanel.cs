@@ -140,8 +140,12 @@ public class ActivityExchangePanel : UISinglePanel
         }
         
 
-        // The counts shown come from the first offer's cost item, so the list must not be empty
-        // here.
+        // The counts shown come from the first offer's cost item; with no offers the placeholders
+        // stay.
+        if (_itemList.Count == 0)
+        {
+            return;
+        }
         string[] need = _itemList[0].exchangedata.exchange_need.Split(new string[1] { "~"}, StringSplitOptions.RemoveEmptyEntries);
         int needItemId = int.Parse(need[0]);
         int needItemCount = Singleton<ProxyItem>.Instance.GetItemNum(needItemId);
