@@ -35,6 +35,10 @@ public class ActivityInfo
     {
         // Duplicates are skipped, yet the list is saved and every red-point refresh still runs, so
         // repeat clicks re-trigger the markers.
+        if (null == hasClickActivitys)
+        {
+            hasClickActivitys = new List<uint>();
+        }
         if (!hasClickActivitys.Contains(id))
         {
             hasClickActivitys.Add(id);

@@ -1079,6 +1079,10 @@ public class ProxyActivity : Singleton<ProxyActivity>, IProxy
         {
             // The stored JSON is parsed with LitJson. Malformed text would throw here.
             _activityInfo = JsonMapper.ToObject<ActivityInfo>(PlayerPrefs.GetString(_activityKey));
+            if (null == _activityInfo.hasClickActivitys)
+            {
+                _activityInfo.hasClickActivitys = new List<uint>();
+            }
         }
     }
     #endregion
