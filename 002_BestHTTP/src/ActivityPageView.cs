@@ -120,8 +120,8 @@ public class ActivityPageView : MonoBehaviour
     {
         if (_PointsItem == null || _datalist == null)
             return;
-        // Matching uses _datalist indices, so there must be at least as many dots as activities.
-        for (int i = 0; i < _datalist.Count; i++)
+        // Matching uses _datalist indices, and only activities that have a dot are matched.
+        for (int i = 0; i < _datalist.Count && i < _PointsItem.Count; i++)
         {
             if (activityId == _datalist[i].activity_id)
             {
