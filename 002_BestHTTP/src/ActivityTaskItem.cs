@@ -144,9 +144,9 @@ public class ActivityTaskItem : UIItemBase<msg_ActTaskConfig>
 
 
 
-            // This runs after the branch above, so the not-started button ends up hidden in every
-            // case.
-            if (_unGoBtn != null)
+            // This runs after the branch above, so the not-started button stays hidden once the
+            // activity has started.
+            if (_unGoBtn != null && com > 0)
             {
                 _unGoBtn.gameObject.SetActive(false);
             }
