@@ -13,6 +13,7 @@ public static class AnimatorHelper {
                     RENMERIODebuger.LogError("查找不到对应的动画,Name:" + ani);
                     return;
                 }
+                character.Animator.Play(ani);
                 // When ani equals nextAni no completion hook is set, so the clip is just left to
                 // the animator's own looping.
                 if (ani != nextAni) {
