@@ -5,6 +5,7 @@ public class AnimatorOnce : MonoBehaviour
 {
     private Animator animator;
     public Action onComplete;
+    private bool completed;
     void Awake()
     {
         animator = GetComponent<Animator>();
@@ -15,10 +16,18 @@ public class AnimatorOnce : MonoBehaviour
         if (animator != null)
         {
             // normalizedTime reaches 1 when layer 0's current state has played through once.
-            // onComplete is then invoked on every Update while the value stays at or above 1.
+            // onComplete is then invoked once, until the value drops below 1 again.
             if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1)
             {
-                ExcuteComplete();
+                if (!completed)
+                {
+                    completed = true;
+                    ExcuteComplete();
+                }
+            }
+            else
+            {
+                completed = false;
             }
         }
     }
