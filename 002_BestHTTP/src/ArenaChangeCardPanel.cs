@@ -164,7 +164,7 @@ public class ArenaChangeCardPanel : UISinglePanel
                     {
                         // A source slot with no to slot at the same index is skipped, so the two
                         // lists pair up by position.
-                        if (i < _toCardItems.Length)
+                        if (i < _toCardItems.Length && i < _toCards.Count)
                         {
                             lsSource.Add(idx);
                             lsTo.Add(_toCardItems[i].Data.card.id);

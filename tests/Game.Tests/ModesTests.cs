@@ -362,6 +362,20 @@ namespace Game.Tests
                 game.Click("AwardTipUI/Root/BackGroud/CloseBtn");
                 game.Until("Out/EntryBtn");
 
+                // A swap of two offered cards hides the third slot: a card chosen against it sends
+                // no id of the last swap's third card (1307).
+                game.Click("ArenaUI/Root/CloseBtn");
+                game.Server("push {\"type\": \"MSG_SYNC_ARENA_DATA\", \"class\": \"SyncArenaMsg\", \"body\": {\"cur_state\": 5, \"cur_cards\": [1301, 1302, 1303, 1304, 1309, 1310, 1305, 1306], \"alternative_cards\": [1309, 1310]}}");
+                game.Wait(0.5f);
+                game.Click("Entries/Arena");
+                game.Until("Change/Sources/Source3");
+                game.Click("Change/Sources/Source3");
+                game.Until("CardChoiceUI/Root/Cards/CardItem(Clone)#1");
+                game.Click("CardChoiceUI/Root/Cards/CardItem(Clone)#1");
+                game.Click("Change/ReplaceBtn");
+                game.Wait(1);
+                Assert.DoesNotContain("\"change_one_card\":1307", game.ServerLog());
+
                 game.Click("ArenaUI/Root/DescBtn");
                 game.Until("AwardTemplate(Clone)/Desc#2");
                 Assert.Equal(new[] { "0胜奖励", "1胜奖励", "2胜奖励", "3胜奖励" }, game.Texts("AwardTemplate(Clone)/Desc"));
