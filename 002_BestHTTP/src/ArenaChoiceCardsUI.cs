@@ -110,7 +110,7 @@ public class ArenaChoiceCardsUI : BaseUI
         _curCards = Singleton<ProxyArena>.Instance.GetCurCards();
         _alternativeCards = Singleton<ProxyArena>.Instance.GetAlternativeCards();
         // Cards gained per pick is half the alternatives; if fewer than two alternatives arrive,
-        // this is zero and the divisions below throw.
+        // this is zero and the round counter below is left as it was.
         int cardsPerTime = _alternativeCards.Count / 2;
         if(_curCards.Count <= 0)
         {
@@ -122,9 +122,12 @@ public class ArenaChoiceCardsUI : BaseUI
         }
         // Round shown is one based. With 2 cards per pick, 6 cards held and a maximum of 30, it
         // shows 4 of 15; Min keeps the final state from reading 16 of 15.
-        int curTopNum = _curCards.Count / cardsPerTime + 1;
-        int maxTopNum = CardUtil.GetMaxCardCountByExpConfig() / cardsPerTime;
-        Count.text = TextUtil.NumFormat1(Mathf.Min(curTopNum,maxTopNum),maxTopNum);
+        if (cardsPerTime > 0)
+        {
+            int curTopNum = _curCards.Count / cardsPerTime + 1;
+            int maxTopNum = CardUtil.GetMaxCardCountByExpConfig() / cardsPerTime;
+            Count.text = TextUtil.NumFormat1(Mathf.Min(curTopNum,maxTopNum),maxTopNum);
+        }
 
         // One cursor runs across both sides, so left slots take the first alternatives and right
         // slots the rest; slots without a card are hidden.
