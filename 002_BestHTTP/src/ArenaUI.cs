@@ -110,7 +110,7 @@ public class ArenaUI : BaseUI
                 return;
 
             }
-            if(_panels.ContainsKey(_curPanel))
+            if(_panels.ContainsKey(_curPanel) && _panels.ContainsKey(state))
             {
                 _panels[_curPanel].ClosePanel();
             }
@@ -141,7 +141,7 @@ public class ArenaUI : BaseUI
         }
         if (_curPanel != state)
         {
-            if (_panels.ContainsKey(_curPanel))
+            if (_panels.ContainsKey(_curPanel) && _panels.ContainsKey(state))
             {
                 _panels[_curPanel].ClosePanel();
             }
