@@ -148,13 +148,14 @@ public class AudioObject : MonoBehaviour, IPoolObject
 
     private void _UnSpawn()
     {
-        // The callback is cleared after one call so a pooled object reused later never fires a
+        // The callback is cleared before it is called so a pooled object reused later never fires a
         // previous owner's callback.
         _audioPool.UnSpawn(this);
-        if (_onFinish != null)
+        Action onFinish = _onFinish;
+        _onFinish = null;
+        if (onFinish != null)
         {
-            _onFinish();
-            _onFinish = null;
+            onFinish();
         }
     }
 
