@@ -73,9 +73,10 @@ public class BattleCardInField : MonoBehaviour
 
         if (_callback != null)
         {
-            _callback();
-            // Cleared after the call so the callback runs only once per Play.
+            System.Action callback = _callback;
+            // Cleared before the call so the callback runs only once per Play.
             _callback = null;
+            callback();
         }
     }
 }
