@@ -681,10 +681,11 @@ public class BattleCardItem : MonoBehaviour, IPoolObject, IPointerDownHandler, I
 
             // 取卡牌技能配置
             List<int> skillIds = CardUtil.GetSkillIds(OneCardItem.Data.card, OneCardItem.Data.Lv);
+            _skill = null;
             if (skillIds.Count > 0) //战策
             {
                 // Only the last id in the list is kept in _skill. If the list is empty, _skill
-                // keeps the value it had from an earlier play.
+                // stays null and the card is returned to the hand.
                 for (int i = 0; i < skillIds.Count; i++)
                 {
                     _skill = SkillConfig.FindskillById(skillIds[i], false);
@@ -692,6 +693,12 @@ public class BattleCardItem : MonoBehaviour, IPoolObject, IPointerDownHandler, I
             }
 
             _noNeedChoose = false;
+            if (_skill == null)
+            {
+                DragToBack();
+                return;
+            }
+
             // A choose value of 0 means the skill needs no target, so the cast is treated as
             // already confirmed.
             if (_skill.choose == 0)
