@@ -53,11 +53,10 @@ public class BattleCurDataPanel : UISinglePanel
     {
         ToolUtils.DestroyChildren(Parent);
         List<TournamentRecord> tourList = Singleton<ProxyLevelRank>.Instance.GetTournamentRecordList();
-        // activeInHierarchy is checked next, so when this panel is inactive the items are not
-        // built even if records exist.
+        // The items are built whenever records exist, whether or not this panel is active.
         NotRecordObj.SetActive(tourList == null || tourList.Count==0);
 
-        if (!NotRecordObj.activeInHierarchy)
+        if (tourList != null && tourList.Count > 0)
         {
             for (int i = 0, len = tourList.Count; i < len; i++)
             {
