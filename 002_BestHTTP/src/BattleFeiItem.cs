@@ -190,6 +190,11 @@ public class BattleFeiItem : MonoBehaviour, IPoolObject
 
         // A dead hero may leave the square empty, so held or unheld is worked out again from
         // whoever now stands there.
+        BattleFeiStateBase currentState = m_StateMachine.CurrentState as BattleFeiStateBase;
+        if (currentState != null && (currentState.StateType == BattleFeiStateType.Empty || currentState.StateType == BattleFeiStateType.InSummoner))
+        {
+            return;
+        }
         SceneGrid sceneGrid_feiIn = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(this.Index);
         if (sceneGrid_feiIn != null && sceneGrid_feiIn.GetDefaultCharacter() != null)
         {
@@ -208,6 +213,11 @@ public class BattleFeiItem : MonoBehaviour, IPoolObject
 
         // Runs after every unit finishes moving, so the held/unheld state follows whoever stands
         // on the square.
+        BattleFeiStateBase currentState = m_StateMachine.CurrentState as BattleFeiStateBase;
+        if (currentState != null && (currentState.StateType == BattleFeiStateType.Empty || currentState.StateType == BattleFeiStateType.InSummoner))
+        {
+            return;
+        }
         SceneGrid sceneGrid_feiIn = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(this.Index);
         if (sceneGrid_feiIn != null && sceneGrid_feiIn.GetDefaultCharacter() != null)
         {
@@ -581,8 +591,11 @@ public class BattleFeiInSummonerState : BattleFeiStateBase
         this.m_Owner.FxFeiInSide.gameObject.SetActive(false);
 
         CharacterBase characterBase = Singleton<BattleManager>.Instance.SceneCharacterControl.GetFeiShowCharacter(this.m_Owner.GroupIdToSummoner);
-        // GetFeiShowCharacter is not checked for null here, unlike in Broken.
-        characterBase.AssignFei(m_Owner);
+        // GetFeiShowCharacter is checked for null here, as in Broken.
+        if (characterBase != null)
+        {
+            characterBase.AssignFei(m_Owner);
+        }
 
         if (Singleton<BattleManager>.Instance.SceneControl != null && Singleton<BattleManager>.Instance.SceneControl.MapControl != null)
         {
