@@ -8,6 +8,7 @@ public class BattleFeiSumonerLogic : MonoBehaviour
     public List<Transform> FeiRoots;
     private bool _init = false;
     private List<BattleFeiItem> _battleFeiItems = new List<BattleFeiItem>();
+    private Dictionary<int, BattleFeiItem> _rootItems = new Dictionary<int, BattleFeiItem>();
 
     private void Init()
     {
@@ -17,6 +18,7 @@ public class BattleFeiSumonerLogic : MonoBehaviour
         }
 
         _battleFeiItems.Clear();
+        _rootItems.Clear();
 
         _init = true;
     }
@@ -25,11 +27,11 @@ public class BattleFeiSumonerLogic : MonoBehaviour
     {
         Init();
 
-        // Places the item in the first free root, counted by how many items are already held. If
+        // Places the item in the first root that no held item occupies. If
         // every root is taken, the item is not added, but the broadcast still happens.
         for (int i = 0; i < FeiRoots.Count; i++)
         {
-            if (_battleFeiItems.Count <= i)
+            if (!_rootItems.ContainsKey(i))
             {
                 item.FxFeiInSummonerObj.transform.DOKill();
                 item.FxFeiInSummonerObj.transform.DOMove(FeiRoots[i].transform.position, 0.8f).OnComplete(() =>
@@ -41,6 +43,7 @@ public class BattleFeiSumonerLogic : MonoBehaviour
                 });
 
                 _battleFeiItems.Add(item);
+                _rootItems[i] = item;
                 break;
             }
         }
@@ -51,6 +54,14 @@ public class BattleFeiSumonerLogic : MonoBehaviour
     public void Pop(BattleFeiItem item)
     {
         _battleFeiItems.Remove(item);
+        for (int i = 0; i < FeiRoots.Count; i++)
+        {
+            if (_rootItems.TryGetValue(i, out BattleFeiItem held) && held == item)
+            {
+                _rootItems.Remove(i);
+                break;
+            }
+        }
     }
 
     public int GetBattleFeiItemCount()
