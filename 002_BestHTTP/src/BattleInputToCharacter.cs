@@ -135,7 +135,7 @@ public class BattleInputToCharacter : BattleInputToSomeThing
         {
             if (_enterOtherCharacter != null)
             {
-                if (_longClickCharacter.CharacterUtilData.PlayerId != _playerId)
+                if (_enterOtherCharacter.CharacterUtilData.PlayerId != _playerId)
                 {
                     PopOtherCharacter();
                 }
