@@ -121,9 +121,10 @@ public class BattleLogPanel : UIPagePanel
     {
         int count = Singleton<ProxyBattleRecord>.Instance.GetRecordCount();
 
-        // Another page is requested only on a downward drag while the cached count is a multiple
-        // of 10, meaning the last page came back full. A count of 0 also passes this check.
-        if(count % 10 == 0 && vec.y < 0)//大于10条记录
+        // Another page is requested only on a downward drag while the cached count equals all
+        // pages requested so far, meaning the last page came back full and the next one is not
+        // yet pending. A count of 0 does not pass this check.
+        if(count == 10 * (endCount + 1) && vec.y < 0)//大于10条记录
         {
             endCount++;
             GetBattleRecordData();
