@@ -1994,10 +1994,6 @@ public class BattleModeBase : IBattleMode, IBattleControl
         {
             kv.Value.FixedUpdate();
         }
-        foreach (KeyValuePair<uint, BattleInputBase> kv in _battleInputBases)
-        {
-            kv.Value.FixedUpdate();
-        }
     }
 
     /// <summary>
