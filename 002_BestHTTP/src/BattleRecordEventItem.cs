@@ -73,6 +73,7 @@ public class BattleRecordEventItem : MonoBehaviour, IPoolObject
 		this._TargetItems.Clear();
 		this._juju = 0f;
 		this._height = 0f;
+		this.Showing = true;
 		this._init = true;
 	}
 
