@@ -81,6 +81,8 @@ public class BattleSkillOneCharacterHander
 
             if (isHandThriids)
                 _skillResults.Remove(skillResult);
+            else
+                _playingOneSkillReuslt = false;
         }
         else
         {
@@ -103,9 +105,9 @@ public class BattleSkillOneCharacterHander
     /// </summary>
     public void Update()
     {
-        // Each frame takes one result from the head of the queue. End turns this off once the
-        // queue is empty.
-        if (!_updating)
+        // Each frame takes one result from the head of the queue, once the previous one has
+        // finished playing. End turns this off once the queue is empty.
+        if (!_updating || _playingOneSkillReuslt)
             return;
 
         TriggerNextSkillResult();
