@@ -31,12 +31,14 @@ public class BattleSkillResultReceiver
         if (OneCharacterHanderLock != curHander)
             return;
 
-        // A handler appears once per result it received, so IndexOf finds its first entry in the
-        // round list.
-        var tIndex = _thisRoundHanders.IndexOf(curHander);
+        // A handler appears once per result it received, so the lock holder's position in the
+        // round list is tracked rather than looked up by IndexOf.
+        var tIndex = _lockRoundIndex < _thisRoundHanders.Count && _thisRoundHanders[_lockRoundIndex] == curHander
+            ? _lockRoundIndex : _thisRoundHanders.IndexOf(curHander);
         if (tIndex < _thisRoundHanders.Count - 1)
         {
             OneCharacterHanderLock = _thisRoundHanders[tIndex + 1];
+            _lockRoundIndex = tIndex + 1;
         }
         else
         {
@@ -202,7 +204,10 @@ public class BattleSkillResultReceiver
         for (int i = 0; i < _thisRoundHanders.Count; i++)
         {
             if (i == 0)
+            {
                 OneCharacterHanderLock = _thisRoundHanders[i];
+                _lockRoundIndex = 0;
+            }
         }
 
         _excuteOverCallback = excuteOverCallback;
@@ -289,6 +294,7 @@ public class BattleSkillResultReceiver
 
     private EffectResultHelper _effectResultHelper = new EffectResultHelper();
     List<BattleSkillOneCharacterHander> _thisRoundHanders = new List<BattleSkillOneCharacterHander>();
+    private int _lockRoundIndex = 0;
     public EffectResultHelper EffectResultHelper
     {
         get { return _effectResultHelper; }
