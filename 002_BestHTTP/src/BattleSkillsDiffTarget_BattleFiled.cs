@@ -137,6 +137,7 @@ public class BattleSkillsDiffTarget_BattleFiled : BattleSkillsDiffTarget_Base
         for (int i = 0; i < _normalAttackPairs.Count; i++)
         {
             if(BattleUtil.GetCounterAttackSkillIds().Contains((int)result.skill_id)
+                && _normalAttackPairs[i].TakeAttackResult != null
                 && _normalAttackPairs[i].TakeAttackResult.target.pos.column == targetData.pos.column
                 && _normalAttackPairs[i].TakeAttackResult.target.pos.row == targetData.pos.row)
             {
@@ -165,9 +166,9 @@ public class BattleSkillNormalAttackPair
     public msg_TriggerSkillResult CounterAttackResult;
     public void Excute()
     {
-        // Both branches that start the two attacks test the same condition, so the counter-first
-        // branch below is never taken; every path starts the take attack, then the counter, with
-        // no callback between them.
+        // When the counter comes first in the list, the take attack is started from the counter's
+        // callback; every other path starts the take attack, then the counter, with no callback
+        // between them.
         if (TakeAttackIndex != 0
             && CounterAttackIndex != 0
             && TakeAttackIndex < CounterAttackIndex)
@@ -177,7 +178,7 @@ public class BattleSkillNormalAttackPair
         }
         else if (TakeAttackIndex != 0
             && CounterAttackIndex != 0
-            && TakeAttackIndex < CounterAttackIndex)
+            && CounterAttackIndex < TakeAttackIndex)
         {
             _excuteCounterAttack(() =>
             {
@@ -239,7 +240,16 @@ public class BattleSkillNormalAttackPair
                 }
             }
 
-            // If neither the character nor a matching summoner is found, skill is still null here.
+            // If neither the character nor a matching summoner is found, the counter is skipped
+            // and its callback runs at once, so a take attack waiting on it still plays.
+            if (skill == null)
+            {
+                RENMERIODebuger.LogError("严重错误 ：   skill == null!!!");
+                if (callback != null)
+                    callback();
+                return;
+            }
+
             skill.CharacterSkillBase.TriggerSkill(CounterAttackResult, CounterAttackResult.target, null, callback, true);
         }
     }
