@@ -247,7 +247,8 @@ public class BattleSkillsProcess
             // Only next-attack-lock-target skills that have effects broadcast a surge, at the
             // local grid cell of the result's target.
             if (skillData.trigger == (int)Define.SkillTriggerConditionType.NextAttackLockTarget
-                && skillResults[i].result != null && skillResults[i].result.Count > 0)
+                && skillResults[i].result != null && skillResults[i].result.Count > 0
+                && skillResults[i].target != null && skillResults[i].target.pos != null)
             {
                 Messenger.Broadcast<Vector2Int>(MSG_BATTLE.ON_BATTLE_SURGE_OF_MANA.ToString(),
                     BattleUtil.GetLocalGridIndex(new Vector2Int((int)skillResults[i].target.pos.column, (int)skillResults[i].target.pos.row)));
