@@ -38,13 +38,16 @@ public class BuffControl
     }
 
     /// <summary>
-    /// A duplicate id replaces the old effect without calling its OnRemove, and the add callback
+    /// A duplicate id runs the old effect's OnRemove before replacing it, and the add callback
     /// fires only for new ids.
     /// </summary>
     public void AddBuff(int buffId, BuffBase buff)
     {
         if (Buffs.ContainsKey(buffId))
         {
+            BuffBase oldBuff = Buffs[buffId];
+            Buffs.Remove(buffId);
+            oldBuff.OnRemove();
             Buffs[buffId] = buff;
         }
         else
@@ -112,16 +115,17 @@ public class BuffControl
         }
     }
     /// <summary>
-    /// OnRemove runs while every effect is still in the dictionary, so they may reshow each other's
-    /// visuals before the clear; the remove callback is not fired.
+    /// OnRemove runs after every effect has left the dictionary, so none can reshow another's
+    /// visual; the remove callback is not fired.
     /// </summary>
     public void RemoveAllBuffs()
     {
-        foreach (KeyValuePair<int, BuffBase> item in Buffs)
-        {
-            item.Value.OnRemove();
-        }
+        List<BuffBase> removed = new List<BuffBase>(Buffs.Values);
         Buffs.Clear();
+        foreach (BuffBase buff in removed)
+        {
+            buff.OnRemove();
+        }
     }
 
     public List<BuffBase> FindBuffsByType(List<MSG.BUFF_EFFECT_TYPE> types)
