@@ -111,6 +111,10 @@ public class BuffFactory
                 index = BattleUtil.GetLocalGridIndex(new Vector2Int((int)msg.target.pos.column, (int)msg.target.pos.row));
                 sceneGrid = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(index);
             }
+            if (msg.target == null)
+            {
+                return;
+            }
             if (msg.target.t_type == 3) //多节点
             {
                 if (sceneGrid.GetDefaultCharacter(false) != null)
@@ -118,6 +122,10 @@ public class BuffFactory
                     // msg.e_value is the key for the effect in the target's BuffControl, the same
                     // id later removal messages carry.
                     sceneGrid.GetDefaultCharacter(false).BuffCtrl.AddBuff((int)msg.e_value, buff);
+                }
+                else if (sceneGrid.GetAncient() != null)
+                {
+                    sceneGrid.GetAncient().BuffCtrl.AddBuff((int)msg.e_value, buff);
                 }
             }
             else if (msg.target.t_type == 2) //场景

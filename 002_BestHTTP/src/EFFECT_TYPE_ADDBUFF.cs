@@ -16,11 +16,17 @@ public class EFFECT_TYPE_ADDBUFF : EFFECT_BASE
 
         SceneGrid sceneGrid = null;
 
-        // sceneGrid stays null when there is no target position. The t_type check below still
-        // reads _data.target without a null check.
+        // sceneGrid stays null when there is no target position. With no target at all there is
+        // nothing to attach the buff to, and the effect just ends.
         if (_data.target != null && _data.target.pos != null)
         {
             sceneGrid = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(BattleUtil.GetLocalGridIndex(new Vector2Int((int)_data.target.pos.column, (int)_data.target.pos.row)));
+        }
+
+        if (_data.target == null)
+        {
+            End();
+            return;
         }
 
         if (_data.target.t_type == ((uint)TARGET_TYPE.TARGET_HERO))
