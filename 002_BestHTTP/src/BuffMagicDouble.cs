@@ -15,8 +15,15 @@ public class BuffMagicDouble : BuffBase
     {
         base.OnAdd(target, buffCtrl);
         RENMERIODebuger.LogError("策略卡加成");
-        // Only cards in hand at add time are marked; this lookup has none of the guards OnRemove
-        // uses.
+        // Only cards in hand at add time are marked; this lookup uses the same guards as OnRemove.
+        if (_msg.player_id == 0)
+        {
+            return;
+        }
+        if (!Singleton<ProxyRoom>.Instance.AllBattleCardAreasInfos.ContainsKey((uint)_msg.player_id))
+        {
+            return;
+        }
         foreach (BattleCard battleCard in Singleton<ProxyRoom>.Instance.AllBattleCardAreasInfos[(uint)_msg.player_id].AllBattleCards[Define.BattleCardAreaType.HandArea])
         {
             SetMagicDoubleEnable(battleCard, true);
