@@ -147,6 +147,11 @@ public class BuffRateRelief : BuffBase
             return;
         }
 
+        if (_msg.player_id != (int)battleCard.PlayerId)
+        {
+            return;
+        }
+
         // A card already tracked at the same hand index and for the same player is not adjusted
         // twice.
         for (int i = 0; i < _toBattleCard.Count; i++)
