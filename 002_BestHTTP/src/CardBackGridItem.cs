@@ -63,16 +63,23 @@ public class CardBackGridItem : UIItemBase<CardBack>, IPointerClickHandler
             ToolUtils.SetParentAndReset(_cardBackItem.transform, parent);
             _cardBackItem.SetData(config);
         }
-
-        // If the config lookup failed, _cardBackItem can still be null or belong to earlier data
-        // when the tint is set.
-        if (data.Status == FigureStatus.Already)
-        {
-            ToolUtils.SetColor(_cardBackItem.gameObject, ToolUtils.UIWhiteColor);
-        }
         else
         {
-            ToolUtils.SetColor(_cardBackItem.gameObject, ToolUtils.UIDarkColor);
+            ToolUtils.DestroyChildren(parent);
+            _cardBackItem = null;
+        }
+
+        // If the config lookup failed, there is no model in the cell and no tint is set.
+        if (_cardBackItem != null)
+        {
+            if (data.Status == FigureStatus.Already)
+            {
+                ToolUtils.SetColor(_cardBackItem.gameObject, ToolUtils.UIWhiteColor);
+            }
+            else
+            {
+                ToolUtils.SetColor(_cardBackItem.gameObject, ToolUtils.UIDarkColor);
+            }
         }
 
         SetSelect(data.CardBackId == _selectid);
