@@ -186,7 +186,7 @@ public class CardModelDisplayUI : BaseUI
 
         // Shop-expiry polling runs only when the viewer owns the shop; player_id must parse as an
         // int or this throws.
-        isCheckBeOver = int.Parse(dbPlayerData.player_id) == _personShop.PlayerId ? true : false;
+        isCheckBeOver = _personShop != null && int.Parse(dbPlayerData.player_id) == _personShop.PlayerId ? true : false;
     }
 
     public override void Update()
