@@ -32,7 +32,7 @@ public class CardModelMessagePanel : UIItemBase<PersonCard>
 
     /// <summary>
     /// The card item is destroyed and re-instantiated on every call, so the parent only ever holds
-    /// one; with null data it stays hidden and the timer is not touched.
+    /// one; with null data it stays hidden and the timer stops polling.
     /// </summary>
     public override void SetData(PersonCard data)
     {
@@ -49,6 +49,7 @@ public class CardModelMessagePanel : UIItemBase<PersonCard>
         if (data == null)
         {
             _oneCardItem.gameObject.SetActive(false);
+            isShowTime = false;
             return;
         }
         _oneCardItem.gameObject.SetActive(true);
