@@ -54,9 +54,9 @@ public class CardPriceUI :BaseUI
     //点击上架
     public void OnShelf(Card card)
     {
-        RENMERIODebuger.Log(card.card.id);
         if (card == null)
             return;
+        RENMERIODebuger.Log(card.card.id);
         _card = card;
         // Handlers reuse this grade config for the price limits, so one of the setup methods must
         // run before save is pressed.
@@ -94,8 +94,10 @@ public class CardPriceUI :BaseUI
         int sellId = Singleton<ProxyStore>.Instance.GetSellID();
         DBPlayerData = Singleton<ProxyLogin>.Instance.GetDbPlayerData();
         // CheckInputValue only shows tooltips and clears the field; it returns nothing, so the
-        // caller proceeds to parse the text either way.
+        // caller checks the text again before parsing it.
         CheckInputValue();
+        if (!IsInputPriceValid())
+            return;
         if (!ToolUtils.Beoverdue(Singleton<ProxyStore>.Instance.GetMyShopData().EndTime))
         {
             TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.ShopOver);
@@ -114,6 +116,8 @@ public class CardPriceUI :BaseUI
         DBPlayerData = Singleton<ProxyLogin>.Instance.GetDbPlayerData();
         List<int> allOwnCardList = Singleton<ProxyStore>.Instance.GetSelfOwnCardIDDatas();
         CheckInputValue();
+        if (!IsInputPriceValid())
+            return;
         if (allOwnCardList.Contains(_personCard.ItemID))
         {
             Singleton<ProxyStore>.Instance.MSG_CHANGE_CARD_PRICE_REQ(int.Parse(DBPlayerData.player_id),
@@ -123,6 +127,12 @@ public class CardPriceUI :BaseUI
             TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.CardAlreadSale);
         }
         Invoke_Close();
+    }
+    private bool IsInputPriceValid()
+    {
+        int price;
+        return int.TryParse(_input.text, out price) && JudePrice(price)
+            && price <= config.deal_money_up_limit;
     }
     //判断价格是否大于最低价
     public bool JudePrice(long value)

@@ -47,6 +47,10 @@ namespace Game.Tests
                 game.Click("CardGroundingUI/Root/Show/ShelfBtn");
                 game.Until("CardPriceUI/Root/SaveBtn");
                 Assert.Equal("300", game.Text("CardPriceUI/Root/Min/Value"));
+                game.Type("CardPriceUI/Root/Price", "100");   // under the lowest price: the prompt, the field cleared
+                game.Click("CardPriceUI/Root/SaveBtn");
+                Assert.Equal("价格不能低于最低价格", game.Text("TooltipUI/Root/SmallTip/Bg/Text"));
+                Assert.DoesNotContain("FormatException", game.ServerLog());
                 game.Type("CardPriceUI/Root/Price", "400");
                 game.Click("CardPriceUI/Root/SaveBtn");
                 game.UntilText("StoreCardGridItem(Clone)/Price/Text", "400");
