@@ -311,6 +311,7 @@ public static class CardUtil
             UnityEngine.Debug.LogError("参数错误， count ==  " + count);
         }
         count = Mathf.Max(0, count);
+        InitCardGroupCount();
         return cardGroupCountDic.ContainsKey(count) ? cardGroupCountDic[count] : 0;
     }
 
@@ -456,6 +457,8 @@ public static class CardUtil
         {
             var expId = ConvertCardExpId(grade, k);
             var expConfig = CardExpConfig.FindcardexpById(expId);
+            if (expConfig == null)
+                continue;
             var config = string.Empty;
 
             // Colour 1 to 4 picks its own item column. Any other colour uses item5.
