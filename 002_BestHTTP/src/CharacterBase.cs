@@ -242,7 +242,7 @@ public class CharacterBase : MonoBehaviour, IPoolObject
         {
             // A nonzero born_delay hides the model and sets Lock_HeroAppearing until _Appear runs
             // on the timer. _Appear clears the lock again. If the timer is stopped first, in
-            // OnUnSpawn or OnDestroy, that path does not clear it.
+            // OnUnSpawn or OnDestroy, that path clears it.
             if (_resModel != null && _resModel.born_delay != 0)
             {
                 RootTrans.gameObject.SetActive(false);
@@ -257,6 +257,7 @@ public class CharacterBase : MonoBehaviour, IPoolObject
 
                 _appearCallIndex = TimerManager.Instance.Excute(_resModel.born_delay, () =>
                 {
+                    _appearCallIndex = 0;
                     _Appear(); // 通过技能获得的召唤表现
                 });
             }
@@ -317,6 +318,7 @@ public class CharacterBase : MonoBehaviour, IPoolObject
         {
             TimerManager.Instance.Stop(_appearCallIndex);
             _appearCallIndex = 0;
+            Singleton<BattleManager>.Instance.Lock_HeroAppearing = false;
         }
 	            
         // Clears the local player's current selection if it points at this instance, so the input
@@ -753,6 +755,7 @@ public class CharacterBase : MonoBehaviour, IPoolObject
         {
             TimerManager.Instance.Stop(_appearCallIndex);
             _appearCallIndex = 0;
+            Singleton<BattleManager>.Instance.Lock_HeroAppearing = false;
         }
     }
     #endregion
