@@ -38,10 +38,11 @@ public class CharacterBulletLogic
         _resultsCheck.Clear();
         if (_bulletOver != null)
         {
-            _bulletOver();
-            // Cleared before any later Trigger can run, so the callback fires at most once per
-            // Trigger.
+            // Cleared before the call, so a Trigger started by the callback keeps its own callback,
+            // and the callback fires at most once per Trigger.
+            var bulletOver = _bulletOver;
             _bulletOver = null;
+            bulletOver();
         }
     }
 
