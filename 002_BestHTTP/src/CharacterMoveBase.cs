@@ -137,9 +137,8 @@ public class CharacterMoveBase
             CurIndex = moveToIndex;
             Singleton<BattleManager>.Instance.SceneControl.MapControl.RebuildMap(_character);
             Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(moveToIndex).OnAttachCharacter(_character);
-            // Flips isTrigger instead of setting it, so each call reverses the state left by the
-            // previous one.
-            _character.BoxCollider.isTrigger = !_character.BoxCollider.isTrigger;
+            // Sets isTrigger on every spawn, so the result does not depend on the previous call.
+            _character.BoxCollider.isTrigger = true;
             if (moveCallback != null)
             {
                 moveCallback(_character);
