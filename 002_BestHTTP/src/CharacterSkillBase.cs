@@ -201,6 +201,9 @@ public class CharacterSkillBase
     private void _triggerSkillll(TriggerSkillData data)
     {
         _selectTarget = data.selectTarget;
+        _msg = data.msg;
+        _skillCallback = data.skillCallback;
+        _allResultOverCallback = data.allResultOverCallback;
         var skill = SkillConfig.FindskillById((int) data.msg.skill_id);
         
         EffectDisplayConfig.effectdisplay effDisplayData = EffectDisplayConfig.FindeffectdisplayById(skill.skill_effect_display_id);
@@ -566,6 +569,7 @@ public class CharacterSkillBase
         // timer.
         _timerIndex = TimerManager.Instance.Excute(0.7f, () =>
         {
+            _timerIndex = 0;
             Singleton<BattleManager>.Instance.Lock_SkillNotifyFx_Count--;
             if (callback != null)
             {
@@ -582,6 +586,7 @@ public class CharacterSkillBase
         {
             TimerManager.Instance.Stop(_timerIndex);
             _timerIndex = 0;
+            Singleton<BattleManager>.Instance.Lock_SkillNotifyFx_Count--;
         }
     }
 
