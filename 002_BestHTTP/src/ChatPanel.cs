@@ -179,7 +179,7 @@ public class ChatPanel : UISinglePanel
             needUpdate = true;
         }
         else if(_chatType == 5 
-            && _toId != friendData.player_id)
+            && _toId != (friendData != null ? friendData.player_id : 0))
         {
             needUpdate = true;
         }
