@@ -35,6 +35,7 @@ public class ChestItem : UIItemBase<ChestItem.State>
     {
         base.SetData(data);
         ResetUI();
+        _status = data;
         switch (data)
         {
             case State.None:
