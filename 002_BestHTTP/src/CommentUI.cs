@@ -278,7 +278,7 @@ public class CommentUI : BaseUI
         isClick = true;
         var key = DOTween.Sequence();
         // Plays only once per view, since isClick is reset only in Init.
-        var mover = ReviewObj.DOLocalMoveY(ReviewObj.position.y + 50, 0.3f);
+        var mover = ReviewObj.DOLocalMoveY(ReviewObj.localPosition.y + 50, 0.3f);
         var fader = _group.DOFade(1, 0.2f);
         key.Append(mover);
         key.Join(fader);
@@ -293,9 +293,15 @@ public class CommentUI : BaseUI
         {
             loading.SetActive(true);
             List<CommentInfos> temp = Singleton<ProxyDynamic>.Instance.GetCommentInfolist();
+            if (temp == null || temp.Count == 0)
+            {
+                loading.SetActive(false);
+                oldvar = curvar;
+                return;
+            }
             int length = temp.Count;
-            // The last stored comment's id is the cursor for the next page; an empty store would
-            // throw here.
+            // The last stored comment's id is the cursor for the next page; an empty store stops
+            // above.
             String lastcommentid = temp[length - 1].commentdata._id;
             commentInfolist.Clear();
             commentInfolist = null;
