@@ -99,7 +99,7 @@ public class CounterpartResultUI : BaseUI
             DescisEmpty(false);
 
             msg_BattleEndRes _battleEndRes = Singleton<ProxyBattle>.Instance.BattleEndRes;
-            bool hasItem = _battleEndRes.award_list != null && _battleEndRes.award_list.Count > 0 || _battleEndRes.award_exp > 0 || _battleEndRes.award_gold != 0;
+            bool hasItem = _battleEndRes != null && (_battleEndRes.award_list != null && _battleEndRes.award_list.Count > 0 || _battleEndRes.award_exp > 0 || _battleEndRes.award_gold != 0);
             if (_battleEndRes != null && hasItem)
             {
                 // errorCode 0 marks the built message as a success. The card reward check further
@@ -165,7 +165,7 @@ public class CounterpartResultUI : BaseUI
                         _cardUseItemResMsg.reward.Add(useItemResMsg.reward[i]);
                     }
                 }
-                _cardUseItemResMsg.errorCode = useItemResMsg.errorCode;
+                _cardUseItemResMsg.errorCode = _battleType == BATTLE_TYPE.BattleType_Stage ? 0 : useItemResMsg.errorCode;
                 if (_cardUseItemResMsg != null && _cardUseItemResMsg.errorCode == 0 && _cardUseItemResMsg.reward.Count > 0)
                 {
                     TimerManager.Instance.Excute(WaitForTime, () =>
@@ -195,7 +195,7 @@ public class CounterpartResultUI : BaseUI
                 // A win on a stage whose config has unlock > 0 offers the next stage. Anything
                 // else offers a retry of the same stage, which matches the branches in
                 // Invoke_Match.
-                if (_battlestage.unlock > 0)
+                if (_battlestage != null && _battlestage.unlock > 0)
                     StateTxt.text = TextUtil.NextStage;
                 else
                     StateTxt.text = TextUtil.Tautology;
