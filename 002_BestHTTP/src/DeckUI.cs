@@ -68,6 +68,10 @@ public class DeckUI : BaseUI, ICardGroupHandle, IClick<uint>
     {
         base.UpdateUI();
         RefreshData();
+        if (_curPage > _cardModels.Count - 1)
+        {
+            _curPage = Mathf.Max(_cardModels.Count - 1, 0);
+        }
         bool _isShowLeft = _curPage > 0;
         LeftBtnGo.SetActive(_isShowLeft);
         // The right button is shown only when a later page exists. With one page, both arrows are
@@ -76,8 +80,8 @@ public class DeckUI : BaseUI, ICardGroupHandle, IClick<uint>
         RightBtnGo.SetActive(_isShowRight);
         PageText.text = TextUtil.NumFormat1(_curPage + 1, _cardModels.Count);
 
-        // If removals leave _curPage past the last page, this guard leaves the previous list in
-        // place instead of indexing out of range.
+        // If there are no pages, this guard leaves the previous list in place instead of indexing
+        // out of range.
         if (_curPage < _cardModels.Count && _curPage > -1)
         {
             List<CardGroupModel> datas = _cardModels[_curPage];
