@@ -36,6 +36,10 @@ public class Delay : MonoBehaviour {
 		gameObj.SetActive (false);
 		// _index later holds the hide timer, so OnDestroy stops whichever timer was scheduled
 		// last.
+		if (_index != 0) {
+			TimerManager.Instance.Stop (_index);
+			_index = 0;
+		}
 		_index = TimerManager.Instance.Excute (delayTime, DelayFunc);
 		_canExcute = false;
 	}
