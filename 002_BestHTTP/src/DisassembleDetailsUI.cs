@@ -113,11 +113,11 @@ public class DisassembleDetailsUI : BaseUI{
     {
         if (isAdd)
         {
-            _addList.Add(_upCard);
+            if (!_delList.Remove(_upCard)) _addList.Add(_upCard);
         }
         else
         {
-            _delList.Add(_upCard);
+            if (!_addList.Remove(_upCard)) _delList.Add(_upCard);
         }
         RefreshData();
     }
