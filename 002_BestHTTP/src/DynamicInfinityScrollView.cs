@@ -75,7 +75,7 @@ public class DynamicInfinityScrollView : MonoBehaviour
             {
                 //克隆
                 GameObject child = GameObject.Instantiate(CellPrefab);
-                child.transform.SetParent(this.transform);
+                child.transform.SetParent(mContent);
                 child.transform.localRotation = Quaternion.identity; ;
                 child.transform.localScale = Vector3.one;
                 child.layer = this.gameObject.layer;

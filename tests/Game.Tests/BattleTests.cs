@@ -88,8 +88,8 @@ namespace Game.Tests
                 game.Click("StageChapterUI2/Root/CloseBtn");
                 game.Click("StageUI2/Root/Left");
                 game.Wait(1);
-                Assert.Equal("1-2", game.Text("Stages/Stage(Clone)/Normal/Open/Name#2"));
-                Assert.Equal("挑战", game.Text("Stages/Stage(Clone)/Select"));
+                Assert.Equal("1-2", game.Text("Stages/Mask/Content/Stage(Clone)/Normal/Open/Name#2"));
+                Assert.Equal("挑战", game.Text("Stages/Mask/Content/Stage(Clone)/Select"));
 
                 // Stage 2-1 and the riddle end with their own progress, not 1-2's: after its win 2-1
                 // reads passed (its name and three stars, no 挑战), and the riddle's level 1 passed
@@ -103,9 +103,9 @@ namespace Game.Tests
                 WinFromTheFirstRound(game);
                 game.Until("StageUI2/Root/CloseBtn");
                 game.Wait(1);
-                Assert.Equal(new[] { "2-1" }, game.Texts("Stages/Stage(Clone)/Normal/Open/Name"));
-                Assert.False(game.Has("Stages/Stage(Clone)/Select"));
-                Assert.Equal("★", game.Text("Stages/Stage(Clone)/Stars/Star3"));
+                Assert.Equal(new[] { "2-1" }, game.Texts("Stages/Mask/Content/Stage(Clone)/Normal/Open/Name"));
+                Assert.False(game.Has("Stages/Mask/Content/Stage(Clone)/Select"));
+                Assert.Equal("★", game.Text("Stages/Mask/Content/Stage(Clone)/Stars/Star3"));
 
                 game.Click("StageUI2/Root/CloseBtn");
                 game.Click("Entries/Stage/StageBtn");

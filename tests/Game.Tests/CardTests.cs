@@ -39,7 +39,7 @@ namespace Game.Tests
                 Assert.Equal("森林之歌", game.Text("Decks/Deck2/Name"));
                 game.Click("Decks/Deck2/ChoiceBtn");
                 game.Until("CardGroupGetUI/Root/MatchBtn");
-                Assert.Equal("古树之灵", game.Text("CardGroupGetUI/Root/Cards/CardsViewPanel(Clone)/Cards/DeckCardItem(Clone)/CardItem(Clone)/" + Face + "#1"));
+                Assert.Equal("古树之灵", game.Text("CardGroupGetUI/Root/Cards/CardsViewPanel(Clone)/Cards/Viewport/Content/DeckCardItem(Clone)/CardItem(Clone)/" + Face + "#1"));
                 Assert.False(game.Has("CardGroupInitUI"));
                 game.UntilLogged("MSG_ADD_GUIDE_NEW_FUN {\"_value\":10000}");
                 Assert.Contains("MSG_SELECT_INIT_CARD_GROUP {\"_value\":2}", game.ServerLog());
@@ -91,9 +91,9 @@ namespace Game.Tests
             GameSession.Play(game =>
             {
                 OpenCards(game, "EditBtn");
-                game.Until("DeckUI/Root/Decks/Deck(Clone)#2");
+                game.Until("DeckUI/Root/Decks/Viewport/Content/Deck(Clone)#2");
                 Assert.Equal("红白速攻", game.Text("Deck(Clone)/" + DeckName + "#1"));
-                game.Click("DeckUI/Root/Decks/Deck(Clone)#1");
+                game.Click("DeckUI/Root/Decks/Viewport/Content/Deck(Clone)#1");
                 game.Until("EditCardUI/Root/Deck/Count");
                 Assert.Equal("7/8", game.Text("EditCardUI/Root/Deck/Count"));
                 // A green card would make four colour points: the game's prompt, the deck unchanged.
@@ -122,20 +122,20 @@ namespace Game.Tests
                 Assert.Contains("MSG_CARDGROUP_NAME_REQ {\"GroupID\":1,\"GroupName\":\"\\u70C8\\u7130\\u7A81\\u51FB\"}", game.ServerLog());
                 game.Click("EditCardUI/Root/CloseBtn");
                 game.UntilText("Deck(Clone)/" + DeckName + "#1", "烈焰突击");
-                game.Click("DeckUI/Root/Decks/Deck(Clone)/DeleteBtn#2");
+                game.Click("DeckUI/Root/Decks/Viewport/Content/Deck(Clone)/DeleteBtn#2");
                 game.Until("TooltipUI/Root/OkCancelTip/OkBtn");
                 Assert.Equal("确定删除这个卡组吗？", game.Text("OkCancelTip/Bg/Text"));
                 game.Click("TooltipUI/Root/OkCancelTip/OkBtn");
                 game.UntilLogged("MSG_CARDGROUP_MANAGE_RES {\"errorCode\":0,\"managetype\":1,\"GroupID\":2");
-                game.UntilText("DeckUI/Root/Decks/Deck(Clone)/Lock/Text", "1级解锁");   // the open list follows
+                game.UntilText("DeckUI/Root/Decks/Viewport/Content/Deck(Clone)/Lock/Text", "1级解锁");   // the open list follows
             });
         }
 
         static void EditFirstDeck(GameSession game)
         {
             OpenCards(game, "EditBtn");
-            game.Until("DeckUI/Root/Decks/Deck(Clone)#1");
-            game.Click("DeckUI/Root/Decks/Deck(Clone)#1");
+            game.Until("DeckUI/Root/Decks/Viewport/Content/Deck(Clone)#1");
+            game.Click("DeckUI/Root/Decks/Viewport/Content/Deck(Clone)#1");
             game.Until("EditCardUI/Root/Deck/Count");
         }
 
@@ -151,10 +151,10 @@ namespace Game.Tests
                 game.Drag(Page + "#1", "EditCardUI/Root/Deck");
                 game.UntilText("CardReplaceUI/Root/Title", "卡组已满，选择一张替换");
                 Assert.Equal("8/8", game.Text("CardReplaceUI/Root/Info/CardsInfoPanel(Clone)/Count"));
-                Assert.Equal("炎龙", game.Text("CardReplaceUI/Root/Cards/CardsViewPanel(Clone)/Cards/DeckCardItem(Clone)/CardItem(Clone)/" + Face + "#8"));
+                Assert.Equal("炎龙", game.Text("CardReplaceUI/Root/Cards/CardsViewPanel(Clone)/Cards/Viewport/Content/DeckCardItem(Clone)/CardItem(Clone)/" + Face + "#8"));
                 Assert.Equal("8/8", game.Text("EditCardUI/Root/Deck/Count"));
                 game.Click("CardReplaceUI/Root/CloseBtn");
-                game.Drag("EditCardUI/Root/Deck/Cards/DeckCardItem(Clone)#1", "EditCardUI/Root/Pages");
+                game.Drag("EditCardUI/Root/Deck/Cards/Viewport/Content/DeckCardItem(Clone)#1", "EditCardUI/Root/Pages");
                 game.UntilText("EditCardUI/Root/Deck/Count", "7/8");
                 game.Click("EditCardUI/Root/Deck/SaveBtn");
                 game.UntilLogged("MSG_UPDATE_CARDGROUP_REQ {\"GroupID\":1,\"CardUUID\":[101,103,114,107,111,105,109]");
@@ -235,7 +235,7 @@ namespace Game.Tests
                 Assert.Equal("3", game.Text("Normal/Rewards/Template(Clone)/Text#2"));
                 game.Click("DisassembleUI/Root/Normal/DetailsBtn");
                 game.Until("DisassembleDetailsUI/Root/Count");
-                Assert.Equal("圣光骑士", game.Text("DisassembleDetailsUI/Root/Cards/Card(Clone)/OneCardItem(Clone)/Name"));
+                Assert.Equal("圣光骑士", game.Text("DisassembleDetailsUI/Root/Cards/Viewport/Content/Card(Clone)/OneCardItem(Clone)/Name"));
                 game.Click("DisassembleDetailsUI/Root/ReturnBtn");
                 game.Click("DisassembleUI/Root/Normal/BreakBtn");
                 game.Until("TooltipUI/Root/OkCancelTip/OkBtn");
@@ -270,7 +270,7 @@ namespace Game.Tests
             GameSession.Play(game =>
             {
                 OpenCards(game, "TopicBtn");
-                game.Until("CardTopicUI/Root/Themes/List/Theme(Clone)#2");
+                game.Until("CardTopicUI/Root/Themes/List/Viewport/Content/Theme(Clone)#2");
                 Assert.Equal("烈焰军团", game.Text("Theme(Clone)/Name#1"));
                 Assert.Equal("4/4", game.Text("Theme(Clone)/CollectNum#1"));
                 Assert.Equal("3/4", game.Text("Theme(Clone)/CollectNum#2"));

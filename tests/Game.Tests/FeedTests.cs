@@ -95,8 +95,8 @@ namespace Game.Tests
                 game.Click("MainBottomPanel/Decks");
                 game.Until("CardEntranceUI/Root/EditBtn");
                 game.Click("CardEntranceUI/Root/EditBtn");
-                game.Until("DeckUI/Root/Decks/Deck(Clone)#1");
-                game.Click("DeckUI/Root/Decks/Deck(Clone)#1");
+                game.Until("DeckUI/Root/Decks/Viewport/Content/Deck(Clone)#1");
+                game.Click("DeckUI/Root/Decks/Viewport/Content/Deck(Clone)#1");
                 game.Until("EditCardUI/Root/Deck/ShareBtn");
                 game.Click("EditCardUI/Root/Deck/ShareBtn");
                 game.UntilText("SmallTip/Bg/Text", "卡组满20张才能分享");
@@ -109,7 +109,7 @@ namespace Game.Tests
                 game.Click("MatchingPanel/Deck/CardGroupEquipItem(Clone)");
                 game.Until("CardGroupSelectUI/Root/Tabs/Weekly");
                 game.Click("CardGroupSelectUI/Root/Tabs/Weekly");
-                game.Click("CardGroupSelectUI/Root/Decks/Deck(Clone)#1");
+                game.Click("CardGroupSelectUI/Root/Decks/Viewport/Content/Deck(Clone)#1");
                 game.UntilText("EditCardUI/Root/Deck/Count", "20/8");
                 game.Click("EditCardUI/Root/Deck/ShareBtn");
                 game.UntilText("ShareCardsUI/Root/Title", "分享卡组");

@@ -30,8 +30,8 @@ namespace Game.Tests
         static void UseTheStarterDeck(GameSession game, string panel)
         {
             game.Click(panel + "/Deck/CardGroupEquipItem(Clone)");
-            game.Until("Decks/Deck(Clone)#3");
-            game.Click("Decks/Deck(Clone)#3");
+            game.Until("Decks/Viewport/Content/Deck(Clone)#3");
+            game.Click("Decks/Viewport/Content/Deck(Clone)#3");
             game.UntilText(panel + "/Deck/CardGroupEquipItem(Clone)/Item/CardGroupItem(Clone)/Group/CardGroupBaseItem(Clone)/Name", "烈焰之心");
         }
 
@@ -145,7 +145,7 @@ namespace Game.Tests
                 game.Until("hero_guard/CharacterUICtrl(Clone)/Property/Health", 30);
                 game.Until("BattleResultUI/Root/Win", 30);
                 game.Click("BattleResultUI/Root/ContinueBtn");
-                game.Until("LiveUI/Root/Records/Record(Clone)/PlayBtn", 30);
+                game.Until("LiveUI/Root/Records/Viewport/Content/Record(Clone)/PlayBtn", 30);
                 Assert.DoesNotContain("MSG_CONNET_BATTLE_REQ", game.ServerLog());
             });
         }
@@ -173,9 +173,9 @@ namespace Game.Tests
                 game.UntilText("OkTip/Bg/Text", "反馈已发送");
                 game.Click("OkTip/OkBtn");
 
-                game.Click("RankRecordUI/Root/Records/Record(Clone)");
+                game.Click("RankRecordUI/Root/Records/Viewport/Content/Record(Clone)");
                 game.UntilText("Record(Clone)/State", "已下载");
-                game.Click("RankRecordUI/Root/Records/Record(Clone)");
+                game.Click("RankRecordUI/Root/Records/Viewport/Content/Record(Clone)");
                 game.Until("BattleResultUI/Root/Win", 40);
                 game.Click("BattleResultUI/Root/ContinueBtn");
                 game.Until("TournamentUI/Root/MatchingPanel/MatchBtn", 30);
@@ -253,8 +253,8 @@ namespace Game.Tests
                 game.Click("ChatOtherItem/Head");
                 game.Until("FriendInfoUI/Root/Btns/CompareBtn");
                 game.Click("FriendInfoUI/Root/Btns/CompareBtn");
-                game.Until("Decks/Deck(Clone)#1");
-                game.Click("Decks/Deck(Clone)#1");
+                game.Until("Decks/Viewport/Content/Deck(Clone)#1");
+                game.Click("Decks/Viewport/Content/Deck(Clone)#1");
                 game.UntilText("OkCancelTip/Bg/Text", "是否使用卡组【红白速攻】切磋？");
                 game.Click("OkCancelTip/OkBtn");
                 game.UntilText("CompareNotesUI/Root/Content", "已发出切磋邀请，等待对方回应");
@@ -273,8 +273,8 @@ namespace Game.Tests
                 game.Server("push study_invite");
                 game.Until("CompareTipUI/Root/AgreeBtn");
                 game.Click("CompareTipUI/Root/AgreeBtn");
-                game.Until("Decks/Deck(Clone)#1");
-                game.Click("Decks/Deck(Clone)#1");
+                game.Until("Decks/Viewport/Content/Deck(Clone)#1");
+                game.Click("Decks/Viewport/Content/Deck(Clone)#1");
                 game.Until("OkCancelTip/OkBtn");
                 game.Click("OkCancelTip/OkBtn");
                 game.UntilText("BattleVsNamePanel/RightNameTxt", "Bryn", 30);
@@ -397,15 +397,15 @@ namespace Game.Tests
                 game.Click("StageUI/Root/JieMi");
                 game.UntilText("ExpeditionUI/Root/LeftCount", "剩余次数：3");
                 game.Click("ExpeditionUI/Root/CardBtn");
-                game.Until("Decks/Deck(Clone)#2");
-                game.Click("Decks/Deck(Clone)#2");
+                game.Until("Decks/Viewport/Content/Deck(Clone)#2");
+                game.Click("Decks/Viewport/Content/Deck(Clone)#2");
                 game.Click("ExpeditionUI/Root/ChallengeBtn");
                 game.UntilText("OkCancelTip/Bg/Text", "是否使用卡组2开始远征？");
                 game.Click("OkCancelTip/OkBtn");
                 game.UntilText("SmallTip/Bg/Text", "卡牌等级不足，无法开始远征");
                 game.Click("ExpeditionUI/Root/CardBtn");
-                game.Until("Decks/Deck(Clone)#1");
-                game.Click("Decks/Deck(Clone)#1");
+                game.Until("Decks/Viewport/Content/Deck(Clone)#1");
+                game.Click("Decks/Viewport/Content/Deck(Clone)#1");
                 game.Click("ExpeditionUI/Root/ChallengeBtn");
                 game.Until("OkCancelTip/OkBtn");
                 game.Click("OkCancelTip/OkBtn");
@@ -471,8 +471,8 @@ namespace Game.Tests
                 game.Click("TrialBookUI/Root/CloseBtn");
 
                 game.Click("TrialUI/Root/Pages/Boss(Clone)/BattleBtn");
-                game.Until("Decks/Deck(Clone)#1");
-                game.Click("Decks/Deck(Clone)#1");
+                game.Until("Decks/Viewport/Content/Deck(Clone)#1");
+                game.Click("Decks/Viewport/Content/Deck(Clone)#1");
                 game.UntilText("BattleVsNamePanel/RightNameTxt", "山岭卫士首领", 30);
                 WinTheScriptedBattle(game);
                 game.UntilText("TrialResultUI/Root/Current/Value", "2", 30);

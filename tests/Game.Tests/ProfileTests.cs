@@ -39,7 +39,7 @@ namespace Game.Tests
             {
                 game.EnterMainScreen();
                 game.Click("MainBottomPanel/Rank");
-                const string division = "Canvas/OpenedRoot/RankUI/Root/DivisionPanel/List/Item(Clone)/";
+                const string division = "Canvas/OpenedRoot/RankUI/Root/DivisionPanel/List/Viewport/Content/Item(Clone)/";
                 game.Until(division + "Name");
                 Assert.Equal("Bram", game.Text(division + "Name"));
                 Assert.Equal("白银", game.Text("DivisionPanel/Mine/Dan"));
@@ -47,10 +47,10 @@ namespace Game.Tests
                 game.Click("Tabs/Glory");
                 game.Until("GloryPanel/Mine/Honor");
                 Assert.Equal("120", game.Text("GloryPanel/Mine/Honor"));
-                Assert.Equal("Cora", game.Text("Canvas/OpenedRoot/RankUI/Root/GloryPanel/List/Item(Clone)/Name"));
+                Assert.Equal("Cora", game.Text("Canvas/OpenedRoot/RankUI/Root/GloryPanel/List/Viewport/Content/Item(Clone)/Name"));
 
                 game.Click("Tabs/Popularity");
-                game.Until("Canvas/OpenedRoot/RankUI/Root/PopularityPanel/List/Item(Clone)/Praise");
+                game.Until("Canvas/OpenedRoot/RankUI/Root/PopularityPanel/List/Viewport/Content/Item(Clone)/Praise");
                 Assert.Equal("未上榜", game.Text("PopularityPanel/Mine/Rank"));
                 Assert.Equal("15", game.Text("PopularityPanel/Mine/Praise"));
 
@@ -134,50 +134,50 @@ namespace Game.Tests
                 Assert.Equal("学徒", game.Text("Display/Name"));
 
                 game.Click("Tabs/Pedestal");
-                game.Until("PedestalPanel/List/Item(Clone)#2");
-                game.Click("PedestalPanel/List/Item(Clone)#2");
+                game.Until("PedestalPanel/List/Viewport/Content/Item(Clone)#2");
+                game.Click("PedestalPanel/List/Viewport/Content/Item(Clone)#2");
                 Assert.Equal("青铜台", game.Text("Display/Name"));
                 Assert.Equal("已拥有", game.Text("Display/LookDesc/Obtain"));
                 game.Click("Display/ChangeBtn");
-                game.Until("PedestalPanel/List/Item(Clone)#2/Using");
-                Assert.False(game.Has("PedestalPanel/List/Item(Clone)#1/Using"));
+                game.Until("PedestalPanel/List/Viewport/Content/Item(Clone)#2/Using");
+                Assert.False(game.Has("PedestalPanel/List/Viewport/Content/Item(Clone)#1/Using"));
 
                 game.Click("Tabs/Figure");
-                game.Until("FigurePanel/List/Item(Clone)#2");
-                game.Click("FigurePanel/List/Item(Clone)#2");
+                game.Until("FigurePanel/List/Viewport/Content/Item(Clone)#2");
+                game.Click("FigurePanel/List/Viewport/Content/Item(Clone)#2");
                 Assert.Equal("游侠", game.Text("Display/Name"));
                 Assert.Equal("200", game.Text("Display/LookDesc/Price/Value"));
                 game.Click("Tabs/Magic");
-                game.Until("MagicPanel/List/Item(Clone)#2");
-                game.Click("MagicPanel/List/Item(Clone)#2");
+                game.Until("MagicPanel/List/Viewport/Content/Item(Clone)#2");
+                game.Click("MagicPanel/List/Viewport/Content/Item(Clone)#2");
                 game.Click("Display/ChangeBtn");
-                game.Until("FigureBuyFilterUI/Root/List/Item(Clone)#2/Name");
-                Assert.Equal(new[] { "游侠", "铜铃" }, game.Texts("FigureBuyFilterUI/Root/List/Item(Clone)/Name"));
-                game.Click("FigureBuyFilterUI/Root/List/Item(Clone)#2");
+                game.Until("FigureBuyFilterUI/Root/List/Viewport/Content/Item(Clone)#2/Name");
+                Assert.Equal(new[] { "游侠", "铜铃" }, game.Texts("FigureBuyFilterUI/Root/List/Viewport/Content/Item(Clone)/Name"));
+                game.Click("FigureBuyFilterUI/Root/List/Viewport/Content/Item(Clone)#2");
                 Assert.Equal("200", game.Text("FigureBuyFilterUI/Root/Total/Diamond/Price"));
                 game.Click("FigureBuyFilterUI/Root/BuyBtn");
                 game.Until("FigureInfoUI/Root/ClickTips");
                 Assert.Equal("游侠", game.Text("FigureInfoUI/Root/Name"));
                 game.Click("FigureInfoUI/Root/Mask");
                 game.Click("Tabs/Figure");
-                game.Until("FigurePanel/List/Item(Clone)#2/Using");
+                game.Until("FigurePanel/List/Viewport/Content/Item(Clone)#2/Using");
                 Assert.Contains("MSG_CHANGE_CHAR_LOOK_REQ {\"change_list\":[{\"look_type\":3,\"look_id\":1401},{\"look_type\":6,\"look_id\":1401}]}", game.ServerLog());
                 Assert.Equal("已拥有", game.Text("Display/LookDesc/Obtain"));
-                Assert.Equal("游侠", game.Text("FigurePanel/List/Item(Clone)#2/Cell/SummonerFigureItem(Clone)/Name"));
+                Assert.Equal("游侠", game.Text("FigurePanel/List/Viewport/Content/Item(Clone)#2/Cell/SummonerFigureItem(Clone)/Name"));
                 game.Click("Tabs/Magic");
-                game.Until("MagicPanel/List/Item(Clone)#1/Using");
-                Assert.False(game.Has("MagicPanel/List/Item(Clone)#2/Using"));
+                game.Until("MagicPanel/List/Viewport/Content/Item(Clone)#1/Using");
+                Assert.False(game.Has("MagicPanel/List/Viewport/Content/Item(Clone)#2/Using"));
 
-                game.Click("MagicPanel/List/Item(Clone)#2");
+                game.Click("MagicPanel/List/Viewport/Content/Item(Clone)#2");
                 game.Click("Display/ChangeBtn");
-                game.Until("FigureBuyFilterUI/Root/List/Item(Clone)/Name");
-                Assert.Equal(new[] { "铜铃" }, game.Texts("FigureBuyFilterUI/Root/List/Item(Clone)/Name"));
+                game.Until("FigureBuyFilterUI/Root/List/Viewport/Content/Item(Clone)/Name");
+                Assert.Equal(new[] { "铜铃" }, game.Texts("FigureBuyFilterUI/Root/List/Viewport/Content/Item(Clone)/Name"));
                 game.Click("FigureBuyFilterUI/Root/BuyBtn");
                 game.Until("FigureInfoUI/Root/ClickTips");
                 Assert.Equal("铜铃", game.Text("FigureInfoUI/Root/Name"));
                 Assert.Equal("9345", game.Text("SecondUIPanel(Clone)/Root/Gold"));
                 game.Click("FigureInfoUI/Root/Mask");
-                game.Until("MagicPanel/List/Item(Clone)#2/Using");
+                game.Until("MagicPanel/List/Viewport/Content/Item(Clone)#2/Using");
                 Assert.Contains("{\"look_type\":13,\"look_id\":1403}]}", game.ServerLog());
             });
         }

@@ -181,13 +181,13 @@ namespace Game.Tests
                 game.Until("MatchingPanel/Deck/CardGroupEquipItem(Clone)");
                 game.Click("MatchingPanel/Deck/CardGroupEquipItem(Clone)");
                 game.Until("CardGroupSelectUI/Root/Tabs/Weekly");
-                Assert.True(game.Has("CardGroupSelectUI/Root/Decks/Deck(Clone)#3"));
+                Assert.True(game.Has("CardGroupSelectUI/Root/Decks/Viewport/Content/Deck(Clone)#3"));
                 game.Click("CardGroupSelectUI/Root/Tabs/Weekly");
-                Assert.False(game.Has("CardGroupSelectUI/Root/Decks/Deck(Clone)#2"));
-                game.Click("CardGroupSelectUI/Root/Decks/Deck(Clone)#1");
+                Assert.False(game.Has("CardGroupSelectUI/Root/Decks/Viewport/Content/Deck(Clone)#2"));
+                game.Click("CardGroupSelectUI/Root/Decks/Viewport/Content/Deck(Clone)#1");
                 game.UntilText("EditCardUI/Root/Deck/Count", "20/8");
                 Assert.Equal("3650", game.Text("EditCardUI/Root/Deck/Fight"));
-                Assert.Contains("藤蔓缠绕", game.Texts("EditCardUI/Root/Deck/Cards/DeckCardItem(Clone)/CardItem(Clone)/Item/OneCardItem(Clone)/Name"));
+                Assert.Contains("藤蔓缠绕", game.Texts("EditCardUI/Root/Deck/Cards/Viewport/Content/DeckCardItem(Clone)/CardItem(Clone)/Item/OneCardItem(Clone)/Name"));
             });
         }
 

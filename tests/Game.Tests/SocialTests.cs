@@ -49,14 +49,14 @@ namespace Game.Tests
             {
                 OpenChat(game);
                 game.Click("Chat/ShareBtn");
-                game.UntilText("CardGroupModule/Root/List/GroupItem(Clone)#1/Name", "红白速攻");
-                game.Click("CardGroupModule/Root/List/GroupItem(Clone)#1");
+                game.UntilText("CardGroupModule/Root/List/Viewport/Content/GroupItem(Clone)#1/Name", "红白速攻");
+                game.Click("CardGroupModule/Root/List/Viewport/Content/GroupItem(Clone)#1");
                 game.UntilText("ChatMyCardItem/Share/DynamicCardItem(Clone)/Title", "红白速攻");
                 Assert.Contains("MSG_CHAT_REQ {\"player_id\":1001,\"player_name\":\"Aria\",\"_type\":1,\"_centent\":\"AhEAEQAhADEAUQBhAHEA~1~1~2~", game.ServerLog());
                 game.Click("ChatMyCardItem/Share/DynamicCardItem(Clone)");
                 game.Until("CardsShowUI/Root/Info/StageCardsInfoPanel(Clone)/Count");
                 Assert.Equal("7/8", game.Text("CardsShowUI/Root/Info/StageCardsInfoPanel(Clone)/Count"));
-                Assert.Contains("圣光骑士", game.Texts("CardsShowUI/Root/Cards/CardsViewPanel(Clone)/Cards/DeckCardItem(Clone)/CardItem(Clone)/Item/OneCardItem(Clone)/Name"));
+                Assert.Contains("圣光骑士", game.Texts("CardsShowUI/Root/Cards/CardsViewPanel(Clone)/Cards/Viewport/Content/DeckCardItem(Clone)/CardItem(Clone)/Item/OneCardItem(Clone)/Name"));
             });
         }
 
@@ -185,7 +185,7 @@ namespace Game.Tests
                 Assert.Equal("1", game.Text("PersonDataPanel/Social/Fans"));
                 Assert.Equal("1", game.Text("PersonDataPanel/Social/Attention"));
                 game.Click("Social/FansBtn");
-                game.Until("FriendsListUI/Root/List/FriendItem(Clone)/Name");
+                game.Until("FriendsListUI/Root/List/Viewport/Content/FriendItem(Clone)/Name");
                 Assert.Equal("Cato", game.Text("FriendItem(Clone)/Name"));
                 Assert.Equal("青铜", game.Text("FriendItem(Clone)/RankName"));
                 game.Click("FriendsListUI/Root/CloseBtn");

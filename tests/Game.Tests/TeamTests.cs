@@ -10,7 +10,7 @@ namespace Game.Tests
         {
             game.EnterMainScreen();
             game.Click("MainUI/Root/Entries/Team");
-            game.Until("NoTeam/TeamList/TeamItem(Clone)/Name#1");
+            game.Until("NoTeam/TeamList/Viewport/Content/TeamItem(Clone)/Name#1");
         }
 
         static void CreateSquad(GameSession game)
@@ -23,7 +23,7 @@ namespace Game.Tests
             Assert.Equal("创建战队需要100钻石，确定创建吗？", game.Text("OkCancelTip/Bg/Text"));
             game.Click("OkCancelTip/OkBtn");
             game.UntilText("Main/TeamInfo/Name", "Aria Squad");
-            game.Until("Team/MemberList/MemberItem(Clone)/Name#1");
+            game.Until("Team/MemberList/Viewport/Content/MemberItem(Clone)/Name#1");
         }
 
         [Fact]
@@ -35,7 +35,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Dawn Riders", "Night Owls" }, game.Texts("TeamItem(Clone)/Name"));
                 Assert.Equal("Dawn Riders", game.Text("Main/TeamInfo/Name"));
                 game.Click("NoTeam/JoinBtn");
-                game.Until("Team/MemberList/MemberItem(Clone)/Name#1");
+                game.Until("Team/MemberList/Viewport/Content/MemberItem(Clone)/Name#1");
                 Assert.Equal("加入战队成功", game.Text("SmallTip/Bg/Text"));
                 Assert.Equal(new[] { "Bryn", "Aria", "Cato" }, game.Texts("MemberItem(Clone)/Name"));
                 Assert.Equal(new[] { "队长", "士兵", "士兵" }, game.Texts("MemberItem(Clone)/Job"));
@@ -193,7 +193,7 @@ namespace Game.Tests
                 game.UntilText("Set/Name", "Aria Legends");
 
                 game.Click("Set/LogoBtn");
-                game.Until("TeamLogoUI/Root/List/FlagItem(Clone)#1");
+                game.Until("TeamLogoUI/Root/List/Viewport/Content/FlagItem(Clone)#1");
                 game.Click("FlagItem(Clone)#2");
                 game.Click("TeamLogoUI/Root/CloseBtn");
                 game.Click("Set/SaveBtn");
