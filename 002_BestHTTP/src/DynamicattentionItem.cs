@@ -447,7 +447,7 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 		{
 			offset += 96f;
 		} 
-		else if (textInfo.preferredHeight <= 160f)
+		else
 		{
 			offset += 128f;
 		}
@@ -494,7 +494,7 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 			offset += 96f;
 			miniline.transform.localPosition = new Vector3(miniline.transform.localPosition.x, -offset + 105f, miniline.transform.localPosition.z);
 		} 
-		else if (textInfo.preferredHeight <= 160f)
+		else
 		{
 			offset += 128f;
 			miniline.transform.localPosition = new Vector3(miniline.transform.localPosition.x, -offset + 105f, miniline.transform.localPosition.z);
@@ -520,7 +520,7 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 		
 		if (int.Parse(adz.dynamicdata.d_type) == 1)
 		{
-			if (cards.Count > 0)
+			if (cards != null && cards.Count > 0)
 			{
                 CardsShowUI.Open(cards);
 			}
