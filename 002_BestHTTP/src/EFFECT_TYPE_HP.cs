@@ -113,6 +113,10 @@ public class EFFECT_TYPE_HP : EFFECT_BASE
         Singleton<BattleManager>.Instance.Lock_SummonerHitting = false;
 
         var character = _targetSceneGrid.GetDefaultCharacter();
+        if (character == null)
+        {
+            return;
+        }
 
         character.OnHit(_addHp, _curHp, null, true, true);
 
