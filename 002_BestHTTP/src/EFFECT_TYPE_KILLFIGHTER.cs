@@ -25,8 +25,8 @@ public class EFFECT_TYPE_KILLFIGHTER : EFFECT_BASE
         // 控制水晶数据
         if (_data.target.t_type == (uint)TARGET_TYPE.TARGET_HERO)
         {
-            // Any target type other than Hero never calls End, so the effect chain is left waiting
-            // on it.
+            // Any target type other than Hero calls End at once, so the effect chain is not left
+            // waiting on it.
             var sceneGrid = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(BattleUtil.GetLocalGridIndex(new Vector2Int((int)_data.target.pos.column, (int)_data.target.pos.row)));
             if (sceneGrid != null && sceneGrid.GetDefaultCharacter() != null)
             {
@@ -41,6 +41,10 @@ public class EFFECT_TYPE_KILLFIGHTER : EFFECT_BASE
                 RENMERIODebuger.LogError("没有找到TargetData的格子或者英雄或者水晶");
                 End();
             }
+        }
+        else
+        {
+            End();
         }
     }
 }

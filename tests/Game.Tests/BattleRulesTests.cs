@@ -59,6 +59,8 @@ namespace Game.Tests
                 Assert.True(game.Run(() => BattleUtil.CanUseBattleCard(HandCard(1503))));
                 Assert.False(game.Run(() => BattleUtil.CanAttackByDistance(Unit("hero_archer"), Unit("hero_guard"))));
                 Assert.Equal(3, game.Run(() => { var map = Singleton<BattleManager>.Instance.SceneControl.MapControl; map.RebuildMap(Unit("hero_archer"), true); return map.GetPathIndex(new Vector2Int(1, 1), new Vector2Int(3, 0)).Count; }));
+                // A kill aimed at a grid, not a hero, ends at once, so the effects after it run.
+                Assert.True(game.Run(() => { bool ended = false; var kill = new EFFECT_TYPE_KILLFIGHTER(); kill.Init(new msg_EffectResultData { e_type = 15, target = new TargetData { t_type = 2 } }, 0); kill.Start(() => ended = true); return ended; }));
             });
         }
 
