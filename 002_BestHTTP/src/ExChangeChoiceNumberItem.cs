@@ -45,9 +45,9 @@ public class ExChangeChoiceNumberItem : UIItemBase<ShopConfig.shop>
         }
         else
         {
-            // With no skip target only a plain tooltip shows; otherwise the player is offered a
-            // jump to where the cost item is obtained.
-            if (_shoppage == null || string.IsNullOrEmpty(_shoppage.skip))
+            // With no skip target or no cost item only a plain tooltip shows; otherwise the player
+            // is offered a jump to where the cost item is obtained.
+            if (_shoppage == null || string.IsNullOrEmpty(_shoppage.skip) || _costItemModel == null)
             {
                 TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, LanguageConfig.Get("B1613"));
             }
