@@ -137,7 +137,7 @@ public class FigureInfoUI : BaseUI
                     _background.text = LanguageConfig.Get(TextUtil.GetDescByItemId(TableType.AvatarBorderConfig, avatarborder.id, true));
 
                     HeadFrameItem headitem = ToolUtils.CreateItem<HeadFrameItem>(_lookmodel.gameObject, avatarborder.draw);
-                    headitem.transform.position = new Vector3(0, -100, 0);
+                    headitem.transform.localPosition = new Vector3(0, -100, 0);
                 }
                 break;
             case MSG.RewardConTent.REWARDMARK.REWARD_CARDBACK:
