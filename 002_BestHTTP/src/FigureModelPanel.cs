@@ -236,6 +236,7 @@ public class FigureModelPanel : UISinglePanel
         {
             _character.Pool.UnSpawn(_character);
             _character.Pool.Clear();
+            _character = null;
         }
         ToolUtils.DestroyChildren(PedestalParent);
         ToolUtils.DestroyChildren(CardBackParent);
