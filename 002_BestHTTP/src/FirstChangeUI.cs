@@ -94,10 +94,10 @@ public class FirstChangeUI : BaseUI
         {
             closeBtn.gameObject.SetActive(!_msgdata.click_pos.Equals("0"));
         }
-        // Positions are "x~y" strings; fewer than two parts, or text that is not a number, throws
-        // here.
+        // Positions are "x~y" strings; a position with fewer than two parts is not applied, and
+        // text that is not a number throws here.
         string[] pos = _msgdata.click_pos.Split(new string[] { "~" }, StringSplitOptions.RemoveEmptyEntries);
-        if (linkBtn)
+        if (linkBtn && pos.Length > 1)
         {
             linkBtn.transform.localPosition = new Vector2(float.Parse(pos[0]), float.Parse(pos[1]));
         }
@@ -108,7 +108,7 @@ public class FirstChangeUI : BaseUI
             RewardBtn.transform.localPosition = linkBtn.transform.localPosition;
         }
         pos = _msgdata.close_pos.Split(new string[] { "~" }, StringSplitOptions.RemoveEmptyEntries);
-        if (closeBtn)
+        if (closeBtn && pos.Length > 1)
         {
             closeBtn.transform.localPosition = new Vector2(float.Parse(pos[0]), float.Parse(pos[1])); ;
         }
