@@ -52,7 +52,7 @@ public class FlyTextPanel : UISinglePanel
 
         // The hero's world position goes through the main camera to the screen, and then into
         // local coordinates of the UI root through the UI camera.
-        tmp.transform.position = UIToWorldPosition(tmp.gameObject);
+        tmp.transform.position = UnitySingleton<UIRoot>.Instance.transform.TransformPoint(UIToWorldPosition(tmp.gameObject));
 
         // This is 90 units above the hero's mapped point, in the parent's local space.
         tmp.transform.localPosition = tmp.transform.localPosition
