@@ -420,7 +420,7 @@ public class FriendInfoUI : BaseUI
 	/// </summary>
 	private void OnFriendAdd(MSG.msg_FriendData data)
 	{
-		if (data.player_id == friendData.player_id)
+		if (friendData != null && data.player_id == friendData.player_id)
 		{
 			UpdateUI();
 		}
@@ -431,7 +431,7 @@ public class FriendInfoUI : BaseUI
 	private void OnFriendRemove(MSG.msg_FriendData data)
 	{
 		// On a removal or relation update, the popup refreshes and then closes.
-		if (data.player_id == friendData.player_id)
+		if (friendData != null && data.player_id == friendData.player_id)
 		{
 			UpdateUI();
 			Invoke_Close();
@@ -440,7 +440,7 @@ public class FriendInfoUI : BaseUI
 
 	private void OnFriendUpdate(MSG.msg_FriendData data)
 	{
-		if (data.player_id == friendData.player_id)
+		if (friendData != null && data.player_id == friendData.player_id)
 		{
 			UpdateUI();
 			Invoke_Close();
