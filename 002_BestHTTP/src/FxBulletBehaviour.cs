@@ -111,6 +111,7 @@ public class FxBulletBehaviour : FxBehaviourBase
             }
         } else {
             baseв = new MoveStraightBehavior();
+            moveParam = new MoveParam_Straight();
         }
 
         // A speed of zero keeps the speed already held by the parameters.
