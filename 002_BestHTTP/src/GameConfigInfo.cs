@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using LitJson;
 
@@ -209,7 +210,15 @@ public class GameConfigInfo
     /// </summary>
     public override string ToString()
     {
-        return JsonMapper.ToJson(this);
+        JsonWriter writer = new JsonWriter();
+        writer.WriteObjectStart();
+        foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            writer.WritePropertyName(field.Name);
+            JsonMapper.ToJson(field.GetValue(this), writer);
+        }
+        writer.WriteObjectEnd();
+        return writer.ToString();
     }
 
     #endregion
