@@ -96,7 +96,7 @@ public class MapBuilder
         }
         if (result != null && result.Count > 0)
         {
-            // Path never holds the end, so it is appended here.
+            // Path already ends at the end node; this appends it only if it is missing.
             if (result[result.Count-1]!=endNode)
             {
                 result.Add(endNode);

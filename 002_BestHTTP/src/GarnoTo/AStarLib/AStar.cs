@@ -149,9 +149,11 @@ namespace GarnoTo.AStarLib
         /// <param name="starNode">需要开始搜索的节点</param>
         protected virtual void SearchPath(StarNode starNode)
         {
+            while (true)
+            {
             //将开始节点首先从开启列表中移除,放入关闭列表
             openList.Remove(starNode);
-            // Each expanded node adds one level of recursion to SearchPath.
+            // Each expanded node takes one pass of the loop in SearchPath.
             closeList.Add(starNode);
 
             //添加当前节点周围的节点到开启列表
@@ -161,7 +163,7 @@ namespace GarnoTo.AStarLib
             if (closeList.Contains(end))
             {
                 //找到目的节点,搜索结束
-                StarNode node = starNode.Parent;
+                StarNode node = starNode;
                 path = new StarNodeCollection();
                 do
                 {
@@ -171,7 +173,7 @@ namespace GarnoTo.AStarLib
                         node = node.Parent;
                     }
                 }
-                while (node != null && !node.Equals(start));
+                while (node != null);
                 // Parents run from end back to start; reversing gives start-to-end order.
                 path.Reverse();
 
@@ -188,8 +190,9 @@ namespace GarnoTo.AStarLib
             //从开启列表取得下一个要搜索的节点
             currentNode = GetNextNode();
 
-            //递归调用搜索路径
-            this.SearchPath(currentNode);
+            //继续搜索下一个节点
+            starNode = currentNode;
+            }
         }
 
         /// <summary>
