@@ -38,8 +38,11 @@ public class GaussianBlur : PostEffectBase
 
             // The blurred frame is also copied into OutputTexture before the temporaries are
             // returned.
-            OutputTexture.Release();
-            Graphics.Blit(rt, OutputTexture);
+            if (OutputTexture != null)
+            {
+                OutputTexture.Release();
+                Graphics.Blit(rt, OutputTexture);
+            }
             RenderTexture.ReleaseTemporary(rt);
             RenderTexture.ReleaseTemporary(rt2);
         }
