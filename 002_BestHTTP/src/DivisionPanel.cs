@@ -234,8 +234,8 @@ public class DivisionPanel : UISinglePanel
     }
     public void GetData()
     {
-        // Assumes the request callback has stored this key; if it has not, the lookup throws
-        // KeyNotFoundException.
+        // The request callbacks call this only when their own key is still the current one and
+        // its list has been stored.
         playerInfoDatas = playerDict[CurrentRankIndex];//服务器传来的数据
         SetData();
     }
@@ -264,7 +264,7 @@ public class DivisionPanel : UISinglePanel
             {
 
                 // GetData runs as the callback, so the list shows only after the response arrives.
-                Singleton<ProxyLevelRank>.Instance.GetHonorRankList(GetData, DBPlayerData.player_id, ((int)SocialFriendsState.Rank).ToString(), uid);
+                Singleton<ProxyLevelRank>.Instance.GetHonorRankList(() => { if (CurrentRankIndex == 70 && playerDict.ContainsKey(70)) GetData(); }, DBPlayerData.player_id, ((int)SocialFriendsState.Rank).ToString(), uid);
                 DivisionDy.ResetUI();
             }
             else
@@ -292,7 +292,7 @@ public class DivisionPanel : UISinglePanel
             if (!matchTimeDict.ContainsKey(TimeDictkey) || ToolUtils.GetTimeStamp(Singleton<ProxyLogin>.Instance.GetServerTime()) - ToolUtils.GetTimeStamp(Singleton<ProxyLevelRank>.Instance.rankTimeDict[TimeDictkey]) > worldUpdateTime || !playerDict.ContainsKey(TimeDictkey))
             {
 
-                Singleton<ProxyLevelRank>.Instance.GetWorldHonorRankList(GetData, DBPlayerData.player_id, ((int)SocialFriendsState.Rank).ToString(), uid);
+                Singleton<ProxyLevelRank>.Instance.GetWorldHonorRankList(() => { if (CurrentRankIndex == 77 && playerDict.ContainsKey(77)) GetData(); }, DBPlayerData.player_id, ((int)SocialFriendsState.Rank).ToString(), uid);
                 DivisionDy.ResetUI();
             }
             else

@@ -372,7 +372,8 @@ public class GloryPanel : UISinglePanel
             if (!rankTime.ContainsKey(rankTimekey) || ToolUtils.GetTimeStamp(Singleton<ProxyLogin>.Instance.GetServerTime()) - ToolUtils.GetTimeStamp(rankTime[rankTimekey]) > gameUpdateTime|| !playerDict.ContainsKey(rankTimekey))
             {
                 LoadingTransform.gameObject.SetActive(true);
-                Singleton<ProxyLevelRank>.Instance.GetHonorRankList(GetData, DBPlayer.player_id, reqrank_type.ToString(), Singleton<ProxyLogin>.Instance.LoginMsg.uid);
+                int reqKey = rankTimekey;
+                Singleton<ProxyLevelRank>.Instance.GetHonorRankList(() => { if (reqKey == rankTimekey && playerDict.ContainsKey(reqKey)) GetData(); }, DBPlayer.player_id, reqrank_type.ToString(), Singleton<ProxyLogin>.Instance.LoginMsg.uid);
             }
             else
             {
@@ -387,7 +388,8 @@ public class GloryPanel : UISinglePanel
             if (!rankTime.ContainsKey(rankTimekey) || ToolUtils.GetTimeStamp(Singleton<ProxyLogin>.Instance.GetServerTime()) - ToolUtils.GetTimeStamp(rankTime[rankTimekey]) > worldUpdateTime|| !playerDict.ContainsKey(rankTimekey))
             {
                 LoadingTransform.gameObject.SetActive(true);
-                Singleton<ProxyLevelRank>.Instance.GetWorldHonorRankList(GetData, DBPlayer.player_id, reqrank_type.ToString(), Singleton<ProxyLogin>.Instance.LoginMsg.uid);
+                int reqKey = rankTimekey;
+                Singleton<ProxyLevelRank>.Instance.GetWorldHonorRankList(() => { if (reqKey == rankTimekey && playerDict.ContainsKey(reqKey)) GetData(); }, DBPlayer.player_id, reqrank_type.ToString(), Singleton<ProxyLogin>.Instance.LoginMsg.uid);
             }
             else
             {
