@@ -132,6 +132,8 @@ public class GradeController : MonoBehaviour
         if (rankTypeForm != _curRankType || starForm != _curStar)
         {
             InitRankType(rankTypeForm, starForm);
+            CancelInvoke("ShowStar");
+            ShowStar();
         }
 
         //升级 
