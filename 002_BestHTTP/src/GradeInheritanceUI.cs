@@ -91,7 +91,10 @@ public class GradeInheritanceUI : BaseUI
 		RightGradeController.enabled = true;
 		RightGradeController.InitRankType(ProxyRank.Instance.SyncRankMsg.now_rank, ProxyRank.Instance.SyncRankMsg.star);
 		var tournament = TournamentConfig.FindtournamentById(s2cSyncRankRecordMsg.now_rank, false);
-		SeasonTip.text = config.season_name + "已经结束，您在" + config.season_name + "的最高段位为" + tournament.szName + "，请领取您的奖励";
+		if (config != null && tournament != null)
+		{
+			SeasonTip.text = config.season_name + "已经结束，您在" + config.season_name + "的最高段位为" + tournament.szName + "，请领取您的奖励";
+		}
 	}
 	#endregion
 
