@@ -236,7 +236,7 @@ public class GuideBehaviourBase
 	/// <summary>
 	/// Every check must pass. A battle step waits for the player's own round and for no pending
 	/// battle request. With an object flag set, a matching on-screen GuideFlag must exist; an empty
-	/// flag list leaves the earlier true in place.
+	/// flag list fails the check.
 	/// </summary>
 	public bool HandleFixedCondition()
 	{
@@ -263,6 +263,7 @@ public class GuideBehaviourBase
 		}
 		if (_guideData.TriggerByObjFlag != 0)
 		{
+			_handleFixedCondition = false;
 			for (int i = 0; i < Singleton<GuideManager>.Instance.GuideFlags.Count; i++)
 			{
 				if (Singleton<GuideManager>.Instance.GuideFlags[i].GuidFlagId == _guideData.TriggerByObjFlag)
