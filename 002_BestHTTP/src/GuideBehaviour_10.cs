@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using NorlaLix;
 using UnityEngine;
 using UnityEngine.UI;
@@ -42,8 +43,8 @@ public class GuideBehaviour_BattleDesc : GuideBehaviourBase
                 if (!string.IsNullOrEmpty(tempLists1[0][0]))
                 {
                     _info.ImgInfo1.ImgName = tempLists1[0][0];
-                    _info.ImgInfo1.Pos = new Vector2(float.Parse(tempLists1[1][0]), float.Parse(tempLists1[1][1]));
-                    _info.ImgInfo1.Scale = float.Parse(tempLists1[2][0]);
+                    _info.ImgInfo1.Pos = new Vector2(float.Parse(tempLists1[1][0], CultureInfo.InvariantCulture), float.Parse(tempLists1[1][1], CultureInfo.InvariantCulture));
+                    _info.ImgInfo1.Scale = float.Parse(tempLists1[2][0], CultureInfo.InvariantCulture);
                 }
             }
         }
@@ -57,8 +58,8 @@ public class GuideBehaviour_BattleDesc : GuideBehaviourBase
                 if (!string.IsNullOrEmpty(tempLists2[0][0]))
                 {
                     _info.ImgInfo2.ImgName = tempLists2[0][0];
-                    _info.ImgInfo2.Pos = new Vector2(float.Parse(tempLists2[1][0]), float.Parse(tempLists2[1][1]));
-                    _info.ImgInfo2.Scale = float.Parse(tempLists2[2][0]);
+                    _info.ImgInfo2.Pos = new Vector2(float.Parse(tempLists2[1][0], CultureInfo.InvariantCulture), float.Parse(tempLists2[1][1], CultureInfo.InvariantCulture));
+                    _info.ImgInfo2.Scale = float.Parse(tempLists2[2][0], CultureInfo.InvariantCulture);
                 }
             }
         }
