@@ -100,7 +100,7 @@ public class GuideDescPanel : UISinglePanel
             // a frame at a wrong place.
             _info.GuideFlag.gameObject.SetActive(false);
             _info.GuideFlag.transform.SetParent(BaseUI.transform);
-            _info.GuideFlag.transform.localPosition = new Vector3(wordPos.x,wordPos.y,0) ;
+            _info.GuideFlag.transform.position = wordPos;
             _info.GuideFlag.gameObject.SetActive(true);
             // A scale of 0 means keep the element's own scale, and Hide checks the same value
             // before restoring.
