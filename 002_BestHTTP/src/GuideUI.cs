@@ -92,7 +92,8 @@ public class GuideUI : BaseUI
             //挂靠到窗口节点发生变化
             _guideFlag.gameObject.SetActive(false);
             _guideFlag.transform.SetParent(Root.transform);
-            (_guideFlag.transform as RectTransform).localPosition = new Vector3(worldPos.x, worldPos.y, 0);
+            Vector3 localPos = Root.transform.InverseTransformPoint(worldPos);
+            (_guideFlag.transform as RectTransform).localPosition = new Vector3(localPos.x, localPos.y, 0);
             _guideFlag.gameObject.SetActive(true);
             
             
