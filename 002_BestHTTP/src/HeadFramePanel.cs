@@ -108,6 +108,7 @@ public class HeadFrameGridItem : UIItemBase<HeadFrame>, IPointerClickHandler
     public Image _select;
     public Transform parent;
     private HeadFrameItem _headFrameItem;
+    private string _headFrameDraw;
     /// <summary>
     /// The grid item wraps a frame and keeps its highlight in line with the frame-selection
     /// broadcasts.
@@ -143,11 +144,17 @@ public class HeadFrameGridItem : UIItemBase<HeadFrame>, IPointerClickHandler
         SetSelect(false);
         if (data == HeadFrame.Empty) return;
 
-        // The frame view is created once per cell and reused, so its art comes from the first
-        // data's draw; later data only updates the config.
+        // The frame view is reused per cell while the draw stays the same, and rebuilt when the
+        // draw changes; later data with the same draw only updates the config.
+        if (_headFrameItem != null && _headFrameDraw != data.Draw)
+        {
+            UnityEngine.Object.Destroy(_headFrameItem.gameObject);
+            _headFrameItem = null;
+        }
         if (_headFrameItem == null)
         {
             _headFrameItem = ToolUtils.CreateItem<HeadFrameItem>(parent.gameObject, data.Draw);
+            _headFrameDraw = data.Draw;
             _headFrameItem.transform.localScale = Vector3.one * 0.7f;
         }
 
