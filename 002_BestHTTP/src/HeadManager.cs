@@ -110,6 +110,7 @@ public class HeadManager : Singleton<HeadManager>
 		else
 		{
 			RENMERIODebuger.LogALNOZO("下载头像失败");
+			StartDownload();
 		}
 	}
 
