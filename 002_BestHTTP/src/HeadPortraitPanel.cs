@@ -65,7 +65,7 @@ public class HeadPortraitItem : UIItemBase<AvatarConfig.avatar>, IPointerClickHa
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (Data != null)
+        if (Data != null && Data.id != 99999)
         {
             Messenger.Broadcast<int>(Define.Head_Select_Notify.ToString(), Data.id);
         }
