@@ -72,7 +72,7 @@ public class HonorItem : UIItemBase<MSG.msg_BattleEndRes>
         else if (srcGloryIndex > currentGloryIndex)
         {
             RENMERIODebuger.LogError("srcGloryIndex  > currentGloryIndex");
-            PlayAction(data.cards_cur_honor,gloryDict[srcGloryIndex].lower_limit,srcGloryIndex, 0.5f);
+            PlayAction(data.cards_src_honor,gloryDict[srcGloryIndex].lower_limit,srcGloryIndex, 0.5f);
             TimerManager.Instance.Excute(0.5f, () =>
             {
                 PlayAction(gloryDict[currentGloryIndex].upper_limit,data.cards_cur_honor,currentGloryIndex, 0.5f);
@@ -84,12 +84,12 @@ public class HonorItem : UIItemBase<MSG.msg_BattleEndRes>
     {
         if (end >= start)
         {
-            UpImg.DOFillAmount((end - start) * 1F / (gloryDict[golryID].upper_limit - gloryDict[golryID].lower_limit + 1 ), timer);
+            UpImg.DOFillAmount((end - gloryDict[golryID].lower_limit) * 1F / (gloryDict[golryID].upper_limit - gloryDict[golryID].lower_limit + 1 ), timer);
         }
         else
         {
-            UpImg.DOFillAmount((end - start) * 1F / (gloryDict[golryID].upper_limit - gloryDict[golryID].lower_limit + 1 ), timer);
-            RecordImg.DOFillAmount((end - start) * 1F / (gloryDict[golryID].upper_limit - gloryDict[golryID].lower_limit + 1 ), timer);
+            UpImg.DOFillAmount((end - gloryDict[golryID].lower_limit) * 1F / (gloryDict[golryID].upper_limit - gloryDict[golryID].lower_limit + 1 ), timer);
+            RecordImg.DOFillAmount((end - gloryDict[golryID].lower_limit) * 1F / (gloryDict[golryID].upper_limit - gloryDict[golryID].lower_limit + 1 ), timer);
         }
     }
 
