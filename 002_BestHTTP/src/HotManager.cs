@@ -227,7 +227,7 @@ public class HotManager : Singleton<HotManager>
 
 		foreach (var item in netInfo.lst)
 		{
-			if (localInfo.lst.ContainsKey(item.Key) && localInfo.lst[item.Key].md5.Equals(item.Value.md5))
+			if (localInfo != null && localInfo.lst.ContainsKey(item.Key) && localInfo.lst[item.Key].md5.Equals(item.Value.md5))
 			{
 				continue;
 			}
@@ -402,7 +402,7 @@ public class HotManager : Singleton<HotManager>
         //通用的字体包加载
         for (int i = 0; i < Singleton<HotManager>.Instance.NeedLoadCatchs.Count; i++)
 		{
-			if (Singleton<HotManager>.Instance.NeedLoadCatchs[i].Contains("fonts/") || Singleton<HotManager>.Instance.NeedLoadCatchs.Contains("language/"))
+			if (Singleton<HotManager>.Instance.NeedLoadCatchs[i].Contains("fonts/") || Singleton<HotManager>.Instance.NeedLoadCatchs[i].Contains("language/"))
 			{
 				Singleton<ResourcesManager>.Instance.ResourceLoader.FontLoader.Load(Singleton<HotManager>.Instance.NeedLoadCatchs[i].Replace(".unity3d", string.Empty), true, false);
 			}
