@@ -88,6 +88,7 @@ public class LoadSceneControl : MonoBehaviour
 
     private void _trigger(string unloadName)
     {
+        LoadSceneHelpers[1].Using = false;
         if (!string.IsNullOrEmpty(_sceneName))
         {
             _syncCount++;
@@ -116,16 +117,17 @@ public class LoadSceneControl : MonoBehaviour
         if (_curFinishCount == _syncCount)
         {
             Percent = 1;
-            if (_overCallback != null)
-            {
-                _overCallback();
-                // Cleared before the flags reset, so the callback fires at most once per request.
-                _overCallback = null;
-            }
+            System.Action callback = _overCallback;
+            // Cleared before the callback runs, so the callback fires at most once per request.
+            _overCallback = null;
             // The Using setter on the helper always writes false, whatever value is given.
             LoadSceneHelpers[0].Using = false;
             LoadSceneHelpers[1].Using = false;
             _using = false;
+            if (callback != null)
+            {
+                callback();
+            }
         }
     }
 
@@ -145,9 +147,8 @@ public class LoadSceneControl : MonoBehaviour
                 _temp += LoadSceneHelpers[i].Percent;
             }
         }
-        // Before the first load starts _syncCount is 0, which gives a division by zero here
-        // (infinity or NaN for floats).
-        Percent = _temp / _syncCount;
+        // Before the first load starts _syncCount is 0, so Percent stays at 0.
+        Percent = _syncCount > 0 ? _temp / _syncCount : 0;
     }
 
     private float _temp;
