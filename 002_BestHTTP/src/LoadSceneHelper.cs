@@ -93,8 +93,9 @@ public class LoadSceneHelper : MonoBehaviour
             catch (System.Exception e)
             {
                 RENMERIODebuger.LogError(e.ToString());
-                // A failed unload ends the coroutine without invoking the callback, so the
-                // controller never completes that request.
+                // A failed unload still invokes the callback before ending the coroutine, so the
+                // controller completes that request.
+                _complete();
                 yield break;
             }
         }
