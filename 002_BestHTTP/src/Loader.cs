@@ -32,6 +32,7 @@ public class WWWDownloader : MonoBehaviour
 	{
 		if(_using)
 		{
+			_timing = (www.progress != Progress) ? 0.0f : _timing + Time.deltaTime;
 			Progress = www.progress;
 			if(_timing > 5.0f)
 			{
