@@ -258,14 +258,15 @@ public class LoadingUI : BaseUI
     /// </summary>
     private void _handleOver()
     {
-        if (_overCallback != null)
-        {
-            _overCallback();
-            // Cleared after calling so the finish callback runs at most once per load.
-            _overCallback = null;
-        }
+        Action callback = _overCallback;
+        // Cleared before calling so the finish callback runs at most once per load.
+        _overCallback = null;
         _using = false;
         ShowPanel.gameObject.SetActive(false);
+        if (callback != null)
+        {
+            callback();
+        }
     }
 
     /// <summary>
