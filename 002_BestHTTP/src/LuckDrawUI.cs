@@ -446,6 +446,10 @@ public class LuckDrawUI : BaseUI
     {
         // Skipping stops the animation and shows all remaining prizes at once, then the rewards
         // pop up after JumpAwardTime.
+        if (severItems.Count <= 0)
+        {
+            return;
+        }
         CancelInvokeUpdate();
         SetBtnActive(false);
 
