@@ -195,19 +195,19 @@ public class Mail : IComparable<Mail>
                         {
                             nameTalbe[i] = LanguageConfig.Get(TextUtil.GetNameByItemId(GetTableType(int.Parse(paraName[i])), int.Parse(curSectionIdArry[i])));
                         }
-                        // The format arguments are the raw pieces, and at most the first four are
+                        // The format arguments are the looked-up names, and at most the first four are
                         // used.
                         if (curSectionIdArry.Length > 3)
                         {
-                            _content = string.Format(content, curSectionIdArry[0], curSectionIdArry[1], curSectionIdArry[2], curSectionIdArry[3]);
+                            _content = string.Format(content, nameTalbe[0], nameTalbe[1], nameTalbe[2], nameTalbe[3]);
                         }
                         else if (curSectionIdArry.Length > 2)
                         {
-                            _content = string.Format(content, curSectionIdArry[0], curSectionIdArry[1], curSectionIdArry[2]);
+                            _content = string.Format(content, nameTalbe[0], nameTalbe[1], nameTalbe[2]);
                         }
                         else if (nameTalbe.Length > 1)
                         {
-                            _content = string.Format(content, curSectionIdArry[0], curSectionIdArry[1]);
+                            _content = string.Format(content, nameTalbe[0], nameTalbe[1]);
                         }
                         else
                         {
