@@ -156,12 +156,16 @@ public class MailContentPanel : UISinglePanel
     #region 自身消息刷新方法
     void MailSelectNotify(string id)
     {
-        // The id is kept even when no mail matches, so claim and delete still send it. A
-        // non-numeric id makes int.Parse throw.
+        // The id is kept even when no mail matches; the panel is then cleared, which hides the
+        // claim and delete buttons. A non-numeric id makes int.Parse throw.
         _maidIdReq = int.Parse(id);
         if (Singleton<ProxyEmail>.Instance.GetMailById(_maidIdReq) != null)
         {
             Refresh(Singleton<ProxyEmail>.Instance.GetMailById(_maidIdReq));
+        }
+        else
+        {
+            NoRewardShow(Singleton<ProxyEmail>.Instance.GetMailData().Count > 0 ? TextUtil.Select_Mail : TextUtil.No_Mail);
         }
     }
 
