@@ -249,10 +249,12 @@ public class MainUpPanel : UISinglePanel
 
         EmailDataList = Singleton<ProxyEmail>.Instance.EmailDatas;
 
-        // This early return also skips the season name and the card group tip at the end of this
-        // method, whenever there is no mail.
+        // When there is no mail, the season name and the card group tip are updated here before
+        // the early return.
         if (EmailDataList == null || EmailDataList.Count == 0)
         {
+            SeaSonName.text = LanguageConfig.Get(string.Format("TournamentSeason_season_name_{0}",Singleton<ProxyRank>.Instance.SyncSeasonMsg.season_id));
+            _UpdateCardGroupInit();
             return;
         }
 

@@ -70,6 +70,7 @@ namespace Game.Tests
                 game.Until("MainUI/Root/MainUpPanel/Player/RoleName");
                 Assert.Equal("Nova", game.Text("MainUpPanel/Player/RoleName"));
                 Assert.Equal("1", game.Text("MainUpPanel/Player/Level"));
+                Assert.Equal("第一赛季", game.Text("MainUpPanel/RankInfo/SeaSonName"));
                 Assert.False(game.Has("RoleChoicesUI"));
             });
         }
