@@ -33,6 +33,7 @@ public class MoveBezierBehavior : MoveBehaviorBase
         _middlePoint = GetVerticalDir(_moveParamBezier.EndPoint - _moveParamBezier.StartPoint) * _moveParamBezier.WanDe + _middlePoint;
         // Tweens _t from 0 to 1 over distance / Speed seconds. For example, 20 units at speed 10
         // takes 2 s.
+        _t = 0;
         DOTween.To(() => _t, x => _t = x, 1, _s / _moveParamBezier.Speed).SetEase(_moveParamBezier.Ease).OnUpdate(_update)
             .OnComplete(OnComplete);
 
@@ -48,6 +49,10 @@ public class MoveBezierBehavior : MoveBehaviorBase
         if (_dir.z == 0)
         {
             return new Vector3(0, 0, -1);
+        }
+        if (_dir.x == 0)
+        {
+            return new Vector3(-1, 0, 0);
         }
         return new Vector3(-_dir.z / _dir.x, 0, 1).normalized;
     }
