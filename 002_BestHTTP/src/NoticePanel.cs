@@ -29,6 +29,7 @@ public class NoticePanel : UISinglePanel {
     public float SpacingTime;
 
     private RollLamp _rollLamp;
+    private Coroutine _rollCoroutine;
     public GameObject Bgobj;
 
     public override void AddListener() {
@@ -59,11 +60,14 @@ public class NoticePanel : UISinglePanel {
     /// The background is switched on even when rollLamp is null. In that case no scroll starts.
     /// </summary>
     public void RollMessage(RollLamp rollLamp) {
-        StopCoroutine(Roll());
+        if (_rollCoroutine != null) {
+            StopCoroutine(_rollCoroutine);
+            _rollCoroutine = null;
+        }
         _rollLamp = rollLamp;
         Bgobj.SetActive(true);
         if (_rollLamp != null) {
-            StartCoroutine(Roll());
+            _rollCoroutine = StartCoroutine(Roll());
         }
     }
 
@@ -120,7 +124,10 @@ public class NoticePanel : UISinglePanel {
     /// 关闭当前的播放
     /// </summary>
     private void StopRoll() {
-        StopCoroutine(Roll());
+        if (_rollCoroutine != null) {
+            StopCoroutine(_rollCoroutine);
+            _rollCoroutine = null;
+        }
         StarRoll();
     }
 
