@@ -59,8 +59,8 @@ public class ObjMove:IObjMove
             return;
         }
         _obj.transform.DOKill();
-        // The speed argument is not used; the stored _moveSpeed sets the duration.
-        _obj.transform.DOLocalMove(moveEnd, Vector3.Distance(moveEnd, _obj.transform.localPosition) / _moveSpeed, false)
+        // The speed argument sets the duration.
+        _obj.transform.DOLocalMove(moveEnd, Vector3.Distance(moveEnd, _obj.transform.localPosition) / speed, false)
             .SetEase(ease).OnComplete(() => {
             if (callback != null)
             {
