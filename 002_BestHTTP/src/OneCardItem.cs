@@ -115,6 +115,7 @@ public class OneCardItem : UIItemBase<Card>
         // the current skin.
         _skinData = Singleton<ProxyCard>.Instance.GetCardSkinDataById(data.card.id);
         StopLoopAlpha();
+        _initShowBaoPai();
         CanvasGroup.alpha = 1;
         ToolUtils.SetColor(gameObject, ToolUtils.UIWhiteColor);
 
