@@ -547,6 +547,7 @@ public class OpenCardBagUI : BaseUI, IDragHandler
     /// </summary>
     public void Invoke_Next()
     {
+        NextBtn.gameObject.SetActive(false);
         RewardCardBag rcb = _rewardList[_curIndex];
         // Item slots are filled from the current bag before _curIndex moves on.
         _propList = ToolUtils.GetPropID(rcb.cards);

@@ -165,6 +165,7 @@ namespace Game.Tests
                 game.Wait(1);
                 Assert.Equal("完成", game.Text("OpenCardBagUI/Root/NextBtn/Text"));
                 game.Click("OpenCardBagUI/Root/NextBtn");
+                Assert.False(game.Has("OpenCardBagUI/Root/NextBtn"));
                 game.Until("AwardTipUI/Root/BackGroud/Award/1/Text");
                 Assert.Equal("5", game.Text("Award/1/Text"));
                 Assert.Contains("MSG_BREAK_CARD_REQ {\"carduuid\":[17004],\"breaktyep\":1}", game.ServerLog());
