@@ -95,15 +95,18 @@ public class OperateBehavior2
             // objects are not stored in an inactive state.
             FxGridPointAtSelf.gameObject.SetActive(true);
             FxGridPointAtSelf.Pool.UnSpawn(FxGridPointAtSelf);
+            FxGridPointAtSelf = null;
         }
         if (FxGridPointAtOppo != null)
         {
             FxGridPointAtOppo.gameObject.SetActive(true);
             FxGridPointAtOppo.Pool.UnSpawn(FxGridPointAtOppo);
+            FxGridPointAtOppo = null;
         }
         if (_fxSwap != null)
         {
             _fxSwap.Pool.UnSpawn(_fxSwap);
+            _fxSwap = null;
         }
         _enterBattle = false;
 
