@@ -176,10 +176,11 @@ public class PageView : MonoBehaviour, IBeginDragHandler, IEndDragHandler
             }
             if (LimitOnePage)
             {
-                int shift = index - currentPageIndex;
+                int fromIndex = Mathf.Clamp(currentPageIndex, 0, posList.Count - 1);
+                int shift = index - fromIndex;
                 shift = Mathf.Clamp(shift, -1, 1);
                 // Tweens only after Init has finished; the call made during Init jumps.
-                pageTo(currentPageIndex + shift, init);
+                pageTo(fromIndex + shift, init);
             }
             else
             {
