@@ -66,8 +66,8 @@ public class PanelEffect : ICloneable
             return;
         }
 
-        // DOKill only stops tweens whose target is Trans. The getter/setter alpha tweens have no
-        // target and keep running.
+        // DOKill stops every tween whose target is Trans. The getter/setter alpha tweens use Trans
+        // as their target too, so they are stopped as well.
         if (doKill)
         {
             Trans.DOKill();
@@ -226,7 +226,7 @@ public class PanelEffect : ICloneable
                 {
                     DOTween.ToAlpha(() => mColor,
                         (x) => mColor = x,
-                        EndAlpha, AlphaDuration).OnUpdate(ColorUpdate)
+                        EndAlpha, AlphaDuration).OnUpdate(ColorUpdate).SetTarget(Trans)
                         .SetEase(AlphaEaseType)
                         .SetDelay(_panelEffectDelay)
                         .OnComplete(DoTweenCallback);
@@ -235,7 +235,7 @@ public class PanelEffect : ICloneable
                 {
                     DOTween.ToAlpha(() => mColor,
                         (x) => mColor = x,
-                        EndAlpha, AlphaDuration).OnUpdate(ColorUpdate)
+                        EndAlpha, AlphaDuration).OnUpdate(ColorUpdate).SetTarget(Trans)
                         .SetEase(AlphaEaseType).SetDelay(_panelEffectDelay);
                 }
 
@@ -249,7 +249,7 @@ public class PanelEffect : ICloneable
                 {
                     DOTween.ToAlpha(() => mColor,
                         (x) => mColor = x,
-                        StartAlpha, AlphaDuration).OnUpdate(ColorUpdate)
+                        StartAlpha, AlphaDuration).OnUpdate(ColorUpdate).SetTarget(Trans)
                         .SetEase(AlphaEaseType)
                         .SetDelay(_panelEffectDelay)
                         .OnComplete(DoTweenCallback);
@@ -257,7 +257,7 @@ public class PanelEffect : ICloneable
 
                 DOTween.ToAlpha(() => mColor,
                     (x) => mColor = x,
-                    StartAlpha, AlphaDuration).OnUpdate(ColorUpdate)
+                    StartAlpha, AlphaDuration).OnUpdate(ColorUpdate).SetTarget(Trans)
                     .SetEase(AlphaEaseType).SetDelay(_panelEffectDelay);
 
             }
@@ -414,8 +414,8 @@ public class PanelEffect : ICloneable
     /// </summary>
     public void Stop()
     {
-        // Throws if Trans is null. Like DOKill above, it leaves the target-less alpha tweens
-        // running.
+        // Throws if Trans is null. Like DOKill above, it also stops the alpha tweens, which use
+        // Trans as their target.
         Trans.DOKill();
     }
 

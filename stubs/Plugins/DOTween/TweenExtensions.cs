@@ -13,6 +13,7 @@ namespace DG.Tweening
             t.loopType = loopType;
             return t;
         }
+        public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
 
