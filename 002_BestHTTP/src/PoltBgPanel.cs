@@ -29,6 +29,9 @@ public class PoltBgPanel : PoltGraphicPanel {
             _curItem.SetColor(Color.clear);
             _curItem.FadeIn(color, time, onComplete);
         }
+        else if (onComplete != null) {
+            onComplete();
+        }
     }
 
     public void FadeOut(float time, TweenCallback onComplete = null) {
@@ -37,6 +40,9 @@ public class PoltBgPanel : PoltGraphicPanel {
             // The reference is dropped right away, so the next Draw takes a fresh item while this
             // one fades out.
             _curItem = null;
+        }
+        else if (onComplete != null) {
+            onComplete();
         }
     }
 
