@@ -12,9 +12,9 @@ public class PoltCommandSfx : PoltCommand
 
     public PoltCommandSfx( PoltConfig.polt polt, PoltUI ui ) : base( polt, ui )
     {
-        // arg1 names the mixer group, case-insensitively. An empty or unknown name throws during
-        // construction, so the command is never created.
-        _type = ( AudioManager.MixerGroupType )Enum.Parse( typeof( AudioManager.MixerGroupType ), _polt.arg1, true );
+        // arg1 names the mixer group, case-insensitively. An empty or unknown name keeps the
+        // Sfx default.
+        if ( !Enum.TryParse( _polt.arg1, true, out _type ) ) _type = AudioManager.MixerGroupType.Sfx;
         // Loop count from arg3 and volume from arg4 both default to 1.
         loopCount = PoltUtil.ParseInt( _polt.arg3, 1 );
         volume = PoltUtil.ParseFloat( _polt.arg4, 1f );
