@@ -42,6 +42,8 @@ public class PoltManager : Singleton<PoltManager>
 
     System.Action _onComplete;
 
+    int _preLoadVersion;
+
     /// <summary>
     /// Shared buffer: GetModelIds returns this same list, so it is refilled on every call.
     /// </summary>
@@ -145,6 +147,7 @@ public class PoltManager : Singleton<PoltManager>
     {
         // Cleared first, so messages from stale commands no longer match any step.
         _curPolt = null;
+        _preLoadVersion++;
         Status = PoltStatus.Complete;
         UIManager.Instance.CloseUI( UIType.PoltUI );
 
@@ -155,16 +158,17 @@ public class PoltManager : Singleton<PoltManager>
         AudioManager.Instance.PlayRecordMusic();
         Messenger.Broadcast( MSG_POLT.MSG_POLT_STOP_TOTAL.ToString() );
 
-        // The callback is cleared after it runs, so later Stop calls do not invoke it again.
-        if ( _onComplete != null )
-        {
-            _onComplete();
-            _onComplete = null;
-        }
-
         if ( BattleManager.Instance.BattleMode != null )
         {
             BattleManager.Instance.BattleMode.BanOperateBattle = false;
+        }
+
+        // The callback is cleared before it runs, so later Stop calls do not invoke it again.
+        System.Action onComplete = _onComplete;
+        _onComplete = null;
+        if ( onComplete != null )
+        {
+            onComplete();
         }
     }
 
@@ -206,6 +210,7 @@ public class PoltManager : Singleton<PoltManager>
 
     IEnumerator PreLoad_Model()
     {
+        int version = _preLoadVersion;
         for ( int i = 0, iMax = modelIds.Count; i < iMax; i++ )
         {
             RENMERIODebuger.LogWarning( "预加载模型：" + modelIds[ i ] );
@@ -217,6 +222,10 @@ public class PoltManager : Singleton<PoltManager>
                 character.Pool.UnSpawn( character );
             }
             yield return null;
+            if ( version != _preLoadVersion )
+            {
+                yield break;
+            }
         }
 
         PreLoadOver();
