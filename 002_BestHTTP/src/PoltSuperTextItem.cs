@@ -26,7 +26,7 @@ public class PoltSuperTextItem : UIItemBase<PoltSuperTextArg>
         float curTime = data.Time / data.Content.Length;
         float totalTime = curTime * Content.text.Length;
 
-        textTweener = Content.DOText(data.Content, totalTime + ConstDefine.VOICE_TIME).SetEase(Ease.Linear);
+        textTweener = Content.DOText(data.Content, totalTime + data.Time).SetEase(Ease.Linear);
         textTweener.Goto(totalTime);
     }
 
