@@ -39,6 +39,14 @@ public class ProxyBattleRecord : Singleton<ProxyBattleRecord>, IProxy
     /// </summary>
     public void ResBattleRecrodList(HTTPRequest originalRequest, HTTPResponse response)
     {
+        if (response == null)
+        {
+            if (getBattleRecord != null)
+            {
+                getBattleRecord();
+            }
+            return;
+        }
         string textStr = ToolUtils.UnicodeToString(response.DataAsText);
         JsonData json = JsonMapper.ToObject(textStr);
         int returnCode = (int)json["return_code"];
@@ -144,6 +152,15 @@ public class ProxyBattleRecord : Singleton<ProxyBattleRecord>, IProxy
     /// </summary>
     public void ResBattleDataList(HTTPRequest originalRequest, HTTPResponse response)
     {
+        if (response == null)
+        {
+            if (_downloadCallback != null)
+            {
+                _downloadCallback(false);
+                _downloadCallback = null;
+            }
+            return;
+        }
         string textStr = ToolUtils.UnicodeToString(response.DataAsText);
         JsonData json = JsonMapper.ToObject(textStr);
         int returnCode = (int)json["return_code"];
@@ -332,6 +349,11 @@ public class ProxyBattleRecord : Singleton<ProxyBattleRecord>, IProxy
     //查看对战列表返回！
     void ResChoicenessBattleList(HTTPRequest originalRequest, HTTPResponse response)
     {
+        if (response == null)
+        {
+            TooltipUI.Instance.OpenOKTooltip(TooltipType.Ok, TextUtil.GetBattleRecordError, TextUtil.OK, null, null, 0);
+            return;
+        }
         RENMERIODebuger.LogError(response.DataAsText);
         string textStr = ToolUtils.UnicodeToString(response.DataAsText);
         JsonData json = JsonMapper.ToObject(textStr);
