@@ -384,9 +384,9 @@ public class ProxyCard : Singleton<ProxyCard>, IProxy
         List<Card> list = new List<Card>();
         foreach (Card current in this.syncCardDic.Values)
         {
-            // Only a positive colour matches. With cardColor 0, as the overload above passes, the
-            // list stays empty.
-            if (cardColor > 0 && current.colour == cardColor && this.AllowSell(current))
+            // cardColor 0, as the overload above passes, matches every colour. Any other value
+            // matches only cards of that colour.
+            if ((cardColor == 0 || current.colour == cardColor) && this.AllowSell(current))
             {
                 list.Add(current);
             }
@@ -791,8 +791,8 @@ public class ProxyCard : Singleton<ProxyCard>, IProxy
     {
         string text = desc;
         // Each pass replaces the first {id} placeholder with that skill effect's absolute value at
-        // lv. The loop runs only while a '{' appears after the first character.
-        while (!string.IsNullOrEmpty(text) && text.IndexOf('{') > 0)
+        // lv. The loop runs while any '{' appears in the text.
+        while (!string.IsNullOrEmpty(text) && text.IndexOf('{') >= 0)
         {
             int num = text.IndexOf('{');
             // If any '{' is unmatched, the whole description is replaced by the error text on the

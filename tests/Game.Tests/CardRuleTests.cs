@@ -130,7 +130,7 @@ namespace Game.Tests
                     Assert.Equal(104u, cards.GetAutoBreakCards(cards.GetBreakCards()).Single().Uid);
                     // Sellable red cards: above grade 1 and in no deck.
                     Assert.Equal(new uint[] { 106, 109 }, cards.GetCardsBySell(1).Select(c => c.Uid).OrderBy(u => u));
-                    Assert.Empty(cards.GetCardsBySell());
+                    Assert.Equal(new uint[] { 106, 109, 110, 119, 17006 }, cards.GetCardsBySell().Select(c => c.Uid).OrderBy(u => u));   // every colour
 
                     var sorted = cards.GetGroupCards(1);
                     sorted.CustomSort("cost_rev,lv_rev,id");
