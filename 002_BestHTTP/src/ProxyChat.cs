@@ -94,6 +94,10 @@ public class ProxyChat : Singleton<ProxyChat>,IProxy
 
     private void _httpSendChaSendback(HTTPRequest originalRequest, HTTPResponse response)
     {
+        if (response == null)
+        {
+            return;
+        }
         // The body is unescaped before JSON parsing. Only return_code 0 is acted on; any other
         // code ends silently, with no message to the player.
         string resultStr = ToolUtils.UnicodeToString(response.DataAsText);
@@ -132,6 +136,10 @@ public class ProxyChat : Singleton<ProxyChat>,IProxy
 
     private void _httpGetChatSendback(HTTPRequest originalRequest, HTTPResponse response)
     {
+        if (response == null)
+        {
+            return;
+        }
         string resultStr = ToolUtils.UnicodeToString(response.DataAsText);
         JsonData data = JsonMapper.ToObject(resultStr);
 
