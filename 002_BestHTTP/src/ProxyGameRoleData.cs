@@ -72,6 +72,11 @@ public class ProxyGameRoleData : Singleton<ProxyGameRoleData>, IProxy
     /// <param name="response"></param>
     public void CreateRoleCallback(BestHTTP.HTTPRequest originalRequest, BestHTTP.HTTPResponse response)
     {
+        if (response == null)
+        {
+            WaitingUI.Instance.CloseWaitingUI(5);
+            return;
+        }
         Debug.LogError("response.DataAsText : " + response.DataAsText);
         // Expects JSON with an integer return_code; a malformed body or missing key throws here,
         // before the waiting UI is closed.
