@@ -23,9 +23,8 @@ public class ProxyLevelRank : Singleton<ProxyLevelRank>,IProxy
     Callback getTournamentCallBack;
 
     /// <summary>
-    /// There is only one shared key for the request in flight. Every reply handler reads it and
-    /// then resets it to 0, so a second request started before the first reply comes back makes
-    /// both replies store under the later key.
+    /// There is only one shared key field. Each request puts its own key back into it just before
+    /// its reply handler reads it, and the handler then resets it to 0.
     /// </summary>
     int rankkey;
 
@@ -48,7 +47,8 @@ public class ProxyLevelRank : Singleton<ProxyLevelRank>,IProxy
 
         GetHonorGameCallBack = honorCallBack;
         Debug.LogError("rank_type: " + rank_type);
-        var httpRequest = new HTTPRequest(new Uri(GameConfigInfo.Instance.GameRankWebIp() + "game_rank.php?player_id=" + player_id + "&uid=" + uid + "&rank_type=" + rank_type), HTTPMethods.Post, ResHonorRankList);
+        int key = rankkey;
+        var httpRequest = new HTTPRequest(new Uri(GameConfigInfo.Instance.GameRankWebIp() + "game_rank.php?player_id=" + player_id + "&uid=" + uid + "&rank_type=" + rank_type), HTTPMethods.Post, (req, resp) => { rankkey = key; ResHonorRankList(req, resp); });
         httpRequest.Send();
     }
 
@@ -119,7 +119,8 @@ public class ProxyLevelRank : Singleton<ProxyLevelRank>,IProxy
         }
 
         GetWorldHonorCallBack = honorCallBack;
-        var httpRequest = new HTTPRequest(new Uri(GameConfigInfo.Instance.GameRankWebIp() + "world_rank.php?player_id=" + player_id + "&uid=" + uid + "&rank_type=" + rank_type), HTTPMethods.Post, ResWorldHonorRankList);
+        int key = rankkey;
+        var httpRequest = new HTTPRequest(new Uri(GameConfigInfo.Instance.GameRankWebIp() + "world_rank.php?player_id=" + player_id + "&uid=" + uid + "&rank_type=" + rank_type), HTTPMethods.Post, (req, resp) => { rankkey = key; ResWorldHonorRankList(req, resp); });
         httpRequest.Send();
     }
 
@@ -184,7 +185,8 @@ public class ProxyLevelRank : Singleton<ProxyLevelRank>,IProxy
 		}
 
 		GetPopularityCallback = popularCallBack;
-		var httpRequest = new HTTPRequest(new Uri(GameConfigInfo.Instance.GameRankWebIp() + "player_like_rank.php?player_id=" + player_id + "&uid=" + uid ), HTTPMethods.Post, ResPopularityRankList);
+		int key = rankkey;
+		var httpRequest = new HTTPRequest(new Uri(GameConfigInfo.Instance.GameRankWebIp() + "player_like_rank.php?player_id=" + player_id + "&uid=" + uid ), HTTPMethods.Post, (req, resp) => { rankkey = key; ResPopularityRankList(req, resp); });
 		httpRequest.Send();
     }
 
@@ -324,7 +326,7 @@ public class ProxyLevelRank : Singleton<ProxyLevelRank>,IProxy
 		}
 		catch (Exception)
 		{
-			RENMERIODebuger.LogError("php解析错误！： " + ToolUtils.UnicodeToString(response.DataAsText));
+			RENMERIODebuger.LogError("php解析错误！： " + (response != null ? ToolUtils.UnicodeToString(response.DataAsText) : string.Empty));
 		}
 
 		if (getTournamentCallBack != null)
