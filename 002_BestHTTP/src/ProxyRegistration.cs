@@ -54,6 +54,11 @@ public class ProxyRegistration : Singleton<ProxyRegistration>
 
 	private void RegistrationCallBack(HTTPRequest originalRequest, HTTPResponse response)
 	{
+		if (response == null)
+		{
+			Singleton<ProxyLogin>.Instance.OpenDialogERROR_MSG (LoginErrorType.Error_Sever, false, "error", null, false);
+			return;
+		}
 		LitJson.JsonData jd = LitJson.JsonMapper.ToObject (response.DataAsText);
 
 		var type = (int)jd ["return_code"];
