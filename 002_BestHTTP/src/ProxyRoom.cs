@@ -595,36 +595,37 @@ public class ProxyRoom : Singleton<ProxyRoom>, IProxy
         {
             List<HandCardData> addCards = Singleton<ProxyBattle>.Instance.NotifyRoundBeginMsg.playerDatas[i].addCards;
             List<HandCardData> dropCards = Singleton<ProxyBattle>.Instance.NotifyRoundBeginMsg.playerDatas[i].dropCards;
+            uint entryPlayerId = Singleton<ProxyBattle>.Instance.NotifyRoundBeginMsg.playerDatas[i].player_id;
             for (int j = 0; j < addCards.Count; j++)
             {
-                // The lookup uses `playerId` but moves the card under playerDatas[i].player_id.
-                // With two players both lists resolve against the same player's cards.
-                BattleCard TmpBattleCard = AllBattleCardAreasInfos[playerId].FindByIndex(addCards[j].index);
+                // The lookup and the move both use playerDatas[i].player_id, so each entry
+                // resolves against its own player's cards.
+                BattleCard TmpBattleCard = AllBattleCardAreasInfos[entryPlayerId].FindByIndex(addCards[j].index);
                 if (TmpBattleCard == null)
                 {
                     RENMERIODebuger.LogError("警告，没有找到对应的卡牌index!");
                     // When the index is missing, a new card is built and HandleCard adds it to the
                     // hand instead of moving an existing one.
-                    TmpBattleCard = new BattleCard(playerId, addCards[j], Define.BattleCardAreaType.HandArea);
+                    TmpBattleCard = new BattleCard(entryPlayerId, addCards[j], Define.BattleCardAreaType.HandArea);
                 }
                 HandleCard(Define.BattleCardAreaType.HandArea, Singleton<ProxyBattle>.Instance.NotifyRoundBeginMsg.playerDatas[i].player_id, TmpBattleCard, ChangeCardAreaType.PickCardToHand);
                 // Each move is also queued in CardFromToInfos, and the UI is told which player's
                 // queue grew.
-                AddCardFromToInfos(playerId, Define.BattleCardAreaType.CardHeap, Define.BattleCardAreaType.HandArea, TmpBattleCard, ChangeCardAreaType.PickCardToHand);
+                AddCardFromToInfos(entryPlayerId, Define.BattleCardAreaType.CardHeap, Define.BattleCardAreaType.HandArea, TmpBattleCard, ChangeCardAreaType.PickCardToHand);
             }
 
             for (int j = 0; j < dropCards.Count; j++)
             {
-                BattleCard TmpBattleCard = AllBattleCardAreasInfos[playerId].FindByIndex(dropCards[j].index);
+                BattleCard TmpBattleCard = AllBattleCardAreasInfos[entryPlayerId].FindByIndex(dropCards[j].index);
                 if (TmpBattleCard == null)
                 {
                     RENMERIODebuger.LogError("警告，没有找到对应的卡牌index!");
                     // A new card built here gets MuChang, not New, because HandleCard adds it to
                     // the `to` area it is given.
-                    TmpBattleCard = new BattleCard(playerId, dropCards[j], Define.BattleCardAreaType.New);
+                    TmpBattleCard = new BattleCard(entryPlayerId, dropCards[j], Define.BattleCardAreaType.New);
                 }
                 HandleCard(Define.BattleCardAreaType.MuChang, Singleton<ProxyBattle>.Instance.NotifyRoundBeginMsg.playerDatas[i].player_id, TmpBattleCard, ChangeCardAreaType.PickCardToDrop);
-                AddCardFromToInfos(playerId, Define.BattleCardAreaType.CardHeap, Define.BattleCardAreaType.MuChang, TmpBattleCard, ChangeCardAreaType.PickCardToDrop);
+                AddCardFromToInfos(entryPlayerId, Define.BattleCardAreaType.CardHeap, Define.BattleCardAreaType.MuChang, TmpBattleCard, ChangeCardAreaType.PickCardToDrop);
             }
 
 
