@@ -367,9 +367,8 @@ public class ProxyStore : Singleton<ProxyStore>, IProxy
         {
             SyncCardShopItemDatas.Add(msg.shopitemdata);//添加本地数据
 
-            // Count is always at least 1 after the Add, so the featured id is reset to the first
-            // listing's card after every successful listing.
-            if (SyncCardShopItemDatas.Count >= 1)
+            // The featured id is set to the new listing's card only when it is the sole listing.
+            if (SyncCardShopItemDatas.Count == 1)
             {
                 myCardShopData.sepcial_card_id = SyncCardShopItemDatas[0].item_id;
             }
