@@ -20,6 +20,11 @@ public class ProxyStudy : Singleton<ProxyStudy> ,IProxy
     /// </summary>
     public bool isOpen = true;
 
+    /// <summary>
+    /// The invitation most recently passed to the prompt.
+    /// </summary>
+    StudyResMsg _shownStudyMsg = null;
+
     public ProxyStudy() { }
 
     public override void Init()
@@ -135,6 +140,7 @@ public class ProxyStudy : Singleton<ProxyStudy> ,IProxy
             }
             else
             {
+                _shownStudyMsg = _studyResMsg;
                 CompareTipUI.Open(_studyResMsg);
             }
         }
@@ -158,8 +164,11 @@ public class ProxyStudy : Singleton<ProxyStudy> ,IProxy
             // reopened prompt shows the newest one still pending, or nothing if the queue is
             // empty.
             RemoveStudyResMsg((int)_studyResMsg.study_id);
-            CloseCompareTipUI();
-            OpenCompareTipUI();
+            if (_shownStudyMsg == null || _shownStudyMsg.study_id == _studyResMsg.study_id)
+            {
+                CloseCompareTipUI();
+                OpenCompareTipUI();
+            }
         }
     }
     private void MSG_CANCEL_STUDY_RES(byte[] _msgDatas)
@@ -231,7 +240,8 @@ public class ProxyStudy : Singleton<ProxyStudy> ,IProxy
         {
             // Shows the latest invitation but leaves it in the queue. It is removed only when it
             // is agreed, rejected or cancelled.
-            CompareTipUI.Open(_applyStudyList[_applyStudyList.Count - 1]);
+            _shownStudyMsg = _applyStudyList[_applyStudyList.Count - 1];
+            CompareTipUI.Open(_shownStudyMsg);
         }        
     }
 
