@@ -94,8 +94,8 @@ public class ProxyTeam : Singleton<ProxyTeam>,IProxy
    
     }
     /// <summary>
-    /// Listeners are detached after base.Remove; ReleaseListener does not remove the
-    /// MSG_TEAM_COMMON_RES and MSG_TEAM_APPLY_LIST_RES observers added in AddListener.
+    /// Listeners are detached after base.Remove; ReleaseListener removes every observer
+    /// added in AddListener.
     /// </summary>
     public override void Remove()
     {
@@ -139,6 +139,8 @@ public class ProxyTeam : Singleton<ProxyTeam>,IProxy
         SingletonMonoBehaviour<MessageCenter>.Instance().removeObserver(MSG.MSG_TYPE.MSG_TEAM_MEMBER_RES,MSG_TEAM_MEMBER_RES);
         SingletonMonoBehaviour<MessageCenter>.Instance().removeObserver(MSG.MSG_TYPE.MSG_TEAM_ERROR_CODE,MSG_TEAM_ERROR_CODE);
         SingletonMonoBehaviour<MessageCenter>.Instance().removeObserver(MSG.MSG_TYPE.MSG_TEAM_RECORD_RES, MSG_TEAM_RECORD_RES);
+        SingletonMonoBehaviour<MessageCenter>.Instance().removeObserver(MSG.MSG_TYPE.MSG_TEAM_COMMON_RES, MSG_TEAM_COMMON_RES);
+        SingletonMonoBehaviour<MessageCenter>.Instance().removeObserver(MSG.MSG_TYPE.MSG_TEAM_APPLY_LIST_RES, MSG_TEAM_APPLY_LIST_RES);
     }
 
    void MSG_TEAM_LIST_RES(byte[] _data)
@@ -234,8 +236,11 @@ public class ProxyTeam : Singleton<ProxyTeam>,IProxy
         else
         {
             // A null reply means no team; team_id 0 is the "not in a team" marker also set after
-            // dissolution or leaving. This path dereferences _myteamData, so it needs an earlier
-            // team record.
+            // dissolution or leaving. An empty record is created when none was stored yet.
+            if (_myteamData == null)
+            {
+                _myteamData = new msg_TeamData();
+            }
             _myteamData.team_id = 0;
         }
         Messenger.Broadcast(MSG_TEAM.CREATE_TEAM.ToString());
