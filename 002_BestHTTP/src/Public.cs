@@ -103,12 +103,13 @@ public class ChangeColor : MonoBehaviour
 	private void Complete()
 	{
 		// The object is hidden before the callback runs, so the callback sees it inactive;
-		// clearing afterwards keeps a one-shot callback from firing twice.
+		// clearing it before the call keeps a one-shot callback from firing twice.
 		gameObject.SetActive(false);
 		if (_callback != null)
 		{
-			_callback();
+			System.Action callback = _callback;
 			_callback = null;
+			callback();
 		}
 	}
 }
