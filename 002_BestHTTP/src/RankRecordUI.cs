@@ -94,9 +94,9 @@ public class RankRecordUI : BaseUI
     public void Invoke_Scroll(Vector2 vec)
     {
         int num = ProxyBattleRecord.Instance.GetRecordCount();
-        // The next page is fetched only on a downward scroll and when the count is a multiple of
-        // ten, meaning the last page was full.
-        if (num % 10 == 0 && vec.y < 0)
+        // The next page is fetched only on a downward scroll and when the count fills every page
+        // requested so far, meaning the last page arrived and was full.
+        if (num == 10 * (endCount + 1) && vec.y < 0)
         {
             endCount = endCount + 1;
             ProxyBattleRecord.Instance.GetPlayerBattleList(10 * endCount, select, CreateRecordItem, ProxyLogin.Instance.GetDbPlayerData().player_id, ProxyLogin.Instance.GetDbPlayerData().player_id);
