@@ -185,7 +185,7 @@ public class ResultUI : BaseUI
         IconMaskImage.transform.rotation = new Quaternion(0, 0, 0, 1);
         //显示信息
         tournament = TournamentConfig.FindtournamentById(rank);
-        LevelName.text = tournament.szName;
+        LevelName.text = tournament != null ? tournament.szName : string.Empty;
         tournament_record = TournamentConfig.FindtournamentById(rank_record);
         if (tournament_record != null)
         {
@@ -317,10 +317,10 @@ public class ResultUI : BaseUI
             {
                 Icon.DOFillAmount(1f * point / tournament.uplevel_point, 0.3f);
                 // Loss with fewer points: counts down to the new value. When old equals new, the
-                // divisor is zero and the wait becomes infinite.
+                // divisor is kept at one so the wait stays finite.
                 while (i >= point)
                 {
-                    yield return new WaitForSeconds(0.3f / Mathf.Abs(point_record - point));
+                    yield return new WaitForSeconds(0.3f / Mathf.Max(1, Mathf.Abs(point_record - point)));
                     ValueText.text = string.Format("{0}/{1}", i, tournament.uplevel_point);
                     i--;
                 }
