@@ -41,9 +41,9 @@ public class RiddleItem : UIItemBase<StageLevel>
         {
             SelectObj.SetActive(false);
         }
-        // The number is written only when the normal state is visible, and activeInHierarchy also
-        // depends on the parents being active.
-        if (NormalObj.activeInHierarchy)
+        // The number is written only when the normal state is visible, and activeSelf does not
+        // depend on the parents being active.
+        if (NormalObj.activeSelf)
             LvText.text = data.Index.ToString();
     }
 
