@@ -8,7 +8,7 @@ public class SceneFxControl : IBattleControl
 
     public FxPool Pool
     {
-        get { return _pool = new FxPool(); }
+        get { return _pool ?? (_pool = new FxPool()); }
     }
 
     public void OnEnterBattle()
