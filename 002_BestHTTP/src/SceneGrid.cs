@@ -340,6 +340,10 @@ public class SceneGrid : MonoBehaviour, IPoolObject
                 }
             }
         }
+        _moveableFx = null;
+        _attackableFx = null;
+        _canAssignFx = null;
+        _preAssignFx = null;
         OnUnSpawn1();
     }
 

@@ -138,6 +138,12 @@ public class SceneGridCard : SceneGrid
         });
     }
 
+    public override void OnUnSpawn1()
+    {
+        base.OnUnSpawn1();
+        _fxCard_Scene = null;
+    }
+
     /// <summary>
     /// Stops a pending timer so its callback does not run after the tile is destroyed; a zero index
     /// means no timer was started.
