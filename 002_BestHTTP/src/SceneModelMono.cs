@@ -72,10 +72,10 @@ public class SceneModelMono : MonoBehaviour
         if (!_enterBattle)
             return;
 
-        // The renderer list is emptied before the reset, so the shadow and layer reset loops over
-        // nothing.
-        SceneRenders.Clear();
+        // The renderer list is emptied after the reset, so the shadow and layer reset still covers
+        // every renderer.
         _resetChangeScene();
+        SceneRenders.Clear();
         _enterBattle = false;
     }
 
@@ -203,6 +203,8 @@ public class SceneModelMono : MonoBehaviour
     {
         // Level 0 lets any later change through again.
         _curChangeLevel = 0;
+        if (_needRewind)
+            _changeColor = _changeSceneStartColor;
         _resetChangeScene();
     }
 
