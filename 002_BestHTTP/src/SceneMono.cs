@@ -26,9 +26,10 @@ public class SceneMono : MonoBehaviour
     public void OnRemoveBattle()
     {
         SceneModelMono.TriggerEnterBattle = false;
-        if (ScenModelMono != null)
+        SceneModelMono model = SceneModelMono.Instance != null ? SceneModelMono.Instance : ScenModelMono;
+        if (model != null)
         {
-            ScenModelMono.OnRemoveBattle();
+            model.OnRemoveBattle();
         }
     }
 }
