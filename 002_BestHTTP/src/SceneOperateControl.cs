@@ -378,7 +378,7 @@ public class SceneOperateHelper
                     // time; off-turn the timer is zeroed so the first held frame of the next turn
                     // sends right away.
                     _canReqMouseBtnTiming -= Time.deltaTime;
-                    if (_canReqMouseBtnTiming <= 0.1f)
+                    if (_canReqMouseBtnTiming <= 0)
                     {
                         ProxyBattle.Instance.MSG_SYNC_MOUSE_EVENT_REQ((int) MouseEventType.MouseKeep);
                         _canReqMouseBtnTiming = 0.1f;
