@@ -92,6 +92,10 @@ public class SearchFriendUI : BaseUI
     /// </summary>
     private void _UpdateFriendView()
     {
+        if (_friendtempList == null)
+        {
+            return;
+        }
         for (int i = 0; i < _friendtempList.Count; i++)
         {
             _friendtempList[i].relation = Singleton<ProxyFriend>.Instance.GetFriendRelation(_friendtempList[i].player_id);
@@ -107,6 +111,10 @@ public class SearchFriendUI : BaseUI
     private void OnFriendAdd(msg_FriendData friendData)
     {
         TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.FriendAttentionSucess);
+        if (_friendtempList == null)
+        {
+            return;
+        }
         int _index = _friendtempList.FindIndex(item => {
             return item.player_id == friendData.player_id;
         });
