@@ -64,6 +64,7 @@ public class ServerListUI : BaseUI
     {
 
         serverDict.Clear();
+        _toggles.Clear();
         List<string> DBIP = new List<string>();
 
         serverDict.Add(TextUtil.Ownedserver, new List<Server>());

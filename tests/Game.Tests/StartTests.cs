@@ -26,6 +26,23 @@ namespace Game.Tests
             });
         }
 
+        // The server list opened a second time shows its first tab chosen again.
+        [Fact]
+        public void TheServerListOpenedAgainHasItsFirstTabOn()
+        {
+            GameSession.Play(game =>
+            {
+                game.LogIn("tester", "123456");
+                game.Until("LoginnedBtns/ServerBtn");
+                game.Click("LoginnedBtns/ServerBtn");
+                game.Until("ServerItem(Clone)");
+                game.Click("ServerListUI/Root/CloseBtn");
+                game.Click("LoginnedBtns/ServerBtn");
+                game.Until("ServerItem(Clone)");
+                Assert.Equal("on", game.ToggleState("Tabs/TabTemplate(Clone)#1"));
+            });
+        }
+
         [Fact]
         public void AWrongPasswordShowsTheGamesPromptAndStaysOnTheLoginScreen()
         {
