@@ -71,7 +71,7 @@ public class SetMaterialValueLogic : MonoBehaviour
           () => { return _curValue; },
           (x)=> { _curValue = x; },
           endValue, _t
-          ).OnComplete(Over);
+          ).SetTarget(transform).OnComplete(Over);
     }
 
     void Over()
@@ -89,7 +89,7 @@ public class SetMaterialValueLogic : MonoBehaviour
     {
         if (_over)
             return;
-        if (_mat != null)
+        if (_mat != null && _propertyName != null)
         {
             _mat.SetFloat(_propertyName, _curValue);
         }
