@@ -59,10 +59,14 @@ public class SfxPlaySound : MonoBehaviour
 	private void OnStart( AudioObject audioObj )
 	{
 		// The load callback can arrive after this object was disabled; the handle is kept only
-		// while active so OnDisable can still stop it.
+		// while active so OnDisable can still stop it, otherwise the sound is stopped at once.
 		if(gameObject.activeInHierarchy)
 		{
 			this._audioObj = audioObj;
+		}
+		else if(audioObj != null)
+		{
+			audioObj.FadeOut(0f);
 		}
 	}
 
