@@ -95,7 +95,19 @@ public class ShakeCamera : MonoBehaviour
         ShakeDelta = _shakeDelta_Old;
         DelayTime = _delayTime_Old;
 
-        _camTransform.localPosition = _camTransform_Old;
+        if (_camTransform != null)
+        {
+            _camTransform.localPosition = _camTransform_Old;
+        }
+    }
+
+    void OnDisable()
+    {
+        if (_isShakeCamera)
+        {
+            _isShakeCamera = false;
+            Over();
+        }
     }
 
     void OnEnable()
