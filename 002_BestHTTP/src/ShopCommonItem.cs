@@ -6,6 +6,7 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
 {
     public GameObject IconParent;
     private UIItemBase<ShopConfig.shop> _iconItem;
+    private int _iconType;
 
     public GameObject BuyObj;
     public KnapsackItem CostKnap;
@@ -25,15 +26,21 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
         base.ReleaseListener();
     }
     /// <summary>
-    /// The icon type is decided on first bind only, so a pooled item rebound to a different item
-    /// type keeps its first icon.
+    /// The icon is created on first bind and recreated when a pooled item is rebound to a
+    /// different item type.
     /// </summary>
     public override void SetData(ShopConfig.shop data)
     {
         base.SetData(data);
+        int type = ShopHelper.GetItemType(data);
+        if (_iconItem != null && _iconType != type)
+        {
+            Destroy(_iconItem.gameObject);
+            _iconItem = null;
+        }
         if (_iconItem == null)
         {
-            int type = ShopHelper.GetItemType(data);
+            _iconType = type;
             if (type == 5)
             {
                 _iconItem = ToolUtils.CreateItem<ShopIconItem>(IconParent, "ShopIconItem");
@@ -64,9 +71,11 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
             _iconItem.SetData(data);
         }
 
-        // Reads BuyObj's state before it is updated below, so on a first bind where BuyObj starts
-        // hidden the price is not filled in.
-        if(BuyObj.activeInHierarchy)
+        // Owned items hide the buy area and listing info and show the owned marker instead.
+        bool isOwn = Singleton<ProxyUser>.Instance.IsHaveItem(ShopHelper.GetItemId(data));
+        BuyObj.SetActive(!isOwn);
+        // The price is filled in only when the buy area is shown.
+        if(!isOwn)
         {
             List<ItemModel> buyInfos = ShopHelper.GetBuyInfos(data);
             // A listed cost shows the item price. Otherwise a top-up product id is matched by a
@@ -97,9 +106,6 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
                 }
             }
         }
-        // Owned items hide the buy area and listing info and show the owned marker instead.
-        bool isOwn = Singleton<ProxyUser>.Instance.IsHaveItem(ShopHelper.GetItemId(data));
-        BuyObj.SetActive(!isOwn);
         if(!isOwn)
         {
             ShopGround.gameObject.SetActive(true);
