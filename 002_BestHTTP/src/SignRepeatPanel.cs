@@ -66,9 +66,9 @@ public class SignRepeatPanel : UISinglePanel {
 
 		uint signdata = (uint)(daydata == null ? 0 : daydata.total_sign);
 
-		// The position within the current cycle; with 7 days, total_sign 9 gives 2 and 14 gives 0,
-		// so a finished cycle shows as a fresh one.
-		long curdataindex = signdata == 0 ? 0 : ((long)daydata.total_sign % _repeatlist.Count == 0 ? 0 : ((long)daydata.total_sign % _repeatlist.Count));
+		// The position within the current cycle; with 7 days, total_sign 9 gives 2 and 14 gives 7,
+		// and a finished cycle not signed today shows as a fresh one.
+		long curdataindex = signdata == 0 ? 0 : ((long)daydata.total_sign % _repeatlist.Count == 0 ? _repeatlist.Count : ((long)daydata.total_sign % _repeatlist.Count));
 		signdata = (uint)curdataindex;
 		if (daydata != null) {
 			if (daydata.sign_state == 0 && signdata == _repeatlist.Count) {
@@ -95,7 +95,7 @@ public class SignRepeatPanel : UISinglePanel {
 		if (daydata == null) {
 			return;
 		}
-		// Unlike the opening view, a multiple of the cycle maps to the cycle length so the last
+		// As in the opening view, a multiple of the cycle maps to the cycle length so the last
 		// cell is ticked; with 7 days, total_sign 14 ticks Index 6.
 		long curdataindex = daydata.total_sign == 0 ? 0 : ((long)daydata.total_sign % _repeatlist.Count == 0 ? _repeatlist.Count : ((long)daydata.total_sign % _repeatlist.Count));
 		for (int i = 0; i < _repeatlist.Count; i++) {
