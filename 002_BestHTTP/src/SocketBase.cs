@@ -81,6 +81,7 @@ public class SocketBase : ISocketBase
 		try
 		{
 			_tmpReceiveBuff = new byte[4096];
+			_databuffer = new DataBuffer(1024);
             if (!GameConfigInfo.Instance.IsLocalNet)
             {
                 // Resolves a public host only to learn whether the network is IPv6-only; if
@@ -190,10 +191,10 @@ public class SocketBase : ISocketBase
 		{
 			// Runs on a thread-pool thread; EndConnect rethrows any connect error, which leaves
 			// isConn false.
-			clientSocket = (iar.AsyncState as Socket);
-			if (clientSocket != null)
+			Socket socket = (iar.AsyncState as Socket);
+			if (socket != null)
 			{
-				clientSocket.EndConnect(iar);
+				socket.EndConnect(iar);
 				isConn = true;
 			}
 		}
@@ -236,15 +237,19 @@ public class SocketBase : ISocketBase
 	}
 
 	/// <summary>
-	/// Loops until aborted. Messages are only queued here, and MessageCenter drains the queue on
-	/// the main thread.
+	/// Loops until aborted or the server closes the connection. Messages are only queued here, and
+	/// MessageCenter drains the queue on the main thread.
 	/// </summary>
 	private void _onReceiveSocket()
 	{
 		while (true)
 		{
-			// A closed socket makes Receive return 0 or throw; neither case leaves the loop.
+			// A closed socket makes Receive return 0, which ends the loop, or throw.
 			int dataLength = clientSocket.Receive(_tmpReceiveBuff);
+			if (dataLength == 0)
+			{
+				break;
+			}
 			if (dataLength > 0)
 			{
 				_databuffer.AddBuffer(_tmpReceiveBuff, dataLength);
