@@ -75,6 +75,7 @@ public partial class SpriteAtlasLoader : Loader
         if (assetBundle != null)
         {
             obj = assetBundle.LoadAsset<SpriteAtlas>(name);
+            assetBundle.Unload(false);
         }
         else
         {
