@@ -67,6 +67,9 @@ public class StageChapterUI2 : BaseUI {
 			DescisEmpty(false);
 		} else {
 			DescisEmpty(true);
+			for (int i = 0; i < Desc.Length; i++) {
+				Desc[i].text = string.Empty;
+			}
 			SetBrightStar(_curStageLv.Star);
 			// star_conditions is split into integers read by position: more than 2 values enable
 			// the first condition, more than 4 use value 3 as the second's parameter, and more
