@@ -146,7 +146,7 @@ public class StageItem2 : UIItemBase<Stage>
             award = Data.Config.star_award_3;
             ChestItems[2].InitRewardData(Data, needStar, award, 3);
 
-            _ResetChestItem();
+            _ResetChestItem(Data.IsOpen());
         }
     }
 
