@@ -84,7 +84,12 @@ public class StageStudyUI : BaseUI
 
     private void _UpdateTips()
     {
-        // The tip is hidden only while a passed stage still has its reward unclaimed.
+        // The tip is hidden while a passed stage still has its reward unclaimed, and when there is no stage.
+        if (_studyStage == null)
+        {
+            TipObj.SetActive(false);
+            return;
+        }
         var state = _studyStage.Status == StageStatus.Pass && !_studyStage.RewardMask;
         TipObj.SetActive(!state);
         if (TipObj.activeInHierarchy)
