@@ -42,8 +42,8 @@ public class TeXieTimer : MonoBehaviour
             return;
         }
 
-        // Uses scaled delta, so a curve value near 0 also slows the timer's own progress.
-        _timing += Time.deltaTime;
+        // Uses unscaled delta, so the timer's own progress does not depend on the curve value.
+        _timing += Time.unscaledDeltaTime;
 
         var value = AnimCurve.Evaluate(_timing / _scale);
 
@@ -59,5 +59,13 @@ public class TeXieTimer : MonoBehaviour
     {
         _using = false;
         Time.timeScale = 1f;
+    }
+
+    private void OnDisable()
+    {
+        if (_using)
+        {
+            Time.timeScale = 1f;
+        }
     }
 }
