@@ -398,8 +398,12 @@ public class TeamMainPanel : UISinglePanel
 
   private void UpdateChatDisplay(MSG.msg_ChatData chatData)
     {
+        // Only chat type 4 builds text; other types leave the shown line as it is.
+        if (null != chatData && chatData._type != 4)
+        {
+            return;
+        }
         string text = string.Empty;
-        // Only chat type 4 builds text; other types leave it empty.
         if (null != chatData && chatData._type == 4)
         {
             text = string.Format("{0}:{1}", chatData.player_name, chatData._centent);

@@ -47,6 +47,10 @@ namespace Game.Tests
                 game.UntilText("ChatMyselfItem/Content", "Team up tonight");
                 game.Click("ChatUI/Root/CloseBtn");
                 Assert.Equal("Aria:Team up tonight", game.Text("Team/ChatContent"));
+                // a world chat line leaves the team's last line shown
+                game.Server("push {\"type\": \"MSG_RES_CHAT_DATA\", \"class\": \"msg_ChatData\", \"body\": {\"player_id\": 1901, \"player_name\": \"Bryn\", \"_type\": 1, \"_centent\": \"Anyone up for a match?\", \"chat_time\": 1700000200, \"head_frame\": 10001, \"head_icon\": 10001}}");
+                game.Wait(1);
+                Assert.Equal("Aria:Team up tonight", game.Text("Team/ChatContent"));
 
                 game.Click("Team/LeaveBtn");
                 game.Until("TooltipUI/Root/OkCancelTip");
