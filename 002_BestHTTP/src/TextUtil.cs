@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Every public string field below is a static initializer, so each LanguageConfig.Get runs once,
@@ -905,8 +906,8 @@ public static class TextUtil
     }
     /// <summary>
     /// Only topupConfig is supported. The price is stored as localized text, so it can differ per
-    /// language. float.TryParse without a format provider uses the current culture, so "6.5" parses
-    /// as 6.5 only where '.' is the decimal separator. If parsing fails, or the table is not
+    /// language. The text is parsed with the invariant culture, so "6.5" parses as 6.5 whatever the
+    /// device culture is. If parsing fails, or the table is not
     /// supported, the result is 0. An error is logged only for an unsupported table, not for a bad
     /// number.
     /// </summary>
@@ -915,7 +916,7 @@ public static class TextUtil
         float itemPrice = 0;
         if (type == TableType.topupConfig)
         {
-            float.TryParse(LanguageConfig.Get(string.Format("topupConfig_topup_price_{0}", id)), out itemPrice);
+            float.TryParse(LanguageConfig.Get(string.Format("topupConfig_topup_price_{0}", id)), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out itemPrice);
         }
         else
             RENMERIODebuger.LogError(type + "，这个表不存在！");
