@@ -1219,7 +1219,7 @@ public static class ToolUtils
         {
             time = TextUtil.One_Month_Ago;
         }
-        else if (day < 30 && day > 1)
+        else if (day <= 30 && day >= 1)
         {
 
             time = string.Format(TextUtil.Daysago, day);
@@ -1785,6 +1785,7 @@ public static class ToolUtils
                         if (skillEffectConfig != null)
                         {
                             //skillEffectConfig不为空时才返回升级
+                            effVauleIdList.Clear();
                             effVauleIdList.Add(skillEffectConfig.eff_lv1);
                             effVauleIdList.Add(skillEffectConfig.eff_lv2);
                             effVauleIdList.Add(skillEffectConfig.eff_lv3);
@@ -1871,20 +1872,20 @@ public static class ToolUtils
             {
                 case 2:
                 case 6:
-                    snumber = "十";
+                    snumber += "十";
                     break;
                 case 3:
                 case 7:
-                    snumber = "百";
+                    snumber += "百";
                     break;
                 case 4:
-                    snumber = "千";
+                    snumber += "千";
                     break;
                 case 5:
-                    snumber = "万";
+                    snumber += "万";
                     break;
                 default:
-                    snumber = string.Empty;
+                    snumber += string.Empty;
                     break;
             }
             snumber += NumberToChinese(int.Parse(n.Substring(1, n.Length - 1)));
