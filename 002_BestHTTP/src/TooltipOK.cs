@@ -44,12 +44,13 @@ public class TooltipOK : TooltipBase
     /// </summary>
     public void Invoke_Ok()
     {
-        if (OKCallback != null)
-        {
-            OKCallback();
-            OKCallback = null;
-        }
+        var okCallback = OKCallback;
+        OKCallback = null;
         ClosePanel(true);
+        if (okCallback != null)
+        {
+            okCallback();
+        }
         Messenger.Broadcast(MSG_UI.MSG_UI_CLOSE_TOOLTIP.ToString());
     }
 
@@ -58,11 +59,12 @@ public class TooltipOK : TooltipBase
     /// </summary>
     public void Invoke_Close()
     {
+        var cancleCallback = CancleCallback;
+        CancleCallback = null;
         ClosePanel(true);
-        if (CancleCallback != null)
+        if (cancleCallback != null)
         {
-            CancleCallback();
-            CancleCallback = null;
+            cancleCallback();
         }
         Messenger.Broadcast(MSG_UI.MSG_UI_CLOSE_TOOLTIP.ToString());
     }
