@@ -59,24 +59,26 @@ public class TooltipOkCancel : TooltipBase
 
     public void Invoke_Ok()
     {
-        if (OKCallback != null)
-        {
-            OKCallback();
-            OKCallback = null;
-        }
+        var okCallback = OKCallback;
+        OKCallback = null;
         ClosePanel(true);
         Messenger.Broadcast(MSG_UI.MSG_UI_CLOSE_TOOLTIP.ToString());
+        if (okCallback != null)
+        {
+            okCallback();
+        }
     }
 
     public void Invoke_Close()
     {
+        var cancleCallback = CancleCallback;
+        CancleCallback = null;
         ClosePanel(true);
-        if (CancleCallback != null)
-        {
-            CancleCallback();
-            CancleCallback = null;
-        }
         Messenger.Broadcast(MSG_UI.MSG_UI_CLOSE_TOOLTIP.ToString());
+        if (cancleCallback != null)
+        {
+            cancleCallback();
+        }
     }
 
     /// <summary>
