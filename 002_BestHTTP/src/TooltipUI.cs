@@ -57,8 +57,8 @@ public class TooltipUI : BaseUI
             return;
         }
 
-        // CurLevel is never set here, so this dialog's level stays 0 and any request can replace
-        // it.
+        // Level is stored before opening so later lower requests are blocked until close.
+        tooltipOk.CurLevel = level;
         tooltipOk.OpenPanel();
         tooltipOk.OKCallback = okCallback;
         tooltipOk.CancleCallback = cancelCallback;

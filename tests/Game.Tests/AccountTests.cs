@@ -125,12 +125,15 @@ namespace Game.Tests
             GameSession.Play(game =>
             {
                 game.EnterMainScreen();
-                game.Server("push {\"type\": \"MSG_NOTIFY_CLIENT_UPDATE\"}");
-                game.Until("OkTip/Bg/Text");
-                Assert.Equal("客户端有新版本，请重启游戏", game.Text("OkTip/Bg/Text"));
                 game.Server("push {\"type\": \"MSG_NOTIFY_SERVER_CLOSE\"}");
                 game.UntilText("OkTip/Bg/Text", "服务器维护中");
                 Assert.Equal("退出", game.Text("OkTip/OkBtn/Text"));
+                game.Server("push {\"type\": \"MSG_NOTIFY_CLIENT_UPDATE\"}");
+                game.UntilText("OkTip/Bg/Text", "客户端有新版本，请重启游戏");
+                // the restart prompt (level 100) is not replaced by a later lower one
+                game.Server("push {\"type\": \"MSG_NOTIFY_SERVER_CLOSE\"}");
+                game.Wait(1);
+                Assert.Equal("客户端有新版本，请重启游戏", game.Text("OkTip/Bg/Text"));
                 game.Click("OkTip/OkBtn");
                 Assert.True(game.QuitRequested);
             });
