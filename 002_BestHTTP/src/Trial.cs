@@ -80,6 +80,7 @@ public class TrialBookItem : UIItemBase<TrialConfig.trial>
     public Text week;
     private TrialConfig.trial _data;
     public Transform par;
+    private GameObject _bossModel;
     public override void SetData(TrialConfig.trial data)
     {
         base.SetData(data);
@@ -109,7 +110,12 @@ public class TrialBookItem : UIItemBase<TrialConfig.trial>
         GameObject bossmodel = Singleton<ResourcesManager>.Instance.ResourceLoader.LoadGameObject(string.Format("Prefabs/Character/{0}", data.boss_model), true);
 
         // Each SetData instantiates a fresh model under par.
+        if (_bossModel != null)
+        {
+            GameObject.Destroy(_bossModel);
+        }
         GameObject go = GameObject.Instantiate(bossmodel);
+        _bossModel = go;
         ToolUtils.SetParentAndReset(go.transform, par.transform);
 
         // The model is scaled up to UI units, turned to face the camera and moved down so it
