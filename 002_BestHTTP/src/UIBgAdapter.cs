@@ -73,11 +73,11 @@ public class UIBgAdapter : MonoBehaviour
 		{
 	        // Both branches compute the same value, so IgnoreHeight currently changes nothing
 	        // here.
-	        _result = Screen.width / _n / _oldWidth * _m;
+	        _result = Screen.width / _n / _oldWidth;
 		}
 		else
 		{
-			_result = Screen.width / _n / _oldWidth * _m;
+			_result = Screen.width / _n / _oldWidth;
 		}
 		// Only widens: a result at or below 1 keeps the original width, so the image is never
 		// shrunk.
