@@ -36,6 +36,7 @@ public class UIModelDisplay : UISinglePanel
 		if (_character != null)
 		{
 			_character.Pool.UnSpawn(_character);
+			_character = null;
 		}
 
 		if (0 != _drawTargetCallIndex)
@@ -91,6 +92,7 @@ public class UIModelDisplay : UISinglePanel
 		if (_character != null)
 		{
             _character.Pool.UnSpawn(_character);
+            _character = null;
 		}
 		if (resModelConfig != null)
 		{
@@ -186,6 +188,7 @@ public class UIModelDisplay : UISinglePanel
 		{
 			_character.Pool.UnSpawn(_character);
 			_character.Pool.Clear();
+			_character = null;
 		}
 	}
 
