@@ -33,12 +33,12 @@ public class VideoController : MonoBehaviour
             _playTiming += Time.deltaTime;
         }
 
-        if (_playTiming >= _time)
+        if (_playing && _playTiming >= _time)
         {
             End();
         }
 
-        if (Input.GetMouseButtonDown(0))
+        if (_playing && Input.GetMouseButtonDown(0))
         {
             End();
         }
@@ -46,6 +46,7 @@ public class VideoController : MonoBehaviour
 
     private void End()
     {
+        _playing = false;
         Debug.LogError("22222222");
         if (_overCallback != null)
         {
