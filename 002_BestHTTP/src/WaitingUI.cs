@@ -60,7 +60,7 @@ public class WaitingUI : BaseUI
     public void CloseWaitingUI(int level = 1)
     {
         // Only a request at the current level or higher can close it; Update's timeout closes with
-        // level 1, which also fails when a higher level is showing.
+        // the current level, so it closes whatever level is showing.
         if (level < _curLevel)
         {
             return;
@@ -109,7 +109,7 @@ public class WaitingUI : BaseUI
             _openTiming += Time.deltaTime;
             if (_openTiming >= _timeOut)
             {
-                CloseWaitingUI();
+                CloseWaitingUI(_curLevel);
                 if (_timeOutCallback != null)
                 {
                     _timeOutCallback();
