@@ -75,6 +75,11 @@ public partial class XmlLoader : Loader
         {
             return string.Empty;
         }
+        string value;
+        if (_allXmlDatas.TryGetValue(name, out value) || _allXmlDatas.TryGetValue(name + ".xml", out value))
+        {
+            return value;
+        }
         foreach (KeyValuePair<string, string> keyValuePair in _allXmlDatas)
         {
             if (keyValuePair.Key.Contains(name))
