@@ -107,9 +107,12 @@ public class MatchingPanel : UISinglePanel
         TournamentConfig.tournament curIntegral = TournamentConfig.FindtournamentById(id, true);
         // Negative points show as 0 here, while the fill uses the raw value; Image.fillAmount
         // clamps to 0..1, so the ring is then empty.
-        ValueText.text = (Singleton<ProxyRank>.Instance.SyncRankMsg.point > 0 ? Singleton<ProxyRank>.Instance.SyncRankMsg.point : 0) + "/" + curIntegral.uplevel_point;
-        IconImage.fillAmount = Singleton<ProxyRank>.Instance.SyncRankMsg.point * 1f / curIntegral.uplevel_point;
-        IntegralText.text = TextUtil.Fillup + curIntegral.uplevel_point + TextUtil.FillupStar;
+        if (curIntegral != null)
+        {
+            ValueText.text = (Singleton<ProxyRank>.Instance.SyncRankMsg.point > 0 ? Singleton<ProxyRank>.Instance.SyncRankMsg.point : 0) + "/" + curIntegral.uplevel_point;
+            IconImage.fillAmount = Singleton<ProxyRank>.Instance.SyncRankMsg.point * 1f / curIntegral.uplevel_point;
+            IntegralText.text = TextUtil.Fillup + curIntegral.uplevel_point + TextUtil.FillupStar;
+        }
 
         // Half the ring image's width, the radius the protect marker sits on.
         float r = IconImage.GetComponent<RectTransform>().sizeDelta.x / 2;
