@@ -270,13 +270,14 @@ public class TournamentUI : BaseUI
 
     /// <summary>
     /// Stores in cur the first tier found whose bit in career_rank_reward is clear and returns
-    /// true; returns false only while cur is still null.
+    /// true; with every tier claimed, cur is null and it returns false.
     /// </summary>
     private bool GetRewardState()
     {
         SyncRankMsg s_rank = Singleton<ProxyRank>.Instance.SyncRankMsg;
         int a = s_rank.career_rank_reward;
         int max = s_rank.career_max_rank;
+        cur = null;
         Dictionary<int, TournamentConfig.tournament> d_t = TournamentConfig.GetDict();
         foreach (var _cur in d_t.Values)
         {
