@@ -35,7 +35,7 @@ public class ActivityExchangeItem : UIItemBase<ExchangeItemData>
 
         // exchange_need is "itemId~count"; the first part is the item and the second the required
         // count.
-        string[] need = adz.exchangedata.exchange_need.Split(new string[1] { "~" }, System.StringSplitOptions.RemoveEmptyEntries);
+        string[] need = _data.exchangedata.exchange_need.Split(new string[1] { "~" }, System.StringSplitOptions.RemoveEmptyEntries);
         bool isCanGet = false;
         if (need.Length > 1)
         {
@@ -60,8 +60,8 @@ public class ActivityExchangeItem : UIItemBase<ExchangeItemData>
          
         }
         // A limit of -1 hides the limit text; a limit of 0 shows it but leaves the text unchanged.
-        exchange_limit.gameObject.SetActive(!(adz.exchangedata.exchange_num == -1));
-        if (exchange_limit && adz.exchangedata.exchange_num > 0)
+        exchange_limit.gameObject.SetActive(!(_data.exchangedata.exchange_num == -1));
+        if (exchange_limit && _data.exchangedata.exchange_num > 0)
         {
             MSG.msg_ShopingRecord shopData = Singleton<ProxyShop>.Instance.GetShopingRecordById(data.exchangedata.id);
             if (shopData != null)
@@ -71,7 +71,7 @@ public class ActivityExchangeItem : UIItemBase<ExchangeItemData>
             }
             // Reaching the total limit forces the disabled button even when enough items are
             // owned.
-            if (limitCount >= adz.exchangedata.exchange_num)
+            if (limitCount >= _data.exchangedata.exchange_num)
             {
                 if (_unexhcange)
                 {
@@ -82,7 +82,7 @@ public class ActivityExchangeItem : UIItemBase<ExchangeItemData>
                     exchange.gameObject.SetActive(false);
                 }
             }
-            exchange_limit.text = string.Format(TextUtil.ExchangeLimit, limitCount, adz.exchangedata.exchange_num);
+            exchange_limit.text = string.Format(TextUtil.ExchangeLimit, limitCount, _data.exchangedata.exchange_num);
         }
         
         if (ItemParent != null)
@@ -90,13 +90,13 @@ public class ActivityExchangeItem : UIItemBase<ExchangeItemData>
             knapItems = ItemParent.GetComponentInChildren<KnapsackItem>();
         }
 
-        var itemModel = ItemHelper.ConvertToItemModel(adz.exchangedata.exchange_need);
+        var itemModel = ItemHelper.ConvertToItemModel(_data.exchangedata.exchange_need);
         knapItems.SetData(itemModel);
         // The cost icon hides its own count because need_Count already shows owned/needed.
         knapItems.SetNumActive(false);
 
 
-        itemModel = ItemHelper.ConvertToItemModel(adz.exchangedata.award_item);
+        itemModel = ItemHelper.ConvertToItemModel(_data.exchangedata.award_item);
         knapItem_Award.SetData(itemModel);
     }
 
@@ -104,25 +104,25 @@ public class ActivityExchangeItem : UIItemBase<ExchangeItemData>
 
     public void Invoke_Exhange()
     {
-        if (adz == null)
+        if (_data == null)
         {
             return;
         }
 
         //购买次数上限
-        if (limitCount >= adz.exchangedata.exchange_num && adz.exchangedata.exchange_num >= 0)
+        if (limitCount >= _data.exchangedata.exchange_num && _data.exchangedata.exchange_num >= 0)
         {
             return;
         }
 
 
 
-        string[] need = adz.exchangedata.exchange_need.Split(new string[1] { "~" },System.StringSplitOptions.RemoveEmptyEntries);
+        string[] need = _data.exchangedata.exchange_need.Split(new string[1] { "~" },System.StringSplitOptions.RemoveEmptyEntries);
 
-        ItemModel need_models = ItemHelper.ConvertToItemModel(adz.exchangedata.exchange_need);
+        ItemModel need_models = ItemHelper.ConvertToItemModel(_data.exchangedata.exchange_need);
 
-        string[] reward = adz.exchangedata.award_item.Split(new string[1] { "~" }, System.StringSplitOptions.RemoveEmptyEntries);
-        ItemModel reward_models = ItemHelper.ConvertToItemModel(adz.exchangedata.award_item);
+        string[] reward = _data.exchangedata.award_item.Split(new string[1] { "~" }, System.StringSplitOptions.RemoveEmptyEntries);
+        ItemModel reward_models = ItemHelper.ConvertToItemModel(_data.exchangedata.award_item);
 
         // need[1] and reward[1] are the counts from the "itemId~count" strings.
         string desc = string.Format(TextUtil.ExchangeDes, need[1], need_models.Config.name, reward[1], reward_models.Config.name);
@@ -135,8 +135,8 @@ public class ActivityExchangeItem : UIItemBase<ExchangeItemData>
     {
         MSG.msg_IntValues data = new MSG.msg_IntValues();
         // The request carries the activity id first and the exchange id second.
-        data._value.Add((int)adz.activitydata.activity_id);
-        data._value.Add(adz.exchangedata.id);
+        data._value.Add((int)_data.activitydata.activity_id);
+        data._value.Add(_data.exchangedata.id);
         Singleton<GameSocketManager>.Instance.SendMsg(MSG.MSG_TYPE.MSG_ACT_EXCHANGE_REQ, data);
     }
 }

@@ -46,9 +46,9 @@ public class ActivityOnlineItem : UIItemBase<OnlineItemData> {
         _activityData = data;
         // The last decimal digit of the config id is the slot index, used for both the sign_state
         // bit and the request; id 1003 gives index 3.
-        Index = adz.onlinedata.id % 10;
+        Index = _data.onlinedata.id % 10;
         _curState = null;
-        _content.text = LanguageConfig.Get(TextUtil.GetDescByItemId(TableType.DailySignConfig, adz.onlinedata.id));
+        _content.text = LanguageConfig.Get(TextUtil.GetDescByItemId(TableType.DailySignConfig, _data.onlinedata.id));
         if (_getBtn)
         {
             _getBtn.gameObject.SetActive(false);
@@ -72,7 +72,7 @@ public class ActivityOnlineItem : UIItemBase<OnlineItemData> {
         if(minTime <= curTime && curTime <= maxTime)
         {
             MSG.msg_IntValues data = new MSG.msg_IntValues();
-            data._value.Add((int)adz.activitydata.activity_id);
+            data._value.Add((int)_data.activitydata.activity_id);
             data._value.Add(Index);
             Singleton<GameSocketManager>.Instance.SendMsg(MSG.MSG_TYPE.MSG_ONLINE_REQ, data);
         }else 
@@ -88,7 +88,7 @@ public class ActivityOnlineItem : UIItemBase<OnlineItemData> {
         _getBtn.onClick.RemoveListener(Invoke_Get);
         _getBtn.onClick.AddListener(Invoke_Get);
 
-        _awardList = ItemHelper.ConvertToItemModels(adz.onlinedata.award_item);
+        _awardList = ItemHelper.ConvertToItemModels(_data.onlinedata.award_item);
 
 
         for (int i = 0, length = awardItems.Length; i < length; i++)

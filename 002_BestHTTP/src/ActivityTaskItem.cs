@@ -160,14 +160,14 @@ public class ActivityTaskItem : UIItemBase<msg_ActTaskConfig>
         // The state is checked again here because the row may have changed since it was drawn.
         if (_task.state == (uint)Task.Task_state.canReward)
         {
-            Singleton<ProxyActivity>.Instance.GetRewardReq((int)adz.id);
+            Singleton<ProxyActivity>.Instance.GetRewardReq((int)_data.id);
         }
     }
     public void Invoke_Go()
     {
         if (_task.state == (uint)Task.Task_state.doing)
         {
-            Messenger.Broadcast<string>(MSG_TASK.MSG_TASK_GOTO.ToString(), adz.skip_page);
+            Messenger.Broadcast<string>(MSG_TASK.MSG_TASK_GOTO.ToString(), _data.skip_page);
         }
     }
     public List<ItemModel> GetItemModel()
@@ -180,8 +180,8 @@ public class ActivityTaskItem : UIItemBase<msg_ActTaskConfig>
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
         // The reward string is item awards followed by money awards, shown in that order.
-        ToolUtils.AppendAwardString(sb, adz.award_item);
-        ToolUtils.AppendAwardString(sb, adz.award_money);
+        ToolUtils.AppendAwardString(sb, _data.award_item);
+        ToolUtils.AppendAwardString(sb, _data.award_money);
         return sb.ToString();
     }
 

@@ -158,14 +158,14 @@ public class AchievementDetailItem : UIItemBase<Achievement>
 		// The chest is hidden first and shown again only for reward achievements; CurState 2 maps
 		// to Finish, 1 to Reward, anything else to None.
 		_ResetChestItem();
-		if(this.adz != null && this.adz.IsReward())
+		if(this._data != null && this._data.IsReward())
 		{
 			ChestItem.State state = ChestItem.State.None;
-			if(this.adz.CurState ==2 )//已完成
+			if(this._data.CurState ==2 )//已完成
 			{
 				state = ChestItem.State.Finish;
 			}
-			else if(this.adz.CurState ==1 )//可领取
+			else if(this._data.CurState ==1 )//可领取
 			{
 				state = ChestItem.State.Reward;
 			}
@@ -192,16 +192,16 @@ public class AchievementDetailItem : UIItemBase<Achievement>
 
 	void Invoke_Reward()
 	{
-		if( null != this.adz )
+		if( null != this._data )
 		{
 			// A ready reward sends the claim request; a reward not yet reached only opens a
 			// preview of its items.
-			if( this.adz.IsGetReward() )//领取奖励
+			if( this._data.IsGetReward() )//领取奖励
 			{
-				Singleton<ProxyAchievement>.Instance.MSG_CUP_REWARD_REQ(this.adz.Config.id);
-			}else if( this.adz.IsReward() && this.adz.IsNone())
+				Singleton<ProxyAchievement>.Instance.MSG_CUP_REWARD_REQ(this._data.Config.id);
+			}else if( this._data.IsReward() && this._data.IsNone())
 			{
-				RewardDetailUI.Create(this.adz.GetItemModels(),string.Empty,string.Empty);
+				RewardDetailUI.Create(this._data.GetItemModels(),string.Empty,string.Empty);
 			}
 		}
 	}
@@ -491,8 +491,8 @@ public class AchievementItem : UIItemBase<Achievement>
 	}
 	void Invoke_Click()
 	{
-		if( null != adz )
-			AchievementDetailUI.Open(this.adz.Config);
+		if( null != _data )
+			AchievementDetailUI.Open(this._data.Config);
 	}
 
 }

@@ -34,7 +34,7 @@ public class CardBackGridItem : UIItemBase<CardBack>, IPointerClickHandler
         base.SetData(data);
 
         SetSelect(false);
-        SetUse(adz.CardBackId == Singleton<ProxyUser>.Instance.SyncCharMsg.card_background);
+        SetUse(_data.CardBackId == Singleton<ProxyUser>.Instance.SyncCharMsg.card_background);
         SetNewProduct(false);
         // Reads the stored choice so the selection mark can be set for this cell.
         _selectid = Singleton<ProxyUser>.Instance.GetChoiceIdByLookDataType(ProxyUser.LookDataType.cardBack);
@@ -89,27 +89,27 @@ public class CardBackGridItem : UIItemBase<CardBack>, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (adz != CardBack.Empty)
+        if (_data != CardBack.Empty)
         {
             // Every cell and the page listen for this broadcast, so one click moves the selection
             // mark in all cells.
-            Messenger.Broadcast<int>(Define.Cardback_Select_Notify.ToString(), adz.CardBackId);
+            Messenger.Broadcast<int>(Define.Cardback_Select_Notify.ToString(), _data.CardBackId);
         }
     }
 
     void SuccessChangeCardBackNotify(int select)
     {
-        if (adz != null)
+        if (_data != null)
         {
-            SetUse(adz.CardBackId == Singleton<ProxyUser>.Instance.SyncCharMsg.card_background);
+            SetUse(_data.CardBackId == Singleton<ProxyUser>.Instance.SyncCharMsg.card_background);
         }
     }
 
     void CardbackSelectNotify(int select)
     {
-        if (adz != null)
+        if (_data != null)
         {
-            SetSelect(adz.CardBackId == select);
+            SetSelect(_data.CardBackId == select);
         }
     }
 

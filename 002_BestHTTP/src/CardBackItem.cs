@@ -43,7 +43,7 @@ public class CardBackItem : UIItemBase<CardBackConfig.cardback>, IPoolObject
         if (Name != null)
         {
             // The name is looked up from the config id, not from the name passed in.
-            Name.text = LanguageConfig.Get(string.Format("CardBackConfig_name_{0}", adz.id));
+            Name.text = LanguageConfig.Get(string.Format("CardBackConfig_name_{0}", _data.id));
         }
     }
 

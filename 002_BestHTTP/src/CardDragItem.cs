@@ -37,9 +37,9 @@ public class CardDragItem : UIItemBase<Card>, IDragItem
     public override void SetData(Card data)
     {
         base.SetData(data);
-        if (adz != null)
+        if (_data != null)
         {
-            oneCardItem.SetData(adz);
+            oneCardItem.SetData(_data);
         }
 
         oneCardItem.gameObject.SetActive(true);

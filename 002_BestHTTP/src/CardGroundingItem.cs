@@ -39,7 +39,7 @@ public class CardGroundingItem : UIItemBase<Card>, IPointerClickHandler
     public override void SetData(Card data)
     {
         base.SetData(data);
-        if (adz != null)
+        if (_data != null)
         {
             CardLevel.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Atlas_CardBoard", "card_lv_" + data.Lv);
             if (data.card != null)
@@ -59,7 +59,7 @@ public class CardGroundingItem : UIItemBase<Card>, IPointerClickHandler
             }
             SetCardSkin(cardskin);
 
-            if (CardIcon != null) CardIcon.SetMask(adz.card.type);
+            if (CardIcon != null) CardIcon.SetMask(_data.card.type);
 
 
 
@@ -73,9 +73,9 @@ public class CardGroundingItem : UIItemBase<Card>, IPointerClickHandler
     public void OnPointerClick(PointerEventData eventData)
     {
 
-        if (adz != null)
+        if (_data != null)
         {
-            Messenger.Broadcast<Card>(MSG_CARDGROUNDING.MSG_SELECT_CARD.ToString(), adz);
+            Messenger.Broadcast<Card>(MSG_CARDGROUNDING.MSG_SELECT_CARD.ToString(), _data);
         }
     }
 
@@ -86,7 +86,7 @@ public class CardGroundingItem : UIItemBase<Card>, IPointerClickHandler
         _selectCard = card;
         // This is a reference comparison: the highlight shows only when this cell holds the same
         // Card object that was broadcast.
-        SelectTrans.SetActive(_selectCard != null && _selectCard == adz);
+        SelectTrans.SetActive(_selectCard != null && _selectCard == _data);
     }
 
     string _tempStr;
@@ -99,7 +99,7 @@ public class CardGroundingItem : UIItemBase<Card>, IPointerClickHandler
         }
         else
         {
-            _tempStr = adz.card.pic;
+            _tempStr = _data.card.pic;
         }
         // The icon object is named after its picture, so an unchanged picture skips the destroy
         // and reload.

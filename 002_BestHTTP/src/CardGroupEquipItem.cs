@@ -65,12 +65,12 @@ public class CardGroupEquipItem : UIItemBase<CardGroupData>
 
     void OnCardUpdate()
     {
-        SetData(adz);
+        SetData(_data);
     }
 
     void OnCardGroupUpdate()
     {
-        SetData(adz);
+        SetData(_data);
     }
 
 

@@ -22,9 +22,9 @@ public class CardGroupInitItem : UIItemBase<int>
     /// </summary>
     public void Invoke_Choice()
     {
-        if (adz > 0)
+        if (_data > 0)
         {
-            Singleton<ProxyCard>.Instance.MSG_SELECT_INIT_CARD_GROUP(adz);
+            Singleton<ProxyCard>.Instance.MSG_SELECT_INIT_CARD_GROUP(_data);
         }
 
     }

@@ -45,9 +45,9 @@ class CardGroupModuleItem : UIItemBase<CardGroupModel>
 
     public void Invoke_Select()
     {
-        if (!CardUtil.IsNullOrEmpty(adz.CardGroupData))
+        if (!CardUtil.IsNullOrEmpty(_data.CardGroupData))
         {
-            Messenger.Broadcast<CardGroupData>(MSG_CARD.MSG_CARD_GROUP_SHARE.ToString(), adz.CardGroupData);
+            Messenger.Broadcast<CardGroupData>(MSG_CARD.MSG_CARD_GROUP_SHARE.ToString(), _data.CardGroupData);
         }
     }
 }

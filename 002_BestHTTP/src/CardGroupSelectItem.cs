@@ -77,10 +77,10 @@ public class CardGroupSelectItem : UIItemBase<CardGroupModel>
 
     public void Invoke_Select()
     {
-        if (!CardUtil.IsNullOrEmpty(adz.CardGroupData))
+        if (!CardUtil.IsNullOrEmpty(_data.CardGroupData))
         {
             if (cardGroupClick != null)
-                cardGroupClick.OnClick(adz.CardGroupData.GroupID);
+                cardGroupClick.OnClick(_data.CardGroupData.GroupID);
 
         }
     }
@@ -92,12 +92,12 @@ public class CardGroupSelectItem : UIItemBase<CardGroupModel>
     }
     public void Invoke_Delete()
     {
-        if (!CardUtil.IsNullOrEmpty(adz.CardGroupData))
+        if (!CardUtil.IsNullOrEmpty(_data.CardGroupData))
         {
             TooltipUI.Instance.OpenOKCancelTooltip(TextUtil.CardGroupConfirmDel, TextUtil.OK, TextUtil.Cancel,
              () =>
              {
-                 Singleton<ProxyCard>.Instance.SendDeleteCardGroup((int)adz.CardGroupData.GroupID);
+                 Singleton<ProxyCard>.Instance.SendDeleteCardGroup((int)_data.CardGroupData.GroupID);
              });
         }
     }

@@ -106,7 +106,7 @@ public class CardItem : UIItemBase<Card>, IDragItem, IPointerClickHandler
         usedLimit = false;
         HideObjs();
         //卡组颜色限制
-        var limit = CardUtil.IsColorLimit(cards, adz.colour, adz.colourNumber);
+        var limit = CardUtil.IsColorLimit(cards, _data.colour, _data.colourNumber);
         if (limit)
         {
             SetColourLimitText();
@@ -118,13 +118,13 @@ public class CardItem : UIItemBase<Card>, IDragItem, IPointerClickHandler
             {
                 foreach (var card in cards)
                 {
-                    if (card.card.id == adz.card.id)
+                    if (card.card.id == _data.card.id)
                     {
                         usingCount++;
                     }
                     // A card in the deck whose id matches this card's group, or whose group
                     // matches this id, also counts as in use.
-                    if (card.card.id == adz.card.group || card.card.group == adz.card.id)
+                    if (card.card.id == _data.card.group || card.card.group == _data.card.id)
                     {
                         usingCount++;
                     }
@@ -132,7 +132,7 @@ public class CardItem : UIItemBase<Card>, IDragItem, IPointerClickHandler
             }
 
             //卡牌总数限制
-            var totalCount = Singleton<ProxyCard>.Instance.GetCardCount((uint)adz.card.id);
+            var totalCount = Singleton<ProxyCard>.Instance.GetCardCount((uint)_data.card.id);
             // Remaining copies are owned minus in use; zero or less means used up, which is
             // checked before the per-deck cap.
             int leftCount = totalCount - usingCount;
@@ -140,7 +140,7 @@ public class CardItem : UIItemBase<Card>, IDragItem, IPointerClickHandler
             {
                 SetBeenFinshed();
             }
-            else if (usingCount >= adz.cardGrade.deck_num)
+            else if (usingCount >= _data.cardGrade.deck_num)
             {
                 SetCountLimitText();
             }
@@ -232,9 +232,9 @@ public class CardItem : UIItemBase<Card>, IDragItem, IPointerClickHandler
     {
         if (value)
         {
-            if (adz != null && adz.card != null)
+            if (_data != null && _data.card != null)
             {
-                if (adz.card.type == (int)Define.CardType.strategy)
+                if (_data.card.type == (int)Define.CardType.strategy)
                 {
                     lightObj.sprite = UIPathDefines.GetSpriteByPath("Atlas_CardBoard", "group_pic_21");
                 }
@@ -273,7 +273,7 @@ public class CardItem : UIItemBase<Card>, IDragItem, IPointerClickHandler
     {
         NoCardObj.gameObject.SetActive(value);
         // Card.EmptyLock is a locked empty slot; it shows the empty marker with no text.
-        bool isEmptyCard = adz == Card.EmptyLock;
+        bool isEmptyCard = _data == Card.EmptyLock;
         SetEmptyAtive(isEmptyCard);
         if (isEmptyCard)
         {
@@ -305,7 +305,7 @@ public class CardItem : UIItemBase<Card>, IDragItem, IPointerClickHandler
             return;
         }
         // The highest level copy not already in the edited deck is dragged.
-        var dragCard = Singleton<ProxyCard>.Instance.GetCardByMaxLv((uint)adz.card.id, _editCards);
+        var dragCard = Singleton<ProxyCard>.Instance.GetCardByMaxLv((uint)_data.card.id, _editCards);
         if (dragCard != null)
         {
             if (UIDragDropRoot.root != null)
@@ -315,7 +315,7 @@ public class CardItem : UIItemBase<Card>, IDragItem, IPointerClickHandler
                 UIDragDropRoot.dragObj = item.gameObject;
             }
             //这里不等拖动结束，因为中间过程也算添加过张牌了
-            Messenger.Broadcast(MSG_CARD.MSG_CARD_EDIT_ADD.ToString(), adz);
+            Messenger.Broadcast(MSG_CARD.MSG_CARD_EDIT_ADD.ToString(), _data);
         }
     }
 
@@ -336,9 +336,9 @@ public class CardItem : UIItemBase<Card>, IDragItem, IPointerClickHandler
         {
             return;
         }
-        if (onClick != null && adz != null)
+        if (onClick != null && _data != null)
         {
-            onClick(adz);
+            onClick(_data);
         }
     }
 

@@ -36,7 +36,7 @@ public class CardModelMessagePanel : UIItemBase<PersonCard>
     /// </summary>
     public override void SetData(PersonCard data)
     {
-        adz = data;
+        _data = data;
         ToolUtils.DestroyChildren(_oneCardParent);
         GameObject item = GameObject.Instantiate(_item);
         ToolUtils.SetParentAndReset(item.transform, _oneCardParent);
@@ -63,11 +63,11 @@ public class CardModelMessagePanel : UIItemBase<PersonCard>
     {
         // While the publicity time counts as overdue, the countdown shows and Update refreshes it
         // every frame; otherwise it hides and polling stops.
-        if (ToolUtils.Beoverdue(adz.PublicityTime))
+        if (ToolUtils.Beoverdue(_data.PublicityTime))
         {
             isShowTime = true;
             publicTime.gameObject.SetActive(true);
-            publicTimeText.text = ToolUtils.getSecond(adz.PublicityTime);
+            publicTimeText.text = ToolUtils.getSecond(_data.PublicityTime);
         }else
         {
             isShowTime = false;

@@ -125,23 +125,23 @@ public class CardPageItem : UIItemBase<List<Card>>
     private void OnEditCardGroup(uint groupId) {
         // Every card change redraws the current page with the data it already holds; the filter is
         // not run again here.
-        SetData(adz);
+        SetData(_data);
     }
 
     private void OnCardUpdate() {
-        SetData(adz);
+        SetData(_data);
     }
 
     private void OnCardAdd(Card card) {
-        SetData(adz);
+        SetData(_data);
     }
 
     private void OnCardDel(Card card) {
-        SetData(adz);
+        SetData(_data);
     }
 
     private void OnEditChange(List<Card> cards) {
-        SetData(adz);
+        SetData(_data);
     }
 
     [ContextMenu("Test")]

@@ -52,7 +52,7 @@ public class CardShowItem : UIItemBase<Card>
         if (Singleton<ProxyStore>.Instance.GetSellID() <= 10)
         {
             CardPriceUI ui = Singleton<UIManager>.Instance.OpenUI(UIType.CardPriceUI) as CardPriceUI;
-            ui.OnShelf(this.adz);
+            ui.OnShelf(this._data);
         }
         else
         {
@@ -64,6 +64,6 @@ public class CardShowItem : UIItemBase<Card>
     public bool JudePrice(long value)
     {
         // A price equal to the grade's deal_money_limit is accepted.
-        return value >= adz.cardGrade.deal_money_limit;
+        return value >= _data.cardGrade.deal_money_limit;
     }
 }

@@ -35,7 +35,7 @@ public class ChatItem : UIItemBase<msg_ChatData>, IPoolObject
 
         // Share type 1 is a deck share. Height still comes from the text measured before
         // _UpdateCard empties the content.
-        if (adz.share_type == 1)
+        if (_data.share_type == 1)
         {
             _UpdateCard();
         }
@@ -55,15 +55,15 @@ public class ChatItem : UIItemBase<msg_ChatData>, IPoolObject
 
         if (_headFrame != null)
         {
-            _headFrame.SetData(adz.head_icon, adz.head_frame, adz.player_id.ToString());
+            _headFrame.SetData(_data.head_icon, _data.head_frame, _data.player_id.ToString());
         }
     }
 
     public void Invoke_Head_Click()
     {
-        if(adz != null)
+        if(_data != null)
         {
-            FriendInfoUI.Instance.Show(adz.player_id, ProxyChat.Instance.IsPublicChat(adz._type));
+            FriendInfoUI.Instance.Show(_data.player_id, ProxyChat.Instance.IsPublicChat(_data._type));
         }
     }
 
@@ -111,7 +111,7 @@ public class ChatItem : UIItemBase<msg_ChatData>, IPoolObject
         List<int> hexCardGroup = new List<int>();
         // Content is split on "~": the first field is the deck code and is read only when there
         // are at least two fields, and the last field is the buff when there are three or more.
-        string[] value = adz._centent.Split(new string[] { "~" }, System.StringSplitOptions.RemoveEmptyEntries);
+        string[] value = _data._centent.Split(new string[] { "~" }, System.StringSplitOptions.RemoveEmptyEntries);
         int infoLength = value.Length;
         if (infoLength > 1) 
         {

@@ -33,9 +33,9 @@ public class ColorPointEditItem : UIItemBase<ColorPointEditModel>
     /// </summary>
     public void Invoke_Del()
     {
-        if (adz != null)
+        if (_data != null)
         {
-            Messenger.Broadcast<List<Card>>(MSG_CARD.MSG_CARD_EDIT_DEL_COLOR.ToString(), adz.GetCards());
+            Messenger.Broadcast<List<Card>>(MSG_CARD.MSG_CARD_EDIT_DEL_COLOR.ToString(), _data.GetCards());
             Singleton<UIManager>.Instance.CloseUI(UIType.ColorPointEditUI);
         }
     }

@@ -45,7 +45,7 @@ public class CommentUIItem : UIItemBase<CommentInfos>
             loveicon.sprite = num == 0 ? UIPathDefines.GetSpriteByPath("Atlas_Common", "chat_icon_37") : UIPathDefines.GetSpriteByPath("Atlas_Common", "chat_icon_36");
         }
 
-        time.text = ToolUtils.PhpTimetransition(adz.commentdata.c_time);
+        time.text = ToolUtils.PhpTimetransition(_data.commentdata.c_time);
         // A missing author falls back to the local player's name.
         playername.text = data.comerdata == null ? Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_name : (data.comerdata._name);
         comment.text = data.commentdata._comment;
@@ -61,26 +61,26 @@ public class CommentUIItem : UIItemBase<CommentInfos>
         }
         if (this._headFrame != null)
         {
-            if (adz.comerdata == null)
+            if (_data.comerdata == null)
             {
                 // A missing author is filled with the local player's data and saved on the row, so
                 // later refreshes use it.
-                adz.comerdata = new CommenterData();
-                adz.comerdata._id = Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id;
-                adz.comerdata._icon = Singleton<ProxyUser>.Instance.SyncCharMsg.icon.ToString();
-                adz.comerdata._frame = Singleton<ProxyUser>.Instance.SyncCharMsg.head_frame.ToString();
-                adz.comerdata._name = LanguageConfig.Get("A1218");
+                _data.comerdata = new CommenterData();
+                _data.comerdata._id = Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id;
+                _data.comerdata._icon = Singleton<ProxyUser>.Instance.SyncCharMsg.icon.ToString();
+                _data.comerdata._frame = Singleton<ProxyUser>.Instance.SyncCharMsg.head_frame.ToString();
+                _data.comerdata._name = LanguageConfig.Get("A1218");
             }
 
             // For the local player, current icon and frame from ProxyUser are used instead of
             // stored strings.
-            if (adz.comerdata._id == Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id)
+            if (_data.comerdata._id == Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id)
             {
-                _headFrame.SetData(Singleton<ProxyUser>.Instance.SyncCharMsg.icon, Singleton<ProxyUser>.Instance.SyncCharMsg.head_frame, adz.comerdata._id);
+                _headFrame.SetData(Singleton<ProxyUser>.Instance.SyncCharMsg.icon, Singleton<ProxyUser>.Instance.SyncCharMsg.head_frame, _data.comerdata._id);
             }
             else {
                 // Other players' icon and frame are strings and must parse as integers.
-                _headFrame.SetData(int.Parse(adz.comerdata._icon), int.Parse(adz.comerdata._frame), adz.comerdata._id);
+                _headFrame.SetData(int.Parse(_data.comerdata._icon), int.Parse(_data.comerdata._frame), _data.comerdata._id);
             }
         }
     }
@@ -102,6 +102,6 @@ public class CommentUIItem : UIItemBase<CommentInfos>
 
             loading.SetActive(true);
         }
-        Singleton<ProxyDynamic>.Instance.setcomment_num(adz.commentdata._id);
+        Singleton<ProxyDynamic>.Instance.setcomment_num(_data.commentdata._id);
     }
 }

@@ -29,9 +29,9 @@ public class CouponItem : UIItemBase<TopupConfig.topup>, IPointerClickHandler
     public override void SetData(TopupConfig.topup data)
     {
         base.SetData(data);
-        Title.text =LanguageConfig.Get(TextUtil.GetNameByItemId(TableType.topupConfig, adz.id));
-        BuyText.text = string.Format(adz.symbol + " {0}", TextUtil.GetPriceById(TableType.topupConfig, adz.id));
-        DoubleText.text =string.Format(LanguageConfig.Get("B1510"), adz.give_coupon);
+        Title.text =LanguageConfig.Get(TextUtil.GetNameByItemId(TableType.topupConfig, _data.id));
+        BuyText.text = string.Format(_data.symbol + " {0}", TextUtil.GetPriceById(TableType.topupConfig, _data.id));
+        DoubleText.text =string.Format(LanguageConfig.Get("B1510"), _data.give_coupon);
         // On the Google Play channel, the store's title and price replace the config text when the
         // product is known. If it is not known, the config text set above stays.
         if (UnitySingleton<LanteBex_Bootstrap>.Instance.ChannelType == ChannelType.GooglePlay)
@@ -45,15 +45,15 @@ public class CouponItem : UIItemBase<TopupConfig.topup>, IPointerClickHandler
         }
         else
         {
-            Title.text = LanguageConfig.Get(TextUtil.GetNameByItemId(TableType.topupConfig, adz.id));
-            BuyText.text = string.Format(adz.symbol + " {0}", TextUtil.GetPriceById(TableType.topupConfig, adz.id));
+            Title.text = LanguageConfig.Get(TextUtil.GetNameByItemId(TableType.topupConfig, _data.id));
+            BuyText.text = string.Format(_data.symbol + " {0}", TextUtil.GetPriceById(TableType.topupConfig, _data.id));
         }
-        Icon.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Picture/Shop/" + adz.pic);
+        Icon.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Picture/Shop/" + _data.pic);
         int topup_type = Singleton<ProxyPay>.Instance.FristRechange;
-        // Precedence makes this topup_type & (1 << (adz.topup_type - 1)). The bit for top-up type
+        // Precedence makes this topup_type & (1 << (_data.topup_type - 1)). The bit for top-up type
         // n is bit n-1, so type 3 tests mask 4. A bit that is not set means the first-purchase
         // bonus is still available.
-        int R1 = topup_type & 1 << adz.topup_type - 1;
+        int R1 = topup_type & 1 << _data.topup_type - 1;
 
 
         if (Double)
@@ -65,9 +65,9 @@ public class CouponItem : UIItemBase<TopupConfig.topup>, IPointerClickHandler
     //购买物品
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (adz != null)
+        if (_data != null)
         {
-            IAPManager.Instance.OnPurchaseClicked(adz.id);
+            IAPManager.Instance.OnPurchaseClicked(_data.id);
         }
     }
 
@@ -75,7 +75,7 @@ public class CouponItem : UIItemBase<TopupConfig.topup>, IPointerClickHandler
     {
         // The same bit test runs on the synced first-recharge mask, so the bonus badge updates
         // after a purchase.
-        int R2 = Log & 1 << adz.topup_type - 1;
+        int R2 = Log & 1 << _data.topup_type - 1;
 
         if (Double)
         {

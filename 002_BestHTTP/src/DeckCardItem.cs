@@ -65,15 +65,15 @@ public class DeckCardItem : UIItemBase<Card>, IDragItem
 
     public void OnBeginDrag()
     {
-        if (!CardUtil.IsEmpty(adz))
+        if (!CardUtil.IsEmpty(_data))
         {
             if (UIDragDropRoot.root != null)
             {
                 var dragItem = CardDragItem.Create(UIDragDropRoot.root);
-                dragItem.SetData(adz);
+                dragItem.SetData(_data);
                 UIDragDropRoot.dragObj = dragItem.gameObject;
             }
-            Messenger.Broadcast(MSG_CARD.MSG_CARD_EDIT_DEL.ToString(), adz);
+            Messenger.Broadcast(MSG_CARD.MSG_CARD_EDIT_DEL.ToString(), _data);
         }
         else
         {

@@ -65,9 +65,9 @@ public class DeckItem : UIItemBase<CardGroupModel>
     {
         // Locked slots ignore clicks. The handler is the nearest ICardGroupHandle among the
         // parents, found once at load.
-        if (!CardUtil.IsNullOrEmpty(adz.CardGroupData) && cardGroupClick != null)
+        if (!CardUtil.IsNullOrEmpty(_data.CardGroupData) && cardGroupClick != null)
         {
-            cardGroupClick.OnClick(adz.CardGroupData.GroupID);
+            cardGroupClick.OnClick(_data.CardGroupData.GroupID);
         }
     }
 
@@ -78,13 +78,13 @@ public class DeckItem : UIItemBase<CardGroupModel>
 
     public void Invoke_Delete()
     {
-        if (!CardUtil.IsNullOrEmpty(adz.CardGroupData))
+        if (!CardUtil.IsNullOrEmpty(_data.CardGroupData))
         {
             // Deletion is sent only after the player confirms, and only for slots that hold deck
             // data.
             TooltipUI.Instance.OpenOKCancelTooltip(TextUtil.CardGroupConfirmDel, TextUtil.OK, TextUtil.Cancel, () =>
             {
-                Singleton<ProxyCard>.Instance.SendDeleteCardGroup((int)adz.CardGroupData.GroupID);
+                Singleton<ProxyCard>.Instance.SendDeleteCardGroup((int)_data.CardGroupData.GroupID);
             });
         }
     }

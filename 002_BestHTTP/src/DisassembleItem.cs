@@ -35,16 +35,16 @@ public class DisassembleItem : UIItemBase<Card>, IPointerClickHandler
     {
         base.SetData(data);
         _breakDatas = Singleton<ProxyCard>.Instance.GetCurBreakCard();
-        _oneCardItem.SetData(adz);
+        _oneCardItem.SetData(_data);
         if (_breakDatas != null)
         {
-            SelectShow(_breakDatas.Contains(adz));
+            SelectShow(_breakDatas.Contains(_data));
         }
     }
 
     public void OnPointerClick(PointerEventData pointerEventData)
     {
-        if(adz == null)
+        if(_data == null)
         {
             return;
         }
@@ -52,18 +52,18 @@ public class DisassembleItem : UIItemBase<Card>, IPointerClickHandler
         _breakDatas = Singleton<ProxyCard>.Instance.GetCurBreakCard();
         // _isAdd holds membership before the click and is broadcast as such to
         // DisassembleDetailsUI.
-        bool _isAdd = _breakDatas.Contains(adz);
+        bool _isAdd = _breakDatas.Contains(_data);
         if (_isAdd)
         {
             SelectShow(false);
-            Singleton<ProxyCard>.Instance.AddBreakCard(adz);
+            Singleton<ProxyCard>.Instance.AddBreakCard(_data);
         }
         else
         {
             SelectShow(true);
-            Singleton<ProxyCard>.Instance.RemoveBreakCard(adz); 
+            Singleton<ProxyCard>.Instance.RemoveBreakCard(_data); 
         }
-        Messenger.Broadcast<Card, bool>(MSG_DiSASSEMBLEDETAILS.MSG_CARD_NUM_CHANGE.ToString(), adz, _isAdd);
+        Messenger.Broadcast<Card, bool>(MSG_DiSASSEMBLEDETAILS.MSG_CARD_NUM_CHANGE.ToString(), _data, _isAdd);
     }
 
     /// <summary>

@@ -52,7 +52,7 @@ public class DivisionGridItem : UIItemBase<PlayerInfo>
 
             string startNum = data.dan_star + "★";
             // The local player's own row is drawn in a highlight colour.
-            if (adz.id == bPlayerData.player_id)
+            if (_data.id == bPlayerData.player_id)
             {
                 PlayerRankTxt.text = "<color='#14B9E6FF'>" + LanguageConfig.Get(TextUtil.GetNameByItemId(TableType.TournamentConfig, rankData.id)) + " </color>";
                 PlayerStarTxt.text = "<color='#14B9E6FF'>" + startNum + " </color>";
@@ -70,13 +70,13 @@ public class DivisionGridItem : UIItemBase<PlayerInfo>
     //设置排名
     private void GetGameDatas()
     {
-        if (adz == null)
+        if (_data == null)
         {
             return;
         }
         // The rank key is glory type times rank type, so it matches the key the panel chose when
         // the toggle switched.
-        int index = Singleton<ProxyLevelRank>.Instance.GetRank(int.Parse(adz.id), (int)Singleton<ProxyLevelRank>.Instance.gameGolryType * (int)Singleton<ProxyLevelRank>.Instance.gameRankType, GolryType.None);
+        int index = Singleton<ProxyLevelRank>.Instance.GetRank(int.Parse(_data.id), (int)Singleton<ProxyLevelRank>.Instance.gameGolryType * (int)Singleton<ProxyLevelRank>.Instance.gameRankType, GolryType.None);
 
         // Places 3 and below use a medal icon; icon names are offset by one, so place 1 loads
         // suffix 02.
@@ -102,22 +102,22 @@ public class DivisionGridItem : UIItemBase<PlayerInfo>
         }
         if (headAndframeItem != null)
         {
-            headAndframeItem.SetData(int.Parse(adz.icon), int.Parse(adz.head_frame), adz.id);
+            headAndframeItem.SetData(int.Parse(_data.icon), int.Parse(_data.head_frame), _data.id);
         }
 
-        if (adz.id == bPlayerData.player_id)
+        if (_data.id == bPlayerData.player_id)
         {
-            PlayerName.text = "<color='#14B9E6FF'>" + adz.player_name + " </color>";
+            PlayerName.text = "<color='#14B9E6FF'>" + _data.player_name + " </color>";
         }
         else
         {
-            PlayerName.text = adz.player_name;
+            PlayerName.text = _data.player_name;
         }
-        PlayerLevel.text = "Lv." + adz.level;
+        PlayerLevel.text = "Lv." + _data.level;
         List<Server> servers = Singleton<ProxyLogin>.Instance.ServerListMsg.server_list;
         for (int i = 0; i < servers.Count; i++)
         {
-            if (servers[i].server_id == adz.server_id)
+            if (servers[i].server_id == _data.server_id)
             {
                 ServerName.text = servers[i].name;
                 break;
@@ -138,9 +138,9 @@ public class DivisionGridItem : UIItemBase<PlayerInfo>
     //玩家信息
     public void Invoke_OnPointerClick()
     {
-        if (adz != null)
+        if (_data != null)
         {
-            FriendInfoUI.Instance.Show(int.Parse(adz.id),false,(int)SocialFriendsState.Rank);
+            FriendInfoUI.Instance.Show(int.Parse(_data.id),false,(int)SocialFriendsState.Rank);
         }
     }
 }

@@ -91,34 +91,34 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 	
 		if (_headFrame != null )
 		{
-			CommenterData cmdt = adz.comerdata;
+			CommenterData cmdt = _data.comerdata;
 			if (cmdt == null)
 			{
-				adz.comerdata = new CommenterData();
-				adz.comerdata._id = Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id;
-				adz.comerdata._icon = Singleton<ProxyUser>.Instance.SyncCharMsg.icon.ToString();
-				adz.comerdata._frame = Singleton<ProxyUser>.Instance.SyncCharMsg.head_frame.ToString();
-				adz.comerdata._name = Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_name;
+				_data.comerdata = new CommenterData();
+				_data.comerdata._id = Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id;
+				_data.comerdata._icon = Singleton<ProxyUser>.Instance.SyncCharMsg.icon.ToString();
+				_data.comerdata._frame = Singleton<ProxyUser>.Instance.SyncCharMsg.head_frame.ToString();
+				_data.comerdata._name = Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_name;
 			}
 			// The local player's portrait is read from the live character data, so a changed icon
 			// or frame shows at once. Other players' portraits are parsed from strings, and
 			// Int32.Parse throws on an empty or non-numeric icon or frame.
-			if (adz.comerdata._id == Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id)
+			if (_data.comerdata._id == Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id)
 			{
-				_headFrame.SetData(Singleton<ProxyUser>.Instance.SyncCharMsg.icon, Singleton<ProxyUser>.Instance.SyncCharMsg.head_frame, adz.comerdata._id);
+				_headFrame.SetData(Singleton<ProxyUser>.Instance.SyncCharMsg.icon, Singleton<ProxyUser>.Instance.SyncCharMsg.head_frame, _data.comerdata._id);
 			}
 			else
 			{
-				_headFrame.SetData(System.Int32.Parse(adz.comerdata._icon), System.Int32.Parse(adz.comerdata._frame), adz.comerdata._id);
+				_headFrame.SetData(System.Int32.Parse(_data.comerdata._icon), System.Int32.Parse(_data.comerdata._frame), _data.comerdata._id);
 			}
 		}
 	}
 	
 	public void Invoke_Head_Click()
 	{
-		if (adz != null)
+		if (_data != null)
 		{
-			FriendInfoUI.Instance.Show(int.Parse(adz.dynamicdata.player_id), false, 0);
+			FriendInfoUI.Instance.Show(int.Parse(_data.dynamicdata.player_id), false, 0);
 		}
 	}
 
@@ -131,9 +131,9 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 	{
 		base.SetData(data);
 		UID = data.dynamicdata.player_id;
-		_dynamicId = adz.dynamicdata.id;
+		_dynamicId = _data.dynamicdata.id;
 		InitItemBase();
-		_UpdateHeadFrame(adz);
+		_UpdateHeadFrame(_data);
 		if (int.Parse(data.dynamicdata.d_type) == 5 || int.Parse(data.dynamicdata.d_type) == 6)
 		{
 			InitTextItem();
@@ -168,7 +168,7 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 		AddedBtn.gameObject.SetActive(false);
 		EachAddedBtn.gameObject.SetActive(false);
 		int commentid = int.Parse(_dynamicId);
-		if (adz.dynamicdata.player_id == Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id)
+		if (_data.dynamicdata.player_id == Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id)
 		{
 			// On the player's own post, a pending red point for this id swaps in the
 			// unread-comment icon. InitItemBase has just reset the icon to the read one.
@@ -182,7 +182,7 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 		}
 		else
 		{
-			int r = Singleton<ProxyFriend>.Instance.GetFriendRelation(int.Parse(adz.dynamicdata.player_id));
+			int r = Singleton<ProxyFriend>.Instance.GetFriendRelation(int.Parse(_data.dynamicdata.player_id));
 			if (r == 3)
 			{
 				EachAddedBtn.gameObject.SetActive(true);
@@ -204,7 +204,7 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 	/// </summary>
 	private void OnFriendAdd(MSG.msg_FriendData data)
 	{
-		if (data.player_id == int.Parse(adz.dynamicdata.player_id))
+		if (data.player_id == int.Parse(_data.dynamicdata.player_id))
 		{
 			_UpdateRelation();
 		}
@@ -212,7 +212,7 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 	
 	private void OnFriendRemove(MSG.msg_FriendData data)
 	{
-		if (data.player_id == int.Parse(adz.dynamicdata.player_id))
+		if (data.player_id == int.Parse(_data.dynamicdata.player_id))
 		{
 			_UpdateRelation();
 		}
@@ -220,7 +220,7 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 	
 	private void OnFriendUpdate(MSG.msg_FriendData data)
 	{
-		if (data.player_id == int.Parse(adz.dynamicdata.player_id))
+		if (data.player_id == int.Parse(_data.dynamicdata.player_id))
 		{
 			_UpdateRelation();
 		}
@@ -238,17 +238,17 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
     }
 	public void Invoke_ClickAddFriend()
 	{
-		if (adz != null)
+		if (_data != null)
 		{
-			Singleton<ProxyFriend>.Instance.REQ_FellowFriend(int.Parse(adz.dynamicdata.player_id));
+			Singleton<ProxyFriend>.Instance.REQ_FellowFriend(int.Parse(_data.dynamicdata.player_id));
 		}
 	}
 	
 	public void Invoke_ClickUnAddFriend()
 	{
-		if (adz != null)
+		if (_data != null)
 		{
-			Singleton<ProxyFriend>.Instance.REQ_UnfellowFriend(int.Parse(adz.dynamicdata.player_id));
+			Singleton<ProxyFriend>.Instance.REQ_UnfellowFriend(int.Parse(_data.dynamicdata.player_id));
 		}
 	}
 
@@ -256,11 +256,11 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 	{
 		if ((love.Find("likenum") != null))
 		{
-			love.Find("likenum").GetComponent<Text>().text = adz.dynamicdata.like_num;
+			love.Find("likenum").GetComponent<Text>().text = _data.dynamicdata.like_num;
 		}
 		if (commentnum != null)
 		{
-			commentnum.text = adz.dynamicdata.comment_num;
+			commentnum.text = _data.dynamicdata.comment_num;
 		}
 		// Find returns null if there is no "Icon" child, and GetComponent on it then throws before
 		// the null check below runs.
@@ -268,7 +268,7 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
         if (loveicon != null)
         {
             // An is_like of 0 shows the not-liked heart. Any other number shows the liked heart.
-            int isLike = int.Parse(adz.dynamicdata.is_like);
+            int isLike = int.Parse(_data.dynamicdata.is_like);
             loveicon.sprite = isLike == 0 ? NorlaLix.UIPathDefines.GetSpriteByPath("Atlas_Common", "chat_icon_37") :
                                           NorlaLix.UIPathDefines.GetSpriteByPath("Atlas_Common", "chat_icon_36");
         }
@@ -276,14 +276,14 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
         {
 			comment.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Atlas_Common", "chat_icon_39");
         }
-		time.text = ToolUtils.PhpTimetransition(adz.dynamicdata.publish_time);
+		time.text = ToolUtils.PhpTimetransition(_data.dynamicdata.publish_time);
 		// The delete button sits under the time label and is shown only to the post's author.
 		GameObject mel = time.transform.Find("delete").gameObject;
 		if (mel != null)
 		{
-			mel.SetActive(adz.dynamicdata.player_id == Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id);
+			mel.SetActive(_data.dynamicdata.player_id == Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id);
 		}
-		playername.text = (adz.comerdata == null) ? Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_name : adz.comerdata._name;
+		playername.text = (_data.comerdata == null) ? Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_name : _data.comerdata._name;
 		
 		if (_CardItem != null)
 		{
@@ -292,7 +292,7 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 	}
 	private void InitTextItem()
 	{
-		titleInfo.text = adz.dynamicdata.d_content;
+		titleInfo.text = _data.dynamicdata.d_content;
 
 		setTexthight(titleInfo);
 		if (_CardItem != null)
@@ -307,10 +307,10 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 	private void InitBourseItem()
 	{
 		battle.gameObject.SetActive(false);
-		if (adz.dynamicdata.link != string.Empty)
+		if (_data.dynamicdata.link != string.Empty)
 		{
-			titlefream.text = adz.dynamicdata.d_content;
-			string[] sa = adz.dynamicdata.link.Split(new string[] { "~" }, StringSplitOptions.RemoveEmptyEntries);
+			titlefream.text = _data.dynamicdata.d_content;
+			string[] sa = _data.dynamicdata.link.Split(new string[] { "~" }, StringSplitOptions.RemoveEmptyEntries);
 			titlename.text = sa[0];
 			titlename.gameObject.SetActive(true);
 		}
@@ -326,13 +326,13 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 	{
 		battle.gameObject.SetActive(true);
 		titlename.gameObject.SetActive(false);
-		if (adz.dynamicdata.link != string.Empty)
+		if (_data.dynamicdata.link != string.Empty)
 		{
-			titlefream.text = adz.dynamicdata.d_content;
+			titlefream.text = _data.dynamicdata.d_content;
 			// The replay link's fields are: replay id, player 1 name, player 2 name, and
 			// optionally each player's arena id. Names require at least three fields; the two rank
 			// icons are skipped when their fields are absent.
-			string[] sa = adz.dynamicdata.link.Split(new string[] { "~" }, StringSplitOptions.RemoveEmptyEntries);
+			string[] sa = _data.dynamicdata.link.Split(new string[] { "~" }, StringSplitOptions.RemoveEmptyEntries);
 			string playbackID = sa[0];
 
 			if (player1name != null)
@@ -383,13 +383,13 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 	private void InitCardsItem()
 	{
 		battle.gameObject.SetActive(false);
-		titlefream.text = adz.dynamicdata.d_content;
+		titlefream.text = _data.dynamicdata.d_content;
         shareTypeIcon.GetComponent<Image>().sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Atlas_Common", "chat_icon_35");
 
         shareTypeIcon.gameObject.SetActive(false);
-		if (adz.dynamicdata.link != string.Empty)
+		if (_data.dynamicdata.link != string.Empty)
 		{
-			string[] sa = adz.dynamicdata.link.Split(new string[] { "~" }, StringSplitOptions.RemoveEmptyEntries);
+			string[] sa = _data.dynamicdata.link.Split(new string[] { "~" }, StringSplitOptions.RemoveEmptyEntries);
 			titlename.text = sa[0];
 			titlename.gameObject.SetActive(true);
 	        if (sa.Length > 1)
@@ -518,14 +518,14 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 			comentUI.Invoke_Close ();
 		}
 		
-		if (int.Parse(adz.dynamicdata.d_type) == 1)
+		if (int.Parse(_data.dynamicdata.d_type) == 1)
 		{
 			if (cards != null && cards.Count > 0)
 			{
                 CardsShowUI.Open(cards);
 			}
 		}
-		else if (int.Parse(adz.dynamicdata.d_type) == 2)
+		else if (int.Parse(_data.dynamicdata.d_type) == 2)
 		{
 			if( UID == Singleton<ProxyLogin>.Instance.GetDbPlayerData().player_id)
 			{
@@ -542,10 +542,10 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 				});
 			}
 		}
-		else if (int.Parse(adz.dynamicdata.d_type) == 3)
+		else if (int.Parse(_data.dynamicdata.d_type) == 3)
 		{
 			TooltipUI.Instance.OpenOKCancelTooltip(TextUtil.HudBattleTip, TextUtil.OK, TextUtil.Cancel, delegate() {
-				string[] sa = adz.dynamicdata.link.Split(new string[] { "~" }, StringSplitOptions.RemoveEmptyEntries);
+				string[] sa = _data.dynamicdata.link.Split(new string[] { "~" }, StringSplitOptions.RemoveEmptyEntries);
 				// A replay already saved under persistentDataPath/BattleRecord/<id> plays at once
 				// without a download.
 				if( !File.Exists(Application.persistentDataPath + "/BattleRecord/" + sa[0]))
@@ -570,7 +570,7 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 			return;
 		}
 
-		string[] sa = adz.dynamicdata.link.Split(new string[] { "~" }, StringSplitOptions.RemoveEmptyEntries);
+		string[] sa = _data.dynamicdata.link.Split(new string[] { "~" }, StringSplitOptions.RemoveEmptyEntries);
 		
 		WaitingUI.Instance.CloseWaitingUI();
 		Singleton<BattlePlaybackManager>.Instance.StartBattlePlayback( sa[0], UIType.ChatUI);
@@ -657,7 +657,7 @@ public class DynamicattentionItem : UIItemBase<DynamicInfos>
 		var commentUI = Singleton<UIManager>.Instance.OpenUI(UIType.CommentUI) as CommentUI;
 		if (commentUI != null)
 		{
-			commentUI.Init(adz, _dynamicId);
+			commentUI.Init(_data, _dynamicId);
 		}
 	}
 }

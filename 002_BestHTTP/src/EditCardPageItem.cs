@@ -158,22 +158,22 @@ public class EditCardPageItem : UIItemBase<List<Card>>
 
     private void OnCardUpdate()
     {
-        SetData(adz);
+        SetData(_data);
     }
 
     private void OnCardAdd(Card card)
     {
-        SetData(adz);
+        SetData(_data);
     }
 
     private void OnCardDel(Card card)
     {
-        SetData(adz);
+        SetData(_data);
     }
 
     private void OnEditChange(List<Card> cards)
     {
-        SetData(adz);
+        SetData(_data);
     }
 
     [ContextMenu("Test")]

@@ -18,7 +18,7 @@ public class ExChangeChoiceNumberItem : UIItemBase<ShopConfig.shop>
         bool isFree = false;
         NormalObj.gameObject.SetActive(!isFree);
         FreeObj.gameObject.SetActive(isFree);
-        _shoppage = ShopPageConfig.FindshoppageById(adz.page);
+        _shoppage = ShopPageConfig.FindshoppageById(_data.page);
         // item_exchange is "itemId~count", so "1001~5" means 5 of item 1001. With fewer than two
         // parts, or when the object is inactive in the hierarchy, _costItemModel keeps its earlier
         // value, which is null on first use.
@@ -38,9 +38,9 @@ public class ExChangeChoiceNumberItem : UIItemBase<ShopConfig.shop>
         // The cost check runs first, and purchase limits are checked only once the player can pay.
         if (CheckEnoughItem())
         {
-            if (LimitBuy(adz))
+            if (LimitBuy(_data))
             {
-                Singleton<ProxyShop>.Instance.BuyShopByID((uint)adz.id, 0, 1);
+                Singleton<ProxyShop>.Instance.BuyShopByID((uint)_data.id, 0, 1);
             }
         }
         else

@@ -111,41 +111,41 @@ public class BuyFilterItem : UIItemBase<BuyFilter>, IPointerClickHandler
 
         // The toggle starts on for every buyable row (get type 3), matching the buy list that
         // starts out holding all buyable items.
-        BuyTog.isOn = adz.GetBuyType == 3;
-        Name.text = adz.Name;
-        HeadIco.sprite = UIPathDefines.GetSpriteByPath(adz.Sprite);
+        BuyTog.isOn = _data.GetBuyType == 3;
+        Name.text = _data.Name;
+        HeadIco.sprite = UIPathDefines.GetSpriteByPath(_data.Sprite);
         GoldTrans.gameObject.SetActive(false);
         DiamondTrans.gameObject.SetActive(false);
         CouponTrans.gameObject.SetActive(false);
         // Get types 1, 2 and 4 count as obtained: prices stay hidden and a tip text explains how
         // the item was got.
-        bool isGet = adz.GetBuyType == 1 || adz.GetBuyType == 2 || adz.GetBuyType == 4;
-        if (adz.Config != null && !isGet)
+        bool isGet = _data.GetBuyType == 1 || _data.GetBuyType == 2 || _data.GetBuyType == 4;
+        if (_data.Config != null && !isGet)
         {
             // Each currency icon shows only for a positive price, so an item priced in two
             // currencies shows both.
-            GoldTrans.gameObject.SetActive(adz.Config.gold_price > 0);
-            GoldTrans.GetComponent<PropItem>().SetData(adz.Config.gold_price);
-            DiamondTrans.gameObject.SetActive(adz.Config.diamond_price > 0);
-            DiamondTrans.GetComponent<PropItem>().SetData(adz.Config.diamond_price);
-            CouponTrans.gameObject.SetActive(adz.Config.coupon_price > 0);
-            CouponTrans.GetComponent<PropItem>().SetData(adz.Config.coupon_price);
+            GoldTrans.gameObject.SetActive(_data.Config.gold_price > 0);
+            GoldTrans.GetComponent<PropItem>().SetData(_data.Config.gold_price);
+            DiamondTrans.gameObject.SetActive(_data.Config.diamond_price > 0);
+            DiamondTrans.GetComponent<PropItem>().SetData(_data.Config.diamond_price);
+            CouponTrans.gameObject.SetActive(_data.Config.coupon_price > 0);
+            CouponTrans.GetComponent<PropItem>().SetData(_data.Config.coupon_price);
         }
 
         string tipText = string.Empty;
-        if (adz.GetBuyType == 1)
+        if (_data.GetBuyType == 1)
         {
             tipText = LanguageConfig.Get("A1366");
         }
-        else if (adz.GetBuyType == 2)
+        else if (_data.GetBuyType == 2)
         {
             tipText = LanguageConfig.Get("A1367");
         }
-        else if (adz.GetBuyType == 4)
+        else if (_data.GetBuyType == 4)
         {
-            if (adz.Type == 3)
+            if (_data.Type == 3)
             {
-                SummonerFigureConfig.summonerfigure config = SummonerFigureConfig.FindsummonerfigureById(adz.ID);
+                SummonerFigureConfig.summonerfigure config = SummonerFigureConfig.FindsummonerfigureById(_data.ID);
                 // For a type 4 summoner figure, the tip names the card given by the figure's
                 // achieve field; without that card the tip stays empty.
                 CardConfig.card cardConfig = config != null ? CardConfig.FindcardById(config.achieve) : null;
@@ -180,11 +180,11 @@ public class BuyFilterItem : UIItemBase<BuyFilter>, IPointerClickHandler
     {
         // The broadcast carries the state before the flip: true means the item was selected and is
         // now being removed.
-        if(adz.GetBuyType == 3)
+        if(_data.GetBuyType == 3)
         {
-            if (!Singleton<ProxyUser>.Instance.IsOwnLookId((ProxyUser.LookDataType)adz.Type, adz.ID))
+            if (!Singleton<ProxyUser>.Instance.IsOwnLookId((ProxyUser.LookDataType)_data.Type, _data.ID))
             {
-                Messenger.Broadcast<ProxyUser.LookDataType, int, bool>(Define.Update_Eable_Buy_Notif.ToString(), (ProxyUser.LookDataType)adz.Type, adz.ID, BuyTog.isOn);
+                Messenger.Broadcast<ProxyUser.LookDataType, int, bool>(Define.Update_Eable_Buy_Notif.ToString(), (ProxyUser.LookDataType)_data.Type, _data.ID, BuyTog.isOn);
                 BuyTog.isOn = !BuyTog.isOn;
             }
         }

@@ -97,9 +97,9 @@ public class FigureGridItem : UIItemBase<Figure>, IPointerClickHandler
     public void OnPointerClick(PointerEventData eventData)
     {
         // Placeholder cells take no clicks, so id 0 is never broadcast as a selection.
-        if (adz != Figure.Empty)
+        if (_data != Figure.Empty)
         {
-            Messenger.Broadcast<int>(Define.Figure_Select_Notify.ToString(), adz.FigureId);
+            Messenger.Broadcast<int>(Define.Figure_Select_Notify.ToString(), _data.FigureId);
             Singleton<AudioManager>.Instance.PlaySound(AudioManager.MixerGroupType.UI, "UISfx_xuanzhong");
         }
     }
@@ -127,17 +127,17 @@ public class FigureGridItem : UIItemBase<Figure>, IPointerClickHandler
     /// </summary>
     private void FigureSelectNotify(int select)
     {
-        if (adz != null)
+        if (_data != null)
         {
-            SetSelectFrame(adz.FigureId == select);
+            SetSelectFrame(_data.FigureId == select);
         }
     }
 
     private void ChangeFigureNotify(int select)
     {
-        if (adz != null)
+        if (_data != null)
         {
-            SetUsing(adz.FigureId == select);
+            SetUsing(_data.FigureId == select);
         }
     }
 }

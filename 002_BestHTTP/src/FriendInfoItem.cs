@@ -39,8 +39,8 @@ public class FriendInfoItem : UIItemBase<MSG.msg_FriendData>
 		// The toggle is cleared on every refresh, so a friend event for this player also drops its
 		// selection.
 		Toggle.isOn = false;
-		Name.text = adz.player_name;
-		StateTxt.text = TextUtil.GetStateTxt(adz.is_online, adz.relation);
+		Name.text = _data.player_name;
+		StateTxt.text = TextUtil.GetStateTxt(_data.is_online, _data.relation);
 		_UpdateRankIcon();
 		_UpdateRelation();
 	}
@@ -49,7 +49,7 @@ public class FriendInfoItem : UIItemBase<MSG.msg_FriendData>
 	{
 		// No sprite is set when the dan has no tournament entry, so a reused row keeps the
 		// previous player's icon.
-		var rankData = TournamentConfig.FindtournamentById(adz.player_dan, true);
+		var rankData = TournamentConfig.FindtournamentById(_data.player_dan, true);
 		if (rankData != null)
 		{
 			RankIcon.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Picture/BattleRecord/" + rankData.rankType);
@@ -58,9 +58,9 @@ public class FriendInfoItem : UIItemBase<MSG.msg_FriendData>
 
 	protected void _UpdateRelation()
 	{
-		if (adz != null)
+		if (_data != null)
 		{
-			FriendRelationItem.SetData(adz.player_id);
+			FriendRelationItem.SetData(_data.player_id);
 		}
 	}
 
@@ -69,7 +69,7 @@ public class FriendInfoItem : UIItemBase<MSG.msg_FriendData>
 		// Inactive rows ignore events and only pick up the change on their next SetData.
 		if (gameObject.activeInHierarchy)
 		{
-			if (adz.player_id == friendData.player_id)
+			if (_data.player_id == friendData.player_id)
 			{
 				SetData(friendData);
 			}
@@ -80,7 +80,7 @@ public class FriendInfoItem : UIItemBase<MSG.msg_FriendData>
 	{
 		if (gameObject.activeInHierarchy)
 		{
-			if (adz.player_id == friendData.player_id)
+			if (_data.player_id == friendData.player_id)
 			{
 				SetData(friendData);
 			}
@@ -91,7 +91,7 @@ public class FriendInfoItem : UIItemBase<MSG.msg_FriendData>
 	{
 		if (gameObject.activeInHierarchy)
 		{
-			if (adz.player_id == friendData.player_id)
+			if (_data.player_id == friendData.player_id)
 			{
 				SetData(friendData);
 			}
@@ -100,9 +100,9 @@ public class FriendInfoItem : UIItemBase<MSG.msg_FriendData>
 
 	public void Invoke_LookPlayer()
 	{
-		if (adz != null)
+		if (_data != null)
 		{
-			FriendInfoUI.Instance.Show(adz.player_id, false, 0);
+			FriendInfoUI.Instance.Show(_data.player_id, false, 0);
 		}
 	}
 
@@ -111,7 +111,7 @@ public class FriendInfoItem : UIItemBase<MSG.msg_FriendData>
 	{
 		// The shop UI opens only from the response callback, after the request for this player's
 		// shop has returned.
-		Singleton<ProxyStore>.Instance.MSG_OPEN_CARD_SHOP_REQ(adz.player_id, () => { Singleton<UIManager>.Instance.OpenUI(UIType.OtherStoresUI); });
+		Singleton<ProxyStore>.Instance.MSG_OPEN_CARD_SHOP_REQ(_data.player_id, () => { Singleton<UIManager>.Instance.OpenUI(UIType.OtherStoresUI); });
 	}
 }
 
@@ -161,12 +161,12 @@ public class FriendRelationItem : UIItemBase<int>
 	//添加关注
 	public void Invoke_ClickAddFriend()
 	{
-		Singleton<ProxyFriend>.Instance.REQ_FellowFriend(adz);
+		Singleton<ProxyFriend>.Instance.REQ_FellowFriend(_data);
 	}
 
 	//取消关注
 	public void Invoke_ClickUnAddFriend()
 	{
-		Singleton<ProxyFriend>.Instance.REQ_UnfellowFriend(adz);
+		Singleton<ProxyFriend>.Instance.REQ_UnfellowFriend(_data);
 	}
 }

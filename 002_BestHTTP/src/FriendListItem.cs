@@ -95,16 +95,16 @@ public class FriendListItem : UIItemBase<MSG.msg_FriendData>
 	#region 按钮回调
 	public void Invoke_Attend()
 	{
-		if (adz != null)
+		if (_data != null)
 		{
-			ProxyFriend.Instance.REQ_FellowFriend(adz.player_id);
+			ProxyFriend.Instance.REQ_FellowFriend(_data.player_id);
 		}
 	}
 	public void Invoke_CancelAttend()
 	{
-		if (adz != null)
+		if (_data != null)
 		{
-			ProxyFriend.Instance.REQ_UnfellowFriend(adz.player_id);
+			ProxyFriend.Instance.REQ_UnfellowFriend(_data.player_id);
 		}
 	}
 
@@ -114,12 +114,12 @@ public class FriendListItem : UIItemBase<MSG.msg_FriendData>
 	/// </summary>
 	private void MSG_FRIEND_ADD(MSG.msg_FriendData msg_FriendData)
 	{
-		SetRelationShip(ProxyFriend.Instance.GetFriendRelation(adz.player_id) == 0);
+		SetRelationShip(ProxyFriend.Instance.GetFriendRelation(_data.player_id) == 0);
 	}
 
 	private void MSF_FRIEND_DEL(MSG.msg_FriendData msg_FriendData)
 	{
-		SetRelationShip(ProxyFriend.Instance.GetFriendRelation(adz.player_id) == 0);
+		SetRelationShip(ProxyFriend.Instance.GetFriendRelation(_data.player_id) == 0);
 	}
 
 	#endregion

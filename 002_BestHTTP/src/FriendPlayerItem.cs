@@ -55,16 +55,16 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 	public override void SetData(MSG.msg_FriendData data)
 	{
 		base.SetData(data);
-		Name.text = adz.player_name;
-		this.ReadPoint.SetId(adz.player_id);
+		Name.text = _data.player_name;
+		this.ReadPoint.SetId(_data.player_id);
         // The unread marker type comes from the cached relation in ProxyFriend, not from the
         // relation field of the incoming data.
-        var ly = Singleton<ProxyFriend>.Instance.GetFriendRelation(adz.player_id);
+        var ly = Singleton<ProxyFriend>.Instance.GetFriendRelation(_data.player_id);
         this.ReadPoint.SetReadStateType(ReadStateManager.GetReadStateTypeByChat(ly));
 		_UpdateHeadFrame();
 		_UpdateRankIcon();
 		_UpdateRelation();
-		_UpdateOnLine(adz.is_online, adz.relation);
+		_UpdateOnLine(_data.is_online, _data.relation);
 
 		if (_panel != null)
 		{
@@ -83,18 +83,18 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 		}
 		if (_headFrame != null)
 		{
-			_headFrame.SetData(adz.player_icon, adz.player_border, adz.player_id.ToString());
+			_headFrame.SetData(_data.player_icon, _data.player_border, _data.player_id.ToString());
 		}
 	}
 
 	protected void _UpdateRelation()
 	{
-		FriendRelationItem.SetData(adz.player_id);
+		FriendRelationItem.SetData(_data.player_id);
 	}
 	
 	protected void _UpdateRankIcon()
 	{
-		var rankData = TournamentConfig.FindtournamentById(adz.player_dan, true);
+		var rankData = TournamentConfig.FindtournamentById(_data.player_dan, true);
 		if (rankData != null)
 		{
 			RankIcon.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Picture/BattleRecord/" + rankData.rankType);
@@ -174,7 +174,7 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 	protected void OnTick()
 	{
 		var serverNow = Singleton<ProxyLogin>.Instance.GetServerTime();
-		var lastTime = ToolUtils.GetDataTime(adz.last_time);
+		var lastTime = ToolUtils.GetDataTime(_data.last_time);
 		var time = (serverNow - lastTime);
 		double ago = time.TotalSeconds;
 		string useTime = string.Empty;
@@ -219,7 +219,7 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 	{
 		if (gameObject.activeInHierarchy)
 		{
-			if (adz.player_id == friendData.player_id)
+			if (_data.player_id == friendData.player_id)
 			{
 				SetData(friendData);
 			}
@@ -230,7 +230,7 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 	{
 		if (gameObject.activeInHierarchy)
 		{
-			if (adz.player_id == friendData.player_id)
+			if (_data.player_id == friendData.player_id)
 			{
 				SetData(friendData);
 			}
@@ -241,7 +241,7 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 	{
 		if (gameObject.activeInHierarchy)
 		{
-			if (adz.player_id == friendData.player_id)
+			if (_data.player_id == friendData.player_id)
 			{
 				SetData(friendData);
 			}
@@ -250,17 +250,17 @@ public class FriendPlayerItem : UIItemBase<MSG.msg_FriendData>
 
 	public void Invoke_Click()
 	{
-		if (adz != null && _panel != null)
+		if (_data != null && _panel != null)
 		{
-			_panel.SetSelected(adz);
+			_panel.SetSelected(_data);
 		}
 	}
 
 	public void Invoke_Head_Click()
 	{
-		if (adz != null)
+		if (_data != null)
 		{
-			FriendInfoUI.Instance.Show(adz.player_id, false, 0);
+			FriendInfoUI.Instance.Show(_data.player_id, false, 0);
 		}
 	}
 }

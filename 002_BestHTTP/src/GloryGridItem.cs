@@ -47,16 +47,16 @@ public class GloryGridItem : UIItemBase<PlayerInfo>
     public override void SetData(PlayerInfo data)
     {
         base.SetData(data);
-        Debug.LogError("_data.h_type: " + adz.h_type);
+        Debug.LogError("_data.h_type: " + _data.h_type);
         // h_type must be a GolryType member name or a number that parses as one, otherwise
         // Enum.Parse throws and the row is never filled.
-        _playerglory.sprite = UIPathDefines.GetSpriteByPath("Picture/BattleRecord/" + SpritePath((GolryType)Enum.Parse(typeof(GolryType), adz.h_type)));
+        _playerglory.sprite = UIPathDefines.GetSpriteByPath("Picture/BattleRecord/" + SpritePath((GolryType)Enum.Parse(typeof(GolryType), _data.h_type)));
         // Ids are compared as strings, so the viewer's own row is highlighted only when both ids
         // have exactly the same text.
-        if (bPlayerData.player_id == adz.id) {
-            _playerglorytext.text ="<color='#14B9E6FF'>"+adz.honor+ "</color>";
+        if (bPlayerData.player_id == _data.id) {
+            _playerglorytext.text ="<color='#14B9E6FF'>"+_data.honor+ "</color>";
         }else {
-            _playerglorytext.text = adz.honor;
+            _playerglorytext.text = _data.honor;
         }
       
         // Everything beyond the score is filled by the same method that the sync broadcast calls,
@@ -66,13 +66,13 @@ public class GloryGridItem : UIItemBase<PlayerInfo>
 
     void GetGameDatas()
     {
-        if (adz == null)
+        if (_data == null)
         {
             return;
         }
         // The list key is the color value times the scope value, the same product GloryPanel uses
         // for rankTimekey, so the lookup reads the list that panel last requested.
-        int rank= Singleton<ProxyLevelRank>.Instance.GetRank(int.Parse(adz.id), (int)Singleton<ProxyLevelRank>.Instance.gameGolryType * (int)Singleton<ProxyLevelRank>.Instance.gameRankType, (GolryType)Enum.Parse(typeof(GolryType),adz.h_type),true);
+        int rank= Singleton<ProxyLevelRank>.Instance.GetRank(int.Parse(_data.id), (int)Singleton<ProxyLevelRank>.Instance.gameGolryType * (int)Singleton<ProxyLevelRank>.Instance.gameRankType, (GolryType)Enum.Parse(typeof(GolryType),_data.h_type),true);
         // Ranks up to 3 show a sprite, and the sprite index is rank + 1, so rank 1 loads
         // icon_c(2)_02 and rank 3 loads icon_c(2)_03... rather rank 3 loads icon_c(2)_04.
         if (rank <= 3)
@@ -97,25 +97,25 @@ public class GloryGridItem : UIItemBase<PlayerInfo>
         }
         if (_myHeadAndFrameItem != null)
         {
-            _myHeadAndFrameItem.SetData(int.Parse(adz.icon), int.Parse(adz.head_frame), adz.id);
+            _myHeadAndFrameItem.SetData(int.Parse(_data.icon), int.Parse(_data.head_frame), _data.id);
         }
         //玩家昵称
         
-        if (bPlayerData.player_id == adz.id)
+        if (bPlayerData.player_id == _data.id)
         {
-            _playername.text = "<color='#14B9E6FF'>" + adz.player_name + "</color>";
+            _playername.text = "<color='#14B9E6FF'>" + _data.player_name + "</color>";
         }
         else
         {
-            _playername.text = adz.player_name;
+            _playername.text = _data.player_name;
         }
         //玩家等级
-        _playerlevel.text = "Lv."+adz.level;
+        _playerlevel.text = "Lv."+_data.level;
         List<Server> msg = Singleton<ProxyLogin>.Instance.ServerListMsg.server_list;
         // If no server in the list matches, the server label keeps whatever text it had before.
         for (int i = 0; i < msg.Count; i++)
         {
-            if (msg[i].server_id == adz.server_id)
+            if (msg[i].server_id == _data.server_id)
             {
                 _severName.text = msg[i].name;
                 break;
@@ -131,7 +131,7 @@ public class GloryGridItem : UIItemBase<PlayerInfo>
             _severName.gameObject.SetActive(true);
         }
         // honor and h_type must both parse as integers, or int.Parse throws here.
-        GloryName.text = ToolUtils.GetGloryName(int.Parse(adz.honor), int.Parse(adz.h_type));
+        GloryName.text = ToolUtils.GetGloryName(int.Parse(_data.honor), int.Parse(_data.h_type));
     }
 
     /// <summary>
@@ -172,9 +172,9 @@ public class GloryGridItem : UIItemBase<PlayerInfo>
     /// </summary>
     public void Invoke_OnPointerClick()
     {
-        if (adz != null)
+        if (_data != null)
         {
-            FriendInfoUI.Instance.Show(int.Parse(adz.id), false, 7);
+            FriendInfoUI.Instance.Show(int.Parse(_data.id), false, 7);
         }
     }
 

@@ -72,14 +72,14 @@ public class GridItem : UIItemBase<ItemModel>, IPointerClickHandler
     private void OnSelect(int selectId)
     {
         _selectId = selectId;
-        Set(adz);
+        Set(_data);
     }
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (ItemHelper.IsNullOrEmpty(this.adz) == false)
+        if (ItemHelper.IsNullOrEmpty(this._data) == false)
         {
-            Messenger.Broadcast(MSG_UI.MSG_UI_PROP_GRID_ITEM.ToString(), adz.Config.id);
+            Messenger.Broadcast(MSG_UI.MSG_UI_PROP_GRID_ITEM.ToString(), _data.Config.id);
 
             Singleton<AudioManager>.Instance.PlaySound(AudioManager.MixerGroupType.UI,
                 "UISfx_xuanzhong");

@@ -99,7 +99,7 @@ public class KnaspackCouponItem : UIItemBase<TopupConfig.topup>
             Name.enabled = true;
             // The argument is ignored; the text always comes from the language table keyed by the
             // current data id.
-            Name.text = LanguageConfig.Get(TextUtil.GetNameByItemId(TableType.topupConfig, this.adz.id));
+            Name.text = LanguageConfig.Get(TextUtil.GetNameByItemId(TableType.topupConfig, this._data.id));
         }
     }
 
@@ -107,10 +107,10 @@ public class KnaspackCouponItem : UIItemBase<TopupConfig.topup>
     public void SetItemNum()
     {
         // A negative topup_price leaves the number text as it was.
-        if (adz.topup_price >= 0)
+        if (_data.topup_price >= 0)
         {
             Num.enabled = true;
-            Num.text = adz.topup_price + string.Empty;
+            Num.text = _data.topup_price + string.Empty;
         }
     }
     

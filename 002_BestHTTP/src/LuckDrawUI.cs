@@ -512,7 +512,7 @@ public class LuckNumberBuyItem : UIItemBase<LucknumberBuy>
         syncCharMsg = Singleton<ProxyUser>.Instance.SyncCharMsg;
 
         //是否免费
-        bool isFree = data.BuyNum == 1 && Singleton<ProxyLuckDraw>.Instance.IsFree(adz.ActivityId);
+        bool isFree = data.BuyNum == 1 && Singleton<ProxyLuckDraw>.Instance.IsFree(_data.ActivityId);
         NormalObj.gameObject.SetActive(!isFree);
         FreeObj.gameObject.SetActive(isFree);
 
@@ -540,13 +540,13 @@ public class LuckNumberBuyItem : UIItemBase<LucknumberBuy>
     /// </summary>
     public void Invoke_Click()
     {
-        msg_ActivityData msg = Singleton<ProxyActivity>.Instance.getActivityDataById((uint)adz.ActivityId);
+        msg_ActivityData msg = Singleton<ProxyActivity>.Instance.getActivityDataById((uint)_data.ActivityId);
         bool isOpen = msg != null && msg.is_open == 1;
         if (isOpen)
         {
-            if (CheckCost(adz.ItemModel))
+            if (CheckCost(_data.ItemModel))
             {
-                Singleton<ProxyLuckDraw>.Instance.MSG_LUCK_LOTTERY_REQ(adz.ActivityId, adz.BuyNum);
+                Singleton<ProxyLuckDraw>.Instance.MSG_LUCK_LOTTERY_REQ(_data.ActivityId, _data.BuyNum);
             }
             else
             {
@@ -563,7 +563,7 @@ public class LuckNumberBuyItem : UIItemBase<LucknumberBuy>
     private bool CheckCost(ItemModel itemModel)
     {
         //首次免费
-        bool isFree = adz.BuyNum == 1 && Singleton<ProxyLuckDraw>.Instance.IsFree(adz.ActivityId);
+        bool isFree = _data.BuyNum == 1 && Singleton<ProxyLuckDraw>.Instance.IsFree(_data.ActivityId);
         if (isFree)
         {
             return true;

@@ -80,7 +80,7 @@ public class MagicContainerItem : UIItemBase<MagicContainerConfig.magiccontainer
             Name.enabled = true;
             // The name parameter is ignored; the key is built from the id, e.g. id 12 gives
             // "MagicContainerConfig_name_12".
-            Name.text = LanguageConfig.Get(string.Format("MagicContainerConfig_name_{0}", adz.id));
+            Name.text = LanguageConfig.Get(string.Format("MagicContainerConfig_name_{0}", _data.id));
         }
     }
     

@@ -90,11 +90,11 @@ public class MaigicGridItem : UIItemBase<MagicContainer>,IPointerClickHandler
     }
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (adz != null)
+        if (_data != null)
         {
             // The panel and every cell react to this broadcast, moving both the selection and the
             // preview.
-            Messenger.Broadcast<int>(Define.MagicContainer_Select_Notify.ToString(), adz.WeaponID);
+            Messenger.Broadcast<int>(Define.MagicContainer_Select_Notify.ToString(), _data.WeaponID);
             Singleton<AudioManager>.Instance.PlaySound(AudioManager.MixerGroupType.UI, "UISfx_xuanzhong");
             RENMERIODebuger.Log("不为空!!!", string.Empty);
         }
@@ -133,9 +133,9 @@ public class MaigicGridItem : UIItemBase<MagicContainer>,IPointerClickHandler
     /// <param name="select"></param>
     void MaigicSelectNotify(int select)
     {
-        if(adz!=null)
+        if(_data!=null)
         {
-            SetSelectFrame(adz.WeaponID == select);
+            SetSelectFrame(_data.WeaponID == select);
         }
     }
     /// <summary>
@@ -144,9 +144,9 @@ public class MaigicGridItem : UIItemBase<MagicContainer>,IPointerClickHandler
     /// <param name="select"></param>
     void SuccessBuy(int select)
     {
-        if(adz !=null)
+        if(_data !=null)
         {
-            SetUsing(adz.WeaponID == select);
+            SetUsing(_data.WeaponID == select);
         }
     }
 }

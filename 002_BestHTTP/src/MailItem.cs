@@ -40,11 +40,11 @@ public class MailItem : UIItemBase<Mail>, IPointerClickHandler
         else
         {
             gameObject.SetActive(true);
-            _title.text = adz.Title;
-            if (adz.Reward)
+            _title.text = _data.Title;
+            if (_data.Reward)
             {
-                _state.gameObject.SetActive(adz.Status == MailStatus.Reward);
-                if (adz.Status == MailStatus.Reward)
+                _state.gameObject.SetActive(_data.Status == MailStatus.Reward);
+                if (_data.Status == MailStatus.Reward)
                 {
                     _ico.sprite = UIPathDefines.GetSpriteByPath("Picture/Email/mail_icon_04");
                 }
@@ -55,8 +55,8 @@ public class MailItem : UIItemBase<Mail>, IPointerClickHandler
             }
             else
             {
-                _state.gameObject.SetActive(adz.Status != MailStatus.Doing);
-                if (adz.Status == MailStatus.Doing)
+                _state.gameObject.SetActive(_data.Status != MailStatus.Doing);
+                if (_data.Status == MailStatus.Doing)
                 {
                     _ico.sprite = UIPathDefines.GetSpriteByPath("Picture/Email/mail_icon_01");
                 }
@@ -65,10 +65,10 @@ public class MailItem : UIItemBase<Mail>, IPointerClickHandler
                     _ico.sprite = UIPathDefines.GetSpriteByPath("Picture/Email/mail_icon_02");
                 }
             }
-            _dateTime.text = GetTime(adz.Date.ToString()).ToString("yyyy/MM/dd HH:mm");
+            _dateTime.text = GetTime(_data.Date.ToString()).ToString("yyyy/MM/dd HH:mm");
 
             // Highlights the mail last clicked, as stored in PlayerPrefs.
-            if (adz.MailId == PlayerPrefs.GetInt("_mailId"))
+            if (_data.MailId == PlayerPrefs.GetInt("_mailId"))
             {
                 _opt.gameObject.SetActive(true);
             }
@@ -91,7 +91,7 @@ public class MailItem : UIItemBase<Mail>, IPointerClickHandler
 
     public void Handler(string id)
     {
-        if (int.Parse(id) == adz.MailId)
+        if (int.Parse(id) == _data.MailId)
         {
             _opt.gameObject.SetActive(true);
         }
@@ -106,23 +106,23 @@ public class MailItem : UIItemBase<Mail>, IPointerClickHandler
         Msg.EmailData _data2 = Singleton<ProxyEmail>.Instance.EmailData;
         // Only mail without attachments takes the broadcast state, which is the raw server value
         // cast straight to MailStatus.
-        if (adz.MailId == _data2.emailId && !adz.Reward)
+        if (_data.MailId == _data2.emailId && !_data.Reward)
         {
-            adz.Status = (MailStatus)_data2.state;
-            Set(adz);
+            _data.Status = (MailStatus)_data2.state;
+            Set(_data);
         }
     }
 
     public void OnPointerClick(PointerEventData eventData)
     {
         // Only unread mail sends a read request; the selection broadcast is always sent.
-        if (adz.Status == MailStatus.Doing)
+        if (_data.Status == MailStatus.Doing)
         {
-            Singleton<ProxyEmail>.Instance.ReadEmailReqMsg(adz.MailId);
+            Singleton<ProxyEmail>.Instance.ReadEmailReqMsg(_data.MailId);
         }
-        Messenger.Broadcast(Define.Mail_Select_Notify.ToString(), adz.MailId + "");
+        Messenger.Broadcast(Define.Mail_Select_Notify.ToString(), _data.MailId + "");
         // Stored after broadcasting; the open rows use the broadcast id, and the stored value
         // serves rows rebuilt later.
-        PlayerPrefs.SetInt("_mailId", adz.MailId);
+        PlayerPrefs.SetInt("_mailId", _data.MailId);
     }
 }

@@ -66,10 +66,10 @@ public class OtherCardGridItem : UIItemBase<PersonCard>, IPointerClickHandler
     {
         // While the publicity time is active the countdown text is refreshed every frame through
         // Update; once Beoverdue turns false the panel hides and the per-frame refresh stops.
-        if (ToolUtils.Beoverdue(adz.PublicityTime))
+        if (ToolUtils.Beoverdue(_data.PublicityTime))
         {
             publicData.gameObject.SetActive(true);
-            publicTime.text = ToolUtils.getSecond(adz.PublicityTime);
+            publicTime.text = ToolUtils.getSecond(_data.PublicityTime);
             isupdate = true;
         }
         else
@@ -100,12 +100,12 @@ public class OtherCardGridItem : UIItemBase<PersonCard>, IPointerClickHandler
     public void OnPointerClick(PointerEventData eventData)
     {
         // Placeholder slots ignore clicks; only real listings open the buy view.
-        if (adz != null && adz != PersonCard.Empty && adz != PersonCard.FirstEmpty)
+        if (_data != null && _data != PersonCard.Empty && _data != PersonCard.FirstEmpty)
         {
             // The proxy fields are set before OpenUI so the display UI reads this listing when it
             // opens.
             Singleton<ProxyStore>.Instance.cardDisplayType =  CardDisplayType.Buy;
-            Singleton<ProxyStore>.Instance.personCard = adz;
+            Singleton<ProxyStore>.Instance.personCard = _data;
             Singleton<UIManager>.Instance.OpenUI(UIType.CardModelDisplayUI);
         }
     }

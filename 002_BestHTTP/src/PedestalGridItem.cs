@@ -99,9 +99,9 @@ public class PedestalGridItem : UIItemBase<Pedestal> , IPointerClickHandler
     /// </summary>
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (this.adz != Pedestal.Empty)
+        if (this._data != Pedestal.Empty)
         {
-            Messenger.Broadcast<int>(Define.Pedestal_Select_Notify.ToString(), adz.PedestalId);
+            Messenger.Broadcast<int>(Define.Pedestal_Select_Notify.ToString(), _data.PedestalId);
             Singleton<AudioManager>.Instance.PlaySound(AudioManager.MixerGroupType.UI, "UISfx_xuanzhong");
             RENMERIODebuger.Log("不为空!!!");
         }
@@ -129,8 +129,8 @@ public class PedestalGridItem : UIItemBase<Pedestal> , IPointerClickHandler
     /// </summary>
     void PedestalSelectNotify(int select)
     {
-        if (adz != null)
-            SetSelectFrame(adz.PedestalId == select);
+        if (_data != null)
+            SetSelectFrame(_data.PedestalId == select);
     }
     /// <summary>
     /// Runs on a successful stand change, not a purchase: it moves the "in use" mark to the newly
@@ -138,7 +138,7 @@ public class PedestalGridItem : UIItemBase<Pedestal> , IPointerClickHandler
     /// </summary>
     void SuccessBuy(int select)
     {
-        if (adz != null)
-            SetUsing(adz.PedestalId == select);
+        if (_data != null)
+            SetUsing(_data.PedestalId == select);
     }
 }

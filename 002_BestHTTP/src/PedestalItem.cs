@@ -79,7 +79,7 @@ public class PedestalItem : UIItemBase<PedestalConfig.pedestal>
         {
             Name.enabled = true;
             // The parameter is unused; the localized key is "PedestalConfig_name_" plus the id.
-            Name.text = LanguageConfig.Get(string.Format("PedestalConfig_name_{0}", adz.id));
+            Name.text = LanguageConfig.Get(string.Format("PedestalConfig_name_{0}", _data.id));
         }
     }
     

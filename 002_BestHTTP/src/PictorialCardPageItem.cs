@@ -119,12 +119,12 @@ public class PictorialCardPageItem : UIItemBase<List<Card>>
 
     private void OnEditCardGroup(uint groupId)
     {
-        SetData(adz);
+        SetData(_data);
     }
 
     private void OnCardUpdate()
     {
-        SetData(adz);
+        SetData(_data);
     }
 
     /// <summary>
@@ -133,12 +133,12 @@ public class PictorialCardPageItem : UIItemBase<List<Card>>
     /// </summary>
     private void OnEditChange(Card card)
     {
-        SetData(adz);
+        SetData(_data);
     }
 
     private void OnEditChange(List<Card> cards)
     {
-        SetData(adz);
+        SetData(_data);
     }
 
     /// <summary>

@@ -25,7 +25,7 @@ public class PopularityGridItem : UIItemBase<PlayerInfo>
     {
         base.SetData(data);
         // Clearing a row with null leaves its old contents on screen.
-        if (adz == null)
+        if (_data == null)
         {
             return;
         }
@@ -35,18 +35,18 @@ public class PopularityGridItem : UIItemBase<PlayerInfo>
     void GetGameDatas()
     {
 
-        if (bPlayerData.player_id == adz.id)
+        if (bPlayerData.player_id == _data.id)
         {
-            PlayerName.text = "<color='#14B9E6FF'>" + adz.player_name + "</color>";
+            PlayerName.text = "<color='#14B9E6FF'>" + _data.player_name + "</color>";
         }
         else
         {
-            PlayerName.text = adz.player_name;
+            PlayerName.text = _data.player_name;
         }
 
 
         // 100 is the popularity list key, the same key PopularityPanel uses.
-        int rank = Singleton<ProxyLevelRank>.Instance.GetRank(int.Parse(adz.id), 100, GolryType.None, true);
+        int rank = Singleton<ProxyLevelRank>.Instance.GetRank(int.Parse(_data.id), 100, GolryType.None, true);
         if (rank <= 3)
         {
             Display(false);
@@ -65,29 +65,29 @@ public class PopularityGridItem : UIItemBase<PlayerInfo>
         }
         if (headAndFrameItem != null)
         {
-            headAndFrameItem.SetData(int.Parse(adz.icon), int.Parse(adz.head_frame), adz.id);
+            headAndFrameItem.SetData(int.Parse(_data.icon), int.Parse(_data.head_frame), _data.id);
         }
 
         //服务器显示
         var msg = Singleton<ProxyLogin>.Instance.ServerListMsg.server_list;
         for (int i = 0; i < msg.Count; i++)
         {
-            if (msg[i].server_id == adz.server_id)
+            if (msg[i].server_id == _data.server_id)
             {
                 ServerName.text = msg[i].name;
                 break;
             }
         }
         // A level of "0" is shown as Lv.1.
-        Lv.text = adz.level == "0" ? "Lv.1" : "Lv." + adz.level;
-        PraiseTxt.text = adz.honor + string.Empty;
+        Lv.text = _data.level == "0" ? "Lv.1" : "Lv." + _data.level;
+        PraiseTxt.text = _data.honor + string.Empty;
     }
 
     public void Invoke_Click()
     {
-        if (adz != null)
+        if (_data != null)
         {
-            FriendInfoUI.Instance.Show(int.Parse(adz.id), false, 7);
+            FriendInfoUI.Instance.Show(int.Parse(_data.id), false, 7);
 
         }
     }

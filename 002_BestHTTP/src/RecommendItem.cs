@@ -85,11 +85,11 @@ public class RecommendItem : UIItemBase<PromotionConfig.promotion>
 
     public void Invoke_Award()
     {
-        if (adz != null)
+        if (_data != null)
         {
-            MSG.msg_IntValue _data = new MSG.msg_IntValue();
-            _data._value = adz.id;
-            Singleton<GameSocketManager>.Instance.SendMsg(MSG.MSG_TYPE.MSG_PROMOTION_REWARD, _data, GameSocketType.GameServer);
+            MSG.msg_IntValue msg = new MSG.msg_IntValue();
+            msg._value = _data.id;
+            Singleton<GameSocketManager>.Instance.SendMsg(MSG.MSG_TYPE.MSG_PROMOTION_REWARD, msg, GameSocketType.GameServer);
         }       
     }
 
@@ -106,13 +106,13 @@ public class RecommendItem : UIItemBase<PromotionConfig.promotion>
     public List<ItemModel> GetAwardShow()
     {
         List<ItemModel> itemList = new List<ItemModel>();
-        if (adz.award_money != string.Empty)
+        if (_data.award_money != string.Empty)
         {
-            itemList.Add(ItemHelper.ConvertToItemModel(adz.award_money));
+            itemList.Add(ItemHelper.ConvertToItemModel(_data.award_money));
         }
-        if (adz.award_item != string.Empty)
+        if (_data.award_item != string.Empty)
         {
-            List<List<int>> itemListData = ToolUtils.GetSplitStringToInt(adz.award_item);
+            List<List<int>> itemListData = ToolUtils.GetSplitStringToInt(_data.award_item);
             for (int i = 0; i < itemListData.Count; i++)
             {
                 List<int> item = itemListData[i];

@@ -78,13 +78,13 @@ public class RecordItem : UIItemBase<BattleRecord>
                 data.es_name, data.es_cards_colour, data.es_head, data.es_head_frame, data.enmy_side, data.es_fighting);
             // win_type 1 means the first side won and 2 means the enemy side won, so each branch
             // compares against its own side's value; any other value shows as a loss.
-            ShowWin(int.Parse(adz.win_type) == 1);
+            ShowWin(int.Parse(_data.win_type) == 1);
         }
         else
         {
             DisPlay(data.es_name, data.es_cards_colour, data.es_head, data.es_head_frame, data.enmy_side, data.es_fighting,
                data.fs_name, data.fs_cards_colour, data.fs_head, data.fs_head_frame, data.first_side, data.fs_fighting);
-            ShowWin(int.Parse(adz.win_type) == 2);
+            ShowWin(int.Parse(_data.win_type) == 2);
         }
     }
 
@@ -143,28 +143,28 @@ public class RecordItem : UIItemBase<BattleRecord>
         }
      
         //BattleType 比赛头部的文字
-        if ((int.Parse(adz.battle_type)) == (int)BattleType.Normal)
+        if ((int.Parse(_data.battle_type)) == (int)BattleType.Normal)
         {
          
         }
-        else if ((int.Parse(adz.battle_type)) == (int)BattleType.RealTime)
+        else if ((int.Parse(_data.battle_type)) == (int)BattleType.RealTime)
         {
             _rankType.text = LanguageConfig.Get("A1088");
             TxtImage.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Atlas_RankRecordUI", "matching_pic_08");
         }
-        else if ((int.Parse(adz.battle_type)) == (int)BattleType.Rank)
+        else if ((int.Parse(_data.battle_type)) == (int)BattleType.Rank)
         {
             _rankType.text = LanguageConfig.Get("A1099");
             TxtImage.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Atlas_RankRecordUI", "matching_pic_07");
         }
-        else if ((int.Parse(adz.battle_type)) == (int)BattleType.Tournament)
+        else if ((int.Parse(_data.battle_type)) == (int)BattleType.Tournament)
         {
             _rankType.text = LanguageConfig.Get("A1176");
             TxtImage.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Atlas_RankRecordUI", "matching_pic_09");
         }
         // Takes 11 characters starting at index 5, which assumes a fixed-width time string of at
         // least 16 characters; a shorter one throws.
-        _timer.text = adz.record_time.Substring(5,11);
+        _timer.text = _data.record_time.Substring(5,11);
     }
 
     //count服务器传的总颜色数
@@ -213,36 +213,36 @@ public class RecordItem : UIItemBase<BattleRecord>
     //此方法用于判断是否已经下载了战斗录像
     public void Invoke_ReqRecord()
     {
-        if (adz == null)
+        if (_data == null)
             return;
         // If the file is missing, the download is started and the row shows the downloading state;
         // OnDownloadFileOk refreshes it from the file once it exists.
-        if (!System.IO.File.Exists(Application.persistentDataPath + "/BattleRecord/" + adz.record_key))
+        if (!System.IO.File.Exists(Application.persistentDataPath + "/BattleRecord/" + _data.record_key))
         {
             OnStartDownloadFile();
-            Singleton<ProxyBattleRecord>.Instance.GetBattleDataList(adz.record_key,null);
+            Singleton<ProxyBattleRecord>.Instance.GetBattleDataList(_data.record_key,null);
         }
         else
         {
             RENMERIODebuger.LogError("已经下载好 则需要直接进入战斗");
-            Singleton<BattlePlaybackManager>.Instance.StartBattlePlayback(adz.record_key, UIType.TournamentUI);
+            Singleton<BattlePlaybackManager>.Instance.StartBattlePlayback(_data.record_key, UIType.TournamentUI);
         }
     }
 
     public void Inovke_ShareFight()
     {
-        if (adz == null)
+        if (_data == null)
             return;
         ShareCardsUI ui = Singleton<UIManager>.Instance.OpenUI(UIType.ShareCardsUI) as ShareCardsUI;
         if (ui != null)
         {
-            ui.Init(adz);
+            ui.Init(_data);
         }
     }
     //举报
     public void Invoke_Feedback()
     {
-        FeedbackUI.Open(adz);
+        FeedbackUI.Open(_data);
     }
 
     public void OnStartDownloadFile()

@@ -50,13 +50,13 @@ public class RiddleItem : UIItemBase<StageLevel>
     public void Invoke_Item()
     {
         // Clicks on locked levels are ignored and never reach the callback.
-        if (adz.IsLock())
+        if (_data.IsLock())
         {
             return;
         }
         if (callback != null)
         {
-            callback(adz);
+            callback(_data);
         }
         Debug.LogError("Invoke_Item");
     }

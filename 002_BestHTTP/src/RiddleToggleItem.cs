@@ -20,7 +20,7 @@ public class RiddleToggleItem : UIItemBase<Stage>
     {
         if (callback != null)
         {
-            callback(adz);
+            callback(_data);
         }
     }
 }

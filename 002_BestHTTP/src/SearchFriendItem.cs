@@ -21,8 +21,8 @@ public class SearchFriendItem : UIItemBase<MSG.msg_FriendData>
 
 	public void UpdateUI()
 	{
-		NameTxt.text = adz.player_name;
-		var server = Singleton<ProxyLogin>.Instance.GetServerListByID(adz.server_id.ToString());
+		NameTxt.text = _data.player_name;
+		var server = Singleton<ProxyLogin>.Instance.GetServerListByID(_data.server_id.ToString());
 		// When the player's server id is not in the server list, the local player's server is
 		// shown instead.
 		if (server == null)
@@ -38,9 +38,9 @@ public class SearchFriendItem : UIItemBase<MSG.msg_FriendData>
 
 	protected void _UpdateRelation()
 	{
-		if (adz != null)
+		if (_data != null)
 		{
-			FriendRelationItem.SetData(adz.player_id);
+			FriendRelationItem.SetData(_data.player_id);
 		}
 	}
 
@@ -52,13 +52,13 @@ public class SearchFriendItem : UIItemBase<MSG.msg_FriendData>
 		}
 		if (_headFrame != null)
 		{
-			_headFrame.SetData(adz.player_icon, adz.player_border, adz.player_id.ToString());
+			_headFrame.SetData(_data.player_icon, _data.player_border, _data.player_id.ToString());
 		}
 	}
 	
 	protected void _UpdateRankIcon()
 	{
-		var rankData = TournamentConfig.FindtournamentById(adz.player_dan, true);
+		var rankData = TournamentConfig.FindtournamentById(_data.player_dan, true);
 		if (rankData != null)
 		{
 			RankIcon.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("Picture/BattleRecord/" + rankData.rankType);

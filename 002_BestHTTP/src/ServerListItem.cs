@@ -65,9 +65,9 @@ public class ServerListItem : UIItemBase<Server>, IPointerClickHandler
     /// </summary>
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (adz != null)
+        if (_data != null)
         {
-            Singleton<ProxyLogin>.Instance.selectServer = Singleton<ProxyLogin>.Instance.GetServerListByID(adz.server_id);
+            Singleton<ProxyLogin>.Instance.selectServer = Singleton<ProxyLogin>.Instance.GetServerListByID(_data.server_id);
             Messenger.Broadcast(Define.SelectServerUI_Notify);
             Singleton<UIManager>.Instance.CloseUI(UIType.ServerListUI);
         }

@@ -71,7 +71,7 @@ public class ShopCardBagItem : UIItemBase<ShopConfig.shop>
             // 掉落物品
             if (_knapItems != null)
             {
-                List<ItemModel> buyinfos = ShopHelper.GetBuyInfos(adz);
+                List<ItemModel> buyinfos = ShopHelper.GetBuyInfos(_data);
                 for (int i = 0, max = _knapItems.Length; i < max; i++)
                 {
                     // A null cost list hides every cost slot.
@@ -90,17 +90,17 @@ public class ShopCardBagItem : UIItemBase<ShopConfig.shop>
     // 选择购买的物品
     public void Invoke_ChoiceNum()
     {
-        if (adz != null)
+        if (_data != null)
         {
-            ChoicesNumberUI.Create(adz);
+            ChoicesNumberUI.Create(_data);
         }
     }
     //显示掉落详细
     public void Invoke_TextDetail()
     {
-        if (adz != null)
+        if (_data != null)
         {
-            TextDetailUI.Open(TextUtil.ProbabilityDetail, ShopHelper.GetProbabilityDetail(adz));
+            TextDetailUI.Open(TextUtil.ProbabilityDetail, ShopHelper.GetProbabilityDetail(_data));
         }
 
     }

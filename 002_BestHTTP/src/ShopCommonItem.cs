@@ -124,12 +124,12 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
     /// </summary>
     public void Invoke_Skin()
     {
-        if (adz != null)
+        if (_data != null)
         {
-            int type = ShopHelper.GetItemType(adz);
+            int type = ShopHelper.GetItemType(_data);
             if (type == 9 || type == 12 || type == 11 || type==13)
             {
-                Singleton<ProxyUser>.Instance.LookAndOpen(ShopHelper.GetItem(adz).id);
+                Singleton<ProxyUser>.Instance.LookAndOpen(ShopHelper.GetItem(_data).id);
             }
             else
             {
@@ -144,19 +144,19 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
     /// </summary>
     public void Invoke_Buy()
     {
-        if (adz != null)
+        if (_data != null)
         {
-            var have = Singleton<ProxyUser>.Instance.IsHaveItem(ShopHelper.GetItemId(adz));
+            var have = Singleton<ProxyUser>.Instance.IsHaveItem(ShopHelper.GetItemId(_data));
             if (!have)
             {
-                if (ToolUtils.GetPropType(adz) == 4 ||
-                    ToolUtils.GetPropType(adz) == 3)
+                if (ToolUtils.GetPropType(_data) == 4 ||
+                    ToolUtils.GetPropType(_data) == 3)
                 {
-                    LimitDetails(adz);
+                    LimitDetails(_data);
                 }
                 else
                 {
-                    ChoicesNumberUI.Create(adz);
+                    ChoicesNumberUI.Create(_data);
                 }
             }
         }
@@ -169,7 +169,7 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
     /// </summary>
     private void LimitDetails(ShopConfig.shop config)
     {
-        if (ToolUtils.GetPropType(adz) == 4 || ToolUtils.GetPropType(adz) == 3)
+        if (ToolUtils.GetPropType(_data) == 4 || ToolUtils.GetPropType(_data) == 3)
         {
             if (ToolUtils.LimitBuyShopItem(config))
             {
@@ -201,11 +201,11 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
                         return;
                     }
                 }
-                LimitedNumberUI.Open(adz);
+                LimitedNumberUI.Open(_data);
             }
             else
             {
-                LimitedNumberUI.Open(adz);
+                LimitedNumberUI.Open(_data);
             }
         }
     }

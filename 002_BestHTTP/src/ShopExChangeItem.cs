@@ -51,9 +51,9 @@ public class ShopExChangeItem : UIItemBase<ShopConfig.shop>
    
     public void Invoke_ExChange()
     {
-        if (LimitBuy(adz))
+        if (LimitBuy(_data))
         {
-            ExChangeNumberUI.Create(adz);
+            ExChangeNumberUI.Create(_data);
         }
     }
 

@@ -95,22 +95,22 @@ public class ShopFacadeItem : UIItemBase<ShopConfig.shop>, IPointerClickHandler
 
     public void Invoke_Buy()
     {
-        if (adz != null)
+        if (_data != null)
         {
-            bool isHave = Singleton<ProxyUser>.Instance.IsHaveItem(ShopHelper.GetItemId(adz));
+            bool isHave = Singleton<ProxyUser>.Instance.IsHaveItem(ShopHelper.GetItemId(_data));
             // Owned items open no purchase view; the button only changes its label.
             if (!isHave)
             {
-                ChoicesNumberUI.Create(adz);
+                ChoicesNumberUI.Create(_data);
             }
         }
     }
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (adz != null)
+        if (_data != null)
         {
-            Singleton<ProxyUser>.Instance.LookAndOpen(ShopHelper.GetItemId(adz));
+            Singleton<ProxyUser>.Instance.LookAndOpen(ShopHelper.GetItemId(_data));
         }
     }
 }

@@ -60,16 +60,16 @@ public partial class ShopGroundingItem:UIItemBase<ShopConfig.shop>{
         }
         ShowText(true);
         DiscountTrans.gameObject.SetActive(false);
-        if (!string.IsNullOrEmpty(adz.sale_pic))
+        if (!string.IsNullOrEmpty(_data.sale_pic))
         {
             _titleImg.enabled = true;
             if (Singleton<ProxyUser>.Instance.QualitySettingData.Language == 0)
             {
-                _titleImg.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("InstaWord-zh-cn_1",adz.sale_pic);
+                _titleImg.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("InstaWord-zh-cn_1",_data.sale_pic);
             }
             else 
             {
-                _titleImg.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("InstaWord-zh-tw_1",adz.sale_pic);
+                _titleImg.sprite = NorlaLix.UIPathDefines.GetSpriteByPath("InstaWord-zh-tw_1",_data.sale_pic);
             }
         }
         StateDisplay();
@@ -91,9 +91,9 @@ public partial  class ShopGroundingItem
     public ShopState JudeShopState()
     {
         ShopState ALLshopState = ShopState.None;
-        if (adz.put_time != string.Empty)
+        if (_data.put_time != string.Empty)
         {
-            if (adz.out_time != string.Empty)
+            if (_data.out_time != string.Empty)
             {
                 // The same Beoverdue test is used on start and end times: true on a start time
                 // reads as not yet started, true on an end time as still running.
@@ -130,7 +130,7 @@ public partial  class ShopGroundingItem
             }
            
         }
-        else if (adz.out_time != string.Empty)
+        else if (_data.out_time != string.Empty)
         {
             if (ToolUtils.Beoverdue(ToolUtils.GetTimeStamp(outTime)))
             {
@@ -145,9 +145,9 @@ public partial  class ShopGroundingItem
         {
             ALLshopState = ShopState.None;
         }
-        if (adz.sale_start_time!=string.Empty)
+        if (_data.sale_start_time!=string.Empty)
         {
-            if (adz.sale_end_time != string.Empty)
+            if (_data.sale_end_time != string.Empty)
             {
                 if (ToolUtils.Beoverdue(ToolUtils.GetTimeStamp(SaleStartTime)))
                 {
@@ -188,7 +188,7 @@ public partial  class ShopGroundingItem
                
             }
         }
-        else if (adz.sale_end_time!=string.Empty)
+        else if (_data.sale_end_time!=string.Empty)
         {
             if (ToolUtils.Beoverdue(ToolUtils.GetTimeStamp(SaleEndTime)))
             {
@@ -213,7 +213,7 @@ public partial  class ShopGroundingItem
             case ShopState.None:
                      ZujianShow(true);
                      HideJieMian();
-                     GroundingTrans.gameObject.SetActive(!string.IsNullOrEmpty(adz.sale_pic));
+                     GroundingTrans.gameObject.SetActive(!string.IsNullOrEmpty(_data.sale_pic));
                 break;
             case ShopState.DiscountBefore:
                 ZujianShow(true);
@@ -228,7 +228,7 @@ public partial  class ShopGroundingItem
             case ShopState.Grounding:
                 ZujianShow(true);
                 OwnTrans.gameObject.SetActive(false);
-               if (adz.out_time!=string.Empty)
+               if (_data.out_time!=string.Empty)
                 {
                     // Days left in the listing window, counted by getDays.
                     Content.text = getDays(outTime, currentTime) + TextUtil.Days;
@@ -236,7 +236,7 @@ public partial  class ShopGroundingItem
                else
                 {
                     ShowText(false);
-                    GroundingTrans.gameObject.SetActive(!string.IsNullOrEmpty(adz.sale_pic));
+                    GroundingTrans.gameObject.SetActive(!string.IsNullOrEmpty(_data.sale_pic));
                 }
               
                 break;
@@ -249,21 +249,21 @@ public partial  class ShopGroundingItem
                 DiscountTrans.gameObject.SetActive(true);
                 // Reference price shown struck through: gold first, then diamond, then coupon,
                 // whichever is first above zero.
-                if (adz.gold_price>0)
+                if (_data.gold_price>0)
                 {
-                    DiscountTxt.text = '￥' + adz.gold_price.ToString();
+                    DiscountTxt.text = '￥' + _data.gold_price.ToString();
                 }
-                else if (adz.diamond_price>0)
+                else if (_data.diamond_price>0)
                 {
-                    DiscountTxt.text = '￥' + adz.diamond_price.ToString();
+                    DiscountTxt.text = '￥' + _data.diamond_price.ToString();
                 }
                 else
                 {
-                    DiscountTxt.text = '￥' + adz.coupon_price.ToString();
+                    DiscountTxt.text = '￥' + _data.coupon_price.ToString();
                 }
                 // Zero or negative sale prices show as "0".
-                DiamondTxt.text = adz.sale_diamond_price <= 0 ? "0" : adz.sale_diamond_price + string.Empty;
-                if (adz.sale_end_time!=string.Empty)
+                DiamondTxt.text = _data.sale_diamond_price <= 0 ? "0" : _data.sale_diamond_price + string.Empty;
+                if (_data.sale_end_time!=string.Empty)
                 {
                     Content.text = getDays(SaleEndTime, currentTime) + TextUtil.Days;
                 }

@@ -95,10 +95,10 @@ public class StoreCardGridItem : UIItemBase<PersonCard>, IPointerClickHandler
         // Beoverdue returning true is treated as "still on sale": the countdown is shown and
         // isShowTime keeps Update refreshing it. This matches how shop EndTime is checked
         // elsewhere.
-        if (ToolUtils.Beoverdue(adz.PublicityTime))
+        if (ToolUtils.Beoverdue(_data.PublicityTime))
         {
             publicTime.gameObject.SetActive(true);
-            publicTimeText.text = ToolUtils.getSecond(adz.PublicityTime);
+            publicTimeText.text = ToolUtils.getSecond(_data.PublicityTime);
             isShowTime = true;
         }
         else
@@ -118,12 +118,12 @@ public class StoreCardGridItem : UIItemBase<PersonCard>, IPointerClickHandler
 
     private void ShowTip()
     {
-        if(adz == PersonCard.FirstEmpty)
+        if(_data == PersonCard.FirstEmpty)
         {
             shelfTip.gameObject.SetActive(true);
             _bg.color = new Color(1, 1, 1, 1);
         }
-        else if(adz == PersonCard.Empty)
+        else if(_data == PersonCard.Empty)
         {
             shelfTip.gameObject.SetActive(false);
             _bg.color = new Color(1, 1, 1, 1);
@@ -139,13 +139,13 @@ public class StoreCardGridItem : UIItemBase<PersonCard>, IPointerClickHandler
     public void OnPointerClick(PointerEventData eventData)
     {
         // Clicking a real card passes it through ProxyStore to the card display UI.
-        if (adz != null && adz != PersonCard.Empty && adz != PersonCard.FirstEmpty)
+        if (_data != null && _data != PersonCard.Empty && _data != PersonCard.FirstEmpty)
         {
             Singleton<ProxyStore>.Instance.cardDisplayType = CardDisplayType.LowerFrame;
-            Singleton<ProxyStore>.Instance.personCard = adz;
+            Singleton<ProxyStore>.Instance.personCard = _data;
             Singleton<UIManager>.Instance.OpenUI(UIType.CardModelDisplayUI);
         }
-        else if(adz == PersonCard.FirstEmpty)
+        else if(_data == PersonCard.FirstEmpty)
         {
             PersonShop personShop = Singleton<ProxyStore>.Instance.GetMyShopData();
             // The own shop must still be open, and the player must own a card to list, before the

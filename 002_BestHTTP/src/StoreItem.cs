@@ -64,7 +64,7 @@ public class StoreItem : UIItemBase<PersonShop>, IPointerClickHandler
 
     public void _SpwanItem()
     {
-        if (adz != null)
+        if (_data != null)
         {
             if (myheadFrameItem == null)
             {
@@ -75,8 +75,8 @@ public class StoreItem : UIItemBase<PersonShop>, IPointerClickHandler
 
             if (myheadFrameItem != null)
             {
-                myheadFrameItem.SetData(adz.Config.id,
-                    adz.HeadFrame, adz.PlayerId.ToString()
+                myheadFrameItem.SetData(_data.Config.id,
+                    _data.HeadFrame, _data.PlayerId.ToString()
                     );
             }
         }
@@ -97,7 +97,7 @@ public class StoreItem : UIItemBase<PersonShop>, IPointerClickHandler
                 {
                     // The shop UI opens only after the server replies to the open request. Expired
                     // shops show tip B1117 instead.
-                    Singleton<ProxyStore>.Instance.MSG_OPEN_CARD_SHOP_REQ(adz.PlayerId, () =>
+                    Singleton<ProxyStore>.Instance.MSG_OPEN_CARD_SHOP_REQ(_data.PlayerId, () =>
                     {
                         Singleton<UIManager>.Instance.OpenUI(UIType.OtherStoresUI);
                     });

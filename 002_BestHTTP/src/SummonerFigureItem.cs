@@ -79,7 +79,7 @@ public class SummonerFigureItem : UIItemBase<SummonerFigureConfig.summonerfigure
             Name.enabled = true;
             // The parameter is unused; the text comes from the "SummonerFigureConfig_name_" key
             // plus the id.
-            Name.text = LanguageConfig.Get(string.Format("SummonerFigureConfig_name_{0}", adz.id));
+            Name.text = LanguageConfig.Get(string.Format("SummonerFigureConfig_name_{0}", _data.id));
         }
     }
 

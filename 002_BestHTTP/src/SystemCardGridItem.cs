@@ -80,10 +80,10 @@ public class SystemCardGridItem : UIItemBase<msg_SystemShopItem>, IPointerClickH
     public void OnPointerClick(PointerEventData eventData)
     {
         // Only unsold items open the card detail.
-        if (adz != null && adz.is_sell != true)
+        if (_data != null && _data.is_sell != true)
         {
              
-            SystemCardModelUI.Open(adz);
+            SystemCardModelUI.Open(_data);
         }
     }
 

@@ -29,27 +29,27 @@ public class TeamDynamicItem : UIItemBase<MSG.msg_TeamRecord>
 	public override void SetData(MSG.msg_TeamRecord data)
 	{
 		base.SetData(data);
-		time.text = ToolUtils.getOffLineTime(adz.time);
+		time.text = ToolUtils.getOffLineTime(_data.time);
 		content.text = GetContent();
 	}
 
 	public string GetContent()
 	{
         // Each type uses its own template and fields; REMOVE_TEAM uses only team_record_2.
-        if (adz.msg_type == (int)MSG.msg_TeamRecord.RecordType.JOIN_TEAM) 
-            return string.Format(TextUtil.JOIN_TEAM, adz.team_record_1);
-        if (adz.msg_type == (int)MSG.msg_TeamRecord.RecordType.ESC_TEAM) 
-			return string.Format(TextUtil.ESC_TEAM, adz.team_record_1);
-        if (adz.msg_type == (int)MSG.msg_TeamRecord.RecordType.INVITATION_TEAM)
-            return string.Format(TextUtil.INVITATION_TEAM, adz.team_record_1,adz.team_record_2);
-        if (adz.msg_type == (int)MSG.msg_TeamRecord.RecordType.REMOVE_TEAM) 
-			return string.Format(TextUtil.REMOVE_TEAM, adz.team_record_2);
-        if (adz.msg_type == (int)MSG.msg_TeamRecord.RecordType.ASSISTANT_CORRECT)
-			return string.Format(TextUtil.ASSISTANT_CORRECT, adz.team_record_1);
-        if (adz.msg_type == (int)MSG.msg_TeamRecord.RecordType.ASSISTANT_CANCEL)
-			return string.Format(TextUtil.ASSISTANT_CANCEL, adz.team_record_1, adz.team_record_2);
-        if (adz.msg_type ==(int)MSG.msg_TeamRecord.RecordType.LEADER_CORRECT)
-			return string.Format(TextUtil.LEADER_CORRECT, adz.team_record_1, adz.team_record_2);
+        if (_data.msg_type == (int)MSG.msg_TeamRecord.RecordType.JOIN_TEAM) 
+            return string.Format(TextUtil.JOIN_TEAM, _data.team_record_1);
+        if (_data.msg_type == (int)MSG.msg_TeamRecord.RecordType.ESC_TEAM) 
+			return string.Format(TextUtil.ESC_TEAM, _data.team_record_1);
+        if (_data.msg_type == (int)MSG.msg_TeamRecord.RecordType.INVITATION_TEAM)
+            return string.Format(TextUtil.INVITATION_TEAM, _data.team_record_1,_data.team_record_2);
+        if (_data.msg_type == (int)MSG.msg_TeamRecord.RecordType.REMOVE_TEAM) 
+			return string.Format(TextUtil.REMOVE_TEAM, _data.team_record_2);
+        if (_data.msg_type == (int)MSG.msg_TeamRecord.RecordType.ASSISTANT_CORRECT)
+			return string.Format(TextUtil.ASSISTANT_CORRECT, _data.team_record_1);
+        if (_data.msg_type == (int)MSG.msg_TeamRecord.RecordType.ASSISTANT_CANCEL)
+			return string.Format(TextUtil.ASSISTANT_CANCEL, _data.team_record_1, _data.team_record_2);
+        if (_data.msg_type ==(int)MSG.msg_TeamRecord.RecordType.LEADER_CORRECT)
+			return string.Format(TextUtil.LEADER_CORRECT, _data.team_record_1, _data.team_record_2);
 		// Unknown record types give an empty line rather than an error.
 		return string.Empty;
 	}

@@ -27,9 +27,9 @@ public class TeamFlagItem : UIItemBase<TeamFlag>
     /// </summary>
     private void Invoke_Click()
     {
-        if (adz != null)
+        if (_data != null)
         {
-            Messenger.Broadcast(MSG_TEAM.SELECT_LOGO.ToString(),adz.logoId);
+            Messenger.Broadcast(MSG_TEAM.SELECT_LOGO.ToString(),_data.logoId);
             Singleton<AudioManager>.Instance.PlaySound(AudioManager.MixerGroupType.UI, "UISfx_xuanzhong");	//播放音效
         }
     }

@@ -41,9 +41,9 @@ public class TeamGridItem : UIItemBase<msg_TeamData>
 
     private void Invoke_Click()
     {
-        if (adz != null)
+        if (_data != null)
         {
-            Messenger.Broadcast(MSG_TEAM.SELECT_TEAM.ToString(),adz);
+            Messenger.Broadcast(MSG_TEAM.SELECT_TEAM.ToString(),_data);
             Singleton<AudioManager>.Instance.PlaySound(AudioManager.MixerGroupType.UI, "UISfx_xuanzhong");	//播放音效
         }
     }

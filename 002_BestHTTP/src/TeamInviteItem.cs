@@ -26,7 +26,7 @@ public class TeamInviteItem: UIItemBase<msg_FriendData>
     public override void SetData(msg_FriendData data)
     {
         base.SetData(data);
-        // Runs after base.SetData so adz already holds the new friend.
+        // Runs after base.SetData so _data already holds the new friend.
         UpdateHeadFrame();
 
         name.text = data.player_name;
@@ -64,28 +64,28 @@ public class TeamInviteItem: UIItemBase<msg_FriendData>
 
         if (_headFrame != null)
         {
-            _headFrame.SetData(adz.player_icon, adz.player_border, adz.player_id.ToString());
+            _headFrame.SetData(_data.player_icon, _data.player_border, _data.player_id.ToString());
         }
 
     }
 
     public void Invoke_Invite()
     {
-        if (adz != null)
+        if (_data != null)
         {
             // The button is grayed before the level check, so it also stays gray when the invite
             // is refused.
             ToolUtils.SetColor(inviteBtn.gameObject, ToolUtils.UIGrayColor);
             long LimitLev = SystemConfig.FindsystemById(131).value;
             // Friends below system value 131 cannot be invited; equal level is allowed.
-            if (LimitLev > adz.level)
+            if (LimitLev > _data.level)
             {
                 TooltipUI.Instance.OpenTooltip(TooltipType.SmallTip, TextUtil.TEAM_MEMBER_INVITE);
                 return;
             }
             msg_TeamCommonReq request = new msg_TeamCommonReq();
             request.msg_type = msg_TeamCommonReq.CHILD_TYPE.TEAM_INVITATION;
-            request.player_id = adz.player_id;
+            request.player_id = _data.player_id;
             // The request carries the sender's team id and name, plus the sender's player name.
             request.int_value = Singleton<ProxyTeam>.Instance.getTeamData.team_id;
             request.str_value = Singleton<ProxyTeam>.Instance.getTeamData.team_name;

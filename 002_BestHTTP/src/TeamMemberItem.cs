@@ -85,7 +85,7 @@ public class TeamMemberItem : UIItemBase<msg_TeamMemberData>
 
 		if (_headFrame != null)
 		{
-			_headFrame.SetData(adz.head_icon, adz.head_frame, adz.player_id.ToString());
+			_headFrame.SetData(_data.head_icon, _data.head_frame, _data.player_id.ToString());
 		}
 	}
 
@@ -110,9 +110,9 @@ public class TeamMemberItem : UIItemBase<msg_TeamMemberData>
 
 	void Invoke_Click()
 	{
-		if (adz != null)
+		if (_data != null)
 		{
-			Singleton<ProxyTeam>.Instance.SHOW_INFO_UI(adz);
+			Singleton<ProxyTeam>.Instance.SHOW_INFO_UI(_data);
 			Singleton<AudioManager>.Instance.PlaySound(AudioManager.MixerGroupType.UI, "UISfx_xuanzhong");
 		}
 	}

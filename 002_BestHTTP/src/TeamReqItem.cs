@@ -44,7 +44,7 @@ public class TeamReqItem : UIItemBase<msg_TeamMemberData>
 
 		if (_headFrame != null)
 		{
-			_headFrame.SetData(adz.head_icon, adz.head_frame, adz.player_id.ToString());
+			_headFrame.SetData(_data.head_icon, _data.head_frame, _data.player_id.ToString());
 		}
 	}
 
@@ -52,7 +52,7 @@ public class TeamReqItem : UIItemBase<msg_TeamMemberData>
 	#region button
 	void Invoke_Click()
 	{
-		if (adz != null)
+		if (_data != null)
 		{
 			Singleton<AudioManager>.Instance.PlaySound(AudioManager.MixerGroupType.UI, "UISfx_xuanzhong");
 		}
@@ -60,7 +60,7 @@ public class TeamReqItem : UIItemBase<msg_TeamMemberData>
 
 	public void Invoke_Agree()
 	{
-		if (adz != null)
+		if (_data != null)
 		{
 			SetReq(1);
 		}
@@ -68,7 +68,7 @@ public class TeamReqItem : UIItemBase<msg_TeamMemberData>
 
 	public void Invoke_Defuse()
 	{
-		if (adz != null)
+		if (_data != null)
 		{
 			SetReq(0);
 		}
@@ -79,12 +79,12 @@ public class TeamReqItem : UIItemBase<msg_TeamMemberData>
 	/// </summary>
 	public void SetReq(int id)
 	{
-		if (adz != null)
+		if (_data != null)
 		{
 			msg_TeamCommonReq req = new msg_TeamCommonReq();
 
 			req.msg_type = msg_TeamCommonReq.CHILD_TYPE.APPLY_LIST_CHANGE;
-			req.player_id = adz.player_id;
+			req.player_id = _data.player_id;
 			req.int_value = id;
             Singleton<GameSocketManager>.Instance.SendMsg(MSG_TYPE.MSG_TEAM_COMMON_REQ, req);
 		}

@@ -6,10 +6,10 @@ using UnityEngine;
 /// </summary>
 public class UIItemBase<T> : UIItemBase
 {
-    protected T adz;
+    protected T _data;
     public T Data
     {
-        get { return adz; }
+        get { return _data; }
     }
 
     public override void Set(object data)
@@ -31,7 +31,7 @@ public class UIItemBase<T> : UIItemBase
         // Init runs before the data is stored, so loading and listeners are ready even if Awake
         // has not run yet.
         Init();
-        adz = data;
+        _data = data;
     }
 }
 
