@@ -478,9 +478,9 @@ public class BattleFeiAppearState : BattleFeiStateBase
     protected override void OnExecute()
     {
         base.OnExecute();
-        // Waits until sg passes 0.5, then shows the token on the scene parent and at once moves to
+        // Waits until m_Timer passes 0.5, then shows the token on the scene parent and at once moves to
         // held or unheld depending on who stands on the square.
-        if (this.sg > 0.5f)
+        if (this.m_Timer > 0.5f)
         {
             this.m_Owner.FxFeiObj.gameObject.SetActive(true);
             this.m_Owner.FxFeiObj.transform.parent = this.m_Owner.BattleSceneParent;
@@ -611,9 +611,9 @@ public class BattleFeiInSummonerState : BattleFeiStateBase
     protected override void OnExecute()
     {
         base.OnExecute();
-        // Once sg reaches 0.6, the token starts appearing on its square again while its copy stays
+        // Once m_Timer reaches 0.6, the token starts appearing on its square again while its copy stays
         // shown at the base.
-        if (this.sg >= 0.6f)
+        if (this.m_Timer >= 0.6f)
         {
             this.m_Owner.ChangeState(BattleFeiStateType.Appear, true);
         }
@@ -637,7 +637,7 @@ public class BattleFeiDestroyState : BattleFeiStateBase
     {
         base.OnEnter(t);
         this.m_Owner.FxFeiDestroyInSummoner.gameObject.SetActive(true);
-        // The destroy effect follows the base effect every frame until sg passes 1, then the token
+        // The destroy effect follows the base effect every frame until m_Timer passes 1, then the token
         // appears again.
         this.m_Owner.FxFeiDestroyInSummoner.transform.position = this.m_Owner.FxFeiInSummonerObj.transform.position;
         this.m_Owner.FxFeiObj.gameObject.SetActive(false);
@@ -647,7 +647,7 @@ public class BattleFeiDestroyState : BattleFeiStateBase
     {
         base.OnExecute();
         this.m_Owner.FxFeiDestroyInSummoner.transform.position = this.m_Owner.FxFeiInSummonerObj.transform.position;
-        if (this.sg > 1f)
+        if (this.m_Timer > 1f)
         {
             this.m_Owner.ChangeState(BattleFeiStateType.Appear, true);
         }

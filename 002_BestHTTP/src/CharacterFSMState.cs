@@ -153,7 +153,7 @@ public class CharacterSkillState : CharacterStateBase
 
     /// <summary>
     /// Leaves for idle once the skill is no longer busy. When no clip length is found by the second
-    /// frame, the length stays 0 and the skill ends once sg passes 0.
+    /// frame, the length stays 0 and the skill ends once m_Timer passes 0.
     /// </summary>
     protected override void OnExecute()
     {
@@ -169,8 +169,8 @@ public class CharacterSkillState : CharacterStateBase
             if (_length > 0)
             {
                 _getLength = true;
-                // Restarts sg so the clip length is measured from the point it was found.
-                sg = 0;
+                // Restarts m_Timer so the clip length is measured from the point it was found.
+                m_Timer = 0;
             }
             else if (_frame > 1)
             {
@@ -178,7 +178,7 @@ public class CharacterSkillState : CharacterStateBase
             }
         }
         // _temp makes OnSkillEnd run once per entry.
-        if (!_temp && _getLength && sg > _length)
+        if (!_temp && _getLength && m_Timer > _length)
         {
             m_Owner.CharacterSkillBase.OnSkillEnd();
             _temp = true;
@@ -261,7 +261,7 @@ public class CharacterAppearState : CharacterStateBase
         base.OnExecute();
         // A first stand animation skips the born wait. Idle is entered before the summon
         // broadcasts are sent.
-        if (sg >= _length || m_Owner.CharacterUtilData.FirstStandAnim)
+        if (m_Timer >= _length || m_Owner.CharacterUtilData.FirstStandAnim)
         {
             Singleton<BattleManager>.Instance.Lock_Appear = false;
             if (Singleton<ProxyRoom>.Instance.GetMyPlayerData() != null)
@@ -494,7 +494,7 @@ public class CharacterHitState : CharacterStateBase
 
     /// <summary>
     /// The hit ends at once without a hit animation or when the animator is paused, otherwise when
-    /// sg passes the clip length.
+    /// m_Timer passes the clip length.
     /// </summary>
     protected override void OnExecute()
     {
@@ -510,7 +510,7 @@ public class CharacterHitState : CharacterStateBase
             m_Owner.OnHitEnd();
             return;
         }
-        if (sg > _length)
+        if (m_Timer > _length)
         {
             m_Owner.OnHitEnd();
             return;
