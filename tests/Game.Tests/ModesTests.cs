@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The battle modes besides the stage (jobs 21, 22, 25-29): each mode's screens and
-    /// messages up to the scripted battle of the stage issue, and back.</summary>
+    /// messages up to the scripted stage battle, and back.</summary>
     public class ModesTests
     {
         /// <summary>The tournament screen with the full starter deck in use (the tester's own ranked
