@@ -60,7 +60,7 @@ public class BattleSkillsDiffTarget_Base
             // Position filtering applies only to results whose target is not of t_type 1 and only
             // when a real grid index is given. Events with no single position pass (-1, -1) to
             // skip this comparison.
-            if (_otherResults[i].target != null && _otherResults[i].target.t_type != 1u && index.x != -1)
+            if (_otherResults[i].target != null && _otherResults[i].target.t_type != (uint)TARGET_TYPE.TARGET_CARD && index.x != -1)
             {
                 Vector2Int _index = BattleUtil.GetLocalGridIndex(new Vector2Int((int)_otherResults[i].target.pos.column, (int)_otherResults[i].target.pos.row));
 

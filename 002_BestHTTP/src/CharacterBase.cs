@@ -1693,7 +1693,7 @@ public class CharacterBase : MonoBehaviour, IPoolObject
             _delayIndex = TimerManager.Instance.Excute(_resModel.born_display_delay, () =>
             {
                 MSG.TargetData td = new TargetData();
-                td.t_type = 3;
+                td.t_type = (uint)TARGET_TYPE.TARGET_HERO;
                 _bornEffDisplayBase.Trigger(null, null, EffectDisplayConfig.FindeffectdisplayById(_resModel.born_display_id),
                     td, null, null, null, null, true, gameObject.layer);
             });

@@ -41,7 +41,7 @@ public class EFFECT_TYPE_BACK_TO_HAND : EFFECT_BASE
         RENMERIODebuger.LogError("_heroIdxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxx : " + _heroIdx);
         // Target type 3 is a hero on the field. Anything else is treated as coming from the
         // MuChang area.
-        if (_data.target.t_type == 3)
+        if (_data.target.t_type == (uint)TARGET_TYPE.TARGET_HERO)
         {
             //获取hero
             CharacterBase tempCharacter = Singleton<BattleManager>.Instance.SceneCharacterControl.FindCharacterByHeroId((int)_heroIdx);

@@ -174,7 +174,7 @@ public class GloryGridItem : UIItemBase<PlayerInfo>
     {
         if (_data != null)
         {
-            FriendInfoUI.Instance.Show(int.Parse(_data.id), false, 7);
+            FriendInfoUI.Instance.Show(int.Parse(_data.id), false, (int)SocialFriendsState.Rank);
         }
     }
 
