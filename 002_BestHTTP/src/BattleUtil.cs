@@ -2104,7 +2104,7 @@ public class BattleUtil
         return false;
     }
 
-    public static void Clearrrrrr()
+    public static void ClearAttackSkillIds()
     {
         // New lists replace the cached ones, so lists handed out earlier keep their old contents.
         // The caches refill from CardConfig on the next call.
