@@ -131,8 +131,8 @@ public class GuideControl
 	}
 
 	/// <summary>
-	/// Only records the finish. The next step starts on the following Update in _ttt, outside the
-	/// finishing step's own call stack.
+	/// Only records the finish. The next step starts on the following Update in
+	/// _handleGuideBehaviourFinish, outside the finishing step's own call stack.
 	/// </summary>
 	public void OnGuideBehaviourFinish(GuideBehaviourBase guideBehaviour, Action callback)
 	{
@@ -146,7 +146,7 @@ public class GuideControl
 	/// The advance is held back while Lock_TeXie1 is set, so the next step never starts during that
 	/// lock.
 	/// </summary>
-	private void _ttt()
+	private void _handleGuideBehaviourFinish()
 	{
 		if (_guideBehaviourFinishFlag)
 		{
@@ -178,7 +178,7 @@ public class GuideControl
 	{
 		if (_using)
 		{
-			_ttt();
+			_handleGuideBehaviourFinish();
 			if (_curGuideBehaviour != null && _curGuideBehaviour.Using)
 			{
 				_curGuideBehaviour.DelayTriggerLogic();
