@@ -64,14 +64,14 @@ public class DynamicLeftPanel : UISinglePanel
 
     /// <summary>
     /// Jumps to the player's own posts. Setting the type before the last toggle turns on makes that
-    /// toggle's handler see type 2 as unchanged, so the list loads once.
+    /// toggle's handler see DynamicType.myself as unchanged, so the list loads once.
     /// </summary>
     private void Tips()
     {
         Singleton<ProxyDynamic>.Instance.Cleardynamiclist();
 		catttenChild.RestUI(DynamicType.myself);
 
-		_curType = _oldType = 2;
+		_curType = _oldType = (int)DynamicType.myself;
 		Toggles[Toggles.Length - 1].isOn = true;
     }
 
