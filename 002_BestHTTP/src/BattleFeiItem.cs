@@ -190,6 +190,11 @@ public class BattleFeiItem : MonoBehaviour, IPoolObject
 
         // A dead hero may leave the square empty, so held or unheld is worked out again from
         // whoever now stands there.
+        BattleFeiStateBase currentState = m_StateMachine.CurrentState as BattleFeiStateBase;
+        if (currentState != null && (currentState.StateType == BattleFeiStateType.Empty || currentState.StateType == BattleFeiStateType.InSummoner))
+        {
+            return;
+        }
         SceneGrid sceneGrid_feiIn = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(this.Index);
         if (sceneGrid_feiIn != null && sceneGrid_feiIn.GetDefaultCharacter() != null)
         {
@@ -208,6 +213,11 @@ public class BattleFeiItem : MonoBehaviour, IPoolObject
 
         // Runs after every unit finishes moving, so the held/unheld state follows whoever stands
         // on the square.
+        BattleFeiStateBase currentState = m_StateMachine.CurrentState as BattleFeiStateBase;
+        if (currentState != null && (currentState.StateType == BattleFeiStateType.Empty || currentState.StateType == BattleFeiStateType.InSummoner))
+        {
+            return;
+        }
         SceneGrid sceneGrid_feiIn = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(this.Index);
         if (sceneGrid_feiIn != null && sceneGrid_feiIn.GetDefaultCharacter() != null)
         {
@@ -468,9 +478,9 @@ public class BattleFeiAppearState : BattleFeiStateBase
     protected override void OnExecute()
     {
         base.OnExecute();
-        // Waits until sg passes 0.5, then shows the token on the scene parent and at once moves to
+        // Waits until m_Timer passes 0.5, then shows the token on the scene parent and at once moves to
         // held or unheld depending on who stands on the square.
-        if (this.sg > 0.5f)
+        if (this.m_Timer > 0.5f)
         {
             this.m_Owner.FxFeiObj.gameObject.SetActive(true);
             this.m_Owner.FxFeiObj.transform.parent = this.m_Owner.BattleSceneParent;
@@ -581,8 +591,11 @@ public class BattleFeiInSummonerState : BattleFeiStateBase
         this.m_Owner.FxFeiInSide.gameObject.SetActive(false);
 
         CharacterBase characterBase = Singleton<BattleManager>.Instance.SceneCharacterControl.GetFeiShowCharacter(this.m_Owner.GroupIdToSummoner);
-        // GetFeiShowCharacter is not checked for null here, unlike in Broken.
-        characterBase.AssignFei(m_Owner);
+        // GetFeiShowCharacter is checked for null here, as in Broken.
+        if (characterBase != null)
+        {
+            characterBase.AssignFei(m_Owner);
+        }
 
         if (Singleton<BattleManager>.Instance.SceneControl != null && Singleton<BattleManager>.Instance.SceneControl.MapControl != null)
         {
@@ -598,9 +611,9 @@ public class BattleFeiInSummonerState : BattleFeiStateBase
     protected override void OnExecute()
     {
         base.OnExecute();
-        // Once sg reaches 0.6, the token starts appearing on its square again while its copy stays
+        // Once m_Timer reaches 0.6, the token starts appearing on its square again while its copy stays
         // shown at the base.
-        if (this.sg >= 0.6f)
+        if (this.m_Timer >= 0.6f)
         {
             this.m_Owner.ChangeState(BattleFeiStateType.Appear, true);
         }
@@ -624,7 +637,7 @@ public class BattleFeiDestroyState : BattleFeiStateBase
     {
         base.OnEnter(t);
         this.m_Owner.FxFeiDestroyInSummoner.gameObject.SetActive(true);
-        // The destroy effect follows the base effect every frame until sg passes 1, then the token
+        // The destroy effect follows the base effect every frame until m_Timer passes 1, then the token
         // appears again.
         this.m_Owner.FxFeiDestroyInSummoner.transform.position = this.m_Owner.FxFeiInSummonerObj.transform.position;
         this.m_Owner.FxFeiObj.gameObject.SetActive(false);
@@ -634,7 +647,7 @@ public class BattleFeiDestroyState : BattleFeiStateBase
     {
         base.OnExecute();
         this.m_Owner.FxFeiDestroyInSummoner.transform.position = this.m_Owner.FxFeiInSummonerObj.transform.position;
-        if (this.sg > 1f)
+        if (this.m_Timer > 1f)
         {
             this.m_Owner.ChangeState(BattleFeiStateType.Appear, true);
         }

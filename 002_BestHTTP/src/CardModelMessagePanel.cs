@@ -32,11 +32,11 @@ public class CardModelMessagePanel : UIItemBase<PersonCard>
 
     /// <summary>
     /// The card item is destroyed and re-instantiated on every call, so the parent only ever holds
-    /// one; with null data it stays hidden and the timer is not touched.
+    /// one; with null data it stays hidden and the timer stops polling.
     /// </summary>
     public override void SetData(PersonCard data)
     {
-        adz = data;
+        _data = data;
         ToolUtils.DestroyChildren(_oneCardParent);
         GameObject item = GameObject.Instantiate(_item);
         ToolUtils.SetParentAndReset(item.transform, _oneCardParent);
@@ -49,6 +49,7 @@ public class CardModelMessagePanel : UIItemBase<PersonCard>
         if (data == null)
         {
             _oneCardItem.gameObject.SetActive(false);
+            isShowTime = false;
             return;
         }
         _oneCardItem.gameObject.SetActive(true);
@@ -62,11 +63,11 @@ public class CardModelMessagePanel : UIItemBase<PersonCard>
     {
         // While the publicity time counts as overdue, the countdown shows and Update refreshes it
         // every frame; otherwise it hides and polling stops.
-        if (ToolUtils.Beoverdue(adz.PublicityTime))
+        if (ToolUtils.Beoverdue(_data.PublicityTime))
         {
             isShowTime = true;
             publicTime.gameObject.SetActive(true);
-            publicTimeText.text = ToolUtils.getSecond(adz.PublicityTime);
+            publicTimeText.text = ToolUtils.getSecond(_data.PublicityTime);
         }else
         {
             isShowTime = false;

@@ -41,22 +41,22 @@ public class RiddleItem : UIItemBase<StageLevel>
         {
             SelectObj.SetActive(false);
         }
-        // The number is written only when the normal state is visible, and activeInHierarchy also
-        // depends on the parents being active.
-        if (NormalObj.activeInHierarchy)
+        // The number is written only when the normal state is visible, and activeSelf does not
+        // depend on the parents being active.
+        if (NormalObj.activeSelf)
             LvText.text = data.Index.ToString();
     }
 
     public void Invoke_Item()
     {
         // Clicks on locked levels are ignored and never reach the callback.
-        if (adz.IsLock())
+        if (_data.IsLock())
         {
             return;
         }
         if (callback != null)
         {
-            callback(adz);
+            callback(_data);
         }
         Debug.LogError("Invoke_Item");
     }

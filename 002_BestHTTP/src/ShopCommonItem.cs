@@ -6,6 +6,7 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
 {
     public GameObject IconParent;
     private UIItemBase<ShopConfig.shop> _iconItem;
+    private int _iconType;
 
     public GameObject BuyObj;
     public KnapsackItem CostKnap;
@@ -25,15 +26,21 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
         base.ReleaseListener();
     }
     /// <summary>
-    /// The icon type is decided on first bind only, so a pooled item rebound to a different item
-    /// type keeps its first icon.
+    /// The icon is created on first bind and recreated when a pooled item is rebound to a
+    /// different item type.
     /// </summary>
     public override void SetData(ShopConfig.shop data)
     {
         base.SetData(data);
+        int type = ShopHelper.GetItemType(data);
+        if (_iconItem != null && _iconType != type)
+        {
+            Destroy(_iconItem.gameObject);
+            _iconItem = null;
+        }
         if (_iconItem == null)
         {
-            int type = ShopHelper.GetItemType(data);
+            _iconType = type;
             if (type == 5)
             {
                 _iconItem = ToolUtils.CreateItem<ShopIconItem>(IconParent, "ShopIconItem");
@@ -64,9 +71,11 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
             _iconItem.SetData(data);
         }
 
-        // Reads BuyObj's state before it is updated below, so on a first bind where BuyObj starts
-        // hidden the price is not filled in.
-        if(BuyObj.activeInHierarchy)
+        // Owned items hide the buy area and listing info and show the owned marker instead.
+        bool isOwn = Singleton<ProxyUser>.Instance.IsHaveItem(ShopHelper.GetItemId(data));
+        BuyObj.SetActive(!isOwn);
+        // The price is filled in only when the buy area is shown.
+        if(!isOwn)
         {
             List<ItemModel> buyInfos = ShopHelper.GetBuyInfos(data);
             // A listed cost shows the item price. Otherwise a top-up product id is matched by a
@@ -97,9 +106,6 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
                 }
             }
         }
-        // Owned items hide the buy area and listing info and show the owned marker instead.
-        bool isOwn = Singleton<ProxyUser>.Instance.IsHaveItem(ShopHelper.GetItemId(data));
-        BuyObj.SetActive(!isOwn);
         if(!isOwn)
         {
             ShopGround.gameObject.SetActive(true);
@@ -118,12 +124,12 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
     /// </summary>
     public void Invoke_Skin()
     {
-        if (adz != null)
+        if (_data != null)
         {
-            int type = ShopHelper.GetItemType(adz);
+            int type = ShopHelper.GetItemType(_data);
             if (type == 9 || type == 12 || type == 11 || type==13)
             {
-                Singleton<ProxyUser>.Instance.LookAndOpen(ShopHelper.GetItem(adz).id);
+                Singleton<ProxyUser>.Instance.LookAndOpen(ShopHelper.GetItem(_data).id);
             }
             else
             {
@@ -138,19 +144,19 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
     /// </summary>
     public void Invoke_Buy()
     {
-        if (adz != null)
+        if (_data != null)
         {
-            var have = Singleton<ProxyUser>.Instance.IsHaveItem(ShopHelper.GetItemId(adz));
+            var have = Singleton<ProxyUser>.Instance.IsHaveItem(ShopHelper.GetItemId(_data));
             if (!have)
             {
-                if (ToolUtils.GetPropType(adz) == 4 ||
-                    ToolUtils.GetPropType(adz) == 3)
+                if (ToolUtils.GetPropType(_data) == 4 ||
+                    ToolUtils.GetPropType(_data) == 3)
                 {
-                    LimitDetails(adz);
+                    LimitDetails(_data);
                 }
                 else
                 {
-                    ChoicesNumberUI.Create(adz);
+                    ChoicesNumberUI.Create(_data);
                 }
             }
         }
@@ -163,7 +169,7 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
     /// </summary>
     private void LimitDetails(ShopConfig.shop config)
     {
-        if (ToolUtils.GetPropType(adz) == 4 || ToolUtils.GetPropType(adz) == 3)
+        if (ToolUtils.GetPropType(_data) == 4 || ToolUtils.GetPropType(_data) == 3)
         {
             if (ToolUtils.LimitBuyShopItem(config))
             {
@@ -195,11 +201,11 @@ public class ShopCommonItem : UIItemBase<ShopConfig.shop>
                         return;
                     }
                 }
-                LimitedNumberUI.Open(adz);
+                LimitedNumberUI.Open(_data);
             }
             else
             {
-                LimitedNumberUI.Open(adz);
+                LimitedNumberUI.Open(_data);
             }
         }
     }
