@@ -189,21 +189,8 @@ public class BattleFeiItem : MonoBehaviour, IPoolObject
     {
 
         // A dead hero may leave the square empty, so held or unheld is worked out again from
-        // whoever now stands there.
-        BattleFeiStateBase currentState = m_StateMachine.CurrentState as BattleFeiStateBase;
-        if (currentState != null && (currentState.StateType == BattleFeiStateType.Empty || currentState.StateType == BattleFeiStateType.InSummoner))
-        {
-            return;
-        }
-        SceneGrid sceneGrid_feiIn = Singleton<BattleManager>.Instance.SceneControl.MapControl.GetSceneGrid(this.Index);
-        if (sceneGrid_feiIn != null && sceneGrid_feiIn.GetDefaultCharacter() != null)
-        {
-            ChangeState(BattleFeiStateType.ZhanLing, true);
-        }
-        else
-        {
-            ChangeState(BattleFeiStateType.WeiZhanLing, true);
-        }
+        // whoever now stands there, as after a move.
+        OnCharacterMoveEndTotal();
     }
     /// <summary>
     /// 战场全局
