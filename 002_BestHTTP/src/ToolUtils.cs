@@ -1885,7 +1885,6 @@ public static class ToolUtils
                     snumber += "万";
                     break;
                 default:
-                    snumber += string.Empty;
                     break;
             }
             snumber += NumberToChinese(int.Parse(n.Substring(1, n.Length - 1)));
