@@ -10,8 +10,6 @@ public class UIBgAdapter : MonoBehaviour
 	public Image BgImage;
 	// 宽度缩放的比例系数
 	private float _n = 0;
-	// 整个屏幕按比例缩小以后的高度
-	private float _m = 0;
 	// 屏幕宽度缩放在当前分辨率下的比例
 	private float _result = 0;
 	// 美术资源（背景图资源）的原始适配分辨率下的高度
@@ -52,10 +50,6 @@ public class UIBgAdapter : MonoBehaviour
 		_oldHeight = BgImage.GetPixelAdjustedRect().height;
 		_oldWidth = BgImage.GetPixelAdjustedRect().width;
 		BgImage.type = Image.Type.Sliced;
-		// World-units per art pixel: the camera's full view height over the art height. With
-		// orthographic size 5 and art height 1280, this is 10/1280.
-		_m = UnitySingleton<UIRoot>.Instance.UICamera.orthographicSize * 2f / _oldHeight;
-
 		Cal();
 	}
 
