@@ -227,6 +227,7 @@ public class BattleDescSidePanel : UISinglePanel
                 if (_lastShowInfo != null && _info0.PlayerId == _lastShowInfo.PlayerId && _info0.BattleDescType == BattleDescType.Skill && _info0.BattleDescType == _lastShowInfo.BattleDescType && _info0.SkillId == _lastShowInfo.SkillId && _info0.CardLv == _lastShowInfo.CardLv)
                 {
                     _prepareInfos.Remove(_info0);
+                    _removeLst.Remove(_info0.Index);
                     return;
                 }
                 BattleDescItem item = _provideFreeItemByPool(_info0.BattleDescType);
