@@ -54,9 +54,9 @@ public class BattleSkillsDiffTarget_Base
     {
         List<msg_TriggerSkillResult> tResults = new List<msg_TriggerSkillResult>();
 
-        bool tMatch = true;
         for (int i = 0; i < _otherResults.Count; i++)
         {
+            bool tMatch = true;
             // Position filtering applies only to results whose target is not of t_type 1 and only
             // when a real grid index is given. Events with no single position pass (-1, -1) to
             // skip this comparison.
