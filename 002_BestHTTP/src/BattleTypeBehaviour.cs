@@ -812,7 +812,8 @@ public class BattleTypeStage : BattleTypeBehaviour
 
     /// <summary>
     /// A dialogId of zero or less means no dialog. The callback then runs synchronously. In both
-    /// paths the callback runs before Lock_Dialog is cleared.
+    /// paths Lock_Dialog is cleared before the callback runs, so a dialog the callback starts keeps
+    /// its own lock.
     /// </summary>
     public virtual void PlayDialog(int dialogId, Action callback)
     {
@@ -823,17 +824,17 @@ public class BattleTypeStage : BattleTypeBehaviour
         {
             Singleton<PoltManager>.Instance.Play(dialogId, () =>
             {
+                Singleton<BattleManager>.Instance.Lock_Dialog = false;
+
                 if (callback != null)
                     callback();
-
-                Singleton<BattleManager>.Instance.Lock_Dialog = false;
             });
         }
         else if (dialogId <= 0)
         {
+            Singleton<BattleManager>.Instance.Lock_Dialog = false;
             if (callback != null)
                 callback();
-            Singleton<BattleManager>.Instance.Lock_Dialog = false;
         }
     }
 
