@@ -39,7 +39,7 @@ public class SkillPreviewPanel : MonoBehaviour
     public List<SkillDescItem> _pools = new List<SkillDescItem>();
 
     /// <summary>
-    /// _card is needed even when figure is false, because _updateHero always reads from it.
+    /// The header is filled only when a card is given; the skill rows are built either way.
     /// </summary>
     public void Init(CardConfig.card cardConfig, int lv, Card card = null, bool figure = false)
     {
@@ -47,7 +47,8 @@ public class SkillPreviewPanel : MonoBehaviour
         _lv = lv;
         _card = card;
         FigureObj.SetActive(figure);
-        _updateHero();
+        if (_card != null)
+            _updateHero();
         _updateItem();
     }
 
