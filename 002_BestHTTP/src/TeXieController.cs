@@ -122,17 +122,16 @@ public class TeXieController : MonoBehaviour
         transform.position = bindingPos;
         transform.eulerAngles = bindingRot;
 
+        _middleCallback = middleCallback;
+        _overCallback = overCallback;
+
         if (Animator == null)
         {
             Debug.LogError("错误，未找到动画组件");
-            // End is called before the callbacks are stored, so the close-up is destroyed without
-            // restoring cameras or locks.
+            // The callbacks are stored first, so End still restores the cameras and locks.
             End();
             return;
         }
-
-        _middleCallback = middleCallback;
-        _overCallback = overCallback;
 
         _timing = 0;
 
