@@ -136,10 +136,10 @@ public class ActivityTaskPanel : UISinglePanel
             uint maxreward = Singleton<ProxyActivity>.Instance.getTasklistMaxPrice((int)this._activitydata.activity_id);
             this.Count.text = string.Format("{0}", maxreward);
         }
-        if (title != null)
+        if (title != null && _datalist.Count > 0)
         {
-            // Reads _datalist[0], which is filled only on the non-ONLINE path; with an empty list
-            // this throws.
+            // Reads _datalist[0], which is filled only on the non-ONLINE path; an empty list leaves
+            // the title as it is.
             var iontype = _datalist[0].iConType;
             if (iontype == (uint)IconType.RECHARGE)
             {
