@@ -28,6 +28,8 @@ public class BuffStone : BuffBase
         base.OnAdd(target, buffCtrl);
 
         CharacterPropertyUpdateType updateType = CharacterPropertyUpdateType.AddAttack;
+        _cur = _character.CharacterUtilData.CurHealth;
+        _max = _character.CharacterUtilData.MaxHelth;
 
         // The checks are ordered: a damaged unit takes precedence over a raised maximum, and a
         // unit at its initial maximum falls through to ToHealth.
