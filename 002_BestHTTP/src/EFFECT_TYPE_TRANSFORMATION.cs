@@ -91,15 +91,13 @@ public class EFFECT_TYPE_TRANSFORMATION : EFFECT_BASE
             // Reselects the new hero so operate control does not keep pointing at the old one.
             Singleton<BattleManager>.Instance.SceneOperateControl.ReSelectCharWhenMovedOrSpawn = beforeCharacter;
 
-            End();
-        });
-
-        // At 0.3 s, before the spawn, the old animator is turned back on and the old character is
-        // unspawned; both steps read it through the captured reference.
-        TimerManager.Instance.Excute(0.3f, () =>
-        {
+            // The old character is unspawned after the spawn has read it and before End, so the
+            // next effect finds the new hero by its hero index and the unspawn clears no lock a later
+            // effect set.
             character.Animator.gameObject.SetActive(true);
             character.UnSpawnInBattle();
+
+            End();
         });
     }
 }
