@@ -257,8 +257,8 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
     
     public List<uint> GetLookDataByLookDataType(LookDataType lookType)
     {
-        // This returns null and logs when the type has never been synced. GetLookDataByType also
-        // yields null, from TryGetValue.
+        // This returns null and logs when the type has never been synced; GetLookDataByType gives
+        // an empty list instead.
         if (lookDataDict.ContainsKey((uint)lookType)) {
             return lookDataDict[(uint)lookType];
         } else {
@@ -584,10 +584,10 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
   
 	public List<uint> GetLookDataByType(LookDataType lookType)      
     {
-		// TryGetValue overwrites ids with null when the type is missing, so this can return null
-		// instead of the empty list.
-		List<uint> ids = new List<uint>();
-		lookDataDict.TryGetValue((uint)lookType, out ids);
+		// A type that was never synced gives an empty list.
+		List<uint> ids;
+		if (!lookDataDict.TryGetValue((uint)lookType, out ids))
+			ids = new List<uint>();
 		return ids;
     }
 
@@ -657,7 +657,7 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
 		List<uint> curMagicContainerIds = GetLookDataByType(LookDataType.magiccontainer);
         // With no synced artifacts, 10001 is treated as the one owned entry. The substitute list
         // is local and is not stored in lookDataDict.
-        if (curMagicContainerIds == null) {
+        if (!lookDataDict.ContainsKey((uint)LookDataType.magiccontainer)) {
             curMagicContainerIds = new List<uint>();
             curMagicContainerIds.Add(10001);
         }
@@ -926,7 +926,7 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
         List<BuyFilter> ableNeedBuyFilters = new List<BuyFilter>();
         foreach (BuyFilter buyFilter in buyFilters) {
             // The choices are compared to the owned lists through their look type. An unsynced
-            // type gives a null list from GetLookDataByType.
+            // type gives an empty list from GetLookDataByType.
             if (!IsOwnLookId((LookDataType)buyFilter.Type, buyFilter.ID)) {
                 ableNeedBuyFilters.Add(buyFilter);
             } 
@@ -953,8 +953,7 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
     }
 
     /// <summary>
-    /// The look type must already have a synced list, because GetLookDataByType gives null
-    /// otherwise.
+    /// A look type with no synced list owns nothing.
     /// </summary>
     public bool IsOwnLookId(LookDataType _lookType, int _id)
     {
