@@ -436,8 +436,9 @@ public class ProxyUser : Singleton<ProxyUser>, IProxy
                     oldLv = SyncCharMsg.level;
 					Messenger.Broadcast(MSG_SYNCCHARMSG.MSG_SYNCCHAR_CHANGE.ToString());
 					// Unlike MSG_SYNC_CHAR, this does not create the analytics account when it is
-					// missing.
-					TalkingDataMono.Account.SetLevel(SyncCharMsg.level);
+					// missing; the level is then not reported.
+					if (TalkingDataMono.Account != null)
+						TalkingDataMono.Account.SetLevel(SyncCharMsg.level);
                     break;
 				case MSG.UpdateChar.UPDATE_CHAR_TYPE.EXP:
                     SyncCharMsg.exp = update._value;
