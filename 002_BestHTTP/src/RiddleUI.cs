@@ -207,7 +207,7 @@ public class RiddleUI : BaseUI
 
     /// <summary>
     /// Highlights the matching level in both rows by Index and shows the normal state on the
-    /// others. A null level clears nothing but leaves the texts unchanged.
+    /// others that are not locked. A null level clears nothing but leaves the texts unchanged.
     /// </summary>
     public void OnLevel(StageLevel level)
     {
@@ -225,7 +225,7 @@ public class RiddleUI : BaseUI
                 else
                 {
                     _levellist[i].SelectObj.SetActive(false);
-                    _levellist[i].NormalObj.SetActive(true);
+                    _levellist[i].NormalObj.SetActive(!_levellist[i].LockObj.activeSelf);
                 }
             }
 
@@ -240,7 +240,7 @@ public class RiddleUI : BaseUI
                 else
                 {
                     _levellist2[i].SelectObj.SetActive(false);
-                    _levellist2[i].NormalObj.SetActive(true);
+                    _levellist2[i].NormalObj.SetActive(!_levellist2[i].LockObj.activeSelf);
                 }
             }
         }

@@ -217,6 +217,8 @@ namespace Game.Tests
                 Assert.Equal("一击制胜", game.Text("RiddleUI/Root/Name"));
                 Assert.Equal("用手中的牌击毁敌方神像", game.Text("RiddleUI/Root/Desc"));
                 Assert.Equal("未开启", game.Text("Levels1/LevelTemplate(Clone)/Lock"));
+                // The first level chosen, the locked one shows its lock state alone.
+                Assert.False(game.Has("Levels1/LevelTemplate(Clone)#2/Normal"));
             });
         }
     }
