@@ -235,11 +235,11 @@ public class ProxyChat : Singleton<ProxyChat>,IProxy
     /// <param name="playerId">玩家iD</param>
     public void RemoveChatData(int playerId)
     {
-        // Iterates backwards so RemoveAt does not shift later entries past the index. Only private
-        // messages whose sender is that player are removed.
+        // Iterates backwards so RemoveAt does not shift later entries past the index. Private
+        // messages sent by that player or to that player are removed.
         for (int i = _chatDatas.Count - 1; i >= 0; i--)
         {
-            if (_chatDatas[i]._type == 5 && _chatDatas[i].player_id == playerId)
+            if (_chatDatas[i]._type == 5 && (_chatDatas[i].player_id == playerId || _chatDatas[i].to_id == playerId))
             {
                 _chatDatas.RemoveAt(i);
             }

@@ -144,11 +144,21 @@ namespace Game.Tests
                 OpenChat(game);
                 game.Click("ChatUI/Root/Tabs/GuanZhu");
                 game.Until("Chat/FriendInfo/Relation/EachAdded");
+                game.Type("Chat/Input", "Good game");
+                game.Click("Chat/SendBtn");
+                game.Until("ChatMyselfItem/Content");
                 game.Click("Chat/FriendInfo/Relation/EachAdded");
                 game.Until("TooltipUI/Root/OkCancelTip");
                 Assert.Equal("确定取消关注Bryn吗？", game.Text("OkCancelTip/Bg/Text"));
                 game.Click("OkCancelTip/OkBtn");
                 game.UntilText("Chat/FriendInfo/Name", "Fenn");
+                // Bryn's thread, opened again from his world line, has lost one's own lines to him too.
+                game.Click("ChatUI/Root/Tabs/PinDao");
+                game.Click("ChatOtherItem/Head");
+                game.Until("FriendInfoUI/Root/Btns/InfoBtn");
+                game.Click("FriendInfoUI/Root/Btns/InfoBtn");
+                game.UntilText("Chat/FriendInfo/Name", "Bryn");
+                Assert.Empty(game.Texts("ChatMyselfItem/Content"));
             });
         }
 
