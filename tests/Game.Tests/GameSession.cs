@@ -18,6 +18,7 @@ namespace Game.Tests
         GameServer _server;
         string _persistent;
         StringWriter _serverLog;
+        TextWriter _serverLogWriter;   // the synchronized writer; a read takes its lock too
 
         /// <summary>Starts the game and runs the script, from a new install; given a folder, from
         /// the device data a previous Play left there (a later start), and the folder is kept. With
@@ -47,7 +48,7 @@ namespace Game.Tests
         {
             if (android) EngineHost.Platform = RuntimePlatform.Android;
             _serverLog = new StringWriter();
-            Console.SetOut(TextWriter.Synchronized(_serverLog));   // the server stand-in's log and the game's
+            Console.SetOut(_serverLogWriter = TextWriter.Synchronized(_serverLog));   // the server stand-in's log and the game's
             _server = new GameServer(Path.Combine(Program.Repo, "stubs", "GameServer", "scenario.json"));
             _server.Start();
             _keep = persistentDataPath != null;
@@ -87,7 +88,7 @@ namespace Game.Tests
         /// <summary>Runs frames until a log line (the server stand-in's or the game's) holds the text.</summary>
         public void UntilLogged(string text, float seconds = 20)
         {
-            Until(() => _serverLog.ToString().Contains(text), "no log line with " + text, seconds);
+            Until(() => ServerLog().Contains(text), "no log line with " + text, seconds);
         }
 
         /// <summary>Runs frames for the given seconds of game time.</summary>
@@ -201,7 +202,7 @@ namespace Game.Tests
         public bool Shows(string path) { var go = Find(path); return go != null && !Program.MovedAway(go.transform); }
 
         /// <summary>What the server stand-in logged so far: every request and reply, one a line.</summary>
-        public string ServerLog() { return _serverLog.ToString(); }
+        public string ServerLog() { lock (_serverLogWriter) return _serverLog.ToString(); }
 
         /// <summary>Runs code in the game's domain (a lambda that captures nothing), e.g. a call
         /// that only a test may make to a stand-in.</summary>
